@@ -1,0 +1,13 @@
+using AppLogicBaseCustomization;
+using BXMobileLMSData;
+
+namespace MelneTor.Screens
+{
+	/// <summary>
+	/// Serial issue screen; only the caption differs from the base.
+	/// </summary>
+	public interface ISalesIssueQuantitiesSerialScreen : IQuantitiesSerialBaseScreen
+	{
+		void SetCaption(string caption);
+	}
+}

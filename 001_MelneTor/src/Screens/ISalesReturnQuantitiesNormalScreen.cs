@@ -1,0 +1,14 @@
+using AppLogicBaseCustomization;
+using BXMobileLMSData;
+
+
+namespace MelneTor.Screens
+{
+	/// <summary>
+	/// Shows the original location; the flag tells warehouse code from bin code.
+	/// </summary>
+	public interface ISalesReturnQuantitiesNormalScreen : IQuantitiesNormalBaseScreen
+	{
+		void SetLocationOriginal(string locationCode, bool isWarehouseCode);
+	}
+}

@@ -1,0 +1,244 @@
+using System.Collections.Generic;
+using System.Linq;
+using BXServiceClientLib;
+using BXMobileLMSServices;
+using BLServicesBaseInterfaces;
+using BXMobileLMSData;
+using BXMobileLMSClient.Demo.LMSDemoDB;
+using BXMobileLMSData.Enums;
+ 
+namespace BXMobileLMSClient
+{
+    public partial class LMSDemoClient : BxServiceClientBase, ILMSServices
+	{
+		/// <summary>
+		/// Returns open or locked delivery heads based on DocTypeNNM1, each with the number of its
+		/// open or locked lines; a null head table gives an empty list.
+		/// </summary>
+		public List<Delivery> GetMobileTransactionsConvertedToDeliveries(BLRequestContext request)
+		{
+			var deliveries = new List<Delivery>();
+			if (Database.MobileTransactionHeads != null)
+			{
+				//Open Delivery
+				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen 
+					|| h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked))
+				{
+					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeDelivery && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.DocTypeNNM1) 
+					{
+						deliveries.Add(new Delivery() 
+						{ 
+							CardCode = head.CardCode,
+							CardName = Database.BusinessPartners.Single(p => p.CardCode == head.CardCode).CardName, 
+							HeadCode = head.Code,
+							DocDueDate = head.PostingDate,
+							LineCountOpen = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked) && l.HeadCode == head.Code)
+						});
+						// Runs after every Add, so a document whose open-line count is zero never
+						// survives in the result; the check covers all documents collected so far,
+						// not just the one just added.
+						deliveries.RemoveAll(d => d.LineCountOpen < 1);
+					}
+				}
+			}
+			return deliveries;
+		}
+
+		/// <summary>
+		/// Builds one delivery line per stored line of the given head, whatever that line's status;
+		/// a null line table gives an empty list.
+		/// </summary>
+		public List<DeliveryLine> GetMobileTransactionsConvertedToDeliveryLines(BLRequestContext request, string headCode)
+		{
+			if (Database.MobileTransactionLines == null) { return new List<DeliveryLine>(); } 
+			var deliveryLines = new List<DeliveryLine>();
+			var transactionLines = Database.MobileTransactionLines.Where(l => l.HeadCode == headCode).ToList();
+			foreach (var line in transactionLines)
+			{
+				// FirstOrDefault returns null for an unknown item code, and the initializer then
+				// reads item.ItemName, so every line must reference an existing item.
+				var item = Database.Items.FirstOrDefault(i => i.ItemCode == line.ItemCode);
+
+				var deliveryLine = new DeliveryLine()
+				{
+					Item = item,
+					ItemCode = line.ItemCode,
+					ItemName = item.ItemName,
+					ItemsUnitMsr = item.SalesUnitMsr,
+					LineNumber = 0,
+					ManageBatchNumbers = item.ManageBatchNumbers,
+					ManageSerialNumbers = item.ManageSerialNumbers,
+					TransactionHeadCode = line.HeadCode,
+					TransactionLineCode = line.Code,
+					Quantity = Database.MobileTransactionEntries.Where(l => l.ItemCode == line.ItemCode && l.HeadCode == line.HeadCode && l.LineCode == line.Code && l.MatIn == VVYesNoEnum.VVYesNoYES).Sum(l => l.Quantity),
+					Unit = item.SalesUnit,
+					UoM = line.UoMCode,
+					UoMEntry = line.UoMAbsEntry,
+					WarehouseCode = line.WHCode
+				};
+				deliveryLines.Add(deliveryLine);
+			}
+			return deliveryLines;
+		}
+
+		/// <summary>
+		/// Same selection as deliveries, but for sales-order heads based on DocTypeNNM1.
+		/// </summary>
+		public List<SalesOrder> GetMobileTransactionsConvertedToSalesOrders(BLRequestContext request)
+		{
+			var salesOrders = new List<SalesOrder>();
+			if (Database.MobileTransactionHeads != null)
+			{
+				//Open SalesOrder
+				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen
+					|| h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked))
+				{
+					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeSalesOrder && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.DocTypeNNM1)
+					{
+						salesOrders.Add(new SalesOrder()
+						{
+							CardCode = head.CardCode,
+							CardName = Database.BusinessPartners.Single(p => p.CardCode == head.CardCode).CardName,
+							HeadCode = head.Code,
+							DocDueDate = head.PostingDate,
+							LineCountOpen = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
+								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked) && l.HeadCode == head.Code)
+						});
+						salesOrders.RemoveAll(d => d.LineCountOpen < 1);			
+					}
+				}
+			}
+			return salesOrders;
+		}
+
+		/// <summary>
+		/// Sales-order lines carry no scanned quantity, item name or batch/serial flags, only the
+		/// item, units and warehouse.
+		/// </summary>
+		public List<SalesOrderLine> GetMobileTransactionsConvertedToSalesOrderLines(BLRequestContext request, string headCode)
+		{
+			if (Database.MobileTransactionLines == null) { return new List<SalesOrderLine>(); }
+			var salesOrderLines = new List<SalesOrderLine>();
+			var transactionLines = Database.MobileTransactionLines.Where(l => l.HeadCode == headCode).ToList();
+
+			foreach (var line in transactionLines)
+			{
+				var item = Database.Items.FirstOrDefault(i => i.ItemCode == line.ItemCode);				
+				var salesOrderLine = new SalesOrderLine()
+				{
+					ItemTrans = item,
+					ItemCode = line.ItemCode,
+					ItemsPerUnit = item.SalesUnitMsr,
+					LineNumber = 0,
+					Unit = item.SalesUnit,
+					UoMEntry = line.UoMAbsEntry,
+					WarehouseCode = line.WHCode
+				};
+				salesOrderLines.Add(salesOrderLine);
+			}
+			return salesOrderLines;
+		}
+
+		/// <summary>
+		/// With isBasedOnPO set, it picks purchase-order heads of any base type; otherwise, it
+		/// picks goods-receipt heads based on DocTypeNNM1.
+		/// </summary>
+		public List<GoodsReceiptPO> GetMobileTransactionsConvertedToGoodsReceipts(BLRequestContext request, bool isBasedOnPO)
+		{
+			var goodsReceipts = new List<GoodsReceiptPO>();
+			if (Database.MobileTransactionHeads != null)
+			{
+				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
+					h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked))
+				{
+					//GRPO Based on PO
+					if (isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseOrder ||
+						//GRPO Based on GIFS
+						!isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeGoodsReceipt && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.DocTypeNNM1)
+					{
+						goodsReceipts.Add(new GoodsReceiptPO()
+						{
+							CardCode = head.CardCode,
+							CardName = Database.BusinessPartners.Single(p => p.CardCode == head.CardCode).CardName,
+							HeadCode = head.Code,
+							DocDate = head.PostingDate,
+							DocDueDate = head.PostingDate,
+							LineCount = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
+								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked) && l.HeadCode == head.Code),
+							Remarks = head.Remarks
+						});
+						// A purchase-order head passes even without the DocTypeNNM1 base check,
+						// because && binds tighter than ||; the DocTypeNNM1 requirement applies
+						// only to the goods-receipt branch.
+						goodsReceipts.RemoveAll(o => o.LineCount < 1);
+					}
+				}
+			}
+			return goodsReceipts;
+		}
+
+		/// <summary>
+		/// Same shape as delivery lines, but units come from the purchase fields of the item.
+		/// </summary>
+		public List<GoodsReceiptPOLine> GetMobileTransactionsConvertedToGoodsReceiptLines(BLRequestContext request, string headCode)
+		{
+			if (Database.MobileTransactionLines == null) { return new List<GoodsReceiptPOLine>(); }
+			var lines = new List<GoodsReceiptPOLine>();
+			var transactionLines = Database.MobileTransactionLines.Where(l => l.HeadCode == headCode).ToList();
+			foreach(var line in transactionLines)
+			{
+				var item = Database.Items.FirstOrDefault(i => i.ItemCode == line.ItemCode);
+				var grpoLine = new GoodsReceiptPOLine()
+				{
+					Item = item,
+					ItemCode = line.ItemCode,					
+					ItemName = item.ItemName,
+					ItemsUnitMsr = item.PurchaseItemPerUnit,
+					LineNumber = 0,
+					ManageBatchNumbers = item.ManageBatchNumbers,
+					ManageSerialNumbers = item.ManageSerialNumbers,
+					TransactionHeadCode = line.HeadCode,
+					TransactionLineCode = line.Code,
+					Quantity = Database.MobileTransactionEntries.Where(l => l.ItemCode == line.ItemCode && l.HeadCode == line.HeadCode && l.LineCode == line.Code && l.MatIn == VVYesNoEnum.VVYesNoYES).Sum(l => l.Quantity),
+					Unit = item.PurchaseUnit,
+					UoMCode = line.UoMCode,
+					UoMEntry = line.UoMAbsEntry,
+					WarehouseCode = line.WHCode
+				};
+				lines.Add(grpoLine);
+			}
+			return lines;
+		}
+		
+		/// <summary>
+		/// Goods issues carry no business partner, so no partner lookup is made and an unknown card
+		/// code cannot throw here.
+		/// </summary>
+		public List<GoodsIssue> GetMobileTransactionsConvertedToGoodsIssues(BLRequestContext request)
+		{
+			var goodsIssues = new List<GoodsIssue>();
+			if (Database.MobileTransactionHeads != null)
+			{
+				//Open Goods Issue
+				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
+					h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked))
+				{
+					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeGoodsIssue && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.DocTypeNNM1)
+					{
+						goodsIssues.Add(new GoodsIssue()
+						{
+							HeadCode = head.Code,
+							DocDate = head.PostingDate,
+							DocDueDate = head.PostingDate,
+							LineCount = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
+								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked) && l.HeadCode == head.Code),
+							Remarks = head.Remarks
+						});
+						goodsIssues.RemoveAll(i => i.LineCount < 1);
+					}
+				}
+			}
+			return goodsIssues;
+		}
+	}
+}

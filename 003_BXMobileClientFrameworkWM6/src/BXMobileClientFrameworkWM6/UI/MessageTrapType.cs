@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using BXMobileClientFramework.Utilities;
+using BXMobileClientFramework.Utilities.Callbacks;
+
+namespace BXMobileClientFrameworkWM6.UI
+{
+    /// <summary>
+    /// Which message box button, if any, is trapped.
+    /// </summary>
+    public enum MessageTrapType
+    {
+        None,
+        Ok,
+        Cancel
+    }
+}
