@@ -4,7 +4,7 @@ namespace VelmeDor {
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("DMKSoftware.CodeGenerators.Tools.StronglyTypedResourceBuilderEx", "4.858.5549.19504")]  // Version=4.858.5549.19504
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class LocalizedStrings {
+    public class L {
         
         public static global::System.Resources.ResourceManager _resourceManager;
 
@@ -12,7 +12,7 @@ namespace VelmeDor {
         
         private static global::System.Globalization.CultureInfo _resourceCulture;
         
-        public LocalizedStrings() {
+        public L() {
         }
 
         /// <summary>An empty object for locking purposes.</summary>        
@@ -33,17 +33,17 @@ namespace VelmeDor {
 
                 // Double-Checked locking pattern, used for common resource access.
                 if (shouldLock) {
-                    global::System.Threading.Monitor.Enter(global::VelmeDor.LocalizedStrings.InternalSyncObject);
+                    global::System.Threading.Monitor.Enter(global::VelmeDor.L.InternalSyncObject);
                     try {
                         // Repeat check.
                         shouldLock = (object.ReferenceEquals(_resourceManager, null)) ? true : false;
 
                         if (shouldLock) {
-                            global::System.Threading.Interlocked.Exchange<global::System.Resources.ResourceManager>(ref _resourceManager, new global::System.Resources.ResourceManager("VelmeDor.L", typeof(global::VelmeDor.LocalizedStrings).Assembly));
+                            global::System.Threading.Interlocked.Exchange<global::System.Resources.ResourceManager>(ref _resourceManager, new global::System.Resources.ResourceManager("VelmeDor.L", typeof(global::VelmeDor.L).Assembly));
                         }
                     }
                     finally {
-                        global::System.Threading.Monitor.Exit(global::VelmeDor.LocalizedStrings.InternalSyncObject);
+                        global::System.Threading.Monitor.Exit(global::VelmeDor.L.InternalSyncObject);
                     }
                 }
                 return _resourceManager;
@@ -53,3303 +53,3303 @@ namespace VelmeDor {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         public static global::System.Globalization.CultureInfo Culture {
             get {
-                return global::VelmeDor.LocalizedStrings._resourceCulture;
+                return global::VelmeDor.L._resourceCulture;
             }
             set {
-                global::VelmeDor.LocalizedStrings._resourceCulture = value;
+                global::VelmeDor.L._resourceCulture = value;
             }
         }
 
         public static string AccountNumberShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("AccountNumberShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("AccountNumberShort", _resourceCulture);
             }
         }
 
         public static string Add {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Add", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Add", _resourceCulture);
             }
         }
 
         public static string AllItemsArePackedForDelivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("AllItemsArePackedForDelivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("AllItemsArePackedForDelivery", _resourceCulture);
             }
         }
         
         public static string AllLinesAreClosedForThisPickList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("AllLinesAreClosedForThisPickList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("AllLinesAreClosedForThisPickList", _resourceCulture);
             }
         }
 
         public static string APReserveInvoiceShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("APReserveInvoiceShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("APReserveInvoiceShort", _resourceCulture);
             }
         }
 
         public static string APReserveInvoiceVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("APReserveInvoiceVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("APReserveInvoiceVeryShort", _resourceCulture);
             }
         }
 
         public static string ARInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ARInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ARInvoice", _resourceCulture);
             }
         }
         
         public static string ARInvoiceNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ARInvoiceNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ARInvoiceNotFound", _resourceCulture);
             }
         }
 
         public static string ARReserveInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ARReserveInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ARReserveInvoice", _resourceCulture);
             }
         }
         
         public static string ARReserveInvoiceShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ARReserveInvoiceShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ARReserveInvoiceShort", _resourceCulture);
             }
         }
 
         public static string ARReserveInvoiceVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ARReserveInvoiceVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ARReserveInvoiceVeryShort", _resourceCulture);
             }
         }
 
         public static string Back {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Back", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Back", _resourceCulture);
             }
         }
 
         public static string BarCodeNotContainBatchNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BarCodeNotContainBatchNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BarCodeNotContainBatchNumber", _resourceCulture);
             }
         }
 
         public static string BarCodeNotContainBatchOrSerialNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BarCodeNotContainBatchOrSerialNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BarCodeNotContainBatchOrSerialNumber", _resourceCulture);
             }
         }
 
         public static string BarCodeNotContainItemCode {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BarCodeNotContainItemCode", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BarCodeNotContainItemCode", _resourceCulture);
             }
         }
 
         public static string BarCodeNotContainSerialNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BarCodeNotContainSerialNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BarCodeNotContainSerialNumber", _resourceCulture);
             }
         }
 
         public static string BarCodeNotExistForItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BarCodeNotExistForItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BarCodeNotExistForItem", _resourceCulture);
             }
         }
 
         public static string Batch {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Batch", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Batch", _resourceCulture);
             }
         }
 
         public static string BatchDeliveryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchDeliveryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchDeliveryShort", _resourceCulture);
             }
         }
 
         public static string BatchDetailsShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchDetailsShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchDetailsShort", _resourceCulture);
             }
         }
 
         public static string BatchIDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchIDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchIDNotFound", _resourceCulture);
             }
         }
 
         public static string BatchMustBeSameAsRecommendedBatch {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchMustBeSameAsRecommendedBatch", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchMustBeSameAsRecommendedBatch", _resourceCulture);
             }
         }
 
         public static string BatchNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchNumber", _resourceCulture);
             }
         }
 
         public static string BatchNumberMustBeTheSameAsInTheARInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchNumberMustBeTheSameAsInTheARInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchNumberMustBeTheSameAsInTheARInvoice", _resourceCulture);
             }
         }
         
         public static string BatchNumberMustBeTheSameAsInTheDelivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchNumberMustBeTheSameAsInTheDelivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchNumberMustBeTheSameAsInTheDelivery", _resourceCulture);
             }
         }
 
         public static string BatchNumberNotFoundInList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchNumberNotFoundInList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchNumberNotFoundInList", _resourceCulture);
             }
         }
 
         public static string BatchNumberShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchNumberShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchNumberShort", _resourceCulture);
             }
         }
 
         public static string BatchOrSerial {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchOrSerial", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchOrSerial", _resourceCulture);
             }
         }
 
         public static string BatchOrSerialNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchOrSerialNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchOrSerialNotFound", _resourceCulture);
             }
         }
 
         public static string BatchOrSerialShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchOrSerialShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchOrSerialShort", _resourceCulture);
             }
         }
 
         public static string BatchShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchShort", _resourceCulture);
             }
         }
 
         public static string BatchTransferShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BatchTransferShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BatchTransferShort", _resourceCulture);
             }
         }
 
         public static string Bin {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Bin", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Bin", _resourceCulture);
             }
         }
 
         public static string BinAttributesShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinAttributesShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinAttributesShort", _resourceCulture);
             }
         }
 
         public static string BinAttributesVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinAttributesVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinAttributesVeryShort", _resourceCulture);
             }
         }
 
         public static string BinCanNotBeDeactivated {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinCanNotBeDeactivated", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinCanNotBeDeactivated", _resourceCulture);
             }
         }
 
         public static string BinCode {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinCode", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinCode", _resourceCulture);
             }
         }
 
         public static string BinCodeFilterShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinCodeFilterShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinCodeFilterShort", _resourceCulture);
             }
         }
 
         public static string BinLocation {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocation", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocation", _resourceCulture);
             }
         }
 
         public static string BinLocationFromShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationFromShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationFromShort", _resourceCulture);
             }
         }
 
         public static string BinLocationIDIsNotInWarehouse {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationIDIsNotInWarehouse", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationIDIsNotInWarehouse", _resourceCulture);
             }
         }
 
         public static string BinLocationIDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationIDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationIDNotFound", _resourceCulture);
             }
         }
 
         public static string BinLocationIDNotFoundInList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationIDNotFoundInList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationIDNotFoundInList", _resourceCulture);
             }
         }
 
         public static string BinLocationMustBeSameAsRecommendedBinLocation {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationMustBeSameAsRecommendedBinLocation", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationMustBeSameAsRecommendedBinLocation", _resourceCulture);
             }
         }
 
         public static string BinLocationOrItemNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationOrItemNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationOrItemNotFound", _resourceCulture);
             }
         }
 
         public static string BinLocationOrWarehouseIDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationOrWarehouseIDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationOrWarehouseIDNotFound", _resourceCulture);
             }
         }
 
         public static string BinLocationShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationShort", _resourceCulture);
             }
         }
 
         public static string BinLocationShouldBeInWarehouse {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationShouldBeInWarehouse", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationShouldBeInWarehouse", _resourceCulture);
             }
         }
 
         public static string BinLocationStocksNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationStocksNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationStocksNotFound", _resourceCulture);
             }
         }
 
         public static string BinLocationToShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinLocationToShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinLocationToShort", _resourceCulture);
             }
         }
 
         public static string BinOrItemCode {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinOrItemCode", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinOrItemCode", _resourceCulture);
             }
         }
 
         public static string BinsAreRestrictedMustSelectFromList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BinsAreRestrictedMustSelectFromList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BinsAreRestrictedMustSelectFromList", _resourceCulture);
             }
         }
 
         public static string BusinessPartnerSelection {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BusinessPartnerSelection", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BusinessPartnerSelection", _resourceCulture);
             }
         }
 
         public static string BusinessPlace {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BusinessPlace", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BusinessPlace", _resourceCulture);
             }
         }
 
         public static string BusinessPlaceAlreadyAssignedForUser {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BusinessPlaceAlreadyAssignedForUser", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BusinessPlaceAlreadyAssignedForUser", _resourceCulture);
             }
         }
 
         public static string BusinessPlaceSelectionShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("BusinessPlaceSelectionShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("BusinessPlaceSelectionShort", _resourceCulture);
             }
         }
         
         public static string LetterCLabel {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("C", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("C", _resourceCulture);
             }
         }
 
         public static string Camera {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Camera", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Camera", _resourceCulture);
             }
         }
 
         public static string Cancel {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Cancel", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Cancel", _resourceCulture);
             }
         }
 
         public static string Choose {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Choose", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Choose", _resourceCulture);
             }
         }
 
         public static string ClearLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ClearLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ClearLine", _resourceCulture);
             }
         }
 
         public static string ClearPackage {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ClearPackage", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ClearPackage", _resourceCulture);
             }
         }
 
         public static string ClientVersion {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ClientVersion", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ClientVersion", _resourceCulture);
             }
         }
 
         public static string Closed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Closed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Closed", _resourceCulture);
             }
         }
 
         public static string Company {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Company", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Company", _resourceCulture);
             }
         }
 
         public static string CouldNotClearPreparedPickListLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotClearPreparedPickListLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotClearPreparedPickListLine", _resourceCulture);
             }
         }
 
         public static string CouldNotConnectToServerPleaseVerifyURL {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotConnectToServerPleaseVerifyURL", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotConnectToServerPleaseVerifyURL", _resourceCulture);
             }
         }
 
         public static string CouldNotCreateSerialNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotCreateSerialNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotCreateSerialNumber", _resourceCulture);
             }
         }
 
         public static string CouldNotDeleteItemFromInventoryCounting {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeleteItemFromInventoryCounting", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeleteItemFromInventoryCounting", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedCreditNotesForARInvoiceLines {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedCreditNotesForARInvoiceLines", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedCreditNotesForARInvoiceLines", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedDeliveryLines {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedDeliveryLines", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedDeliveryLines", _resourceCulture);
             }
         }
         
         public static string CouldNotDeletePreparedDeliveryLinesForARReserveInvoiceLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedDeliveryLinesForARReserveInvoiceLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedDeliveryLinesForARReserveInvoiceLine", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedDeliveryLinesForSalesOrderLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedDeliveryLinesForSalesOrderLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedDeliveryLinesForSalesOrderLine", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedGoodsIssueLines {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedGoodsIssueLines", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedGoodsIssueLines", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedGoodsReceiptLines {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedGoodsReceiptLines", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedGoodsReceiptLines", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedGoodsReceiptLinesForAPReserveInvoiceLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedGoodsReceiptLinesForAPReserveInvoiceLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedGoodsReceiptLinesForAPReserveInvoiceLine", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedGoodsReceiptPOLinesForPurchaseOrderLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedGoodsReceiptPOLinesForPurchaseOrderLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedGoodsReceiptPOLinesForPurchaseOrderLine", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedMobileTransactionsForDeliveryLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForDeliveryLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForDeliveryLine", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedMobileTransactionsForGoodsIssueLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForGoodsIssueLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForGoodsIssueLine", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedMobileTransactionsForGoodsReceiptLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForGoodsReceiptLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForGoodsReceiptLine", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedMobileTransactionsForGoodsReceiptPOLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForGoodsReceiptPOLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForGoodsReceiptPOLine", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedMobileTransactionsForSalesOrderLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForSalesOrderLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedMobileTransactionsForSalesOrderLine", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedProductionOrderLines {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedProductionOrderLines", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedProductionOrderLines", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedSalesOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedSalesOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedSalesOrder", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedSalesReturnsForDeliveryLines {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedSalesReturnsForDeliveryLines", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedSalesReturnsForDeliveryLines", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedStockTransferLinesForSalesOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedStockTransferLinesForSalesOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedStockTransferLinesForSalesOrder", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedStockTransferLinesForStockTransferRequest {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedStockTransferLinesForStockTransferRequest", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedStockTransferLinesForStockTransferRequest", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedStockTransferLinesSerial {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedStockTransferLinesSerial", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedStockTransferLinesSerial", _resourceCulture);
             }
         }
 
         public static string CouldNotFindPreparedOrPendingTransactionRowsForARInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForARInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForARInvoice", _resourceCulture);
             }
         }
 
         public static string CouldNotFindPreparedOrPendingTransactionRowsForARReserveInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForARReserveInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForARReserveInvoice", _resourceCulture);
             }
         }
 
         public static string CouldNotFindPreparedOrPendingTransactionRowsForDelivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForDelivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForDelivery", _resourceCulture);
             }
         }
 
         public static string CouldNotFindPreparedOrPendingTransactionRowsForProductionOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForProductionOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForProductionOrder", _resourceCulture);
             }
         }
 
         public static string CouldNotFindPreparedOrPendingTransactionRowsForPurchaseDocuments {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForPurchaseDocuments", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForPurchaseDocuments", _resourceCulture);
             }
         }
 
         public static string CouldNotFindPreparedOrPendingTransactionRowsForSalesOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForSalesOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForSalesOrder", _resourceCulture);
             }
         }
 
         public static string CouldNotFindPreparedOrPendingTransactionRowsForStockTransferRequest {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForStockTransferRequest", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForStockTransferRequest", _resourceCulture);
             }
         }
 
         public static string CouldNotFindPreparedOrPendingTransactionRowsForStockTransfers {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForStockTransfers", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForStockTransfers", _resourceCulture);
             }
         }
 
         public static string CouldNotGetDatabasesFromServer {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotGetDatabasesFromServer", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotGetDatabasesFromServer", _resourceCulture);
             }
         }
 
         public static string CouldNotPostDelivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotPostDelivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotPostDelivery", _resourceCulture);
             }
         }
 
         public static string CouldNotPostGoodsIssue {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotPostGoodsIssue", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotPostGoodsIssue", _resourceCulture);
             }
         }
 
         public static string CouldNotPostGoodsReceipt {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotPostGoodsReceipt", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotPostGoodsReceipt", _resourceCulture);
             }
         }
 
         public static string CouldNotPostGoodsReceiptPO {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotPostGoodsReceiptPO", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotPostGoodsReceiptPO", _resourceCulture);
             }
         }
 
         public static string CouldNotPostSalesOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotPostSalesOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotPostSalesOrder", _resourceCulture);
             }
         }
 
         public static string CouldNotSetQuantities {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotSetQuantities", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotSetQuantities", _resourceCulture);
             }
         }
 
         public static string Count {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Count", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Count", _resourceCulture);
             }
         }
 
         public static string CountDate {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CountDate", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CountDate", _resourceCulture);
             }
         }
 
         public static string CountDateIsInvalid {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CountDateIsInvalid", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CountDateIsInvalid", _resourceCulture);
             }
         }
 
         public static string Counted {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Counted", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Counted", _resourceCulture);
             }
         }
 
         public static string Counter {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Counter", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Counter", _resourceCulture);
             }
         }
 
         public static string CounterShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CounterShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CounterShort", _resourceCulture);
             }
         }
 
         public static string CountItems {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CountItems", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CountItems", _resourceCulture);
             }
         }
 
         public static string CountType {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CountType", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CountType", _resourceCulture);
             }
         }
 
         public static string CreateBatchSalesOrderShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CreateBatchSalesOrderShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CreateBatchSalesOrderShort", _resourceCulture);
             }
         }
 
         public static string CreateDelivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CreateDelivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CreateDelivery", _resourceCulture);
             }
         }
 
         public static string CreateDeliveryFromScratchShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CreateDeliveryFromScratchShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CreateDeliveryFromScratchShort", _resourceCulture);
             }
         }
 
         public static string CreateDeliveryFromScratchVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CreateDeliveryFromScratchVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CreateDeliveryFromScratchVeryShort", _resourceCulture);
             }
         }
 
         public static string CreateGoodsReceiptPOShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CreateGoodsReceiptPOShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CreateGoodsReceiptPOShort", _resourceCulture);
             }
         }
 
         public static string CreditNote {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CreditNote", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CreditNote", _resourceCulture);
             }
         }
 
         public static string Customer {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Customer", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Customer", _resourceCulture);
             }
         }
 
         public static string CustomerIDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CustomerIDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CustomerIDNotFound", _resourceCulture);
             }
         }
 
         public static string CustomerIsInactive {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CustomerIsInactive", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CustomerIsInactive", _resourceCulture);
             }
         }
 
         public static string CustomerShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CustomerShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CustomerShort", _resourceCulture);
             }
         }
 
         public static string Date {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Date", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Date", _resourceCulture);
             }
         }
 
         public static string DateTime {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DateTime", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DateTime", _resourceCulture);
             }
         }
 
         public static string Delete {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Delete", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Delete", _resourceCulture);
             }
         }
 
         public static string Deliver {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Deliver", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Deliver", _resourceCulture);
             }
         }
 
         public static string Delivered {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Delivered", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Delivered", _resourceCulture);
             }
         }
 
         public static string DeliveredShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliveredShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliveredShort", _resourceCulture);
             }
         }
 
         public static string Deliveries {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Deliveries", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Deliveries", _resourceCulture);
             }
         }
 
         public static string DeliverPickList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliverPickList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliverPickList", _resourceCulture);
             }
         }
 
         public static string Delivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Delivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Delivery", _resourceCulture);
             }
         }
 
         public static string DeliveryDateShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliveryDateShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliveryDateShort", _resourceCulture);
             }
         }
 
         public static string DeliveryFromSO {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliveryFromSO", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliveryFromSO", _resourceCulture);
             }
         }
 
         public static string DeliveryFromSORes {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliveryFromSORes", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliveryFromSORes", _resourceCulture);
             }
         }
 
         public static string DeliveryFromSOResInvShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliveryFromSOResInvShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliveryFromSOResInvShort", _resourceCulture);
             }
         }
 
         public static string DeliveryFromSOResInvVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliveryFromSOResInvVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliveryFromSOResInvVeryShort", _resourceCulture);
             }
         }
 
         public static string DeliveryFromSOShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliveryFromSOShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliveryFromSOShort", _resourceCulture);
             }
         }
 
         public static string DeliveryFromSOVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliveryFromSOVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliveryFromSOVeryShort", _resourceCulture);
             }
         }
 
         public static string DeliveryNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DeliveryNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DeliveryNotFound", _resourceCulture);
             }
         }
 
         public static string Description {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Description", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Description", _resourceCulture);
             }
         }
 
         public static string DescriptionShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DescriptionShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DescriptionShort", _resourceCulture);
             }
         }
 
         public static string Details {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Details", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Details", _resourceCulture);
             }
         }
 
         public static string DocDate {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DocDate", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DocDate", _resourceCulture);
             }
         }
 
         public static string DocDateIsInvalid {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DocDateIsInvalid", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DocDateIsInvalid", _resourceCulture);
             }
         }
 
         public static string DocNumShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DocNumShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DocNumShort", _resourceCulture);
             }
         }
 
         public static string DocumentNumberNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DocumentNumberNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DocumentNumberNotFound", _resourceCulture);
             }
         }
 
         public static string DocumentNumberShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DocumentNumberShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DocumentNumberShort", _resourceCulture);
             }
         }
 
         public static string DraftDocumentVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DraftDocumentVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DraftDocumentVeryShort", _resourceCulture);
             }
         }
 
         public static string Done {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Done", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Done", _resourceCulture);
             }
         }
 
         public static string DueDate {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DueDate", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DueDate", _resourceCulture);
             }
         }
 
         public static string DueDateIsInvalid {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DueDateIsInvalid", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DueDateIsInvalid", _resourceCulture);
             }
         }
 
         public static string DueDateShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DueDateShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DueDateShort", _resourceCulture);
             }
         }
 
         public static string LetterELabel {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("E", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("E", _resourceCulture);
             }
         }
 
         public static string EditLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("EditLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("EditLine", _resourceCulture);
             }
         }
 
         public static string Employee {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Employee", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Employee", _resourceCulture);
             }
         }
 
         public static string EmployeeIsInactive {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("EmployeeIsInactive", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("EmployeeIsInactive", _resourceCulture);
             }
         }
 
         public static string EmployeeNotLicensed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("EmployeeNotLicensed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("EmployeeNotLicensed", _resourceCulture);
             }
         }
 
         public static string EnterEarlierDate {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("EnterEarlierDate", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("EnterEarlierDate", _resourceCulture);
             }
         }
 
         public static string EnterNonNegativeNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("EnterNonNegativeNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("EnterNonNegativeNumber", _resourceCulture);
             }
         }
 
         public static string EnterNumericValue {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("EnterNumericValue", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("EnterNumericValue", _resourceCulture);
             }
         }
 
         public static string EnterNumericValueGreaterThanZero {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("EnterNumericValueGreaterThanZero", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("EnterNumericValueGreaterThanZero", _resourceCulture);
             }
         }
 
         public static string EnterValidPackageNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("EnterValidPackageNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("EnterValidPackageNumber", _resourceCulture);
             }
         }
 
         public static string Exit {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Exit", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Exit", _resourceCulture);
             }
         }
 
         public static string Favourites {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Favourites", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Favourites", _resourceCulture);
             }
         }
 
         public static string Feedback {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Feedback", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Feedback", _resourceCulture);
             }
         }
 
         public static string FindStocks {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FindStocks", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FindStocks", _resourceCulture);
             }
         }
 
         public static string Finish {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Finish", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Finish", _resourceCulture);
             }
         }
 
         public static string FinishCountingForBinCodeFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FinishCountingForBinCodeFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FinishCountingForBinCodeFailed", _resourceCulture);
             }
         }
 
         public static string FirstBin {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FirstBin", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FirstBin", _resourceCulture);
             }
         }
 
         public static string FreeGoodsReceiptPOShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FreeGoodsReceiptPOShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FreeGoodsReceiptPOShort", _resourceCulture);
             }
         }
 
         public static string From {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("From", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("From", _resourceCulture);
             }
         }
 
         public static string FromAndToBinLocationsMustBeDifferent {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FromAndToBinLocationsMustBeDifferent", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FromAndToBinLocationsMustBeDifferent", _resourceCulture);
             }
         }
 
         public static string FromBinLocation {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FromBinLocation", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FromBinLocation", _resourceCulture);
             }
         }
 
         public static string FromBinLocationShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FromBinLocationShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FromBinLocationShort", _resourceCulture);
             }
         }
 
         public static string GoodsIssue {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GoodsIssue", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GoodsIssue", _resourceCulture);
             }
         }
 
         public static string GoodsReceipt {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GoodsReceipt", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GoodsReceipt", _resourceCulture);
             }
         }
 
         public static string GoodsReceiptPO {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GoodsReceiptPO", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GoodsReceiptPO", _resourceCulture);
             }
         }
 
         public static string GoodsReceiptPOPostShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GoodsReceiptPOPostShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GoodsReceiptPOPostShort", _resourceCulture);
             }
         }
 
         public static string GoodsReceiptPOShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GoodsReceiptPOShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GoodsReceiptPOShort", _resourceCulture);
             }
         }
 
         public static string GuidedQuickCounting {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GuidedQuickCounting", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GuidedQuickCounting", _resourceCulture);
             }
         }
 
         public static string GuidedQuickCountingShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GuidedQuickCountingShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GuidedQuickCountingShort", _resourceCulture);
             }
         }
 
         public static string HeadCodeShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("HeadCodeShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("HeadCodeShort", _resourceCulture);
             }
         }
 
         public static string IDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("IDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("IDNotFound", _resourceCulture);
             }
         }
 
         public static string Incoming {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Incoming", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Incoming", _resourceCulture);
             }
         }
 
         public static string IncomingRecommendationShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("IncomingRecommendationShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("IncomingRecommendationShort", _resourceCulture);
             }
         }
 
         public static string InsufficientOpenQuantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("InsufficientOpenQuantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("InsufficientOpenQuantity", _resourceCulture);
             }
         }
 
         public static string InsufficientQuantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("InsufficientQuantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("InsufficientQuantity", _resourceCulture);
             }
         }
 
         public static string InventoryCounter {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("InventoryCounter", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("InventoryCounter", _resourceCulture);
             }
         }
 
         public static string InventoryCounterNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("InventoryCounterNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("InventoryCounterNotFound", _resourceCulture);
             }
         }
 
         public static string InventoryCounterShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("InventoryCounterShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("InventoryCounterShort", _resourceCulture);
             }
         }
 
         public static string InventoryCounting {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("InventoryCounting", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("InventoryCounting", _resourceCulture);
             }
         }
 
         public static string InventoryTransactions {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("InventoryTransactions", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("InventoryTransactions", _resourceCulture);
             }
         }
 
         public static string IsInvalid {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("IsInvalid", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("IsInvalid", _resourceCulture);
             }
         }
 
         public static string Issue {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Issue", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Issue", _resourceCulture);
             }
         }
 
         public static string IssuedShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("IssuedShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("IssuedShort", _resourceCulture);
             }
         }
 
         public static string IssueForProduction {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("IssueForProduction", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("IssueForProduction", _resourceCulture);
             }
         }
 
         public static string IssueForProductionShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("IssueForProductionShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("IssueForProductionShort", _resourceCulture);
             }
         }
 
         public static string IssueForProductionVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("IssueForProductionVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("IssueForProductionVeryShort", _resourceCulture);
             }
         }
 
         public static string Item {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Item", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Item", _resourceCulture);
             }
         }
 
         public static string ItemCode {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemCode", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemCode", _resourceCulture);
             }
         }
 
         public static string ItemCodeMustBeTheSameAsInThePickListLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemCodeMustBeTheSameAsInThePickListLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemCodeMustBeTheSameAsInThePickListLine", _resourceCulture);
             }
         }
 
         public static string ItemCodeMustBeTheSameAsInTheSalesOrderLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemCodeMustBeTheSameAsInTheSalesOrderLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemCodeMustBeTheSameAsInTheSalesOrderLine", _resourceCulture);
             }
         }
 
         public static string ItemCodeNotFoundInList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemCodeNotFoundInList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemCodeNotFoundInList", _resourceCulture);
             }
         }
 
         public static string ItemFilter {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemFilter", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemFilter", _resourceCulture);
             }
         }
 
         public static string ItemHasNoUoMGroupDefined {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemHasNoUoMGroupDefined", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemHasNoUoMGroupDefined", _resourceCulture);
             }
         }
 
         public static string ItemIDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemIDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemIDNotFound", _resourceCulture);
             }
         }
 
         public static string ItemIsANonInventoryItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemIsANonInventoryItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemIsANonInventoryItem", _resourceCulture);
             }
         }
 
         public static string ItemIsANonPurchaseItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemIsANonPurchaseItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemIsANonPurchaseItem", _resourceCulture);
             }
         }
 
         public static string ItemIsANonSalesItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemIsANonSalesItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemIsANonSalesItem", _resourceCulture);
             }
         }
 
         public static string ItemSelection {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemSelection", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemSelection", _resourceCulture);
             }
         }
 
         public static string ItemShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemShort", _resourceCulture);
             }
         }
 
         public static string ItemWithUoMNotFoundInList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ItemWithUoMNotFoundInList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ItemWithUoMNotFoundInList", _resourceCulture);
             }
         }
 
         public static string Labels {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Labels", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Labels", _resourceCulture);
             }
         }
 
         public static string LabelsWillBePrintedForBinLocations {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("LabelsWillBePrintedForBinLocations", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("LabelsWillBePrintedForBinLocations", _resourceCulture);
             }
         }
 
         public static string LineCountShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("LineCountShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("LineCountShort", _resourceCulture);
             }
         }
 
         public static string LineNumShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("LineNumShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("LineNumShort", _resourceCulture);
             }
         }
 
         public static string Lines {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Lines", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Lines", _resourceCulture);
             }
         }
 
         public static string Location {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Location", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Location", _resourceCulture);
             }
         }
 
         public static string LocationLabels {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("LocationLabels", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("LocationLabels", _resourceCulture);
             }
         }
 
         public static string LocationMustBeTheSameAsInTheARInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("LocationMustBeTheSameAsInTheARInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("LocationMustBeTheSameAsInTheARInvoice", _resourceCulture);
             }
         }
         
         public static string LocationMustBeTheSameAsInTheDelivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("LocationMustBeTheSameAsInTheDelivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("LocationMustBeTheSameAsInTheDelivery", _resourceCulture);
             }
         }
 
         public static string LocationShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("LocationShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("LocationShort", _resourceCulture);
             }
         }
 
         public static string Lock {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Lock", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Lock", _resourceCulture);
             }
         }
 
         public static string LockBinLocationShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("LockBinLocationShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("LockBinLocationShort", _resourceCulture);
             }
         }
 
         public static string LockBinLocationVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("LockBinLocationVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("LockBinLocationVeryShort", _resourceCulture);
             }
         }
 
         public static string Locked {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Locked", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Locked", _resourceCulture);
             }
         }
 
         public static string Login {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Login", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Login", _resourceCulture);
             }
         }
 
         public static string Logout {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Logout", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Logout", _resourceCulture);
             }
         }
 
         public static string MainMenu {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("MainMenu", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("MainMenu", _resourceCulture);
             }
         }
 
         public static string MassTransferShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("MassTransferShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("MassTransferShort", _resourceCulture);
             }
         }
 
         public static string MassTransferVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("MassTransferVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("MassTransferVeryShort", _resourceCulture);
             }
         }
 
         public static string Name {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Name", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Name", _resourceCulture);
             }
         }
 
         public static string NameFormat {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NameFormat", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NameFormat", _resourceCulture);
             }
         }
 
         public static string New {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("New", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("New", _resourceCulture);
             }
         }
 
         public static string News {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("News", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("News", _resourceCulture);
             }
         }
 
         public static string NewPMXVersion {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NewPMXVersion", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NewPMXVersion", _resourceCulture);
             }
         }
 
         public static string NewsDescription {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NewsDescription", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NewsDescription", _resourceCulture);
             }
         }
 
         public static string No {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("No", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("No", _resourceCulture);
             }
         }
 
         public static string NoDeliveriesHaveBeenCreated {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoDeliveriesHaveBeenCreated", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoDeliveriesHaveBeenCreated", _resourceCulture);
             }
         }
 
         public static string NoEmployeeFoundForID {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoEmployeeFoundForID", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoEmployeeFoundForID", _resourceCulture);
             }
         }
 
         public static string NoIssueForProductionsHaveBeenCreated {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoIssueForProductionsHaveBeenCreated", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoIssueForProductionsHaveBeenCreated", _resourceCulture);
             }
         }
 
         public static string NoLabelsWillBePrinted {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoLabelsWillBePrinted", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoLabelsWillBePrinted", _resourceCulture);
             }
         }
 
         public static string NoStockTransfersHaveBeenCreated {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoStockTransfersHaveBeenCreated", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoStockTransfersHaveBeenCreated", _resourceCulture);
             }
         }
 
         public static string NotAnLMSEmployee {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NotAnLMSEmployee", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NotAnLMSEmployee", _resourceCulture);
             }
         }
 
         public static string NotAvailableInDemoMode {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NotAvailableInDemoMode", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NotAvailableInDemoMode", _resourceCulture);
             }
         }
 
         public static string NotEnoughAllocatedStockForItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NotEnoughAllocatedStockForItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NotEnoughAllocatedStockForItem", _resourceCulture);
             }
         }
 
         public static string NotEnoughAvailableStockForItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NotEnoughAvailableStockForItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NotEnoughAvailableStockForItem", _resourceCulture);
             }
         }
 
         public static string NotEnoughCurrentStockForItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NotEnoughCurrentStockForItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NotEnoughCurrentStockForItem", _resourceCulture);
             }
         }
 
         public static string NotEnoughStockForItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NotEnoughStockForItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NotEnoughStockForItem", _resourceCulture);
             }
         }
 
         public static string NothingToPost {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NothingToPost", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NothingToPost", _resourceCulture);
             }
         }
 
         public static string NoTransactionsCreatedForARInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoTransactionsCreatedForARInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoTransactionsCreatedForARInvoice", _resourceCulture);
             }
         }
 
         public static string NoTransactionsCreatedForARReserveInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoTransactionsCreatedForARReserveInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoTransactionsCreatedForARReserveInvoice", _resourceCulture);
             }
         }
 
         public static string NoTransactionsCreatedForDelivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoTransactionsCreatedForDelivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoTransactionsCreatedForDelivery", _resourceCulture);
             }
         }
 
         public static string NoTransactionsCreatedForProductionOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoTransactionsCreatedForProductionOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoTransactionsCreatedForProductionOrder", _resourceCulture);
             }
         }
 
         public static string NoTransactionsCreatedForPurchaseDocuments {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoTransactionsCreatedForPurchaseDocuments", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoTransactionsCreatedForPurchaseDocuments", _resourceCulture);
             }
         }
 
         public static string NoTransactionsCreatedForSalesOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoTransactionsCreatedForSalesOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoTransactionsCreatedForSalesOrder", _resourceCulture);
             }
         }
 
         public static string NoTransactionsCreatedForStockTransferRequest {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoTransactionsCreatedForStockTransferRequest", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoTransactionsCreatedForStockTransferRequest", _resourceCulture);
             }
         }
 
         public static string NoTransactionsCreatedForStockTransfers {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoTransactionsCreatedForStockTransfers", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoTransactionsCreatedForStockTransfers", _resourceCulture);
             }
         }
 
         public static string Of {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Of", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Of", _resourceCulture);
             }
         }
 
         public static string OK {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("OK", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("OK", _resourceCulture);
             }
         }
 
         public static string Open {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Open", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Open", _resourceCulture);
             }
         }
 
         public static string OpenLines {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("OpenLines", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("OpenLines", _resourceCulture);
             }
         }
 
         public static string OpenPickListLineTypesMustBeSame {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("OpenPickListLineTypesMustBeSame", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("OpenPickListLineTypesMustBeSame", _resourceCulture);
             }
         }
 
         public static string OpenQuantityIsZero {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("OpenQuantityIsZero", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("OpenQuantityIsZero", _resourceCulture);
             }
         }
 
         public static string OpenQuantityShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("OpenQuantityShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("OpenQuantityShort", _resourceCulture);
             }
         }
 
         public static string Options {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Options", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Options", _resourceCulture);
             }
         }
 
         public static string OriginalBin {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("OriginalBin", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("OriginalBin", _resourceCulture);
             }
         }
 
         public static string OriginalWarehouseShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("OriginalWarehouseShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("OriginalWarehouseShort", _resourceCulture);
             }
         }
 
         public static string Other {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Other", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Other", _resourceCulture);
             }
         }
         
         public static string Pack {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Pack", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Pack", _resourceCulture);
             }
         }
 
         public static string Package {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Package", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Package", _resourceCulture);
             }
         }
 
         public static string PackedShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PackedShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PackedShort", _resourceCulture);
             }
         }
 
         public static string Packing {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Packing", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Packing", _resourceCulture);
             }
         }
 
         public static string PackSelected {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PackSelected", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PackSelected", _resourceCulture);
             }
         }
 
         public static string Password {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Password", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Password", _resourceCulture);
             }
         }
 
         public static string PasswordInvalid {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PasswordInvalid", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PasswordInvalid", _resourceCulture);
             }
         }
 
         public static string Pick {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Pick", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Pick", _resourceCulture);
             }
         }
 
         public static string Picked {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Picked", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Picked", _resourceCulture);
             }
         }
 
         public static string PickedQuantityIsZero {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickedQuantityIsZero", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickedQuantityIsZero", _resourceCulture);
             }
         }
 
         public static string Picking {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Picking", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Picking", _resourceCulture);
             }
         }
 
         public static string PickingShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickingShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickingShort", _resourceCulture);
             }
         }
 
         public static string PickingVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickingVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickingVeryShort", _resourceCulture);
             }
         }
 
         public static string PickList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickList", _resourceCulture);
             }
         }
 
         public static string PickListAlreadyTakenContinue {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickListAlreadyTakenContinue", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickListAlreadyTakenContinue", _resourceCulture);
             }
         }
 
         public static string PickListIsPending {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickListIsPending", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickListIsPending", _resourceCulture);
             }
         }
 
         public static string PickListLineIsAlreadyClosed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickListLineIsAlreadyClosed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickListLineIsAlreadyClosed", _resourceCulture);
             }
         }
 
         public static string PickListNo {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickListNo", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickListNo", _resourceCulture);
             }
         }
 
         public static string PickListNoNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickListNoNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickListNoNotFound", _resourceCulture);
             }
         }
 
         public static string PickListNumberShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PickListNumberShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PickListNumberShort", _resourceCulture);
             }
         }
 
         public static string PleaseAddBinAttributesToUpdate {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseAddBinAttributesToUpdate", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseAddBinAttributesToUpdate", _resourceCulture);
             }
         }
 
         public static string PleaseEnterAValidServerURL {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseEnterAValidServerURL", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseEnterAValidServerURL", _resourceCulture);
             }
         }
 
         public static string PleaseFillAllRequiredFields {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseFillAllRequiredFields", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseFillAllRequiredFields", _resourceCulture);
             }
         }
 
         public static string PleaseFillField {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseFillField", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseFillField", _resourceCulture);
             }
         }
 
         public static string PleaseFillItemCodeFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseFillItemCodeFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseFillItemCodeFirst", _resourceCulture);
             }
         }
 
         public static string PleasePickFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleasePickFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleasePickFirst", _resourceCulture);
             }
         }
 
         public static string PleaseScanAValidSerialNumberFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseScanAValidSerialNumberFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseScanAValidSerialNumberFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectABatchOrSerialItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectABatchOrSerialItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectABatchOrSerialItem", _resourceCulture);
             }
         }
 
         public static string PleaseSelectACompletedLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectACompletedLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectACompletedLine", _resourceCulture);
             }
         }
 
         public static string PleaseSelectACustomer {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectACustomer", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectACustomer", _resourceCulture);
             }
         }
 
         public static string PleaseSelectADatabase {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectADatabase", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectADatabase", _resourceCulture);
             }
         }
 
         public static string PleaseSelectADelivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectADelivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectADelivery", _resourceCulture);
             }
         }
 
         public static string PleaseSelectADeliveryToPost {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectADeliveryToPost", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectADeliveryToPost", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAGoodsIssueToPost {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAGoodsIssueToPost", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAGoodsIssueToPost", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAGoodsReceiptPO {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAGoodsReceiptPO", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAGoodsReceiptPO", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAGoodsReceiptPOToPost {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAGoodsReceiptPOToPost", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAGoodsReceiptPOToPost", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAGoodsReceiptToPost {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAGoodsReceiptToPost", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAGoodsReceiptToPost", _resourceCulture);
             }
         }
 
         public static string PleaseSelectALineFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectALineFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectALineFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectALocationWithAvailableStocks {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectALocationWithAvailableStocks", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectALocationWithAvailableStocks", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAnARInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAnARInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAnARInvoice", _resourceCulture);
             }
         }
 
         public static string PleaseSelectANonBinManagedWarehouse {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectANonBinManagedWarehouse", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectANonBinManagedWarehouse", _resourceCulture);
             }
         }
 
         public static string PleaseSelectANormalItem {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectANormalItem", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectANormalItem", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAPickList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAPickList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAPickList", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAPrinterFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAPrinterFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAPrinterFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAProductionOrderFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAProductionOrderFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAProductionOrderFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAPurchaseDocumentFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAPurchaseDocumentFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAPurchaseDocumentFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAPurchaseOrderFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAPurchaseOrderFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAPurchaseOrderFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectASalesDocumentFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectASalesDocumentFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectASalesDocumentFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectASalesOrderToPost {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectASalesOrderToPost", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectASalesOrderToPost", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAStockTransferRequest {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAStockTransferRequest", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAStockTransferRequest", _resourceCulture);
             }
         }
 
         public static string PleaseSelectASupplier {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectASupplier", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectASupplier", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAValidationTypeDocument {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAValidationTypeDocument", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAValidationTypeDocument", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAValidBatchOrSerialFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAValidBatchOrSerialFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAValidBatchOrSerialFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAValidBinLocationFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAValidBinLocationFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAValidBinLocationFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAValidFromLocationFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAValidFromLocationFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAValidFromLocationFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAValidItemFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAValidItemFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAValidItemFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAValidSerialNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAValidSerialNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAValidSerialNumber", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAValidSerialNumberFromBinLocation {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAValidSerialNumberFromBinLocation", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAValidSerialNumberFromBinLocation", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAValidToLocationFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAValidToLocationFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAValidToLocationFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAValidWarehouseFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAValidWarehouseFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAValidWarehouseFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectBusinessPlaceFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectBusinessPlaceFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectBusinessPlaceFirst", _resourceCulture);
             }
         }
 
         public static string PleaseSelectDocumentsToPost {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectDocumentsToPost", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectDocumentsToPost", _resourceCulture);
             }
         }
 
         public static string PleaseSelectInventoryTransferTargetLocation {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectInventoryTransferTargetLocation", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectInventoryTransferTargetLocation", _resourceCulture);
             }
         }
 
         public static string PleaseSelectLanguage {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectLanguage", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectLanguage", _resourceCulture);
             }
         }
 
         public static string PleaseSelectStock {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectStock", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectStock", _resourceCulture);
             }
         }
 
         public static string PleaseSelectTheCorrectQuantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectTheCorrectQuantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectTheCorrectQuantity", _resourceCulture);
             }
         }
 
         public static string PleaseSelectWindowLayout {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectWindowLayout", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectWindowLayout", _resourceCulture);
             }
         }
 
         public static string PleaseSetValidNumericDataForTimeout {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSetValidNumericDataForTimeout", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSetValidNumericDataForTimeout", _resourceCulture);
             }
         }
 
         public static string PleaseSetValidNumericDataForTwoDigitYearMax {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSetValidNumericDataForTwoDigitYearMax", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSetValidNumericDataForTwoDigitYearMax", _resourceCulture);
             }
         }
 
         public static string PleaseTypeAValidBatchNumberFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseTypeAValidBatchNumberFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseTypeAValidBatchNumberFirst", _resourceCulture);
             }
         }
 
         public static string PleaseTypeAValidEmployeeIDFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseTypeAValidEmployeeIDFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseTypeAValidEmployeeIDFirst", _resourceCulture);
             }
         }
         
         public static string POIShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("POIShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("POIShort", _resourceCulture);
             }
         }
         
         public static string Post {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Post", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Post", _resourceCulture);
             }
         }
 
         public static string PostOpenStockTransfers {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PostOpenStockTransfers", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PostOpenStockTransfers", _resourceCulture);
             }
         }
 
         public static string PostTransfer {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PostTransfer", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PostTransfer", _resourceCulture);
             }
         }
 
         public static string PostTransferShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PostTransferShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PostTransferShort", _resourceCulture);
             }
         }
 
         public static string PreparationOfARInvoiceLinesFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfARInvoiceLinesFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfARInvoiceLinesFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfCreditNoteFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfCreditNoteFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfCreditNoteFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfDeliveryLinesFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfDeliveryLinesFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfDeliveryLinesFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfGoodsIssueLinesFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfGoodsIssueLinesFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfGoodsIssueLinesFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfGoodsReceiptLinesFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfGoodsReceiptLinesFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfGoodsReceiptLinesFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfPickListLinePickingFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfPickListLinePickingFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfPickListLinePickingFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfProductionOrderLinesFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfProductionOrderLinesFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfProductionOrderLinesFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfReceiptFromProductionFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfReceiptFromProductionFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfReceiptFromProductionFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfReturnComponentsFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfReturnComponentsFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfReturnComponentsFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfSalesReturnsFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfSalesReturnsFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfSalesReturnsFailed", _resourceCulture);
             }
         }
 
         public static string PreparationOfStockTransferLinesFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfStockTransferLinesFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfStockTransferLinesFailed", _resourceCulture);
             }
         }
 
         public static string PreparedQuantitiesSuccessfullyDeletedForAPReserveInvoiceLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForAPReserveInvoiceLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForAPReserveInvoiceLine", _resourceCulture);
             }
         }
 
         public static string PreparedQuantitiesSuccessfullyDeletedForDeliveryLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForDeliveryLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForDeliveryLine", _resourceCulture);
             }
         }
 
         public static string PreparedQuantitiesSuccessfullyDeletedForGoodsIssueLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForGoodsIssueLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForGoodsIssueLine", _resourceCulture);
             }
         }
 
         public static string PreparedQuantitiesSuccessfullyDeletedForGoodsReceiptLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForGoodsReceiptLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForGoodsReceiptLine", _resourceCulture);
             }
         }
 
         public static string PreparedQuantitiesSuccessfullyDeletedForGoodsReceiptPOLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForGoodsReceiptPOLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForGoodsReceiptPOLine", _resourceCulture);
             }
         }
 
         public static string PreparedQuantitiesSuccessfullyDeletedForPickListLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForPickListLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForPickListLine", _resourceCulture);
             }
         }
 
         public static string PreparedQuantitiesSuccessfullyDeletedForProductionOrderLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForProductionOrderLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForProductionOrderLine", _resourceCulture);
             }
         }
 
         public static string PreparedStockTransferLinesForSalesOrderDeleted {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedStockTransferLinesForSalesOrderDeleted", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedStockTransferLinesForSalesOrderDeleted", _resourceCulture);
             }
         }
 
         public static string PreparedStockTransferLinesForStockTransferRequestDeleted {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedStockTransferLinesForStockTransferRequestDeleted", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedStockTransferLinesForStockTransferRequestDeleted", _resourceCulture);
             }
         }
 
         public static string PriceAccountShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PriceAccountShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PriceAccountShort", _resourceCulture);
             }
         }
 
         public static string Print {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Print", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Print", _resourceCulture);
             }
         }
 
         public static string Printer {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Printer", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Printer", _resourceCulture);
             }
         }
 
         public static string PrinterSelection {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PrinterSelection", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PrinterSelection", _resourceCulture);
             }
         }
 
         public static string PrinterSelectionShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PrinterSelectionShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PrinterSelectionShort", _resourceCulture);
             }
         }
 
         public static string PrintLabels {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PrintLabels", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PrintLabels", _resourceCulture);
             }
         }
 
         public static string PrintLabelsShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PrintLabelsShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PrintLabelsShort", _resourceCulture);
             }
         }
         public static string PrintLabelsVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PrintLabelsVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PrintLabelsVeryShort", _resourceCulture);
             }
         }
 
         public static string Product {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Product", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Product", _resourceCulture);
             }
         }
 
         public static string ProductIDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ProductIDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ProductIDNotFound", _resourceCulture);
             }
         }
 
         public static string Production {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Production", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Production", _resourceCulture);
             }
         }
 
         public static string ProductionOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ProductionOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ProductionOrder", _resourceCulture);
             }
         }
 
         public static string ProductionOrderNumberNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ProductionOrderNumberNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ProductionOrderNumberNotFound", _resourceCulture);
             }
         }
 
         public static string ProductionOrderNumberShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ProductionOrderNumberShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ProductionOrderNumberShort", _resourceCulture);
             }
         }
 
         public static string ProductionOrderShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ProductionOrderShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ProductionOrderShort", _resourceCulture);
             }
         }
 
         public static string ProductionOrderVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ProductionOrderVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ProductionOrderVeryShort", _resourceCulture);
             }
         }
 
         public static string PurchaseDocumentNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PurchaseDocumentNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PurchaseDocumentNotFound", _resourceCulture);
             }
         }
 
         public static string PurchaseOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PurchaseOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PurchaseOrder", _resourceCulture);
             }
         }
 
         public static string PurchaseOrderNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PurchaseOrderNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PurchaseOrderNotFound", _resourceCulture);
             }
         }
 
         public static string PurchaseOrderShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PurchaseOrderShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PurchaseOrderShort", _resourceCulture);
             }
         }
 
         public static string PurchaseOrderVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PurchaseOrderVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PurchaseOrderVeryShort", _resourceCulture);
             }
         }
 
         public static string Purchasing {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Purchasing", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Purchasing", _resourceCulture);
             }
         }
 
         public static string Quantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Quantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Quantity", _resourceCulture);
             }
         }
 
         public static string QuantityExceedsDocumentQuantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuantityExceedsDocumentQuantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuantityExceedsDocumentQuantity", _resourceCulture);
             }
         }
 
         public static string QuantityExceedsIssuedQuantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuantityExceedsIssuedQuantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuantityExceedsIssuedQuantity", _resourceCulture);
             }
         }
 
         public static string QuantityExceedsOpenQuantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuantityExceedsOpenQuantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuantityExceedsOpenQuantity", _resourceCulture);
             }
         }
 
         public static string QuantityExceedsOpenQuantityForBinLocation {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuantityExceedsOpenQuantityForBinLocation", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuantityExceedsOpenQuantityForBinLocation", _resourceCulture);
             }
         }
 
         public static string QuantityExceedsOpenQuantityForBinLocationBatch {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuantityExceedsOpenQuantityForBinLocationBatch", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuantityExceedsOpenQuantityForBinLocationBatch", _resourceCulture);
             }
         }
 
         public static string QuantityExceedsOpenQuantityForWarehouse {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuantityExceedsOpenQuantityForWarehouse", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuantityExceedsOpenQuantityForWarehouse", _resourceCulture);
             }
         }
 
         public static string QuantityExceedsOpenQuantityForWarehouseBatch {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuantityExceedsOpenQuantityForWarehouseBatch", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuantityExceedsOpenQuantityForWarehouseBatch", _resourceCulture);
             }
         }
 
         public static string QuantityExceedsReleasedQuantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuantityExceedsReleasedQuantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuantityExceedsReleasedQuantity", _resourceCulture);
             }
         }
 
         public static string QuantityShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuantityShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuantityShort", _resourceCulture);
             }
         }
 
         public static string QueryStocks {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QueryStocks", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QueryStocks", _resourceCulture);
             }
         }
 
         public static string QueryStocksShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QueryStocksShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QueryStocksShort", _resourceCulture);
             }
         }
 
         public static string QueryStocksVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QueryStocksVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QueryStocksVeryShort", _resourceCulture);
             }
         }
 
         public static string QuickCounting {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuickCounting", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuickCounting", _resourceCulture);
             }
         }
 
         public static string QuickCountingShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("QuickCountingShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("QuickCountingShort", _resourceCulture);
             }
         }
 
         public static string ReceiptByProductsShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReceiptByProductsShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReceiptByProductsShort", _resourceCulture);
             }
         }
 
         public static string ReceiptByProductsVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReceiptByProductsVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReceiptByProductsVeryShort", _resourceCulture);
             }
         }
 
         public static string ReceiptFromProduction {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReceiptFromProduction", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReceiptFromProduction", _resourceCulture);
             }
         }
 
         public static string ReceiptFromProductionShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReceiptFromProductionShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReceiptFromProductionShort", _resourceCulture);
             }
         }
 
         public static string ReceiptFromProductionVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReceiptFromProductionVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReceiptFromProductionVeryShort", _resourceCulture);
             }
         }
 
         public static string Receive {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Receive", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Receive", _resourceCulture);
             }
         }
 
         public static string Received {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Received", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Received", _resourceCulture);
             }
         }
 
         public static string ReceivedShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReceivedShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReceivedShort", _resourceCulture);
             }
         }
 
         public static string Recommendations {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Recommendations", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Recommendations", _resourceCulture);
             }
         }
 
         public static string RecommendedBatchShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("RecommendedBatchShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("RecommendedBatchShort", _resourceCulture);
             }
         }
 
         public static string RecommendedBinShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("RecommendedBinShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("RecommendedBinShort", _resourceCulture);
             }
         }
 
         public static string RecommendedSerials {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("RecommendedSerials", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("RecommendedSerials", _resourceCulture);
             }
         }
 
         public static string RecommendedSerialShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("RecommendedSerialShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("RecommendedSerialShort", _resourceCulture);
             }
         }
 
         public static string Rejected {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Rejected", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Rejected", _resourceCulture);
             }
         }
 
         public static string Reload {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Reload", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Reload", _resourceCulture);
             }
         }
 
         public static string Remarks {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Remarks", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Remarks", _resourceCulture);
             }
         }
 
         public static string RemindMeLater {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("RemindMeLater", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("RemindMeLater", _resourceCulture);
             }
         }
 
         public static string Replenishment {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Replenishment", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Replenishment", _resourceCulture);
             }
         }
 
         public static string ReplenishmentRecommendationShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReplenishmentRecommendationShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReplenishmentRecommendationShort", _resourceCulture);
             }
         }
 
         public static string RequestNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("RequestNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("RequestNumber", _resourceCulture);
             }
         }
 
         public static string RequestNumberNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("RequestNumberNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("RequestNumberNotFound", _resourceCulture);
             }
         }
 
         public static string RequestNumberShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("RequestNumberShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("RequestNumberShort", _resourceCulture);
             }
         }
 
         public static string ReserveInvoiceVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReserveInvoiceVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReserveInvoiceVeryShort", _resourceCulture);
             }
         }
 
         public static string Resume {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Resume", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Resume", _resourceCulture);
             }
         }
 
         public static string Return {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Return", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Return", _resourceCulture);
             }
         }
 
         public static string ReturnComponents {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReturnComponents", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReturnComponents", _resourceCulture);
             }
         }
 
         public static string ReturnComponentsShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReturnComponentsShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReturnComponentsShort", _resourceCulture);
             }
         }
 
         public static string ReturnComponentsVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReturnComponentsVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReturnComponentsVeryShort", _resourceCulture);
             }
         }
 
         public static string ReturnedShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ReturnedShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ReturnedShort", _resourceCulture);
             }
         }
 
         public static string Roadmap {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Roadmap", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Roadmap", _resourceCulture);
             }
         }
 
         public static string SalesDocumentNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesDocumentNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesDocumentNotFound", _resourceCulture);
             }
         }
 
         public static string SalesOrder {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesOrder", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesOrder", _resourceCulture);
             }
         }
 
         public static string SalesOrderIssue {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesOrderIssue", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesOrderIssue", _resourceCulture);
             }
         }
 
         public static string SalesOrderIssueShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesOrderIssueShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesOrderIssueShort", _resourceCulture);
             }
         }
 
         public static string SalesOrderIssueVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesOrderIssueVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesOrderIssueVeryShort", _resourceCulture);
             }
         }
 
         public static string SalesOrderUpdateFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesOrderUpdateFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesOrderUpdateFailed", _resourceCulture);
             }
         }
 
         public static string SalesOrderVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesOrderVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesOrderVeryShort", _resourceCulture);
             }
         }
 
         public static string SalesReturn {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesReturn", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesReturn", _resourceCulture);
             }
         }
 
         public static string SalesReturnShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesReturnShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesReturnShort", _resourceCulture);
             }
         }
 
         public static string SalesReturnVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesReturnVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesReturnVeryShort", _resourceCulture);
             }
         }
 
         public static string SalesReturnByRequest {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesReturnByRequest", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesReturnByRequest", _resourceCulture);
             }
         }
 
         public static string SalesReturnByRequestShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesReturnByRequestShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesReturnByRequestShort", _resourceCulture);
             }
         }
 
         public static string SalesReturnByRequestVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SalesReturnByRequestVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SalesReturnByRequestVeryShort", _resourceCulture);
             }
         }
 
         public static string SRRequest {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SRRequest", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SRRequest", _resourceCulture);
             }
         }
 
         public static string SRRDate {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SRRDate", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SRRDate", _resourceCulture);
             }
         }
 
         public static string ScanItemFirst {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ScanItemFirst", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ScanItemFirst", _resourceCulture);
             }
         }
 
         public static string ScannedItemCodeIsDifferentFromSelectedLinesItemCode {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ScannedItemCodeIsDifferentFromSelectedLinesItemCode", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ScannedItemCodeIsDifferentFromSelectedLinesItemCode", _resourceCulture);
             }
         }
 
         public static string Search {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Search", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Search", _resourceCulture);
             }
         }
 
         public static string SearchReturnedNoResult {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SearchReturnedNoResult", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SearchReturnedNoResult", _resourceCulture);
             }
         }
 
         public static string Select {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Select", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Select", _resourceCulture);
             }
         }
 
         public static string SelectedSerials {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SelectedSerials", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SelectedSerials", _resourceCulture);
             }
         }
 
         public static string SelectItemsToPack {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SelectItemsToPack", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SelectItemsToPack", _resourceCulture);
             }
         }
 
         public static string SerialBatchDetails {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialBatchDetails", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialBatchDetails", _resourceCulture);
             }
         }
 
         public static string SerialIDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialIDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialIDNotFound", _resourceCulture);
             }
         }
 
         public static string SerialNumber {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialNumber", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialNumber", _resourceCulture);
             }
         }
 
         public static string SerialNumberAlreadyOnStock {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialNumberAlreadyOnStock", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialNumberAlreadyOnStock", _resourceCulture);
             }
         }
 
         public static string SerialNumberAlreadyPrepared {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialNumberAlreadyPrepared", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialNumberAlreadyPrepared", _resourceCulture);
             }
         }
 
         public static string SerialNumberAlreadyScanned {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialNumberAlreadyScanned", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialNumberAlreadyScanned", _resourceCulture);
             }
         }
 
         public static string SerialNumberDoesNotExistInBinLocation {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialNumberDoesNotExistInBinLocation", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialNumberDoesNotExistInBinLocation", _resourceCulture);
             }
         }
 
         public static string SerialNumberMustBeTheSameAsInTheARInvoice {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialNumberMustBeTheSameAsInTheARInvoice", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialNumberMustBeTheSameAsInTheARInvoice", _resourceCulture);
             }
         }
 
         public static string SerialNumberMustBeTheSameAsInTheDelivery {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialNumberMustBeTheSameAsInTheDelivery", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialNumberMustBeTheSameAsInTheDelivery", _resourceCulture);
             }
         }
 
         public static string SerialNumberShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialNumberShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialNumberShort", _resourceCulture);
             }
         }
 
         public static string SerialNumberUnavailable {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialNumberUnavailable", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialNumberUnavailable", _resourceCulture);
             }
         }
 
         public static string SerialShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SerialShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SerialShort", _resourceCulture);
             }
         }
 
         public static string SessionExpired {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SessionExpired", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SessionExpired", _resourceCulture);
             }
         }
 
         public static string SOBatchTransfer {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SOBatchTransfer", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SOBatchTransfer", _resourceCulture);
             }
         }
 
         public static string SOBatchTransferShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SOBatchTransferShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SOBatchTransferShort", _resourceCulture);
             }
         }
 
         public static string SOTransfer {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SOTransfer", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SOTransfer", _resourceCulture);
             }
         }
 
         public static string SOTransferShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SOTransferShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SOTransferShort", _resourceCulture);
             }
         }
 
         public static string SourceAndTargetLocationsMustBeDifferent {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SourceAndTargetLocationsMustBeDifferent", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SourceAndTargetLocationsMustBeDifferent", _resourceCulture);
             }
         }
 
         public static string Status {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Status", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Status", _resourceCulture);
             }
         }
 
         public static string StockCounting {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockCounting", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockCounting", _resourceCulture);
             }
         }
 
         public static string StockCountingShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockCountingShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockCountingShort", _resourceCulture);
             }
         }
 
         public static string StockCountingVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockCountingVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockCountingVeryShort", _resourceCulture);
             }
         }
 
         public static string StockInfo {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockInfo", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockInfo", _resourceCulture);
             }
         }
 
         public static string StockNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockNotFound", _resourceCulture);
             }
         }
 
         public static string StockTransfer {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockTransfer", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockTransfer", _resourceCulture);
             }
         }
 
         public static string StockTransferList {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockTransferList", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockTransferList", _resourceCulture);
             }
         }
 
         public static string StockTransferListShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockTransferListShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockTransferListShort", _resourceCulture);
             }
         }
 
         public static string StockTransferListVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockTransferListVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockTransferListVeryShort", _resourceCulture);
             }
         }
 
         public static string StockTransferRequestVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockTransferRequestVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockTransferRequestVeryShort", _resourceCulture);
             }
         }
 
         public static string StockTransfers {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockTransfers", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockTransfers", _resourceCulture);
             }
         }
 
         public static string StockTransferShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockTransferShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockTransferShort", _resourceCulture);
             }
         }
 
         public static string StockTransferVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("StockTransferVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("StockTransferVeryShort", _resourceCulture);
             }
         }
 
         public static string SuccessfullyCreatedGoodsIssues {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyCreatedGoodsIssues", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyCreatedGoodsIssues", _resourceCulture);
             }
         }
 
         public static string SuccessfullyCreatedGoodsReceiptPOs {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyCreatedGoodsReceiptPOs", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyCreatedGoodsReceiptPOs", _resourceCulture);
             }
         }
 
         public static string SuccessfullyCreatedGoodsReceipts {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyCreatedGoodsReceipts", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyCreatedGoodsReceipts", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedCreditNotes {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedCreditNotes", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedCreditNotes", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedDeliveries {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedDeliveries", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedDeliveries", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedGoodsReceiptPOs {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedGoodsReceiptPOs", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedGoodsReceiptPOs", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedIssueForProductions {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedIssueForProductions", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedIssueForProductions", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedProductionOrders {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedProductionOrders", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedProductionOrders", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedReceiptFromProductions {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedReceiptFromProductions", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedReceiptFromProductions", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedSalesOrders {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedSalesOrders", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedSalesOrders", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedSalesReturns {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedSalesReturns", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedSalesReturns", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedStockTransfers {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedStockTransfers", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedStockTransfers", _resourceCulture);
             }
         }
 
         public static string SuccessfullySavedSettings {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullySavedSettings", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullySavedSettings", _resourceCulture);
             }
         }
 
         public static string SuccessfullyUpdatedBinAttributes {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyUpdatedBinAttributes", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyUpdatedBinAttributes", _resourceCulture);
             }
         }
 
         public static string Supplier {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Supplier", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Supplier", _resourceCulture);
             }
         }
 
         public static string SupplierIDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SupplierIDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SupplierIDNotFound", _resourceCulture);
             }
         }
 
         public static string SupplierIsInactive {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SupplierIsInactive", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SupplierIsInactive", _resourceCulture);
             }
         }
 
         public static string SupplierShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SupplierShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SupplierShort", _resourceCulture);
             }
         }
 
         public static string Survey {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Survey", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Survey", _resourceCulture);
             }
         }
 
         public static string SurveyDescription {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SurveyDescription", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SurveyDescription", _resourceCulture);
             }
         }
 
         public static string SurveyLong {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SurveyLong", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SurveyLong", _resourceCulture);
             }
         }
 
         public static string SyncMobilePickingDataFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SyncMobilePickingDataFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SyncMobilePickingDataFailed", _resourceCulture);
             }
         }
 
         public static string To {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("To", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("To", _resourceCulture);
             }
         }
 
         public static string ToBinLocation {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ToBinLocation", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ToBinLocation", _resourceCulture);
             }
         }
 
         public static string ToBinLocationShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ToBinLocationShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ToBinLocationShort", _resourceCulture);
             }
         }
 
         public static string Total {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Total", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Total", _resourceCulture);
             }
         }
 
         public static string TotalQuantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("TotalQuantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("TotalQuantity", _resourceCulture);
             }
         }
 
         public static string TotalQuantityShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("TotalQuantityShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("TotalQuantityShort", _resourceCulture);
             }
         }
 
         public static string TotalShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("TotalShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("TotalShort", _resourceCulture);
             }
         }
 
         public static string Transfer {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Transfer", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Transfer", _resourceCulture);
             }
         }
 
         public static string TransferLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("TransferLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("TransferLine", _resourceCulture);
             }
         }
 
         public static string TransferLineShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("TransferLineShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("TransferLineShort", _resourceCulture);
             }
         }
 
         public static string Transferred {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Transferred", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Transferred", _resourceCulture);
             }
         }
 
         public static string TransferredQuantity {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("TransferredQuantity", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("TransferredQuantity", _resourceCulture);
             }
         }
 
         public static string TransferredQuantityShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("TransferredQuantityShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("TransferredQuantityShort", _resourceCulture);
             }
         }
 
         public static string TransferredShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("TransferredShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("TransferredShort", _resourceCulture);
             }
         }
 
         public static string TransferStocks {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("TransferStocks", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("TransferStocks", _resourceCulture);
             }
         }
 
         public static string Type {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Type", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Type", _resourceCulture);
             }
         }
 
         public static string Unlock {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Unlock", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Unlock", _resourceCulture);
             }
         }
 
         public static string Unlocked {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Unlocked", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Unlocked", _resourceCulture);
             }
         }
 
         public static string UoM {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("UoM", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("UoM", _resourceCulture);
             }
         }
 
         public static string UoMCodeShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("UoMCodeShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("UoMCodeShort", _resourceCulture);
             }
         }
 
         public static string UoMGroup {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("UoMGroup", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("UoMGroup", _resourceCulture);
             }
         }
 
         public static string UoMSelection {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("UoMSelection", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("UoMSelection", _resourceCulture);
             }
         }
 
         public static string Update {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Update", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Update", _resourceCulture);
             }
         }
 
         public static string UpdateShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("UpdateShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("UpdateShort", _resourceCulture);
             }
         }
 
         public static string User {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("User", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("User", _resourceCulture);
             }
         }
 
         public static string UserName {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("UserName", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("UserName", _resourceCulture);
             }
         }
 
         public static string ValidationCount {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("ValidationCount", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("ValidationCount", _resourceCulture);
             }
         }
 
         public static string Warehouse {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Warehouse", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Warehouse", _resourceCulture);
             }
         }
 
         public static string WarehouseFrom {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseFrom", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseFrom", _resourceCulture);
             }
         }
 
         public static string WarehouseFromShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseFromShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseFromShort", _resourceCulture);
             }
         }
 
         public static string WarehouseFromShouldBe {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseFromShouldBe", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseFromShouldBe", _resourceCulture);
             }
         }
 
         public static string WarehouseIDNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseIDNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseIDNotFound", _resourceCulture);
             }
         }
 
         public static string WarehouseIsBinActivated {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseIsBinActivated", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseIsBinActivated", _resourceCulture);
             }
         }
 
         public static string WarehouseOrBinLocationFromShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseOrBinLocationFromShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseOrBinLocationFromShort", _resourceCulture);
             }
         }
 
         public static string WarehouseOrBinLocationShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseOrBinLocationShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseOrBinLocationShort", _resourceCulture);
             }
         }
 
         public static string WarehouseOrBinLocationToShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseOrBinLocationToShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseOrBinLocationToShort", _resourceCulture);
             }
         }
 
         public static string WarehouseSelection {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseSelection", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseSelection", _resourceCulture);
             }
         }
 
         public static string WarehouseShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseShort", _resourceCulture);
             }
         }
 
         public static string WarehouseTo {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseTo", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseTo", _resourceCulture);
             }
         }
 
         public static string WarehouseToShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseToShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseToShort", _resourceCulture);
             }
         }
 
         public static string WarehouseToShouldBe {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("WarehouseToShouldBe", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("WarehouseToShouldBe", _resourceCulture);
             }
         }
 
         public static string Yes {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Yes", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Yes", _resourceCulture);
             }
         }
 
@@ -3619,121 +3619,121 @@ namespace VelmeDor {
 
         public static string PoiCodeMustBeAPositiveNumberUpToFiveDigits {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PoiCodeMustBeAPositiveNumberUpToFiveDigits", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PoiCodeMustBeAPositiveNumberUpToFiveDigits", _resourceCulture);
             }
         }
         
         public static string FolioNoFromMustBeAPositiveNumberUpToEightDigits {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FolioNoFromMustBeAPositiveNumberUpToEightDigits", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FolioNoFromMustBeAPositiveNumberUpToEightDigits", _resourceCulture);
             }
         }
 
         public static string FolioNoToMustBeAPositiveNumberUpToEightDigitsAndGreaterOrEqualToFolioNoFrom {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FolioNoToMustBeAPositiveNumberUpToEightDigitsAndGreaterOrEqualToFolioNoFrom", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FolioNoToMustBeAPositiveNumberUpToEightDigitsAndGreaterOrEqualToFolioNoFrom", _resourceCulture);
             }
         }
 
         public static string FolioNumberFrom {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FolioNumberFrom", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FolioNumberFrom", _resourceCulture);
             }
         }
 
         public static string FolioNumberTo {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("FolioNumberTo", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("FolioNumberTo", _resourceCulture);
             }
         }
 
         public static string Folio {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("Folio", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("Folio", _resourceCulture);
             }
         }
 
         public static string DefaultSound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("DefaultSound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("DefaultSound", _resourceCulture);
             }
         }
 
         public static string NoSound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("NoSound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("NoSound", _resourceCulture);
             }
         }
 
         public static string CannotBePlayedAsSound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CannotBePlayedAsSound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CannotBePlayedAsSound", _resourceCulture);
             }
         }
 
         public static string MissingSoundFile {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("MissingSoundFile", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("MissingSoundFile", _resourceCulture);
             }
         }
 
         public static string GoodsReturnRequestVeryShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GoodsReturnRequestVeryShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GoodsReturnRequestVeryShort", _resourceCulture);
             }
         }
 
         public static string GoodsReturnShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GoodsReturnShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GoodsReturnShort", _resourceCulture);
             }
         }
 
         public static string GoodsReturnRequestShort {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GoodsReturnRequestShort", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GoodsReturnRequestShort", _resourceCulture);
             }
         }
 
         public static string PleaseSelectAGoodsReturnRequestDocument {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PleaseSelectAGoodsReturnRequestDocument", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PleaseSelectAGoodsReturnRequestDocument", _resourceCulture);
             }
         }
 
         public static string GoodsReturnRequestDocumentNotFound {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("GoodsReturnRequestDocumentNotFound", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("GoodsReturnRequestDocumentNotFound", _resourceCulture);
             }
         }
 
         public static string SuccessfullyPostedGoodsReturn {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("SuccessfullyPostedGoodsReturn", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("SuccessfullyPostedGoodsReturn", _resourceCulture);
             }
         }
 
         public static string CouldNotFindPreparedOrPendingTransactionRowsForGoodsReturnRequestDocuments {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForGoodsReturnRequestDocuments", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotFindPreparedOrPendingTransactionRowsForGoodsReturnRequestDocuments", _resourceCulture);
             }
         }
 
         public static string PreparedQuantitiesSuccessfullyDeletedForGoodsReturnLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForGoodsReturnLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparedQuantitiesSuccessfullyDeletedForGoodsReturnLine", _resourceCulture);
             }
         }
 
         public static string PreparationOfGoodsReturnLinesFailed {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("PreparationOfGoodsReturnLinesFailed", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("PreparationOfGoodsReturnLinesFailed", _resourceCulture);
             }
         }
 
         public static string CouldNotDeletePreparedGoodsReturnLinesForGoodsReturnRequestLine {
             get {
-                return global::VelmeDor.LocalizedStrings.ResourceManager.GetString("CouldNotDeletePreparedGoodsReturnLinesForGoodsReturnRequestLine", _resourceCulture);
+                return global::VelmeDor.L.ResourceManager.GetString("CouldNotDeletePreparedGoodsReturnLinesForGoodsReturnRequestLine", _resourceCulture);
             }
         }
 
