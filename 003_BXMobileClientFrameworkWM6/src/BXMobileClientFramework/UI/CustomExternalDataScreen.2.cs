@@ -163,23 +163,6 @@ namespace BXMobileClientFramework.UI
 
 		}
 
-		private int AddCustomField(Control parentControl, int top, CustomScreenField fi, CustomLayoutData layout)
-		{
-			Point customFieldLocation = new Point(3, top);
-			if (fi.FieldType == "Button")
-			{
-				// Buttons default to a 9-point font, then scale by the font DPI factor; a factor
-				// of 0 counts as 1.
-				if (!layout.FontSize.HasValue)
-				{
-					layout.FontSize = 9;
-				}
-				float dpiFactorFont = MainForm.DPIFactorFont == 0f ? 1f : MainForm.DPIFactorFont;
-				layout.FontSize = layout.FontSize * dpiFactorFont;
-			}
-			AddCustomField(parentControl, ref customFieldLocation, fi, rightBound, true, layout);
-			return customFieldLocation.Y;
-		}
 
 		private void InitializeNewTabPage(string tabPageName)
 		{
@@ -215,52 +198,6 @@ namespace BXMobileClientFramework.UI
 		{
 			UpdateFields(true);
 			Close();
-		}
-
-		/// <summary>
-		/// Updates the all external data into the fields of the
-		/// parent screen.
-		/// </summary>
-		/// <param name="parentUpdate">If <i>true</i> then the parent custom fields
-		/// values are updated with the external. Otherwise, <i>false</i> will change
-		/// the external fields into the parent's values.</param>
-		private void UpdateFields(bool parentUpdate)
-		{
-			// This is null until the screen has been set up from a parent.
-			if (CustomFields == null) return;
-			foreach (var item in CustomFields)
-			{
-				if (item.Key == null || item.Value == null)
-					continue;
-				if (!item.Value.IsOnExternalForm)
-					continue;
-				if (ParentScreen.PageCustomizationInfo.CustomFields == null 
-				    || ParentScreen.Controls == null)
-					continue;
-				// Only fields the parent's customization still lists are synchronized, matched to
-				// the parent control by field name.
-				if (ParentScreen.PageCustomizationInfo.CustomFields.All(cf => cf.FieldName != item.Value.FieldName))
-					continue; // not found
-				Control control = ParentScreen.Controls.Cast<Control>().FirstOrDefault(c => c.Name == item.Value.FieldName);
-				if (control == null)
-					continue;
-
-				// update text
-				if (parentUpdate)
-					control.Text = item.Key.Text;
-				else
-					item.Key.Text = control.Text;
-				BXLabelledCheckBox cb1 = item.Key as BXLabelledCheckBox;
-				BXLabelledCheckBox cb2 = control as BXLabelledCheckBox;
-				// Checked state is copied only when both sides are labelled check boxes; text has
-				// already been copied above.
-				if (cb1 == null || cb2 == null)
-					continue; // do not synchronize
-				if (parentUpdate)
-					cb2.Checked = cb1.Checked;
-				else
-					cb1.Checked = cb2.Checked;
-			}
 		}
 	}
 }

@@ -5,7 +5,7 @@ using BXMobileClientFrameworkWM6.Utilities;
 
 namespace BXMobileClientFrameworkWM6.Controls
 {
-    public class BXLabel:Label
+    public partial class BXLabel:Label
     {
         private System.ComponentModel.IContainer components = null;
 

@@ -63,6 +63,13 @@ namespace BXMobileClientFrameworkWM6.Controls
         /// </summary>
         private void OnTimerElapsed(object state)
         {
+            // Mono on Linux has no user32.dll: there the box is a modal form of this process, closed on the UI thread.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Application.OpenForms[0].BeginInvoke((MethodInvoker)(() => { foreach (Form f in Application.OpenForms) if (f.Modal && f.Text == myCaption) { f.Close(); break; } }));
+                myTimeoutTimer.Dispose();
+                return;
+            }
             IntPtr hWnd;
             if (myUseCoreDll)
                 hWnd = FindWindowCE(null, myCaption);

@@ -133,7 +133,8 @@ namespace BXMobileClientFrameworkWM6.UI {
 
             // We need to use MainMenu for testing as a mobile device. 
             // The OS-like buttons do not work for OnFocus and OnLostFocus triggering in W32.
-            if (IsWindowsDesktopNoTest) MainMenu.MenuItems.Clear();
+            // Without its menu bar the form keeps the 240x268 client area it was designed with (Mono keeps the outer size instead).
+            if (IsWindowsDesktopNoTest) { MainMenu.MenuItems.Clear(); Menu = null; ClientSize = new Size(240, 268); }
         }
         #endregion
 
@@ -306,7 +307,7 @@ namespace BXMobileClientFrameworkWM6.UI {
                 // On the desktop, the process window is brought to the front first, since
                 // simulated keystrokes go to whichever window has the foreground. The Process
                 // object is fetched once and cached.
-                if (Environment.OSVersion.Platform != PlatformID.WinCE) {
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT) {
                     if (myProcess == null) {
                         myProcess = Process.GetCurrentProcess();
                     }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using BXMobileClientFramework.Utilities;
-using BXMobileClientFramework.Utilities.Callbacks;
 
 namespace BXMobileClientFrameworkWM6.UI
 {

@@ -128,7 +128,7 @@ namespace BXMobileClientFrameworkWM6.UI
 
         }
 
-        private string myOKCaption;
+        protected string myOKCaption;
         // ok caption getter accessed by main form
         public virtual string OKCaption
         {
@@ -319,6 +319,11 @@ namespace BXMobileClientFrameworkWM6.UI
         }
 
         public virtual void OnScreenDeactivate()
+        {
+        }
+
+        // called on the parent screen when its external data screen (CustomExternalDataScreen) is activated
+        public virtual void OnExternalScreenActivate(ScreenBase externalScreen)
         {
         }
         #endregion
@@ -1392,7 +1397,7 @@ namespace BXMobileClientFrameworkWM6.UI
             }
         }
 
-        protected virtual void AddCflEvents(BXLabelledTextBox cflTextBox)
+        protected internal virtual void AddCflEvents(BXLabelledTextBox cflTextBox)
         {
         }
         
@@ -1722,9 +1727,9 @@ namespace BXMobileClientFrameworkWM6.UI
             {
                 if (PageCustomizationInfo != null && PageCustomizationInfo.CustomFields != null)
                 {
-                    foreach (CustomScreenField field in PageCustomizationInfo.CustomFields)
+                    foreach (CustomScreenField @field in PageCustomizationInfo.CustomFields)
                     {
-                        if (field.IsOnExternalForm && string.IsNullOrEmpty(field.DataRepeater))
+                        if (@field.IsOnExternalForm && string.IsNullOrEmpty(@field.DataRepeater))
                             return true;
                     }
                 }

@@ -4,7 +4,7 @@ using System.Media;
 
 namespace BXMobileClientFrameworkWM6.Utilities
 {
-    public static class SoundSettings
+    public static partial class SoundSettings
     {
         private static long s_lastTicks = 0;
         public static bool AllowToPlaySound;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace BXMobileClientFrameworkWM6.Utilities
 {
-    public class Translator
+    public partial class Translator
     {
         //Note, that DotFuscator can chage property names. In this case we miss translation and receive error
 

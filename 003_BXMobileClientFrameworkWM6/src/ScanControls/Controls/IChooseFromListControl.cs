@@ -5,7 +5,6 @@ using BXMobileClientFramework.Controls;
 using BXMobileClientFrameworkWM6.Utilities;
 using BXMobileClientFrameworkWM6.UI;
 using BXMobileClientFramework.Utilities;
-using BXServiceCommon.Utilities.Data;
 using BXMobileClientFrameworkWM6.Controls;
 
 namespace ScanControls.Controls
