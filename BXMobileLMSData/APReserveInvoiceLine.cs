@@ -1,0 +1,6 @@
+namespace BXMobileLMSData
+{
+    public class APReserveInvoiceLine : PurchaseDocumentLineBase
+    {
+    }
+}

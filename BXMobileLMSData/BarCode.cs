@@ -1,0 +1,8 @@
+namespace BXMobileLMSData
+{
+    public class BarCode
+    {
+        public string BarCodeCode { get; set; }
+        public int UoMAbsEntry { get; set; }
+    }
+}

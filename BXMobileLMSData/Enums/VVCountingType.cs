@@ -1,0 +1,10 @@
+namespace BXMobileLMSData.Enums
+{
+    public class VVCountingType
+    {
+        public enum VVCountingTypeEnum
+        {
+            Static = 0,
+        }
+    }
+}

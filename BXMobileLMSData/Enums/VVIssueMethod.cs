@@ -1,0 +1,10 @@
+namespace BXMobileLMSData.Enums
+{
+    public class VVIssueMethod
+    {
+        public enum VVIssueMethodEnum
+        {
+            VVIssueMethodManual = 0,
+        }
+    }
+}

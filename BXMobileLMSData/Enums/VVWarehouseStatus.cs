@@ -1,0 +1,10 @@
+namespace BXMobileLMSData.Enums
+{
+    public class VVWarehouseStatus
+    {
+        public enum VVWarehouseStatusEnum
+        {
+            VVWarehouseStatusOpen = 0,
+        }
+    }
+}

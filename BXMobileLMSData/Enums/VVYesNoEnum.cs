@@ -1,0 +1,8 @@
+namespace BXMobileLMSData.Enums
+{
+    public enum VVYesNoEnum
+    {
+        VVYesNoNO = 0,
+        VVYesNoYES = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace BXMobileLMSData
+{
+    /// <summary>A goods return request: a purchase document whose lines are returned to the supplier.</summary>
+    public class GoodsReturnRequest : PurchaseDocumentBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BXMobileLMSData
+{
+    public enum ItemType
+    {
+        Normal,
+        Batch,
+        Serial
+    }
+}

@@ -1,0 +1,9 @@
+using BXMobileLMSData.Enums;
+
+namespace BXMobileLMSData
+{
+    public class PurchaseOrder : PurchaseDocumentBase
+    {
+        public VVDocumentStatus.VVDocumentStatusEnum DocStatus { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BXMobileLMSData
+{
+    public class UoM
+    {
+        public int AbsEntry { get; set; }
+        public string UoMCode { get; set; }
+        public string UoMName { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace BXMobileLMSData
+{
+    public class UoMGroup
+    {
+        public string GroupName { get; set; }
+        public int AbsEntry { get; set; }
+    }
+}
