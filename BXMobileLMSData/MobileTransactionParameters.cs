@@ -73,6 +73,6 @@ namespace BXMobileLMSData
         public DateTime SerialExpiryDate { get; set; }
         public DateTime SerialManufacturingDate { get; set; }
 
-        public List<byte[]> AttachmentFileContents { get; set; }
+        public Dictionary<string, SortedList<long, byte[]>> AttachmentFileContents { get; set; }
     }
 }

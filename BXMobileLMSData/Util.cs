@@ -39,5 +39,10 @@ namespace BXMobileLMSData
             string other = NFI.NumberDecimalSeparator == "," ? "." : ",";
             return text.Replace(other, NFI.NumberDecimalSeparator);
         }
+
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
     }
 }

@@ -1025,6 +1025,11 @@ namespace MelneTor
             AppLogic.ScreenFactory.LogWarning(message, details);
         }
 
+        internal static void LogInformation(string message)
+        {
+            AppLogic.ScreenFactory.LogInformation(message, string.Empty);
+        }
+
         internal static void LogInformation(string message, string details)
         {
             AppLogic.ScreenFactory.LogInformation(message, details);

@@ -11,5 +11,3 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyCulture("")]
 
 [assembly: AssemblyVersion("2026.6.1.172")]
-
-[assembly: AssemblyKeyName("SAP_Key")]

@@ -1,7 +1,6 @@
 using System; 
 
 using BXMobileLMSData;
-using BXMobileLMSData.UDTConversion;
 using BXMobileLMSData.Enums;
 
 using BXMobileLMSServices;

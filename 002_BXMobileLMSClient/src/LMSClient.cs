@@ -6,7 +6,6 @@ using BXMobileLMSServices;
 using BLServicesBaseInterfaces;
 using BxServiceCommon.Data;
 using BXMobileLMSData.Enums;
-using BXMobileLMSData.Resources;
 using System.Globalization;
 using BxServiceClientLib.JSON;
 

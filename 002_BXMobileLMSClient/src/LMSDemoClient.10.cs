@@ -9,7 +9,7 @@ namespace BXMobileLMSClient
     using BXMobileLMSData;
     using BxServiceClientLib;
     using BLServicesBaseInterfaces;
-    using BXMobileLMSClient.Demo.LMSDemoDB;
+    using static BXMobileLMSClient.Demo.LMSDemoDB;
     using BXMobileLMSData.Enums;
 
     public partial class LMSDemoClient : BxServiceClientBase, ILMSServices
@@ -112,7 +112,7 @@ namespace BXMobileLMSClient
                 // The item lookup uses Single, so a missing or duplicated item code in
                 // Database.Items throws here. The goods-issue path uses FirstOrDefault instead.
                 stock.ItemName = Database.Items.Single(i => i.ItemCode == stock.ItemCode).ItemName;
-                stock.ItemType = ItemType.ItemInstance;
+                stock.ItemType = ItemType.Normal;
                 // Each transfer moves exactly the entry's scanned quantity. Quantities are not
                 // merged across entries.
                 stock.Quantity = entry.Quantity;
@@ -172,7 +172,7 @@ namespace BXMobileLMSClient
                 stock.FromWarehouseCode = serverLine.WHCode;
                 stock.ItemCode = entry.ItemCode;
                 stock.ItemName = Database.Items.Single(i => i.ItemCode == stock.ItemCode).ItemName;
-                stock.ItemType = ItemType.ItemInstance;
+                stock.ItemType = ItemType.Batch;
                 stock.Quantity = entry.Quantity;
                 stock.ToBinInternalNumber = entry.ToBinCodeInternalNumber;
                 stock.ToBinLocationCode = entry.ToBinCode;
@@ -226,7 +226,7 @@ namespace BXMobileLMSClient
                 stock.FromWarehouseCode = serverLine.WHCode;
                 stock.ItemCode = entry.ItemCode;
                 stock.ItemName = Database.Items.Single(i => i.ItemCode == stock.ItemCode).ItemName;
-                stock.ItemType = ItemType.ItemInstance;
+                stock.ItemType = ItemType.Serial;
                 // The entry's quantity is copied unchanged. This code does not force it to 1 for
                 // serial items.
                 stock.Quantity = entry.Quantity;

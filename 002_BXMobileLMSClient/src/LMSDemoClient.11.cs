@@ -1,12 +1,8 @@
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
 using BLServicesBaseInterfaces;
 using BxServiceClientLib;
-using BxServiceClientLib.BxServiceResultHandlers;
-using BxServiceCommon.DataProvider;
-using BxServiceCommon.DataProvider.SQL.Dapper;
-using BxServiceCommon.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Linq;

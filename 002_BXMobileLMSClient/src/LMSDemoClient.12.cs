@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BXMobileLMSData;
-using BXServiceClientLib;
-using BXServiceCommon.Data;
+using BxServiceClientLib;
+using BxServiceCommon.Data;
 using BXMobileLMSServices;
 using BLServicesBaseInterfaces;
 using BXMobileLMSData.Enums;
-using BXMobileLMSClient.Demo.DemoLogic;
 
 namespace BXMobileLMSClient
 {

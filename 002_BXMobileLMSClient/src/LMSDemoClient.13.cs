@@ -97,7 +97,7 @@ namespace BXMobileLMSClient
             // warehouse is given or the given warehouse has bins off. Single throws if the
             // warehouse code is unknown or appears twice, so a non-empty warehouse must exist
             // exactly once in Database.Warehouses.
-            if ((String.IsNullOrEmpty(warehouse) || !Database.Warehouses.Single(w => w.WhsCode == warehouse).BinActivated) && String.IsNullOrEmpty(binLocation))
+            if ((String.IsNullOrEmpty(warehouse) || !Database.Warehouses.Single(w => w.WarehouseCode == warehouse).BinActivated) && String.IsNullOrEmpty(binLocation))
             {
                 // Only batch-managed warehouse items become warehouse-level batch rows. Their
                 // BatchNumber is left unset, so the batch filter above does not apply to them.
@@ -157,7 +157,7 @@ namespace BXMobileLMSClient
                 (String.IsNullOrEmpty(itemCode) || s.ItemCode == itemCode)).
                 ToList();
 
-            if ((String.IsNullOrEmpty(warehouse) || !Database.Warehouses.Single(w => w.WhsCode == warehouse).BinActivated) && String.IsNullOrEmpty(binLocation))
+            if ((String.IsNullOrEmpty(warehouse) || !Database.Warehouses.Single(w => w.WarehouseCode == warehouse).BinActivated) && String.IsNullOrEmpty(binLocation))
             {
                 // Normal stock here means items managed by neither batch nor serial, so each
                 // warehouse item lands in exactly one of the three lists.
@@ -178,7 +178,7 @@ namespace BXMobileLMSClient
                             Item = item,
                             ItemCode = item.ItemCode,
                             ItemName = item.ItemName,
-                            ItemType = BXMobileLMSData.ItemType.NonManaged,
+                            ItemType = BXMobileLMSData.ItemType.Normal,
                             OnHandQuantity = whItem.InStock,
                             WarehouseCode = whItem.WarehouseCode
                         });
@@ -211,7 +211,7 @@ namespace BXMobileLMSClient
                 (String.IsNullOrEmpty(serial) || s.SerialNumber == serial)).
                 ToList();
 
-            if ((String.IsNullOrEmpty(warehouse) || !Database.Warehouses.Single(w => w.WhsCode == warehouse).BinActivated) && String.IsNullOrEmpty(binLocation))
+            if ((String.IsNullOrEmpty(warehouse) || !Database.Warehouses.Single(w => w.WarehouseCode == warehouse).BinActivated) && String.IsNullOrEmpty(binLocation))
             {
                 // Only serial-managed items are added. OnHandQuantity is the warehouse total, not
                 // one row per serial.

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using BXMobileLMSClient.Demo.Extensions;
+using BXMobileLMSClient.Demo;
 using BXMobileLMSServices;
 using BXMobileLMSData;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BLServicesBaseInterfaces;
 
 namespace BXMobileLMSClient
@@ -110,7 +110,7 @@ namespace BXMobileLMSClient
                                             Item = item,
                                             ItemCode = item.ItemCode,
                                             ItemName = item.ItemName,
-                                            ItemType = ItemType.Inventory,
+                                            ItemType = ItemType.Batch,
                                             OnHandQuantity = entry.Quantity,
                                             UoM = entry.UoMCode,
                                             UoMEntry = entry.UoMAbsEntry,
@@ -139,7 +139,7 @@ namespace BXMobileLMSClient
                                             Item = item,
                                             ItemCode = item.ItemCode,
                                             ItemName = item.ItemName,
-                                            ItemType = ItemType.SerialNumberInventory,
+                                            ItemType = ItemType.Serial,
                                             OnHandQuantity = entry.Quantity,
                                             SerialNumber = entry.SerialNumber,
                                             UoM = entry.UoMCode,

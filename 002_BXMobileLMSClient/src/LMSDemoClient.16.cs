@@ -174,7 +174,7 @@ namespace BXMobileLMSClient
             // A null or empty filter applies no restriction. Only positive on-hand, inventory,
             // batch-managed stock is returned, with at most 100 rows in database order.
             return Database.BinLocationStocks.OfType<BinLocationStockBatch>()
-                           .Where(s => s.ItemType == ItemType.IT_Batches &&
+                           .Where(s => s.ItemType == ItemType.Batch &&
                                        s.OnHandQuantity > 0 &&
                                        s.Item.IsInventoryItem
                         && (string.IsNullOrEmpty(binLocation) || s.BinLocationCode == binLocation)
@@ -190,7 +190,7 @@ namespace BXMobileLMSClient
             // Same rules as the batch select: positive on-hand, inventory items, serial-managed
             // only, capped at 100 rows.
             return Database.BinLocationStocks.OfType<BinLocationStockSerial>()
-                           .Where(s => s.ItemType == ItemType.IT_Serials &&
+                           .Where(s => s.ItemType == ItemType.Serial &&
                                        s.OnHandQuantity > 0 &&
                                        s.Item.IsInventoryItem
                         && (string.IsNullOrEmpty(binLocation) || s.BinLocationCode == binLocation)
@@ -206,7 +206,7 @@ namespace BXMobileLMSClient
             // Returns only stock with no batch or serial management, under the same filter and
             // 100-row cap.
             return Database.BinLocationStocks.OfType<BinLocationStockNormal>()
-                           .Where(s => s.ItemType == ItemType.IT_None &&
+                           .Where(s => s.ItemType == ItemType.Normal &&
                                        s.OnHandQuantity > 0 &&
                                        s.Item.IsInventoryItem
                         && (string.IsNullOrEmpty(binLocation) || s.BinLocationCode == binLocation)

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BLServicesBaseInterfaces;
-using BXServiceClientLib;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using BxServiceClientLib;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
 using BXMobileLMSServices;
-using BXServiceCommon.Data.BLDataAttributes;
-using BXServiceCommon.Data.EXT.MD;
 using VVTransactionStatusEnum = BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum;
 using VVDocumentStatusEnum = BXMobileLMSData.Enums.VVDocumentStatus.VVDocumentStatusEnum;
 using VVLineStatusEnum = BXMobileLMSData.Enums.VVLineStatus.VVLineStatusEnum;
@@ -210,7 +208,7 @@ namespace BXMobileLMSClient
 
                     // Marked last, after stock and order updates, so the head and its lines and
                     // entries are only set to processed once all their entries were applied.
-                    DemoDBClass.Me.SetHeadAndChildrenToProcessed(head);
+                    Me.SetHeadAndChildrenToProcessed(head);
                 }
             }
             return docEntries;

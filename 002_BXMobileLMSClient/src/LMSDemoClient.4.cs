@@ -1,9 +1,9 @@
 using BLServicesBaseInterfaces;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
 using BXMobileLMSServices;
-using BXServiceClientLib;
+using BxServiceClientLib;
 using System;
 using System.Collections.Generic;
 using System.Linq;

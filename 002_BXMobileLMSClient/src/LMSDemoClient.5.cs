@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BLServicesBaseInterfaces;
-using BXServiceClientLib;
+using BxServiceClientLib;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BXServiceClientLib.Demo;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BXMobileLMSServices;
-using BXServiceCommon.Data;
+using BxServiceCommon.Data;
 
 namespace BXMobileLMSClient
 {
@@ -211,7 +210,7 @@ namespace BXMobileLMSClient
                 // The head and its children are marked processed only after all lines are booked.
                 // If any Single call above throws, the head stays New or Error and is picked up
                 // again on the next call, with stock from entries already booked left in place.
-                DemoDBClass.Me.SetHeadAndChildrenToProcessed(head);
+                Me.SetHeadAndChildrenToProcessed(head);
             }
             return docEntries;
         }

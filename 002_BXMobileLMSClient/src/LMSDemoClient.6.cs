@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BLServicesBaseInterfaces;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BXMobileLMSData;
-using BXServiceClientLib;
+using BxServiceClientLib;
 using BXMobileLMSServices;
 
 namespace BXMobileLMSClient

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BLServicesBaseInterfaces;
 using BXMobileLMSData;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BXMobileLMSData.Enums;
 using BXMobileLMSServices;
 using BxServiceCommon.Data;
@@ -444,8 +444,8 @@ namespace BXMobileLMSClient
                 stock.BinLocationCode = entry.BinCode;
                 stock.ItemCode = entry.ItemCode;
                 // Single throws if the item code is missing from Items or appears more than once.
-                stock.ItemName = Database.Items.Single(i => i.Code == entry.ItemCode).ItemName;
-                stock.ItemType = ItemType.None;
+                stock.ItemName = Database.Items.Single(i => i.ItemCode == entry.ItemCode).ItemName;
+                stock.ItemType = ItemType.Normal;
                 // Each entry becomes its own stock row; rows for the same bin and item are not
                 // summed.
                 stock.OnHandQuantity = entry.Quantity;

@@ -1,5 +1,5 @@
 using BLServicesBaseInterfaces;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BXMobileLMSData;
 using BXMobileLMSServices;
 using BxServiceClientLib;

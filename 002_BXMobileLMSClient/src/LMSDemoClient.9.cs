@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using BXServiceClientLib;
+using BxServiceClientLib;
 using BXMobileLMSServices;
 using BLServicesBaseInterfaces;
 using BXMobileLMSData;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BXMobileLMSData.Enums;
  
 namespace BXMobileLMSClient

@@ -5,14 +5,14 @@ using BxServiceCommon.Data;
 using BXMobileLMSServices;
 using BXMobileLMSData;
 using BLServicesBaseInterfaces;
-using BXMobileLMSClient.Demo.LMSDemoDB;
+using static BXMobileLMSClient.Demo.LMSDemoDB;
 using BxServiceClientLib;
 using BXMobileLMSClient.Demo;
 
 namespace BXMobileLMSClient
 {
 
-    public class LMSDemoClient : BxServiceClientLib.BxServiceClientBase, ILMSServices
+    public partial class LMSDemoClient : BxServiceClientLib.BxServiceClientBase, ILMSServices
     {
 
         public static Action<string> TheDiagnosticLoggerMethod;

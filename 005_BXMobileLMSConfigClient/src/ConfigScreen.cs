@@ -5,7 +5,7 @@ using VelmeDor;
 using BXMobileLMSData;
 using MelneTor;
 using BXMobileLMSClient;
-using BXServiceClientLib;
+using BxServiceClientLib;
 using BXMobileClientFrameworkWM6;
 using BXMobileClientFrameworkWM6.Controls;
 using BXMobileClientFrameworkWM6.Utilities;

@@ -5,7 +5,6 @@ using AppLogicBaseCustomization;
 using BXMobileClientFrameworkWM6.UI;
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.Controls;
 using VelmeDor;
 
 namespace TalviVel.Screens

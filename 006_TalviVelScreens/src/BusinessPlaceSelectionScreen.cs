@@ -10,7 +10,6 @@ using BXMobileClientFrameworkWM6.UI;
 using VelmeDor;
 using BXMobileLMSData;
 using AppLogicBaseCustomization;
-using MelneTor.DataCache;
 
 namespace TalviVel.Screens
 {

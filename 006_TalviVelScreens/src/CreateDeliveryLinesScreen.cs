@@ -3,13 +3,9 @@ namespace TalviVel.Screens
     using AppLogicBaseCustomization;
     using BXMobileClientFrameworkWM6;
     using BXMobileClientFrameworkWM6.Controls;
-    using BXMobileClientFrameworkWM6.CustomControlsWM6.Events.GlobalShell;
-    using BXMobileClientFrameworkWM6.Events;
     using BXMobileClientFrameworkWM6.UI;
     using MelneTor.Events;
     using MelneTor.Screens;
-    using TalviVel.Controls;
-    using TalviVel.Properties;
     using BXMobileLMSData;
     using VelmeDor;
     using System;

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using MelneTor;
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.Controls;
 using BXMobileLMSData;
-using BXMobileClientFrameworkWM6.Debuggers;
 using System.ComponentModel;
 using VelmeDor;
 using AppLogicBaseCustomization;
@@ -83,7 +81,7 @@ namespace TalviVel.Screens
                     item.UIItemCode = item.ItemCode + " * " + item.ItemName;
                     // Only batch and serial items show a number; any other item type shows an
                     // empty string.
-                    item.UIBatchSerial = item.ItemType == ItemType.BATCH ? item.BatchNumber : item.ItemType == ItemType.SERIAL ? item.SerialNumber : string.Empty;
+                    item.UIBatchSerial = item.ItemType == ItemType.Batch ? item.BatchNumber : item.ItemType == ItemType.Serial ? item.SerialNumber : string.Empty;
                     // An on-hand quantity of 5 in "kg" shows as "5 kg" after formatting with
                     // QuantityFormat.
                     item.UIOnHandQuantity = item.OnHandQuantity.ToString(ScreenEvents.QuantityFormat) + " " + item.UoM;

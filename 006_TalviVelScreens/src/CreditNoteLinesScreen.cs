@@ -8,7 +8,6 @@ using BXMobileClientFrameworkWM6.Utilities;
 using MelneTor;
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.Controls;
 using BXMobileLMSData;
 using VelmeDor;
 using System.Linq;

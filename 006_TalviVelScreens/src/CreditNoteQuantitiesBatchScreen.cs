@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using BXMobileClientFramework;
 using BXMobileClientFramework.Utilities;
-using MelneTor.Controllers;
 using VelmeDor;
 
 namespace TalviVel.Screens

@@ -1,17 +1,10 @@
-using BLServicesBaseInterfaces.WM6;
-using BxServiceCommon.Data.WM6;
 using BXMobileClientFramework;
 using BXMobileClientFrameworkWM6.Controls;
-using BXMobileClientFrameworkWM6.Localization;
 using System.Windows.Forms;
 using MelneTor;
 using MelneTor.Events;
 using MelneTor.Screens;
-using MelneTor.Statuses;
-using MelneTor.ValueObjects;
-using TalviVel.Controls;
 using System.Drawing;
-using TalviVel.ValueElements;
 
 namespace TalviVel.Screens
 {

@@ -7,9 +7,7 @@ using System.Windows.Forms;
 using BXMobileClientFramework;
 using BXMobileClientFramework.UI;
 using BXMobileClientFramework.Utilities;
-using BXMobileClientFrameworkWM6.Application;
 using BXMobileClientFrameworkWM6.Controls;
-using BXMobileClientFrameworkWM6.Screens;
 using BXMobileClientFrameworkWM6.UI;
 using AppLogicBaseCustomization;
 

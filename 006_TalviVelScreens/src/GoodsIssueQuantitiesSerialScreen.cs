@@ -4,12 +4,10 @@ using System.Windows.Forms;
 using MelneTor;
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.Controls;
 using VelmeDor;
 using AppLogicBaseCustomization;
 using BXMobileLMSData;
 using BXMobileClientFrameworkWM6;
-using BXMobileClientFrameworkWM6.Debuggers;
 using System.ComponentModel;
 using BXMobileClientFrameworkWM6.Controls;
 

@@ -5,13 +5,10 @@ using System.Windows.Forms;
 using BXMobileClientFrameworkWM6.Controls;
 using BXMobileClientFrameworkWM6.UI;
 using BXMobileClientFrameworkWM6.Utilities;
-using BXService.DataModel.WM;
 
 using MelneTor.Screens;
 using MelneTor.Events;
-using MelneTor.Handlers;
 using VelmeDor;
-using BXMobileLMSConfigManager;
 using BXMobileLMSConfigService;
 using BXMobileLMSData;
 using System.Drawing.Drawing2D;

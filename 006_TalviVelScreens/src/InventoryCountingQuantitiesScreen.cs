@@ -5,7 +5,6 @@ using BXMobileClientFrameworkWM6;
 using BXMobileClientFrameworkWM6.UI;
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.Controls;
 using MelneTor;
 using VelmeDor;
 using BXMobileLMSData;

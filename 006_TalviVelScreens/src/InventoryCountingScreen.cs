@@ -10,7 +10,6 @@ using BXMobileClientFrameworkWM6.Utilities;
 using MelneTor;
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.Screens.Base;
 using BXMobileLMSData;
 using VelmeDor;
 

@@ -8,7 +8,6 @@ using MelneTor.Screens;
 using BXMobileClientFrameworkWM6;
 using BXMobileClientFrameworkWM6.Controls;
 using BXMobileClientFrameworkWM6.UI;
-using TalviVel.Screens.Base;
 using VelmeDor;
 
 

@@ -10,7 +10,6 @@ using BXMobileClientFrameworkWM6;
 using BXMobileClientFrameworkWM6.UI;
 using VelmeDor;
 using AppLogicBaseCustomization;
-using MelneTor.DataCache;
 using BXMobileLMSData;
 
 namespace TalviVel.Screens

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using BXMobileClientFrameworkWM6.CompactFramework;
 using BXMobileClientFrameworkWM6.UI;
 using MelneTor.Screens;
 using BXMobileLMSData;

@@ -91,13 +91,13 @@ namespace TalviVel.Screens
         {
             switch (itemType)
             {
-                case ItemType.SimpleItem:
+                case ItemType.Normal:
                     {
                         TextDistNum.Hide();
                     }
                     break;
 
-                case ItemType.BatchItem:
+                case ItemType.Batch:
                     {
                         // Captions are resource keys; the control translates them because
                         // TranslateCaption is set.
@@ -107,7 +107,7 @@ namespace TalviVel.Screens
                     }
                     break;
 
-                case ItemType.SerialItem:
+                case ItemType.Serial:
                     {
                         TextDistNum.Caption = "SerialNumberShort";
                         FillDistNum(SerialNumber);

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using BXMobileClientFrameworkWM6.UI;
-using BXMobileClientFrameworkWM6.Managers;
 using BXMobileClientFrameworkWM6.Controls;
 using VelmeDor;
 using BXMobileLMSData;

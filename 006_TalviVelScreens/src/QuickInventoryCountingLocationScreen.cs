@@ -243,10 +243,10 @@ namespace TalviVel.Screens
             //
             InitializeComponent();
 
-            // Shows the started flag as an image from this assembly instead of text, so the bound
+            // Shows the started flag as a check mark instead of text, so the bound
             // bool becomes the mark on started locations.
             this.ValueElementIsStarted.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Image;
-            this.ValueElementIsStarted.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.AssemblyLocal;
+            this.ValueElementIsStarted.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.CheckMark;
             // Replaces the designer caption, so the title depends on the GuidedQuickCounting
             // setting at construction time.
             base.Caption = MelneTor.AppLogic.Configuration.GuidedQuickCounting ? "GuidedQuickCounting" : "QuickCountingShort";

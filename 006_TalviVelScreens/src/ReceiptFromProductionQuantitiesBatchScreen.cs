@@ -10,7 +10,7 @@ using TalviVel.Controls;
 using BXMobileLMSClientAppLogic.Interfaces;
 using BXMobileLMSClientAppLogic.DataAccess;
 using MelneTor.Screens;
-using BXServiceClientLib;
+using BxServiceClientLib;
 using VelmeDor;
 
 using Side = BXMobileClientFramework.BXMobileFramework.ScreenData.ScreenElSides;

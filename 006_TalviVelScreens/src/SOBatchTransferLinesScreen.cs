@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using BXMobileClientFrameworkWM6.Controls;
-using BXMobileClientFrameworkWM6.Screens;
 using BXMobileClientFrameworkWM6.UI;
 using VelmeDor;
 using System.Collections.Generic;
@@ -30,11 +29,11 @@ namespace TalviVel.Screens
             InitializeComponent();
 
             // The two flags in each row are drawn as images rather than as text, so they are set
-            // up as numeric values with their image types.
-            ValueElementAvailableStocksInWarehouse.ValueType = Types.Numeric;
-            ValueElementAvailableStocksInWarehouse.ImageType = ImageType.AbsoluteMass;
-            ValueElementIsPrepared.ValueType = Types.Numeric;
-            ValueElementIsPrepared.ImageType = ImageType.EqualMass;
+            // up as image values with their image types.
+            ValueElementAvailableStocksInWarehouse.ValueType = Types.Image;
+            ValueElementAvailableStocksInWarehouse.ImageType = ImageType.CheckMark;
+            ValueElementIsPrepared.ValueType = Types.Image;
+            ValueElementIsPrepared.ImageType = ImageType.CheckMark;
 
             // The hidden panel is the row template the repeater copies for each line; the scroll
             // bar is assigned again after InitializeComponent so both links hold together.

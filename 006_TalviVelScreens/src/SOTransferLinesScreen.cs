@@ -59,10 +59,10 @@ namespace TalviVel.Screens
 			// This call is required by the Windows Form Designer.
 			InitializeComponent();
             // The two readiness marks show boolean fields as tick images instead of text.
-            ValueElementAvailableStocksInWarehouse.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Bool;
-            ValueElementAvailableStocksInWarehouse.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.RightGreenTick;
-            ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Bool;
-            ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.RightTick;
+            ValueElementAvailableStocksInWarehouse.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Image;
+            ValueElementAvailableStocksInWarehouse.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.CheckMark;
+            ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Image;
+            ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.CheckMark;
 
             // The hidden panel serves as the row template that the repeater draws for each line.
             DataRepeater.Visualizer = PanelDataRepeater;

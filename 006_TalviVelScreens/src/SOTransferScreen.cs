@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using BXMobileClientFrameworkWM6;
 using BXMobileClientFrameworkWM6.UI;
-using TalviVel.Controls;
 using BXMobileLMSData;
 using MelneTor.Screens;
 using MelneTor.Events;
 using System.Windows.Forms;
 using System.ComponentModel;
 using BXMobileClientFrameworkWM6.Utilities;
-using BXMobileWH9Localization;
 
 namespace TalviVel.Screens
 {
@@ -40,8 +38,8 @@ namespace TalviVel.Screens
             IsBatchTransfer = isBatchTransfer;
             // The stock flag is a bool, so this element must render it as a warning image instead
             // of text.
-            ValueElementAvailableStocksInWarehouseForLines.ImageType = ImageType.Warning;
-            ValueElementAvailableStocksInWarehouseForLines.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.tImage;
+            ValueElementAvailableStocksInWarehouseForLines.ImageType = ImageType.Cross;
+            ValueElementAvailableStocksInWarehouseForLines.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Image;
 
             // PanelDataRepeater is hidden in the designer and is handed to the repeater as its
             // visualizer instead of being shown directly.

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using BXMobileClientFrameworkWM6.Controls;
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.Custom.Common.Screens;
 using BXMobileLMSData;
 using AppLogicBaseCustomization;
 

@@ -10,10 +10,7 @@ using BXMobileClientFrameworkWM6.UI;
 
 using BXMobileLMSData;
 using MelneTor.Screens;
-using BXMobileLMSConfigManager;
 using VelmeDor;
-using MelneTor.BOL;
-using BXMobileClientFrameworkWM6.Common;
 using MelneTor.Events;
 
 

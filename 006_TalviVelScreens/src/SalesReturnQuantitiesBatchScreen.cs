@@ -1,12 +1,7 @@
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using BXMobileClientFrameworkWM6.Containers;
 using BXMobileClientFrameworkWM6.Controls;
-using BXMobileClientFrameworkWM6.Controls.Display;
-using BXMobileClientFrameworkWM6.Controls.Display.Extensions;
-using BXMobileClientFrameworkWM6.Controls.Navigator;
 using BXMobileClientFrameworkWM6.UI;
-using BXMobileClientFrameworkWM6.Extensions;
 using MelneTor;
 using MelneTor.Events;
 using MelneTor.Screens;

@@ -2,19 +2,11 @@ using System;
 using System.Windows.Forms;
 using AppLogicBaseCustomization;
 using BXMobileClientFrameworkWM6.Controls;
-using TalviVel.UserControls;
-using BXMobileClientFramework.EventsArgsClasses;
-using BXMobileClientFramework.Classes.DataRepeater;
 using BXMobileClientFrameworkWM6;
-using CommonWM6;
 
 using MelneTor.Events;
-using MelneTor.Repeaters;
 using MelneTor.Screens;
 using MelneTor;
-using BXMobileLMSDataClasses.Entities;
-using BXMobileLMSProcessModel.ServiceCommunicationManagement.Requests;
-using BLFramework.Requests;
 using VelmeDor;
 
 namespace TalviVel.Screens

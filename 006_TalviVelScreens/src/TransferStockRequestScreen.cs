@@ -331,7 +331,7 @@ namespace TalviVel.Screens
 			// Image and Warning make the boolean field render as a warning icon rather than as
 			// text.
 			ValueElementAvailableStocksInWarehouseForLines.ValueType = Types.Image;
-			ValueElementAvailableStocksInWarehouseForLines.ImageType = ImageType.Warning;
+			ValueElementAvailableStocksInWarehouseForLines.ImageType = ImageType.Cross;
 
 			DataRepeater.Visualizer = PanelDataRepeater;
 			DataRepeater.ScrollBar = ScrollBarDataRepeater;

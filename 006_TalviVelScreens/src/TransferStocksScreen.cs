@@ -7,7 +7,6 @@ using BXMobileLMSData;
 using BXMobileClientFrameworkWM6.Controls;
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.Custom.Common.Screens;
 using AppLogicBaseCustomization;
 
 namespace TalviVel.Screens

@@ -6,7 +6,7 @@ namespace VelmeDor
     /// <summary>
     /// global constants
     /// </summary>
-    public static class LocalizationConstants
+    public static class C
     {
         /// <summary>
         /// Server default

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using LorreNorLMSData;
-using LorreNorLMSData.Enums;
+using BXMobileLMSData;
+using BXMobileLMSData.Enums;
 
 namespace MelneTor.Events
 {

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
-using LorreNorLMSData;
+using BXMobileLMSData;
 using MelneTor.Screens;
-using MelneTor.Services;
-using LorreNorLMSData.Enums;
+using BXMobileLMSData.Enums;
 
 namespace MelneTor.Events
 {

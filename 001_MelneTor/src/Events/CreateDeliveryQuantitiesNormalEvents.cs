@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelneTor.Forms;
 using MelneTor.Screens;
 using BXMobileLMSData;
+using Enums = BXMobileLMSData.Enums;
 
 namespace MelneTor.Events
 {
@@ -144,7 +144,7 @@ namespace MelneTor.Events
                 IsFrozen = false,
                 ItemCode = AppLogic.SelectedDeliveryLine.ItemCode,
                 ItemName = AppLogic.SelectedDeliveryLine.ItemName,
-                ItemType = ItemType.DontCare,
+                ItemType = ItemType.Normal,
                 OnHandQuantity = AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(AppLogic.SelectedDeliveryLine.ItemCode, myQuantity) : myQuantity * AppLogic.SelectedDeliveryLine.ItemsUnitMsr,
                 UoMEntry = AppLogic.SelectedUoMGroupDetails != null ? AppLogic.SelectedUoMGroupDetails.UoMAbsEntry : AppLogic.SelectedDeliveryLine.UoMEntry,
                 UoM = UoM,
@@ -287,7 +287,7 @@ namespace MelneTor.Events
 
         private bool QuantitiesAvailable(decimal neededQty)
         {
-            if (!this.AppLogic.SelectedDeliveryLine.Item.IsInventoryItem)
+            if (!AppLogic.SelectedDeliveryLine.Item.IsInventoryItem)
             {
                 return true;
             }

@@ -169,7 +169,7 @@ namespace MelneTor.Events
                 BinLocationCode = myWarehouse.BinActivated ? myBinLocation.BinLocationCode : string.Empty,
                 ItemCode = AppLogic.SelectedDeliveryLine.ItemCode,
                 ItemName = AppLogic.SelectedDeliveryLine.ItemName,
-                ItemType = ItemType.ItemManagedBySerial,
+                ItemType = ItemType.Serial,
                 OnHandQuantity = 1,
                 SerialNumber = serialNumber,
                 UoMEntry = AppLogic.SelectedDeliveryLine.Item.InventoryUoMEntry,

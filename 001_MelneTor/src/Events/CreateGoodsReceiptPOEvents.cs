@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BLServicesBaseInterfaces;
-using BLServicesBaseInterfaces.Exceptions;
 using BXMobileClientFramework;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BXMobileLMSData.ViewModels;
 using BXMobileLMSServices;
-using BXMobileLMSServices.Services;
-using MelneTor.Messages;
 using MelneTor.Screens;
 using AppLogic = MelneTor.AppLogic;
-using MelneTor.DataOperations;
 
 namespace MelneTor.Events
 {

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LorreNorClientFrameworkWM6.Utilities;
+using BXMobileClientFrameworkWM6.Utilities;
 using MelneTor.Screens;
-using LorreNorLMSData;
-using LorreNorLMSData.Enums;
-using FendaRo.Services.BaseInterfaces;
+using BXMobileLMSData;
+using BXMobileLMSData.Enums;
+using BLServicesBaseInterfaces;
 
 namespace MelneTor.Events
 {

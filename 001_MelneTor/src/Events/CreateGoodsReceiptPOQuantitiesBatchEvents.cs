@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using MelneTor.Windows;
 using MelneTor.Screens;
 using VelmeDor;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BxServiceCommon.Utils;
-using BXMobileLMSServiceLibrary;
 
 namespace MelneTor.Events
 {
@@ -187,7 +184,7 @@ namespace MelneTor.Events
 				BinLocationCode = myWarehouse.BinActivated ? myBinLocation.BinLocationCode : string.Empty,
 				ItemCode = AppLogic.SelectedGoodsReceiptPOLine.ItemCode,
 				ItemName = AppLogic.SelectedGoodsReceiptPOLine.ItemName,
-				ItemType = ItemType.Item, 
+				ItemType = ItemType.Batch, 
 				OnHandQuantity = AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(AppLogic.SelectedGoodsReceiptPOLine.ItemCode, myQuantity) : myQuantity * AppLogic.SelectedGoodsReceiptPOLine.ItemsUnitMsr,
 				UoMEntry = AppLogic.SelectedUoMGroupDetails != null ? AppLogic.SelectedUoMGroupDetails.UoMAbsEntry : AppLogic.SelectedGoodsReceiptPOLine.UoMEntry,
 				UoM = this.UoM,

@@ -157,7 +157,7 @@ namespace MelneTor.Events
                     IsFrozen = false,
                     ItemCode = AppLogic.SelectedGoodsReceiptPOLine.ItemCode,
                     ItemName = AppLogic.SelectedGoodsReceiptPOLine.ItemName,
-                    ItemType = ItemType.Item_ItemType,
+                    ItemType = ItemType.Normal,
                     OnHandQuantity = AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(AppLogic.SelectedGoodsReceiptPOLine.ItemCode, myQuantity) : myQuantity * AppLogic.SelectedGoodsReceiptPOLine.ItemsUnitMsr, // NOTE: The Quantity property returned to us should be in UoM, we need to convert it to inventory uom
                     UoMEntry = AppLogic.SelectedUoMGroupDetails != null ? AppLogic.SelectedUoMGroupDetails.UoMAbsEntry : AppLogic.SelectedGoodsReceiptPOLine.UoMEntry,
                     UoM = UoM,

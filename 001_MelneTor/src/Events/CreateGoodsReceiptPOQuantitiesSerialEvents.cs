@@ -208,7 +208,7 @@ namespace MelneTor.Events
                     string.Empty),
                 ItemCode = AppLogic.SelectedGoodsReceiptPOLine.ItemCode,
                 ItemName = AppLogic.SelectedGoodsReceiptPOLine.ItemName,
-                ItemType = BXMobileLMSData.ItemType.VVItemTypeInventoryItem,
+                ItemType = BXMobileLMSData.ItemType.Serial,
                 OnHandQuantity = quantity,
                 SerialNumber = serialNumber,
                 SerialExpiryDate = serialExpiryDate != null ? serialExpiryDate.GetValueOrDefault() : this.myExpiryDate,

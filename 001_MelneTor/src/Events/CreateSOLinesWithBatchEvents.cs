@@ -120,7 +120,7 @@ namespace MelneTor.Events
                     {
                         // Non-serial lines become one transaction each, carrying their quantity
                         // and batch.
-                        if (line.ItemType != ItemType.SerialAndBatchItem)
+                        if (line.ItemType != ItemType.Serial)
                         {
                             transactionParams.Add(new MobileTransactionParameters
                                                       {
@@ -154,7 +154,7 @@ namespace MelneTor.Events
                     // that lists all of its serial numbers.
                     foreach (BinLocationStock line in myBinStocks)
                     {
-                        if (line.ItemType == ItemType.SerialAndBatchItem)
+                        if (line.ItemType == ItemType.Serial)
                         {
                             string binLocationCode = line.BinLocationCode;
                             if (!binStockPerBinLocationCode.ContainsKey(binLocationCode))
@@ -305,7 +305,7 @@ namespace MelneTor.Events
                         // Drops general-item lines whose batch matches the scan, ignoring case,
                         // before the fresh stock is added back; lines with an empty batch are
                         // dropped as well.
-                        myBinStocks = myBinStocks != null ? myBinStocks.Where(s => s.ItemType != ItemType.GeneralItem || (!string.IsNullOrEmpty(s.BatchNumber) && s.BatchNumber.ToLower() != batchSerialText.ToLower())).ToList() : new List<BinLocationStock>();
+                        myBinStocks = myBinStocks != null ? myBinStocks.Where(s => s.ItemType != ItemType.Batch || (!string.IsNullOrEmpty(s.BatchNumber) && s.BatchNumber.ToLower() != batchSerialText.ToLower())).ToList() : new List<BinLocationStock>();
 
                         myBinStocks.AddRange(BinLocationStockBatch.ToBinLocationStocks(stocksBatch));
                     }
@@ -317,7 +317,7 @@ namespace MelneTor.Events
                         {
                             // The same replacement applied to serial lines, for lines of
                             // SerialAndBatchItem type.
-                            myBinStocks = myBinStocks != null ? myBinStocks.Where(s => s.ItemType != ItemType.SerialAndBatchItem || (!string.IsNullOrEmpty(s.SerialNumber) && s.SerialNumber.ToLower() != batchSerialText.ToLower())).ToList() : new List<BinLocationStock>();
+                            myBinStocks = myBinStocks != null ? myBinStocks.Where(s => s.ItemType != ItemType.Serial || (!string.IsNullOrEmpty(s.SerialNumber) && s.SerialNumber.ToLower() != batchSerialText.ToLower())).ToList() : new List<BinLocationStock>();
 
                             myBinStocks.AddRange(BinLocationStockSerial.ToBinLocationStocks(stocksSerial));
                         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MelneTor.Screens;
 using BXMobileLMSData;
+using Enums = BXMobileLMSData.Enums;
 
 namespace MelneTor.Events
 {

@@ -193,7 +193,7 @@ namespace MelneTor.Events
                 BinLocationCode = myWarehouse.BinActivated ? myBinLocation.BinLocationCode : string.Empty,
                 ItemCode = AppLogic.SelectedInvoiceLine.ItemCode,
                 ItemName = AppLogic.SelectedInvoiceLine.ItemName,
-                ItemType = ItemType.Mod,
+                ItemType = ItemType.Batch,
                 OnHandQuantity = quantity,
                 UoM = UoM,
                 WarehouseCode = myWarehouse.WarehouseCode
@@ -543,7 +543,7 @@ namespace MelneTor.Events
 
                     using (LMSServices serv = new LMSServices())
                     {
-                        string mobTxsId = serv.Services.PrepareMobileTransactionLines(this.AppLogic.BLRequestCtx, mobileTransactionPossibilities);
+                        string mobTxsId = serv.Services.PrepareMobileTransactionLines(AppLogic.BLRequestCtx, mobileTransactionPossibilities);
                         // An empty id means preparation failed. The return keeps the screen open
                         // instead of reaching OnCancel_Clicked.
                         if (string.IsNullOrEmpty(mobTxsId))

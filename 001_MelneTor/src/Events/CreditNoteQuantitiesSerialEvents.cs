@@ -4,8 +4,8 @@ namespace MelneTor.Events
     using System.Collections.Generic;
     using System.Linq;
 
-    using LorreNorLMSData;
-    using LorreNorLMSData.Enums;
+    using BXMobileLMSData;
+    using BXMobileLMSData.Enums;
     using MelneTor.Screens;
 
     public class CreditNoteQuantitiesSerialEvents : QuantitiesSerialBaseEvents

@@ -8,9 +8,6 @@ using BXMobileClientFramework;
 using BxServiceCommon.Data;
 using System.Linq;
 using BXMobileClientFrameworkWM6.Utilities;
-using BXMobileClientFrameworkWM6.ClientFramework.Interfaces;
-using BXMobileClientFramework.CustomizationAdapter;
-using BXMobileClientFramework.Services.Messages;
 using AppLogicBaseCustomization;
 
 namespace MelneTor.Events
@@ -1150,20 +1147,21 @@ namespace MelneTor.Events
                 {
                     switch (result.ResultType)
                     {
-                        case CustomizationEventResultType.ErrorMessageWithContinue:
+                        case CustomizationEventResultType.Error:
+                        case CustomizationEventResultType.ErrorWithMessageBox:
                             AppLogic.ScreenFactory.ShowErrorMessage(result.Message, "");
                             return false;
-                        case CustomizationEventResultType.Continue:
+                        case CustomizationEventResultType.Success:
                             return true;
-                        case CustomizationEventResultType.WarningMessageWithContinue:
+                        case CustomizationEventResultType.SuccessWithWarningText:
+                        case CustomizationEventResultType.SuccessWithWarningMessageBox:
                             AppLogic.ScreenFactory.ShowInformationMessage(result.Message, "");
                             return true;
-                        case CustomizationEventResultType.InformationMessageWithContinue:
-                        case CustomizationEventResultType.PaymentSucceeded:
-                        case CustomizationEventResultType.PaymentFailed:
+                        case CustomizationEventResultType.SuccessWithInformationText:
+                        case CustomizationEventResultType.SuccessWithInformationMessageBox:
                             AppLogic.ScreenFactory.ShowInformationMessage(result.Message,"");
                             return true;
-                        case CustomizationEventResultType.YesNoMessagebox:
+                        case CustomizationEventResultType.YesNoMessageBox:
                             return AppLogic.ScreenFactory.ShowYesNoMessageBox(result.Message);
                         default:
                             return true;

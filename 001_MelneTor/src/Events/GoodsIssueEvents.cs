@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using MelneTor.Screens;
 using BXMobileLMSData;
+using Enums = BXMobileLMSData.Enums;
 using BXMobileLMSData.Enums;
 using BXMobileLMSServices;
 

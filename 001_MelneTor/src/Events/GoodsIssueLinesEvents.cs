@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BXMobileClientFrameworkWM6.DataUI;
 using BXMobileClientFrameworkWM6.Utilities;
 using MelneTor.Screens;
 using BXMobileLMSData;

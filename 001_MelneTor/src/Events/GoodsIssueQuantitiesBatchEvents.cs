@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelneTor.Customizations;
 using MelneTor.Screens;
 using BXMobileLMSData;
+using Enums = BXMobileLMSData.Enums;
 using BXMobileLMSData.Enums;
 using BXMobileLMSServices;
 
@@ -168,7 +168,7 @@ myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchSto
                                                 BinLocationCode = myWarehouse.BinActivated ? myBinLocation.BinLocationCode : string.Empty,
                                                 ItemCode = AppLogic.SelectedGoodsIssueLine.ItemCode, 
                                                 ItemName = AppLogic.SelectedGoodsIssueLine.ItemName,
-                                                ItemType = ItemType.itItems,
+                                                ItemType = ItemType.Batch,
                                                 OnHandQuantity = AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(AppLogic.SelectedGoodsIssueLine.ItemCode, myQuantity) : myQuantity * AppLogic.SelectedGoodsIssueLine.ItemsUnitMsr,
 												UoMEntry = AppLogic.SelectedUoMGroupDetails != null ? AppLogic.SelectedUoMGroupDetails.UoMAbsEntry : AppLogic.SelectedGoodsIssueLine.UoMEntry,
                                                 UoM = UoM,

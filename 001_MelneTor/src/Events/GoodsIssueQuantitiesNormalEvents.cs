@@ -1,4 +1,3 @@
-using BLServices.Warehouse;
 using MelneTor.Events;
 using MelneTor.Screens;
 using BXMobileLMSConfigService;
@@ -151,7 +150,7 @@ namespace MelneTor.Events
 				IsFrozen = false,
 				ItemCode = AppLogic.SelectedGoodsIssueLine.ItemCode,
 				ItemName = AppLogic.SelectedGoodsIssueLine.ItemName,
-				ItemType = ItemType.Stock,
+				ItemType = ItemType.Normal,
 				OnHandQuantity = AppLogic.SelectedUoMGroupDetails == null ? myQuantity * AppLogic.SelectedGoodsIssueLine.ItemsUnitMsr : SelectedUoMToInventoryUoM(AppLogic.SelectedGoodsIssueLine.ItemCode, myQuantity),
 				UoMEntry = AppLogic.SelectedUoMGroupDetails == null ? AppLogic.SelectedGoodsIssueLine.UoMEntry : AppLogic.SelectedUoMGroupDetails.UoMAbsEntry,
 				UoM = UoM,

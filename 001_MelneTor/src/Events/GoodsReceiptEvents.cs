@@ -1,8 +1,6 @@
 using MelneTor.Screens;
 using BXMobileLMSData;
-using BXMobileLMSData.Data.Filters;
 using BXMobileLMSData.Enums;
-using BXMobileLMSData.Query;
 using System;
 using System.Collections.Generic;
 using System.Linq;

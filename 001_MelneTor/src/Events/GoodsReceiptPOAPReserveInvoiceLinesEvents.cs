@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AppLogicBaseCustomizationWM6;
 using BXMobileClientFrameworkWM6.Utilities;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;

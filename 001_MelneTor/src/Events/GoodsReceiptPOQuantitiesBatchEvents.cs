@@ -4,7 +4,6 @@ using System.Linq;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BxServiceCommon.Util;
 using VelmeDor;
 
 namespace MelneTor.Events
@@ -241,7 +240,7 @@ namespace MelneTor.Events
 				BinLocationCode = myWarehouse.BinActivated ? myBinLocation.BinLocationCode : string.Empty,
 				ItemCode = SelectedPurchaseDocumentLineItemCode,
 				ItemName = SelectedPurchaseDocumentLineItemName,
-				ItemType = ItemType.NonInventoryItem,
+				ItemType = ItemType.Batch,
 				OnHandQuantity = AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(SelectedPurchaseDocumentLineItemCode, myQuantity) : myQuantity * SelectedPurchaseDocumentLineItemsPerUnit,
 				UoM = UoM,
 				WarehouseCode = myWarehouse.WarehouseCode

@@ -242,7 +242,7 @@ namespace MelneTor.Events
                 IsFrozen = false,
                 ItemCode = SelectedPurchaseDocumentLineItemCode,
                 ItemName = SelectedPurchaseDocumentLineItemName,
-                ItemType = ItemType.Item,
+                ItemType = ItemType.Normal,
                 OnHandQuantity = AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(SelectedPurchaseDocumentLineItemCode, myQuantity) : myQuantity * SelectedPurchaseDocumentLineItemsPerUnit,
                 UoM = UoM,
                 WarehouseCode = myWarehouse.WarehouseCode

@@ -2,8 +2,6 @@ using System;
 using System.Globalization;
 using System.ComponentModel;
 using BXMobileClientFramework;
-using BXMobileClientFramework.Forms.ScreenProperties;
-using MelneTor.Forms;
 using MelneTor.Screens;
 using BXMobileLMSData;
 

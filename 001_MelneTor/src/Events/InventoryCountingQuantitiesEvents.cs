@@ -8,13 +8,9 @@ using BXMobileLMSData;
 using BXMobileLMSData.Enums;
 using VelmeDor;
 using BXMobileLMSServices;
-using BXServiceCommon.Data.Config;
 using BXMobileClientFrameworkWM6;
-using BXMobileClientFrameworkWM6.Data;
-using BXServiceCommon.Data;
-using BXServiceCommon.Utils;
-using BXServiceClientLib;
-using BXServiceClientLib.Methods;
+using BxServiceCommon.Data;
+using BxServiceClientLib;
 using AppLogicBaseCustomization;
 using BXMobileLMSConfigService;
 

@@ -213,7 +213,7 @@ namespace MelneTor.Events
 				BinLocationCode = myWarehouse.BinActivated ? myBinLocation.BinLocationCode : String.Empty,
 				ItemCode = AppLogic.Me.SelectedProductionOrderLine.ItemNo,
 				ItemName = AppLogic.Me.SelectedProductionOrderLine.ItemName,
-				ItemType = ItemType.BatchItem,
+				ItemType = ItemType.Batch,
 				OnHandQuantity = SelectedUoMToInventoryUoM(AppLogic.Me.SelectedProductionOrderLine.ItemNo, myQuantity),
 				UoM = UoM,
 				WarehouseCode = myWarehouse.WarehouseCode

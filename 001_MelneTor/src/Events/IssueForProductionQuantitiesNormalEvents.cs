@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using MelneTor.Screens;
-using LorreNorLMSData;
-using LorreNorLMSData.Enums;
+using BXMobileLMSData;
+using BXMobileLMSData.Enums;
 using VelmeDor;
-using LorreNorLMSServices;
+using BXMobileLMSServices;
 
 namespace MelneTor.Events
 {	
@@ -174,7 +174,7 @@ namespace MelneTor.Events
                 IsFrozen = false,
                 ItemCode = AppLogic.Me.SelectedProductionOrderLine.ItemNo,
                 ItemName = AppLogic.Me.SelectedProductionOrderLine.ItemName,
-                ItemType = ItemType.Inventory,
+                ItemType = ItemType.Normal,
                 OnHandQuantity = SelectedUoMToInventoryUoM(AppLogic.Me.SelectedProductionOrderLine.ItemNo, myQuantity),
                 UoM = UoM,
                 WarehouseCode = myWarehouse.WarehouseCode,

@@ -1,5 +1,3 @@
-using BLServices.Warehouse;
-using BXMobileClient;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using VelmeDor;

@@ -3,10 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AppLogic;
 using BLServicesBaseInterfaces;
-using MelneTor.EventArgsCls;
-using MelneTor.Interfaces.Services;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSServices;

@@ -1,14 +1,12 @@
 namespace MelneTor.Events
 {
     using BXMobileClientFrameworkWM6;
-    using BXMobileClientFrameworkWM6.ServiceCallHelpers;
     using BXMobileClientFrameworkWM6.Utilities;
     using BLServicesBaseInterfaces;
     using BXMobileLMSData;
     using BXMobileLMSData.Enums;
     using BXMobileLMSServices;
     using MelneTor.Screens;
-    using BxServiceCommon.Services;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -111,7 +109,7 @@ namespace MelneTor.Events
                     // On the first activation the list passed to the constructor is used as is;
                     // later reloads fetch it again, so the additions below apply to fresh rows and
                     // are not counted twice.
-                    this.myListContent = GetItemsToDisplay(this.AppLogic.Me.SelectedDelivery.DocEntry, false, null, null);
+                    this.myListContent = GetItemsToDisplay(AppLogic.Me.SelectedDelivery.DocEntry, false, null, null);
                 }
 
                 // modify list content with saved data
@@ -137,7 +135,7 @@ namespace MelneTor.Events
             }
             catch (Exception e)
             {
-                this.AppLogic.HandleException(e);
+                AppLogic.HandleException(e);
             }
             finally
             {
@@ -488,7 +486,7 @@ namespace MelneTor.Events
                 }
                 catch (Exception e)
                 {
-                    this.AppLogic.HandleException(e);
+                    AppLogic.HandleException(e);
                 }
 
                 // Runs even when the post failed, because the exception is handled above.
@@ -517,7 +515,7 @@ namespace MelneTor.Events
                 }
                 catch (Exception e)
                 {
-                    this.AppLogic.HandleException(e);
+                    AppLogic.HandleException(e);
                 }
             }
 
@@ -531,8 +529,8 @@ namespace MelneTor.Events
         {
             // Clears the shared UoM choice and the decoded barcode so the next screen does not
             // inherit them.
-            this.AppLogic.SelectedUoMGroupDetails = null;
-            this.AppLogic.Me.BarCodeDecoded = null;
+            AppLogic.SelectedUoMGroupDetails = null;
+            AppLogic.Me.BarCodeDecoded = null;
             this.Screen.CloseScreen();
         }
 
@@ -620,7 +618,7 @@ namespace MelneTor.Events
                     // Items without a UoM group get no UoM here, and the inventory UoM name is
                     // used instead.
                     UoM uom = (myItem.UoMGroup < 0) ? null : GetUoM(myListContent.First(itm => itm.ItemCode == myItem.ItemCode).UoMEntry);
-                    this.AppLogic.SelectedUoMGroupDetails = this.GetUoMGroupDetails(myItem.UoMGroup, uom != null ? uom.UoMCode : myItem.InventoryUoMName);
+                    AppLogic.SelectedUoMGroupDetails = this.GetUoMGroupDetails(myItem.UoMGroup, uom != null ? uom.UoMCode : myItem.InventoryUoMName);
                 }
                 this.myLastItemCodeForUoMSelection = this.myItem.ItemCode ;
 
@@ -631,7 +629,7 @@ namespace MelneTor.Events
             }
             catch (Exception e)
             {
-                this.AppLogic.HandleException(e);
+                AppLogic.HandleException(e);
                 // After an exception the field is still reported as valid, so focus is not held on
                 // it.
                 return true;
@@ -691,7 +689,7 @@ namespace MelneTor.Events
                 {
                     if (u != null)
                     {
-                        this.AppLogic.SelectedUoMGroupDetails = this.GetUoMGroupDetailsByUoM(u.AbsEntry);
+                        AppLogic.SelectedUoMGroupDetails = this.GetUoMGroupDetailsByUoM(u.AbsEntry);
                         this.Screen.SetUoMText(u.UoMName);
                     }
 

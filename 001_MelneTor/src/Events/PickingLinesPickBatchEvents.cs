@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BXMobileLMSData.Util;
 
 namespace MelneTor.Events
 {

@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BXMobileLMSData.Util;
+using static BXMobileLMSData.Util;
 using BXMobileClientFrameworkWM6;
 using BXMobileClientFrameworkWM6.Utilities;
-using BXMobileClientFrameworkWM6.WinFormsUI.Framework;
-using BXMobileClientFrameworkWM6.WinFormsUI.CustomControls;
 using System.Linq;
 
 namespace MelneTor.Events

@@ -50,7 +50,7 @@ namespace MelneTor.Events
 				uomDesc = uom == null ? String.Empty : uom.UoMCode;
 			}
 
-			ItemType type = item.ManageBatchNumbers ? ItemType.BatchItem : item.ManageSerialNumbers ? ItemType.SerialItem : ItemType.GeneralItem;
+			ItemType type = item.ManageBatchNumbers ? ItemType.Batch : item.ManageSerialNumbers ? ItemType.Serial : ItemType.Normal;
 			
 			Screen.Reload(type, item.ItemName);
 			// The screen quantity is converted from inventory units into the shown UoM; with a

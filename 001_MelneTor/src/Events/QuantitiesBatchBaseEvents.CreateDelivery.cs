@@ -6,11 +6,9 @@ namespace MelneTor.Events
 
 	using AppLogicBaseCustomization;
 
-	using BLFramework.BaseInterfaces;
 	using BLServicesBaseInterfaces;
 	using BXMobileLMSData;
 	using BXMobileLMSData.Enums;
-	using MelneTor.Customization;
 
     public class CreateDeliveryQuantitiesBatchEvents : QuantitiesBatchBaseEvents
     {
@@ -166,7 +164,7 @@ namespace MelneTor.Events
                 BinLocationCode = myWarehouse.BinActivated ? myBinLocation.BinLocationCode : string.Empty,
                 ItemCode = AppLogic.SelectedDeliveryLine.ItemCode,
                 ItemName = AppLogic.SelectedDeliveryLine.ItemName,
-                ItemType = ItemType.itNone,
+                ItemType = ItemType.Batch,
                 OnHandQuantity = (AppLogic.SelectedUoMGroupDetails != null) ?
                                     SelectedUoMToInventoryUoM(AppLogic.SelectedDeliveryLine.ItemCode, myQuantity) :
                                     (myQuantity * AppLogic.SelectedDeliveryLine.ItemsUnitMsr),

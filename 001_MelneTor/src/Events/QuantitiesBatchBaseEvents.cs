@@ -4,7 +4,6 @@ using System.Linq;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BXMobileLMSService.Models.DTO;
 
 namespace MelneTor.Events
 {

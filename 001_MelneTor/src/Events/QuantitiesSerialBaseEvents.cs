@@ -5,12 +5,6 @@ using BXMobileLMSData.Enums;
 using MelneTor.Screens;
 using MelneTor.Events;
 using VelmeDor;
-using BXMobileClientFramework.Screens;
-using BXMobileClientFramework.Client;
-using MelneTor.BOs;
-using BXMobileClientFramework.Result;
-using BXServiceClientLib.Auxil.Data;
-using BLServicesBaseInterfaces.UserInfo;
 using System.Linq;
 
 namespace MelneTor.Events

@@ -6,8 +6,6 @@ using BxServiceCommon.Data;
 using MelneTor.Screens;
 using BXMobileLMSData;
 
-using WHTranslator = WarehouseWMSClient.LoadTranslationsBLL;
-using WHParamLoader = WarehouseWMSClient.WHParamLoader;
 
 namespace MelneTor.Events
 {

@@ -119,13 +119,13 @@ namespace MelneTor.Events
 
             switch (stockSelected.ItemType)
             {
-                case ItemType.non_manage_b_serial: 
+                case ItemType.Normal: 
                     AppLogic.ShowInformationMessage(AppLogic.TranslateText("PleaseSelectABatchOrSerialItem"));
                     break;
-                case ItemType.batch: 
+                case ItemType.Batch: 
                     AppLogic.NewQueryStocksBatchScreen(myBatchNumber, batchSelectionEnabled);
                     break;
-                case ItemType.serial: 
+                case ItemType.Serial: 
                     AppLogic.NewQueryStocksSerialScreen(mySerialNumber);
                     break;
             }
@@ -488,7 +488,7 @@ namespace MelneTor.Events
 
             // Only items without batch or serial management print here; others print from their
             // detail screens.
-            if (AppLogic.SelectedBinLocationStock != null && AppLogic.SelectedBinLocationStock.ItemType == ItemType.non_manage_b_serial)
+            if (AppLogic.SelectedBinLocationStock != null && AppLogic.SelectedBinLocationStock.ItemType == ItemType.Normal)
                 AppLogic.NewPrintLabelsNormalScreen(AppLogic.SelectedBinLocationStock.ItemCode, AppLogic.SelectedBinLocationStock.ItemName, AppLogic.SelectedBinLocationStock.OnHandQuantity, AppLogic.SelectedBinLocationStock.UoM);
             else
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectANormalItem"));
@@ -505,7 +505,7 @@ namespace MelneTor.Events
             if (binLocationStock != null)
             {
                 AppLogic.SelectedBinLocationStock = binLocationStock;
-                if (binLocationStock.ItemType == ItemType.non_manage_b_serial)
+                if (binLocationStock.ItemType == ItemType.Normal)
                     Screen.HideSerBatButton();
                 else
                     Screen.ShowSerBatButton();

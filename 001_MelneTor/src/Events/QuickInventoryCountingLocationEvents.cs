@@ -1,11 +1,9 @@
 #region Usings
 
 using BLServicesBaseInterfaces;
-using MelneTor.Exceptions;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using LSConnectorServices;
 using System;
 using System.Collections.Generic;
 

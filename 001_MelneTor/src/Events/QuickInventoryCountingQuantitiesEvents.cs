@@ -207,12 +207,12 @@ namespace MelneTor.Events
                 // A date entered in a customization field takes precedence; when it is empty or
                 // not parseable, the date decoded from the batch barcode is used, or
                 // Util.NULL_Date.
-                inventoryCountingParameters.ExpiryDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#ExpirationDate")) ?? myExpiryDate;
-                inventoryCountingParameters.ProductionDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#ManufacturingDate")) ?? myProductionDate;
-                inventoryCountingParameters.BatchAttribute1 = Screen.Customization_GetFieldValue("#Attribute1");
-                inventoryCountingParameters.BatchAttribute2 = Screen.Customization_GetFieldValue("#Attribute2");
-                inventoryCountingParameters.BatchDetails = Screen.Customization_GetFieldValue("#Details");
-                inventoryCountingParameters.Location = Screen.Customization_GetFieldValue("#Location");
+                inventoryCountingParameters.ExpiryDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#ExpirationDate")) ?? myExpiryDate;
+                inventoryCountingParameters.ProductionDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#ManufacturingDate")) ?? myProductionDate;
+                inventoryCountingParameters.BatchAttribute1 = (string)Screen.Customization_GetFieldValue("#Attribute1");
+                inventoryCountingParameters.BatchAttribute2 = (string)Screen.Customization_GetFieldValue("#Attribute2");
+                inventoryCountingParameters.BatchDetails = (string)Screen.Customization_GetFieldValue("#Details");
+                inventoryCountingParameters.Location = (string)Screen.Customization_GetFieldValue("#Location");
                 inventoryCountingParameters.BinCode = bin == null ? string.Empty : bin.BinLocationCode;
                 // int.MinValue marks "no bin" for warehouses without bin locations, matching the
                 // empty BinCode above.
@@ -224,11 +224,11 @@ namespace MelneTor.Events
                 inventoryCountingParameters.ItemCode = AppLogic.SelectedItem.ItemCode;
                 inventoryCountingParameters.ItemName = AppLogic.SelectedItem.ItemName;
                 inventoryCountingParameters.SerialNumber = AppLogic.SelectedItem.ManageSerialNumbers ? myBatchSerial : null;
-                inventoryCountingParameters.SerialExpiryDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#SerialExpirationDate")) ?? myExpiryDate;
-                inventoryCountingParameters.SerialManufacturingDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#SerialManufacturingDate")) ?? myProductionDate;
-                inventoryCountingParameters.SerialAttribute1 = Screen.Customization_GetFieldValue("#SerialAttribute1");
-                inventoryCountingParameters.SerialAttribute2 = Screen.Customization_GetFieldValue("#SerialAttribute2");
-                inventoryCountingParameters.SerialDetails = Screen.Customization_GetFieldValue("#SerialDetails");
+                inventoryCountingParameters.SerialExpiryDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#SerialExpirationDate")) ?? myExpiryDate;
+                inventoryCountingParameters.SerialManufacturingDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#SerialManufacturingDate")) ?? myProductionDate;
+                inventoryCountingParameters.SerialAttribute1 = (string)Screen.Customization_GetFieldValue("#SerialAttribute1");
+                inventoryCountingParameters.SerialAttribute2 = (string)Screen.Customization_GetFieldValue("#SerialAttribute2");
+                inventoryCountingParameters.SerialDetails = (string)Screen.Customization_GetFieldValue("#SerialDetails");
                 // Without a chosen UoM the item's inventory UoM name is sent; the same value is
                 // passed to the reload so the new line can be focused.
                 inventoryCountingParameters.UoM = SelectedUoMGroupDetailsUoMCode ?? AppLogic.SelectedItem.InventoryUoMName;
@@ -321,12 +321,12 @@ namespace MelneTor.Events
                 var inventoryCountingParameters = new InventoryCountingParameters();
 
                 inventoryCountingParameters.BatchNumber = AppLogic.SelectedItem.ManageBatchNumbers ? myBatchSerial : null;
-                inventoryCountingParameters.ExpiryDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#ExpirationDate")) ?? myExpiryDate;
-                inventoryCountingParameters.ProductionDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#ManufacturingDate")) ?? myProductionDate;
-                inventoryCountingParameters.BatchAttribute1 = Screen.Customization_GetFieldValue("#Attribute1");
-                inventoryCountingParameters.BatchAttribute2 = Screen.Customization_GetFieldValue("#Attribute2");
-                inventoryCountingParameters.BatchDetails = Screen.Customization_GetFieldValue("#Details");
-                inventoryCountingParameters.Location = Screen.Customization_GetFieldValue("#Location");
+                inventoryCountingParameters.ExpiryDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#ExpirationDate")) ?? myExpiryDate;
+                inventoryCountingParameters.ProductionDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#ManufacturingDate")) ?? myProductionDate;
+                inventoryCountingParameters.BatchAttribute1 = (string)Screen.Customization_GetFieldValue("#Attribute1");
+                inventoryCountingParameters.BatchAttribute2 = (string)Screen.Customization_GetFieldValue("#Attribute2");
+                inventoryCountingParameters.BatchDetails = (string)Screen.Customization_GetFieldValue("#Details");
+                inventoryCountingParameters.Location = (string)Screen.Customization_GetFieldValue("#Location");
                 inventoryCountingParameters.BinCode = bin == null ? string.Empty : bin.BinLocationCode;
                 inventoryCountingParameters.BinInternalNumber = bin == null ? int.MinValue : bin.InternalNumber;
                 inventoryCountingParameters.CountedQuantity = myQuantity;
@@ -336,11 +336,11 @@ namespace MelneTor.Events
                 inventoryCountingParameters.ItemCode = AppLogic.SelectedItem.ItemCode;
                 inventoryCountingParameters.ItemName = AppLogic.SelectedItem.ItemName;
                 inventoryCountingParameters.SerialNumber = AppLogic.SelectedItem.ManageSerialNumbers ? myBatchSerial : null;
-                inventoryCountingParameters.SerialExpiryDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#SerialExpirationDate")) ?? myExpiryDate;
-                inventoryCountingParameters.SerialManufacturingDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#SerialManufacturingDate")) ?? myProductionDate;
-                inventoryCountingParameters.SerialAttribute1 = Screen.Customization_GetFieldValue("#SerialAttribute1");
-                inventoryCountingParameters.SerialAttribute2 = Screen.Customization_GetFieldValue("#SerialAttribute2");
-                inventoryCountingParameters.SerialDetails = Screen.Customization_GetFieldValue("#SerialDetails");
+                inventoryCountingParameters.SerialExpiryDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#SerialExpirationDate")) ?? myExpiryDate;
+                inventoryCountingParameters.SerialManufacturingDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#SerialManufacturingDate")) ?? myProductionDate;
+                inventoryCountingParameters.SerialAttribute1 = (string)Screen.Customization_GetFieldValue("#SerialAttribute1");
+                inventoryCountingParameters.SerialAttribute2 = (string)Screen.Customization_GetFieldValue("#SerialAttribute2");
+                inventoryCountingParameters.SerialDetails = (string)Screen.Customization_GetFieldValue("#SerialDetails");
                 inventoryCountingParameters.UoM = SelectedUoMGroupDetailsUoMCode ?? AppLogic.SelectedItem.InventoryUoMName;
                 inventoryCountingParameters.UoMGroup = AppLogic.SelectedItem.UoMGroup;
                 inventoryCountingParameters.WarehouseCode = warehouse.WarehouseCode;

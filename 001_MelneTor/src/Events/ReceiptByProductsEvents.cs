@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BXMobileClient;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;

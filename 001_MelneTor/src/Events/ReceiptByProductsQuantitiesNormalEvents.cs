@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using LorreNorLMSData;
-using LorreNorLMSData.Enums;
+using BXMobileLMSData;
+using BXMobileLMSData.Enums;
 using MelneTor.Screens;
 using VelmeDor;
 
@@ -209,7 +209,7 @@ namespace MelneTor.Events
                 IsFrozen = false,
                 ItemCode = AppLogic.Me.SelectedProductionOrderLine.ItemNo,
                 ItemName = AppLogic.Me.SelectedProductionOrderLine.ItemName,
-                ItemType = ItemType.Inventory,
+                ItemType = ItemType.Normal,
                 OnHandQuantity = SelectedUoMToInventoryUoM(AppLogic.Me.SelectedProductionOrderLine.ItemNo, myQuantity),
                 Rejected = myRejected,
                 UoM = UoM,

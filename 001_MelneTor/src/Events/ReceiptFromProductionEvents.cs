@@ -3,7 +3,6 @@ using BXMobileLMSData;
 using BXMobileLMSData.Enums;
 using System;
 using System.Collections.Generic;
-using Ixdalin.VV.BxMobile.Handler.Client.Base.ModuleSystem.AppLogicService;
 
 namespace MelneTor.Events
 {

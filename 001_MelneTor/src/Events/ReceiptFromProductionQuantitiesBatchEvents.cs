@@ -6,8 +6,8 @@ namespace MelneTor.Events
     using System.Linq;
     using BLServicesBaseInterfaces;
     using MelneTor.Screens;
-    using LorreNorLMSData;
-    using LorreNorLMSData.Enums;
+    using BXMobileLMSData;
+    using BXMobileLMSData.Enums;
     using VelmeDor;
     #endregion
 
@@ -199,23 +199,23 @@ namespace MelneTor.Events
         {
             // Dates typed in the customization fields override the dates decoded from a scanned
             // barcode.
-            DateTime? expirationDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#ExpirationDate"));
-            DateTime? manufacturingDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#ManufacturingDate"));
+            DateTime? expirationDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#ExpirationDate"));
+            DateTime? manufacturingDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#ManufacturingDate"));
 
             myBinLocationStocks.Add(new BinLocationStockBatch
             {
                 BatchNumber = myBatchNumber,
                 BatchExpiryDate = expirationDate.HasValue ? expirationDate.GetValueOrDefault() : myExpiryDate,
                 BatchManufacturingDate = manufacturingDate.HasValue ? manufacturingDate.GetValueOrDefault() : myProductionDate,
-                BatchAttribute1 = Screen.Customization_GetFieldValue("#Attribute1"),
-                BatchAttribute2 = Screen.Customization_GetFieldValue("#Attribute2"),
-                BatchDetails = Screen.Customization_GetFieldValue("#Details"),
-                Location = Screen.Customization_GetFieldValue("#Location"),
+                BatchAttribute1 = (string)Screen.Customization_GetFieldValue("#Attribute1"),
+                BatchAttribute2 = (string)Screen.Customization_GetFieldValue("#Attribute2"),
+                BatchDetails = (string)Screen.Customization_GetFieldValue("#Details"),
+                Location = (string)Screen.Customization_GetFieldValue("#Location"),
                 BinInternalNumber = myWarehouse.BinActivated ? myBinLocation.InternalNumber : int.MinValue,
                 BinLocationCode = myWarehouse.BinActivated ? myBinLocation.BinLocationCode : string.Empty,
                 ItemCode = AppLogic.Me.SelectedProductionOrder.ItemNo,
                 ItemName = AppLogic.Me.SelectedProductionOrder.ItemName,
-                ItemType = ItemType.Item,
+                ItemType = ItemType.Batch,
                 OnHandQuantity = SelectedUoMToInventoryUoM(AppLogic.Me.SelectedProductionOrder.ItemNo, myQuantity),
                 Rejected = myRejected,
                 UoM = UoM,
@@ -386,15 +386,15 @@ namespace MelneTor.Events
                 if (existingStockWithSameBatch != null)
                 {
                     existingStockWithSameBatch.OnHandQuantity = onHandQty;
-                    DateTime? expirationDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#ExpirationDate"));
-                    DateTime? manufacturingDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#ManufacturingDate"));
+                    DateTime? expirationDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#ExpirationDate"));
+                    DateTime? manufacturingDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#ManufacturingDate"));
 
                     existingStockWithSameBatch.BatchExpiryDate = expirationDate.HasValue ? expirationDate.GetValueOrDefault() : myExpiryDate;
                     existingStockWithSameBatch.BatchManufacturingDate = manufacturingDate.HasValue ? manufacturingDate.GetValueOrDefault() : myProductionDate;
-                    existingStockWithSameBatch.BatchAttribute1 = Screen.Customization_GetFieldValue("#Attribute1");
-                    existingStockWithSameBatch.BatchAttribute2 = Screen.Customization_GetFieldValue("#Attribute2");
-                    existingStockWithSameBatch.BatchDetails = Screen.Customization_GetFieldValue("#Details");
-                    existingStockWithSameBatch.Location = Screen.Customization_GetFieldValue("#Location");
+                    existingStockWithSameBatch.BatchAttribute1 = (string)Screen.Customization_GetFieldValue("#Attribute1");
+                    existingStockWithSameBatch.BatchAttribute2 = (string)Screen.Customization_GetFieldValue("#Attribute2");
+                    existingStockWithSameBatch.BatchDetails = (string)Screen.Customization_GetFieldValue("#Details");
+                    existingStockWithSameBatch.Location = (string)Screen.Customization_GetFieldValue("#Location");
                 }
                 else
                 {

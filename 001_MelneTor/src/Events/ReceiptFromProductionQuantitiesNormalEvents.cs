@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LorreNorLMSBusinessLogic;
 using MelneTor.Screens;
-using LorreNorLMSData;
+using BXMobileLMSData;
 using VelmeDor;
-using LorreNorLMSData.Enums;
-using LorreNorLMSServiceProxies;
+using BXMobileLMSData.Enums;
 
-using LorreNorLMSData.ServiceDataContracts;
 namespace MelneTor.Events
 {
     public class ReceiptFromProductionQuantitiesNormalEvents : QuantitiesNormalBaseEvents
@@ -166,7 +163,7 @@ namespace MelneTor.Events
                 IsFrozen = false,
                 ItemCode = AppLogic.Me.SelectedProductionOrder.ItemNo,
                 ItemName = AppLogic.Me.SelectedProductionOrder.ItemName,
-                ItemType = ItemType.NoItemType,
+                ItemType = ItemType.Normal,
                 OnHandQuantity = SelectedUoMToInventoryUoM(AppLogic.Me.SelectedProductionOrder.ItemNo, myQuantity),
                 Rejected = this.myRejected,
                 UoM = UoM,

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ALNETO.AppLogic.Core;
-using MelneTor.Exceptions;
 using MelneTor.Screens;
 using BXMobileLMSData;
+using Enums = BXMobileLMSData.Enums;
 using VelmeDor;
-using BXServiceClientLib;
+using BxServiceClientLib;
 
 namespace MelneTor.Events
 {
@@ -174,8 +173,8 @@ namespace MelneTor.Events
         {
             // Dates typed in the custom fields take priority. The dates taken from the scanned
             // barcode are used only when these fields do not parse.
-            DateTime? expiryDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#SerialExpirationDate"));
-            DateTime? productionDate = AppLogic.ParseDate(Screen.Customization_GetFieldValue("#SerialManufacturingDate"));
+            DateTime? expiryDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#SerialExpirationDate"));
+            DateTime? productionDate = AppLogic.ParseDate((string)Screen.Customization_GetFieldValue("#SerialManufacturingDate"));
             
             // Bin fields are filled only for a bin-activated warehouse. Otherwise they hold
             // int.MinValue and an empty string.
@@ -185,15 +184,15 @@ namespace MelneTor.Events
                 BinLocationCode = myWarehouse.BinActivated ? (myBinLocation == null ? string.Empty : myBinLocation.BinLocationCode) : string.Empty,
                 ItemCode = AppLogic.Me.SelectedProductionOrder.ItemNo,
                 ItemName = AppLogic.Me.SelectedProductionOrder.ItemName,
-                ItemType = ItemType.Production,
+                ItemType = ItemType.Serial,
                 OnHandQuantity = quantity,
                 Rejected = myRejected,
                 SerialNumber = serialNumber,
                 SerialExpiryDate = expiryDate.HasValue ? expiryDate.GetValueOrDefault() : myExpiryDate,
                 SerialManufacturingDate = productionDate.HasValue ? productionDate.GetValueOrDefault() : myProductionDate,
-                SerialAttribute1 = Screen.Customization_GetFieldValue("#SerialAttribute1"),
-                SerialAttribute2 = Screen.Customization_GetFieldValue("#SerialAttribute2"),
-                SerialDetails = Screen.Customization_GetFieldValue("#SerialDetails"),
+                SerialAttribute1 = (string)Screen.Customization_GetFieldValue("#SerialAttribute1"),
+                SerialAttribute2 = (string)Screen.Customization_GetFieldValue("#SerialAttribute2"),
+                SerialDetails = (string)Screen.Customization_GetFieldValue("#SerialDetails"),
                 UoM = AppLogic.Me.SelectedProductionOrder.InventoryUoM,
                 WarehouseCode = myWarehouse.WarehouseCode
             });

@@ -1,8 +1,6 @@
 using BXMobileLMSData;
 using MelneTor.Screens;
-using BXMobileLMSData.Data.Filters;
 using BXMobileLMSData.Enums;
-using BXMobileLMSData.Query;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -4,7 +4,6 @@ using System.Linq;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using Ixdalin.VV.BxMobile.Handler.Client.Base.ModuleSystem.AppLogicService;
 
 namespace MelneTor.Events
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using LorreNorLMSData;
+using BXMobileLMSData;
 using MelneTor.Screens;
 using VelmeDor;
 

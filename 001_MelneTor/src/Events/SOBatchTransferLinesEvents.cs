@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Bx.Services.Requests.BladeComm;
 using VelmeDor;
-using BLServicesClient;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
 using MelneTor.Screens;

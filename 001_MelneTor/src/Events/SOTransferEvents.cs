@@ -5,7 +5,6 @@ using System.Linq;
 using BXMobileLMSData;
 using MelneTor.Screens;
 
-using BXMobileLMSData.Collections;
 
 using BXMobileLMSData.Enums;
 

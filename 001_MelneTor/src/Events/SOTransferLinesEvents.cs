@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LorreNorLMSData;
+using BXMobileLMSData;
 using MelneTor.Screens;
-using MelneTor.Services;
 using VelmeDor;
-using LorreNorLMSData.Enums;
+using BXMobileLMSData.Enums;
 
 namespace MelneTor.Events
 {

@@ -2,24 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelneTor.Screens;
-using MelneTor.Cache;
-using MelneTor.Requests;
 
 namespace MelneTor.Events
 {
 	public class SOTransferQuantitiesBaseEvents : EventsBase
 	{
 		protected bool myFirstActivation = true;
-		protected LorreNorLMSData.BinLocation myFromLocation;
-		protected LorreNorLMSData.BinLocation myToLocation;
-		protected LorreNorLMSData.Warehouse myFromWarehouse;
-		protected LorreNorLMSData.Warehouse myToWarehouse;
+		protected BXMobileLMSData.BinLocation myFromLocation;
+		protected BXMobileLMSData.BinLocation myToLocation;
+		protected BXMobileLMSData.Warehouse myFromWarehouse;
+		protected BXMobileLMSData.Warehouse myToWarehouse;
 		protected bool myPreventFocusChange;
 
 		protected new ITransferStocksQuantitiesBaseScreen Screen { get { return (ITransferStocksQuantitiesBaseScreen)base.Screen; } set { base.Screen = value; } }
 		protected string myItemCode { get { return AppLogic.Me.SelectedSalesOrderLine.ItemCode; } }
-		public LorreNorLMSData.SalesOrder SelectedSalesOrder { get { return AppLogic.Me.SelectedSalesOrder; } set { AppLogic.Me.SelectedSalesOrder = value; } }
-		public LorreNorLMSData.SalesOrderLine SelectedSalesOrderLine { get { return AppLogic.Me.SelectedSalesOrderLine; } set { AppLogic.Me.SelectedSalesOrderLine = value; } }
+		public BXMobileLMSData.SalesOrder SelectedSalesOrder { get { return AppLogic.Me.SelectedSalesOrder; } set { AppLogic.Me.SelectedSalesOrder = value; } }
+		public BXMobileLMSData.SalesOrderLine SelectedSalesOrderLine { get { return AppLogic.Me.SelectedSalesOrderLine; } set { AppLogic.Me.SelectedSalesOrderLine = value; } }
 
 		public void OnCancel_Pressed()
 		{
@@ -32,23 +30,23 @@ namespace MelneTor.Events
 		}
 
 
-		public static LorreNorLMSData.MobileTransactionParameters  NewMobileTransactionParametersForTransfer(
-		    LorreNorLMSData.BinStockTransfer transfer, List<string> serialNumbers, string batchNumber)
+		public static BXMobileLMSData.MobileTransactionParameters  NewMobileTransactionParametersForTransfer(
+		    BXMobileLMSData.BinStockTransfer transfer, List<string> serialNumbers, string batchNumber)
 		{
 		    	// DocEntry and DocLine are Int32.MinValue because the target document does not
 		    	// exist yet. The base document is the selected sales order and its line.
-		    	return new LorreNorLMSData.MobileTransactionParameters
+		    	return new BXMobileLMSData.MobileTransactionParameters
 				{
 						BaseDocEntry = AppLogic.Me.SelectedSalesOrder.DocEntry,
 						BaseDocLine = AppLogic.Me.SelectedSalesOrderLine.LineNumber,
-						BaseDocType = LorreNorLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.Order,
+						BaseDocType = BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.Order,
 						BatchNum = batchNumber,
 						BinCode = transfer.FromBinLocationCode,
 						BinInternalNumber = transfer.FromBinInternalNumber,
 						CardCode = transfer.CardCode,
 						DocEntry = Int32.MinValue,
 						DocLine = Int32.MinValue,
-						DocType = LorreNorLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.PurchaseRequestInBatches,
+						DocType = BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.PurchaseRequestInBatches,
 						EmployeeID = AppLogic.Me.Employee.EmployeeID,
 						HeadCode = String.Empty,
 						IsDraft = false,
@@ -65,7 +63,7 @@ namespace MelneTor.Events
 				};
 		}
 
-		protected bool TransferStocksPrepareLine(List<LorreNorLMSData.MobileTransactionParameters> transactionParams)
+		protected bool TransferStocksPrepareLine(List<BXMobileLMSData.MobileTransactionParameters> transactionParams)
 		{
 
 			try
@@ -121,10 +119,10 @@ namespace MelneTor.Events
 				
 				// A bin code is tried first; the text is looked up as a warehouse only when no bin
 				// matches.
-				LorreNorLMSData.BinLocation binLocation = GetBinLocation(fromLocation);
+				BXMobileLMSData.BinLocation binLocation = GetBinLocation(fromLocation);
 				if (binLocation == null)
 				{
-					LorreNorLMSData.Warehouse warehouse = GetWarehouse(fromLocation);
+					BXMobileLMSData.Warehouse warehouse = GetWarehouse(fromLocation);
 					if (warehouse == null)
 					{
 						AppLogic.ShowErrorMessage(AppLogic.TranslateText("BinLocationOrWarehouseIDNotFound", fromLocation));
@@ -152,7 +150,7 @@ namespace MelneTor.Events
 				{
 					// The scan is shown as "code * description" before the warehouse check, so a
 					// rejected bin still stays on screen.
-					Screen.SetFromBinLocation(binLocation.BinLocationCode + (!String.IsNullOrEmpty(binLocation.Description) ? " * " + binLocation.Description : string.Empty), focusOnSetValue: false);
+					Screen.SetFromBinLocation(binLocation.BinLocationCode + (!String.IsNullOrEmpty(binLocation.Description) ? " * " + binLocation.Description : string.Empty), isRecommended: false);
 
 					if ((SelectedSalesOrderLine != null)
 					    && (binLocation.WarehouseCode != SelectedSalesOrderLine.WarehouseCode))
@@ -190,12 +188,12 @@ namespace MelneTor.Events
 					return;
 				}
 
-				LorreNorLMSData.BinLocation binLocation = GetBinLocation(toLocation);
+				BXMobileLMSData.BinLocation binLocation = GetBinLocation(toLocation);
         // This is stored before the null check, so a scan that matches no bin records null here.
         AppLogic.LastSTRequestDestination = binLocation;
 				if (binLocation == null)
 				{
-					LorreNorLMSData.Warehouse warehouse = GetWarehouse(toLocation);
+					BXMobileLMSData.Warehouse warehouse = GetWarehouse(toLocation);
 					if (warehouse == null)
 					{
 						AppLogic.ShowErrorMessage(AppLogic.TranslateText("BinLocationOrWarehouseIDNotFound", toLocation));
@@ -213,7 +211,7 @@ namespace MelneTor.Events
 				{	
 					// Unlike the source, a destination bin is not checked against the order line's
 					// warehouse.
-					Screen.SetToBinLocation(binLocation.BinLocationCode + (!String.IsNullOrEmpty(binLocation.Description) ? " * " + binLocation.Description : string.Empty), focusOnSetValue: false);
+					Screen.SetToBinLocation(binLocation.BinLocationCode + (!String.IsNullOrEmpty(binLocation.Description) ? " * " + binLocation.Description : string.Empty), isRecommended: false);
 					myToLocation = binLocation;
 					myToWarehouse = GetWarehouse(myToLocation.WarehouseCode);
 					TransferStocksEvents.LastToLocationText = toLocation;

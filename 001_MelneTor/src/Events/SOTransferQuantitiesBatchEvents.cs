@@ -567,7 +567,7 @@ namespace MelneTor.Events
 					                BatchNumber = myBatchNumber,
 					                ItemCode = myItemCode,
 					                ItemName = item.ItemName,
-					                ItemType = ItemType.InventoryItem,
+					                ItemType = ItemType.Batch,
 					                Quantity = (AppLogic.SelectedUoMGroupDetails != null
 						                            ? SelectedUoMToInventoryUoM(myItemCode, myQuantity)
 						                            : myQuantity*SelectedSalesOrderLine.ItemsPerUnit),

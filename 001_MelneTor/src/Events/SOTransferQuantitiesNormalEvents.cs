@@ -458,7 +458,7 @@ namespace MelneTor.Events
         IsFrozen = false,
         ItemCode = myItemCode,
         ItemName = item.ItemName,
-        ItemType = ItemType.Item,
+        ItemType = ItemType.Normal,
         Quantity = AppLogic.SelectedUoMGroupDetails != null 
             ? SelectedUoMToInventoryUoM(myItemCode, myQuantity)
             : myQuantity * SelectedSalesOrderLine.ItemsPerUnit,// !!! This value is in inventory UoM !!!

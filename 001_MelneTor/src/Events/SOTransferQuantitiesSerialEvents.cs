@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BXMobileLMSData.Util;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
 using MelneTor.Screens;
@@ -645,7 +644,7 @@ namespace MelneTor.Events
                 SerialNumber = serialNumber,
                 ItemCode = myItemCode,
                 ItemName = item.ItemName,
-                ItemType = ItemType.SERIAL,
+                ItemType = ItemType.Serial,
                 Quantity = Quantity,
                 UoM = UoM
             });

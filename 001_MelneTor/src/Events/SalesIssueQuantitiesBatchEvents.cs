@@ -5,7 +5,7 @@ using System.Linq;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using ObdaniaSoftware.SystemCore.Attributes;
+using AppLogicBaseCustomization;
 
 namespace MelneTor.Events
 {
@@ -298,7 +298,7 @@ namespace MelneTor.Events
                 BinLocationCode = (myWarehouse.BinActivated ? myBinLocation.BinLocationCode : string.Empty),
                 ItemCode = item.ItemCode,
                 ItemName = item.ItemName,
-                ItemType = ItemType.Goods,
+                ItemType = ItemType.Batch,
                 OnHandQuantity = (AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(item.ItemCode, myQuantity) : myQuantity * SelectedSalesDocumentLineItemsPerUnit),
                 UoM = UoM,
                 WarehouseCode = myWarehouse.WarehouseCode

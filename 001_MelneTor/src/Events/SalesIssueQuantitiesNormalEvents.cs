@@ -1,20 +1,11 @@
 #region BASEAPPLICATIONS . NET CLASS DIRECTIVES
-using BaseApplications.HierarchyBusinessLogicServices.BusinessLogicServicesBaseLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelneTor.Enums;
 using BXMobileLMSData;
 using VelmeDor;
 using MelneTor.Screens;
-using BXMobileLMSData.AdministrationData;
-using MelneTor.BaseEvents;
-using DataSet = BXMobileLMSData.AdministrationData.DataSet;
 using BXMobileLMSData.Enums;
-using BXMobileLMSData.BlServices;
-using BxVVServices.BLVVServices.VVServicesCalls;
-using BXMobileLMSData.LMSServices;
-using MelneTor.Screens.NormalScreens;
 using Object = System.Object;
 #endregion
 
@@ -31,19 +22,19 @@ namespace MelneTor.Events
 		{
 			get
 			{
-				return this.SelectedUoMGroupDetailsUoMCode ?? (this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? this.AppLogic.Me.SelectedSalesOrderLine.Unit : this.AppLogic.Me.SelectedARReserveInvoiceLine.Unit);
+				return this.SelectedUoMGroupDetailsUoMCode ?? (AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? AppLogic.Me.SelectedSalesOrderLine.Unit : AppLogic.Me.SelectedARReserveInvoiceLine.Unit);
 			}
 		}
 
-		private VVDocumentType.VVDocumentTypeEnum BaseDocType { get { return !this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? VVDocumentType.VVDocumentTypeEnum.ARReserveInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder; } }
+		private VVDocumentType.VVDocumentTypeEnum BaseDocType { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? VVDocumentType.VVDocumentTypeEnum.ARReserveInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder; } }
 		private VVDocumentType.VVDocumentTypeEnum DocType { get { return VVDocumentType.VVDocumentTypeEnum.OutgoingDelivery; } }
 		
-		private int SelectedSalesDocumentLineDocEntry { get { return !this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? this.AppLogic.Me.SelectedARReserveInvoiceLine.DocEntry : this.AppLogic.Me.SelectedSalesOrderLine.DocEntry; } }
-		private int SelectedSalesDocumentLineLineNumber { get { return !this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? this.AppLogic.Me.SelectedARReserveInvoiceLine.LineNumber : this.AppLogic.Me.SelectedSalesOrderLine.LineNumber; } }
-		private Item SelectedSalesDocumentLineItem { get { return !this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? GetItem(this.AppLogic.Me.SelectedARReserveInvoiceLine.ItemCode) : GetItem(this.AppLogic.Me.SelectedSalesOrderLine.ItemCode); } }
-		private string SelectedSalesDocumentLineWarehouseCode { get { return !this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? this.AppLogic.Me.SelectedARReserveInvoiceLine.WarehouseCode : this.AppLogic.Me.SelectedSalesOrderLine.WarehouseCode; } }
-		private decimal SelectedSalesDocumentLineRemainingOpenQuantity { get { return !this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? this.AppLogic.Me.SelectedARReserveInvoiceLine.RemainingOpenQuantity : this.AppLogic.Me.SelectedSalesOrderLine.RemainingOpenQuantity; } }
-		private decimal SelectedSalesDocumentLineItemsPerUnit { get { return !this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? this.AppLogic.Me.SelectedARReserveInvoiceLine.ItemsPerUnit : this.AppLogic.Me.SelectedSalesOrderLine.ItemsPerUnit; } }
+		private int SelectedSalesDocumentLineDocEntry { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? AppLogic.Me.SelectedARReserveInvoiceLine.DocEntry : AppLogic.Me.SelectedSalesOrderLine.DocEntry; } }
+		private int SelectedSalesDocumentLineLineNumber { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? AppLogic.Me.SelectedARReserveInvoiceLine.LineNumber : AppLogic.Me.SelectedSalesOrderLine.LineNumber; } }
+		private Item SelectedSalesDocumentLineItem { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? GetItem(AppLogic.Me.SelectedARReserveInvoiceLine.ItemCode) : GetItem(AppLogic.Me.SelectedSalesOrderLine.ItemCode); } }
+		private string SelectedSalesDocumentLineWarehouseCode { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? AppLogic.Me.SelectedARReserveInvoiceLine.WarehouseCode : AppLogic.Me.SelectedSalesOrderLine.WarehouseCode; } }
+		private decimal SelectedSalesDocumentLineRemainingOpenQuantity { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? AppLogic.Me.SelectedARReserveInvoiceLine.RemainingOpenQuantity : AppLogic.Me.SelectedSalesOrderLine.RemainingOpenQuantity; } }
+		private decimal SelectedSalesDocumentLineItemsPerUnit { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? AppLogic.Me.SelectedARReserveInvoiceLine.ItemsPerUnit : AppLogic.Me.SelectedSalesOrderLine.ItemsPerUnit; } }
 		#endregion
 
 		#region Events
@@ -54,7 +45,7 @@ namespace MelneTor.Events
 			// only after item field setup is done.
 			this.myPreventFocusChange = true;
 			
-			if (!this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder)
+			if (!AppLogic.Me.SelectedSalesDocument.IsSalesOrder)
 			{
 				this.Screen.SetCaption("ARReserveInvoiceShort");
 			}
@@ -71,7 +62,7 @@ namespace MelneTor.Events
 			}
 			this.OnReload();
 			
-			if (this.AppLogic.Configuration.SalesOrderScanItemCode)
+			if (AppLogic.Configuration.SalesOrderScanItemCode)
 			{
 				if (this.myFirstActivation)
 				{
@@ -100,15 +91,15 @@ namespace MelneTor.Events
 
 			// A bin chosen on another screen, such as stock info, is applied and validated on
 			// return.
-			if (!string.IsNullOrEmpty(this.AppLogic.Me.SelectedBinLocationCode))
+			if (!string.IsNullOrEmpty(AppLogic.Me.SelectedBinLocationCode))
 			{
-				this.Screen.SetBinLocation(this.AppLogic.Me.SelectedBinLocationCode);
-				OnTextBinLocation_Validating(this.AppLogic.Me.SelectedBinLocationCode);
+				this.Screen.SetBinLocation(AppLogic.Me.SelectedBinLocationCode);
+				OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
 			}
 
 			// The item picked on another screen is cleared so it is not used again on the next
 			// activation.
-			this.AppLogic.SelectedItem = null;
+			AppLogic.SelectedItem = null;
 		}
 
 		private void SetEmptyItemScan()
@@ -119,7 +110,7 @@ namespace MelneTor.Events
 		public override void OnReload()
 		{
 			Item item = this.SelectedSalesDocumentLineItem;
-			string unitCode = String.IsNullOrEmpty(this.AppLogic.OverrideUoMCode) ? item.InventoryUoMName : this.AppLogic.OverrideUoMCode;
+			string unitCode = String.IsNullOrEmpty(AppLogic.OverrideUoMCode) ? item.InventoryUoMName : AppLogic.OverrideUoMCode;
 			try
 			{
 				this.Screen.SetCursorToWait();
@@ -131,7 +122,7 @@ namespace MelneTor.Events
 					// and what Done sends.
 					if (this.myBinLocationStocks == null || this.myBinLocationStocks.Count < 1)
 					{
-						this.myBinLocationStocks = LS.Services.GetMobileTransactionsConvertedToNormalStocks(this.AppLogic.BLRequestCtx, this.SelectedSalesDocumentLineDocEntry, this.SelectedSalesDocumentLineLineNumber, VVDocumentType.ToInt(this.BaseDocType), VVDocumentType.ToInt(this.DocType));
+						this.myBinLocationStocks = LS.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx, this.SelectedSalesDocumentLineDocEntry, this.SelectedSalesDocumentLineLineNumber, VVDocumentType.ToInt(this.BaseDocType), VVDocumentType.ToInt(this.DocType));
 					}
 
 					if (this.myBinLocationStocks == null)
@@ -151,7 +142,7 @@ namespace MelneTor.Events
 						{
 							if (item.UoMGroup < 0)
 							{
-								binLocationStockNormal.UoM = this.AppLogic.OverrideUoMCode;
+								binLocationStockNormal.UoM = AppLogic.OverrideUoMCode;
 								if (string.IsNullOrEmpty(binLocationStockNormal.UoM))
 								{
 									binLocationStockNormal.UoM = item.InventoryUoMName;
@@ -169,7 +160,7 @@ namespace MelneTor.Events
 						}
 					}
 
-					if (this.AppLogic.SelectedUoMGroupDetails == null)
+					if (AppLogic.SelectedUoMGroupDetails == null)
 					{
 						this.FillSelectedUoMGroupDetailsWithInventoryUoM(item.ItemCode);
 					}
@@ -179,15 +170,15 @@ namespace MelneTor.Events
 				// The conversion factor is taken from the selected UoM group when one exists, else
 				// from the line's items per unit, so totals show in the same unit as the per-bin
 				// rows.
-				var fromInventoryQtyMultiplier = this.AppLogic.SelectedUoMGroupDetails != null ? this.GetFromInventoryQtyMultiplier(item.ItemCode, unitCode) : 1 / SelectedSalesDocumentLineItemsPerUnit;
+				var fromInventoryQtyMultiplier = AppLogic.SelectedUoMGroupDetails != null ? this.GetFromInventoryQtyMultiplier(item.ItemCode, unitCode) : 1 / SelectedSalesDocumentLineItemsPerUnit;
 				// A nonzero override quantity replaces the line's remaining open quantity as the
 				// target total. An override of zero counts as "not set".
-				decimal requiredQuantity = this.AppLogic.OverrideQuantity != 0 ? this.AppLogic.OverrideQuantity : this.SelectedSalesDocumentLineRemainingOpenQuantity;
+				decimal requiredQuantity = AppLogic.OverrideQuantity != 0 ? AppLogic.OverrideQuantity : this.SelectedSalesDocumentLineRemainingOpenQuantity;
 				this.Screen.FillTotalQuantity(requiredQuantity, this.TotalSelectedQuantity, fromInventoryQtyMultiplier, unitCode);
 			}
 			catch (Exception ex)
 			{
-				this.AppLogic.HandleException(ex);
+				AppLogic.HandleException(ex);
 			}
 			finally
 			{
@@ -210,8 +201,8 @@ namespace MelneTor.Events
 					IsFrozen = false,
 					ItemCode = item.ItemCode,
 					ItemName = item.ItemName,
-					ItemType = ItemType.Item,
-					OnHandQuantity = this.AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(item.ItemCode, this.myQuantity) : this.myQuantity * this.SelectedSalesDocumentLineItemsPerUnit,
+					ItemType = ItemType.Normal,
+					OnHandQuantity = AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(item.ItemCode, this.myQuantity) : this.myQuantity * this.SelectedSalesDocumentLineItemsPerUnit,
 					UoM = this.UoM,
 					WarehouseCode = this.myWarehouse.WarehouseCode
 				});
@@ -221,9 +212,9 @@ namespace MelneTor.Events
 		{
 			// The unit selection needs the line that fits the document type. A sales order needs
 			// its order line and a reserve invoice needs its invoice line.
-			if ((this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder && this.AppLogic.Me.SelectedSalesOrderLine == null) || (!this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder && this.AppLogic.Me.SelectedARReserveInvoiceLine == null))
+			if ((AppLogic.Me.SelectedSalesDocument.IsSalesOrder && AppLogic.Me.SelectedSalesOrderLine == null) || (!AppLogic.Me.SelectedSalesDocument.IsSalesOrder && AppLogic.Me.SelectedARReserveInvoiceLine == null))
 			{
-				this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectALineFirst"));
+				AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectALineFirst"));
 				return;
 			}
 			this.OpenUoMSelectionForItem(this.SelectedSalesDocumentLineItem.ItemCode);
@@ -237,13 +228,13 @@ namespace MelneTor.Events
 			}
 			if (this.myItem == null)
 			{
-				this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("ScanItemFirst"));
+				AppLogic.ShowErrorMessage(AppLogic.TranslateText("ScanItemFirst"));
 				this.Screen.FocusOnItemScan();
 				return;
 			}
 			if (this.myWarehouse.BinActivated && this.myBinLocation == null)
 			{
-				this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseFillField") + " " + AppLogic.TranslateText("BinLocation"));
+				AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseFillField") + " " + AppLogic.TranslateText("BinLocation"));
 				return;
 			}
 			if (this.myQuantity == 0)
@@ -254,14 +245,14 @@ namespace MelneTor.Events
 			// Entered quantities are in the chosen unit and are turned into inventory units before
 			// they are compared or stored. With no UoM group and 6 items per unit, an entry of 2
 			// becomes 12.
-			var fromInventoryQty = this.AppLogic.SelectedUoMGroupDetails != null ? this.SelectedUoMToInventoryUoM(this.SelectedSalesDocumentLineItem.ItemCode, this.myQuantity) : this.myQuantity * SelectedSalesDocumentLineItemsPerUnit;
+			var fromInventoryQty = AppLogic.SelectedUoMGroupDetails != null ? this.SelectedUoMToInventoryUoM(this.SelectedSalesDocumentLineItem.ItemCode, this.myQuantity) : this.myQuantity * SelectedSalesDocumentLineItemsPerUnit;
 			BinLocationStockNormal existingBinStock = this.GetBinStockIfAlreadyAdded();
 			// A negative entry may take back part of an earlier pick in this bin, but the bin must
 			// not end up below zero. With 10 picked, −4 gives 6 and is allowed, while −12 is
 			// refused.
 			if (existingBinStock != null && existingBinStock.OnHandQuantity + fromInventoryQty < 0)
 			{
-				this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
+				AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
 				return;
 			}
 			// The check uses the amount already picked in this bin, as returned by
@@ -291,7 +282,7 @@ namespace MelneTor.Events
 			}
 			catch (Exception ex)
 			{
-				this.AppLogic.HandleException(ex);
+				AppLogic.HandleException(ex);
 			}
 		}
 
@@ -303,22 +294,22 @@ namespace MelneTor.Events
 			}
 			if (this.myItem == null)
 			{
-				this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("ScanItemFirst"));
+				AppLogic.ShowErrorMessage(AppLogic.TranslateText("ScanItemFirst"));
 				this.Screen.FocusOnItemScan();
 				return;
 			}
 			if (this.myWarehouse.BinActivated && this.myBinLocation == null)
 			{
-				this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseFillField") + " " + AppLogic.TranslateText("BinLocation"));
+				AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseFillField") + " " + AppLogic.TranslateText("BinLocation"));
 				return;
 			}
 			if (this.myQuantity < 0)
 			{
-				this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
+				AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
 				return;
 			}
 
-			var fromInventoryQty = this.AppLogic.SelectedUoMGroupDetails != null ? this.SelectedUoMToInventoryUoM(this.SelectedSalesDocumentLineItem.ItemCode, this.myQuantity) : this.myQuantity * SelectedSalesDocumentLineItemsPerUnit;
+			var fromInventoryQty = AppLogic.SelectedUoMGroupDetails != null ? this.SelectedUoMToInventoryUoM(this.SelectedSalesDocumentLineItem.ItemCode, this.myQuantity) : this.myQuantity * SelectedSalesDocumentLineItemsPerUnit;
 			// Update replaces the bin's amount instead of adding to it. The bin's current
 			// selection is taken out of the total before the new amount goes in. With 30 picked
 			// overall, 10 of them in this bin, updating the bin to 15 checks 30 + 15 − 10 = 35. An
@@ -350,13 +341,13 @@ namespace MelneTor.Events
 			}
 			catch (Exception ex)
 			{
-				this.AppLogic.HandleException(ex);
+				AppLogic.HandleException(ex);
 			}
 		}
 
 		private void CheckQuantitiesDone()
 		{
-			if (this.AppLogic.Configuration.DontCloseScreensWithCompletedQty)
+			if (AppLogic.Configuration.DontCloseScreensWithCompletedQty)
 			{
 				return;
 			}
@@ -364,7 +355,7 @@ namespace MelneTor.Events
 			{
 				// Both sides are formatted with QuantityFormat before comparing, so rounding noise
 				// past the shown decimals does not block the auto-close.
-				if (this.TotalSelectedQuantity.ToString(this.QuantityFormat) == this.AppLogic.OverrideQuantity.ToString(this.QuantityFormat))
+				if (this.TotalSelectedQuantity.ToString(this.QuantityFormat) == AppLogic.OverrideQuantity.ToString(this.QuantityFormat))
 				{
 					this.OnButtonDone_Click();
 				}
@@ -390,7 +381,7 @@ namespace MelneTor.Events
 			}
 			else
 			{
-				return QuantitiesAvailable(neededQty, this.SelectedSalesDocumentLineItem.ItemCode, this.SelectedSalesDocumentLineWarehouseCode, this.AppLogic.Me.SelectedSalesDocument.DocEntry, this.SelectedSalesDocumentLineLineNumber, VVDocumentType.ToInt(this.BaseDocType));
+				return QuantitiesAvailable(neededQty, this.SelectedSalesDocumentLineItem.ItemCode, this.SelectedSalesDocumentLineWarehouseCode, AppLogic.Me.SelectedSalesDocument.DocEntry, this.SelectedSalesDocumentLineLineNumber, VVDocumentType.ToInt(this.BaseDocType));
 			}
 		}
 
@@ -416,16 +407,16 @@ namespace MelneTor.Events
 				// For reserve invoices the picked total may not exceed the open quantity in
 				// inventory units, rounded to the configured decimals. The warning shows by how
 				// much it is exceeded.
-				if (!this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder && this.TotalSelectedQuantity > Math.Round(this.AppLogic.Me.SelectedARReserveInvoiceLine.RemainingOpenQuantity * this.AppLogic.Me.SelectedARReserveInvoiceLine.ItemsPerUnit, this.AppLogic.Configuration.DecimalPlacesQuantities))
+				if (!AppLogic.Me.SelectedSalesDocument.IsSalesOrder && this.TotalSelectedQuantity > Math.Round(AppLogic.Me.SelectedARReserveInvoiceLine.RemainingOpenQuantity * AppLogic.Me.SelectedARReserveInvoiceLine.ItemsPerUnit, AppLogic.Configuration.DecimalPlacesQuantities))
 				{
-					this.AppLogic.ShowWarningMessage(this.AppLogic.TranslateText("QuantityExceedsDocumentQuantity", TotalSelectedQuantity - this.AppLogic.Me.SelectedARReserveInvoiceLine.RemainingOpenQuantity * this.AppLogic.Me.SelectedARReserveInvoiceLine.ItemsPerUnit));
+					AppLogic.ShowWarningMessage(AppLogic.TranslateText("QuantityExceedsDocumentQuantity", TotalSelectedQuantity - AppLogic.Me.SelectedARReserveInvoiceLine.RemainingOpenQuantity * AppLogic.Me.SelectedARReserveInvoiceLine.ItemsPerUnit));
 					return;
 				}
 				if (this.Screen.HasTotalQuantity)
 				{
 					if (this.TotalSelectedQuantity.ToString(this.QuantityFormat) != AppLogic.OverrideQuantity.ToString(this.QuantityFormat))
 					{
-						this.AppLogic.ShowWarningMessage(this.AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
+						AppLogic.ShowWarningMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
 						return;
 					}
 				}
@@ -440,9 +431,9 @@ namespace MelneTor.Events
 						parameters.Add(
 								new MobileTransactionParameters
 									{
-										BaseDocCardCode = this.AppLogic.Me.SelectedSalesDocument.CardCode, BaseDocEntry = this.AppLogic.Me.SelectedSalesDocument.DocEntry, BaseDocLine = this.SelectedSalesDocumentLineLineNumber,
-										BaseDocType = this.BaseDocType, BatchNum = null, BinCode = stock.BinLocationCode, BinInternalNumber = stock.BinInternalNumber, CardCode = this.AppLogic.Me.SelectedSalesDocument.CardCode,
-										CloseSourceLine = false, DocEntry = int.MinValue, DocLine = int.MinValue, DocType = this.DocType, EmployeeID = this.AppLogic.Me.Employee.EmployeeID, HeadCode = string.Empty,
+										BaseDocCardCode = AppLogic.Me.SelectedSalesDocument.CardCode, BaseDocEntry = AppLogic.Me.SelectedSalesDocument.DocEntry, BaseDocLine = this.SelectedSalesDocumentLineLineNumber,
+										BaseDocType = this.BaseDocType, BatchNum = null, BinCode = stock.BinLocationCode, BinInternalNumber = stock.BinInternalNumber, CardCode = AppLogic.Me.SelectedSalesDocument.CardCode,
+										CloseSourceLine = false, DocEntry = int.MinValue, DocLine = int.MinValue, DocType = this.DocType, EmployeeID = AppLogic.Me.Employee.EmployeeID, HeadCode = string.Empty,
 										ItemCode = stock.ItemCode, OriginatorSystem = AppLogic.AdminInfo.ApplicationName, PostingDate = DateTime.Now,
 										Quantity = stock.OnHandQuantity, SerialNumbers = null, UoMCode = stock.UoM, WarehouseCode = stock.WarehouseCode
 									});
@@ -450,13 +441,13 @@ namespace MelneTor.Events
 
 					using (LMSServices LS = new LMSServices())
 					{
-						var success = LS.Services.PrepareMobileTransactionLines(this.AppLogic.BLRequestCtx, parameters);
+						var success = LS.Services.PrepareMobileTransactionLines(AppLogic.BLRequestCtx, parameters);
 
 						// An empty or null result from the service is treated as failure, and the
 						// screen stays open.
 						if (string.IsNullOrEmpty(success))
 						{
-							this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("PreparationOfDeliveryLinesFailed"));
+							AppLogic.ShowErrorMessage(AppLogic.TranslateText("PreparationOfDeliveryLinesFailed"));
 							return;
 						}
 					}
@@ -465,16 +456,16 @@ namespace MelneTor.Events
 				{
 					using (LMSServices LS = new LMSServices())
 					{
-						var success = LS.Services.DeletePreparedTransactions(this.AppLogic.BLRequestCtx, this.AppLogic.Me.SelectedSalesDocument.DocEntry, this.SelectedSalesDocumentLineLineNumber, VVDocumentType.ToInt(this.BaseDocType), VVDocumentType.ToInt(this.DocType));
+						var success = LS.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, this.SelectedSalesDocumentLineLineNumber, VVDocumentType.ToInt(this.BaseDocType), VVDocumentType.ToInt(this.DocType));
 						if (!success)
 						{
-							if (this.AppLogic.Me.SelectedSalesDocument.IsSalesOrder)
+							if (AppLogic.Me.SelectedSalesDocument.IsSalesOrder)
 							{
-								this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedDeliveryLinesForSalesOrderLine"));
+								AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedDeliveryLinesForSalesOrderLine"));
 							}
 							else
 							{
-								this.AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedDeliveryLinesForARReserveInvoiceLine"));
+								AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedDeliveryLinesForARReserveInvoiceLine"));
 							}
 							return;
 						}
@@ -483,7 +474,7 @@ namespace MelneTor.Events
 			}
 			catch (Exception ex)
 			{
-				this.AppLogic.HandleException(ex);
+				AppLogic.HandleException(ex);
 				return;
 			}
 			finally
@@ -497,7 +488,7 @@ namespace MelneTor.Events
 
 		public void OnTextItem_Validating(string code)
 		{
-			this.AppLogic.Me.LogoutTimerReset();
+			AppLogic.Me.LogoutTimerReset();
 			if (string.IsNullOrEmpty(code))
 			{
 				return;
@@ -507,7 +498,7 @@ namespace MelneTor.Events
 				AppLogic.Me.BarCodeDecoded = this.DecodeBarCode(code);
 				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Item && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
 				{
-					this.AppLogic.ShowErrorMessage(this.AppLogic.TranslateText("BarCodeNotContainItemCode"));
+					AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));
 				}
 				else
 				{
@@ -522,14 +513,14 @@ namespace MelneTor.Events
 							BarCodeExistsForItem(item, code, out uom);
 							if (uom != null)
 							{
-								this.AppLogic.SelectedUoMGroupDetails = GetUoMGroupDetailsByUoM(uom.AbsEntry);
+								AppLogic.SelectedUoMGroupDetails = GetUoMGroupDetailsByUoM(uom.AbsEntry);
 							}
 							this.myItem = item;
 							this.Screen.SetItemScan(item);
 						}
 						else
 						{
-							this.AppLogic.ShowInformationMessage(this.AppLogic.TranslateText("ItemCodeMustBeTheSameAsInTheSalesOrderLine", code));
+							AppLogic.ShowInformationMessage(AppLogic.TranslateText("ItemCodeMustBeTheSameAsInTheSalesOrderLine", code));
 							this.Screen.FocusOnItemScan();
 						}
 					}
@@ -541,7 +532,7 @@ namespace MelneTor.Events
 			}
 			catch (Exception ex)
 			{
-				this.AppLogic.HandleException(ex);
+				AppLogic.HandleException(ex);
 			}
 		}
 
@@ -561,7 +552,7 @@ namespace MelneTor.Events
 					BinLocation binLocation = this.GetBinLocation(code);
 					if (binLocation == null)
 					{
-						this.AppLogic.ShowErrorMessage(this.AppLogic.TranslateText("BinLocationIDNotFound", code));
+						AppLogic.ShowErrorMessage(AppLogic.TranslateText("BinLocationIDNotFound", code));
 						this.Screen.FocusOnBinLocation();
 					}
 					else
@@ -571,7 +562,7 @@ namespace MelneTor.Events
 						// which code was wrong.
 						if (binLocation.WarehouseCode != this.SelectedSalesDocumentLineWarehouseCode)
 						{
-							this.AppLogic.ShowErrorMessage(this.AppLogic.TranslateText("BinLocationIDIsNotInWarehouse", code, this.SelectedSalesDocumentLineWarehouseCode));
+							AppLogic.ShowErrorMessage(AppLogic.TranslateText("BinLocationIDIsNotInWarehouse", code, this.SelectedSalesDocumentLineWarehouseCode));
 							this.Screen.FocusOnBinLocation();
 						}
 						else
@@ -583,7 +574,7 @@ namespace MelneTor.Events
 			}
 			catch (Exception ex)
 			{
-				this.AppLogic.HandleException(ex);
+				AppLogic.HandleException(ex);
 			}
 		}
 

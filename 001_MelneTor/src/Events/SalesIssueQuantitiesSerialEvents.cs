@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic; 
 using System.Linq;
 
-using belmeZo.Srvc;
 using BXMobileClientFramework;
 
 using MelneTor.Screens; 

@@ -6,7 +6,6 @@ using BLServicesBaseInterfaces;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BXMobileLMSData.Exceptions;
 using BXMobileLMSServices;
 
 namespace MelneTor.Events

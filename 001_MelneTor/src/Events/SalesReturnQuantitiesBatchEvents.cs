@@ -4,7 +4,6 @@ using System.Linq;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BXMobileLMSData.Utils;
 
 namespace MelneTor.Events
 {
@@ -275,7 +274,7 @@ namespace MelneTor.Events
                 BinLocationCode = myWarehouse.BinActivated ? myBinLocation.BinLocationCode : string.Empty,
                 ItemCode = AppLogic.SelectedDeliveryLine.ItemCode,
                 ItemName = AppLogic.SelectedDeliveryLine.ItemName,
-                ItemType = ItemType.Item,
+                ItemType = ItemType.Batch,
                 OnHandQuantity = quantity,
                 UoM = UoM,
                 WarehouseCode = myWarehouse.WarehouseCode

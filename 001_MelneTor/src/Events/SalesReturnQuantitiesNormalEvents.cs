@@ -5,7 +5,7 @@ using MelneTor.Events;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BXMobileWH9Services;
+using BXMobileLMSServices;
 
 namespace MelneTor.Events
 {
@@ -197,7 +197,7 @@ namespace MelneTor.Events
                 IsFrozen = false,
                 ItemCode = AppLogic.SelectedDeliveryLine.ItemCode,
                 ItemName = AppLogic.SelectedDeliveryLine.ItemName,
-                ItemType = ItemType.Item,
+                ItemType = ItemType.Normal,
                 OnHandQuantity = quantity,
                 UoM = UoM,
                 WarehouseCode = myWarehouse.WarehouseCode

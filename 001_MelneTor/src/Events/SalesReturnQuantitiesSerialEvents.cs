@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BxServiceCommon.Data;
-using MelneTor.Presenters;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;

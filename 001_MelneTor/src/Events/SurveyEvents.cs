@@ -1,5 +1,4 @@
 using MelneTor;
-using MelneTor.Extended;
 using MelneTor.Screens;
 using System.Diagnostics;
 

@@ -70,22 +70,22 @@ namespace MelneTor.Events
             {
                 if(this.IsForStrategies)
                 {
-                    return this.AppLogic.SelectedRecommendationDraft;
+                    return AppLogic.SelectedRecommendationDraft;
                 }
                 else
                 {
-                    return this.AppLogic.Me.SelectedStockTransferRequest;
+                    return AppLogic.Me.SelectedStockTransferRequest;
                 }
             }
             set
             {
                 if (this.IsForStrategies)
                 {
-                    this.AppLogic.SelectedRecommendationDraft = value;
+                    AppLogic.SelectedRecommendationDraft = value;
                 }
                 else
                 {
-                    this.AppLogic.Me.SelectedStockTransferRequest = value;
+                    AppLogic.Me.SelectedStockTransferRequest = value;
                 }
             }
         }
@@ -118,8 +118,8 @@ namespace MelneTor.Events
 
             // Re-validating the stored warehouse codes re-syncs the text fields with AppLogic; a
             // null code clears the field and the selection.
-            this.OnTextWarehouseFrom_Validating(this.AppLogic.SelectedWarehouse != null ? this.AppLogic.SelectedWarehouse.WarehouseCode : null);
-            this.OnTextWarehouseTo_Validating(this.AppLogic.SelectedWarehouseTo != null ? this.AppLogic.SelectedWarehouseTo.WarehouseCode : null);
+            this.OnTextWarehouseFrom_Validating(AppLogic.SelectedWarehouse != null ? AppLogic.SelectedWarehouse.WarehouseCode : null);
+            this.OnTextWarehouseTo_Validating(AppLogic.SelectedWarehouseTo != null ? AppLogic.SelectedWarehouseTo.WarehouseCode : null);
         }
 
         /// <summary>
@@ -131,8 +131,8 @@ namespace MelneTor.Events
             // Clearing the shared selection lets IsComingFromMainMenu report true the next time
             // this screen opens.
             SelectedStockTransferRequest = null;
-            this.AppLogic.SelectedWarehouse = null;
-            this.AppLogic.SelectedWarehouseTo = null;
+            AppLogic.SelectedWarehouse = null;
+            AppLogic.SelectedWarehouseTo = null;
         }
 
         #endregion
@@ -146,11 +146,11 @@ namespace MelneTor.Events
             // types override it.
             if (this.TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.IncomingRecommendation)
             {
-                this.Screen.SetCaptionWithoutTranslation(this.AppLogic.TranslateText("IncomingRecommendationShort"));
+                this.Screen.SetCaptionWithoutTranslation(AppLogic.TranslateText("IncomingRecommendationShort"));
             }
             else if (this.TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.ReplenishmentRecommendation)
             {
-                this.Screen.SetCaptionWithoutTranslation(this.AppLogic.TranslateText("ReplenishmentRecommendationShort"));
+                this.Screen.SetCaptionWithoutTranslation(AppLogic.TranslateText("ReplenishmentRecommendationShort"));
             }
         }
 
@@ -195,17 +195,17 @@ namespace MelneTor.Events
                     PagingResult pagingResult;
                     // An unset warehouse is sent as an empty string, which the service receives
                     // instead of null.
-                    string whFrom = this.AppLogic.SelectedWarehouse == null ? string.Empty : this.AppLogic.SelectedWarehouse.WarehouseCode;
-                    string whTo = this.AppLogic.SelectedWarehouseTo == null ? string.Empty : this.AppLogic.SelectedWarehouseTo.WarehouseCode;                            
+                    string whFrom = AppLogic.SelectedWarehouse == null ? string.Empty : AppLogic.SelectedWarehouse.WarehouseCode;
+                    string whTo = AppLogic.SelectedWarehouseTo == null ? string.Empty : AppLogic.SelectedWarehouseTo.WarehouseCode;                            
                     if (IsForStrategies)
                     {
                         // Drafts are requested with the strategy document type as source and stock
                         // transfer as target, filtered by TransferType.
-                        pagingResult = StockTransfer.GetFromDrafts(lmsServices.Services.GetOpenDocumentDrafts(this.AppLogic.BLRequestCtx, myDocNumber, whFrom, whTo, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ModiaStrategy), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer), TransferType, this.AppLogic.Me.Employee.BranchId, this.Screen.CurrentPageNum));
+                        pagingResult = StockTransfer.GetFromDrafts(lmsServices.Services.GetOpenDocumentDrafts(AppLogic.BLRequestCtx, myDocNumber, whFrom, whTo, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ModiaStrategy), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer), TransferType, AppLogic.Me.Employee.BranchId, this.Screen.CurrentPageNum));
                     }                        
                     else
                     {
-                        pagingResult = lmsServices.Services.GetOpenStockTransferRequests(this.AppLogic.BLRequestCtx, myDocNumber, whFrom, whTo, this.AppLogic.Me.Employee.EmployeeID, this.AppLogic.Me.Employee.BranchId, this.Screen.CurrentPageNum);
+                        pagingResult = lmsServices.Services.GetOpenStockTransferRequests(AppLogic.BLRequestCtx, myDocNumber, whFrom, whTo, AppLogic.Me.Employee.EmployeeID, AppLogic.Me.Employee.BranchId, this.Screen.CurrentPageNum);
                     }
 
                     // A null service result is treated as an empty list with zero results.
@@ -217,17 +217,17 @@ namespace MelneTor.Events
 
                     if (buttonPressed && (myStockTransferRequests == null || myStockTransferRequests.Count == 0))
                     {
-                        this.AppLogic.ShowInformationMessage(this.AppLogic.TranslateText("SearchReturnedNoResult"));
+                        AppLogic.ShowInformationMessage(AppLogic.TranslateText("SearchReturnedNoResult"));
                     }
 
                     // Page count rounds up, e.g. 23 results with 10 per page gives 3 pages; zero
                     // results gives 0 pages.
-                    this.Screen.SetDataRepeaterTotalPages((int)Math.Ceiling((double)totalResultCount / (double)this.AppLogic.Configuration.MaxNumberOfDocumentsToDisplay), totalResultCount);
+                    this.Screen.SetDataRepeaterTotalPages((int)Math.Ceiling((double)totalResultCount / (double)AppLogic.Configuration.MaxNumberOfDocumentsToDisplay), totalResultCount);
                 }
             }
             catch (Exception ex)
             {
-                this.AppLogic.HandleException(ex);
+                AppLogic.HandleException(ex);
             }
             finally
             {
@@ -250,7 +250,7 @@ namespace MelneTor.Events
             // Pending above zero.
             if (this.SelectedStockTransferRequest == null)
             {
-                this.AppLogic.ShowErrorMessage(this.AppLogic.TranslateText("PleaseSelectALineFirst"));
+                AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectALineFirst"));
                 return;
             }
 
@@ -261,32 +261,32 @@ namespace MelneTor.Events
 
                 using (LMSServices lmsServices = new LMSServices())
                 {
-                    string headCode = lmsServices.Services.GetHeadCodeForStockTransferRequest(this.AppLogic.BLRequestCtx, SelectedStockTransferRequest.DocEntry, IsForStrategies);
+                    string headCode = lmsServices.Services.GetHeadCodeForStockTransferRequest(AppLogic.BLRequestCtx, SelectedStockTransferRequest.DocEntry, IsForStrategies);
                     // An empty head code means no transactions exist yet for the request, so
                     // nothing is posted.
                     if (string.IsNullOrEmpty(headCode))
                     {
-                        this.AppLogic.ShowInformationMessage(this.AppLogic.TranslateText("NoTransactionsCreatedForStockTransferRequest"));
+                        AppLogic.ShowInformationMessage(AppLogic.TranslateText("NoTransactionsCreatedForStockTransferRequest"));
                         return;
                     }
 
                     Dictionary<string, object> customFields = this.Screen.Customization_GetFieldValues();
                     // Posts exactly one head code and passes the screen's custom field values
                     // along.
-                    List<int> stockTransferDocEntries = lmsServices.Services.PostStockTransfers(this.AppLogic.BLRequestCtx, new List<string> { headCode }, this.AppLogic.Me.Employee.EmployeeID, IsForStrategies, null, customFields, this.AppLogic.Me.Employee.BranchId);
+                    List<int> stockTransferDocEntries = lmsServices.Services.PostStockTransfers(AppLogic.BLRequestCtx, new List<string> { headCode }, AppLogic.Me.Employee.EmployeeID, IsForStrategies, null, customFields, AppLogic.Me.Employee.BranchId);
 
                     // A null result means no prepared or pending rows were found; an empty list
                     // still reaches the success message.
                     if (stockTransferDocEntries == null)
                     {
-                        this.AppLogic.ShowInformationMessage(this.AppLogic.TranslateText("CouldNotFindPreparedOrPendingTransactionRowsForStockTransferRequest"));
+                        AppLogic.ShowInformationMessage(AppLogic.TranslateText("CouldNotFindPreparedOrPendingTransactionRowsForStockTransferRequest"));
                         return;
                     }
 
-                    string infoMsg = this.AppLogic.TranslateText("SuccessfullyPostedStockTransfers") + ": ";
+                    string infoMsg = AppLogic.TranslateText("SuccessfullyPostedStockTransfers") + ": ";
                     foreach (int docEntry in stockTransferDocEntries)
                     {
-                        string docNum = lmsServices.Services.GetDocNumber(this.AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
+                        string docNum = lmsServices.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
                         infoMsg += docNum + ", ";                         
                     }
                     // Drops the trailing ", ". With no posted documents the string ends in ": ",
@@ -295,7 +295,7 @@ namespace MelneTor.Events
                     {
                         infoMsg = infoMsg.Substring(0, infoMsg.Length - 2);
                     }
-                    this.AppLogic.ShowInformationMessage(infoMsg);
+                    AppLogic.ShowInformationMessage(infoMsg);
 
                     // Reactivating reloads the list and restores focus so the posted request's new
                     // state is shown.
@@ -304,7 +304,7 @@ namespace MelneTor.Events
             }
             catch (Exception ex)
             {
-                this.AppLogic.HandleException(ex);
+                AppLogic.HandleException(ex);
             }
             finally
             {
@@ -329,20 +329,20 @@ namespace MelneTor.Events
             {
                 if (this.TransferType== VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransferRequest)
                 {
-                    this.AppLogic.NewTransferStockRequestLineScreen();
+                    AppLogic.NewTransferStockRequestLineScreen();
                 }
                 else if (this.TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.IncomingRecommendation)
                 {
-                    this.AppLogic.NewIncomingRecommendationLineScreen();
+                    AppLogic.NewIncomingRecommendationLineScreen();
                 }
                 else if (this.TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.ReplenishmentRecommendation)
                 {
-                    this.AppLogic.NewReplenishmentRecommendationLineScreen();
+                    AppLogic.NewReplenishmentRecommendationLineScreen();
                 }
             }
             else
             {
-                this.AppLogic.ShowInformationMessage(this.AppLogic.TranslateText("PleaseSelectAStockTransferRequest"));
+                AppLogic.ShowInformationMessage(AppLogic.TranslateText("PleaseSelectAStockTransferRequest"));
             }
         }
 
@@ -406,12 +406,12 @@ namespace MelneTor.Events
                 {
                     StockTransfer stockTransferRequest = 
                         IsForStrategies ? 
-                        StockTransfer.GetFromDraft(lmsServices.Services.GetDocumentDraft(this.AppLogic.BLRequestCtx, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer), reqNo, this.AppLogic.Me.Employee.BranchId))
-                        : lmsServices.Services.GetStockTransferRequest(this.AppLogic.BLRequestCtx, reqNo, this.AppLogic.Me.Employee.BranchId);
+                        StockTransfer.GetFromDraft(lmsServices.Services.GetDocumentDraft(AppLogic.BLRequestCtx, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer), reqNo, AppLogic.Me.Employee.BranchId))
+                        : lmsServices.Services.GetStockTransferRequest(AppLogic.BLRequestCtx, reqNo, AppLogic.Me.Employee.BranchId);
  
                     if (stockTransferRequest == null)
                     {
-                        this.AppLogic.ShowErrorMessage(this.AppLogic.TranslateText("RequestNumberNotFound", new object[] { docNumberText }));
+                        AppLogic.ShowErrorMessage(AppLogic.TranslateText("RequestNumberNotFound", new object[] { docNumberText }));
                         Screen.FocusOnRequestNumber();
                         // An unknown number leaves the filter cleared and reports a change only if
                         // one was set before.
@@ -423,11 +423,11 @@ namespace MelneTor.Events
             }
             catch (FormatException)
             {
-                this.AppLogic.ShowErrorMessage(this.AppLogic.TranslateText("EnterNumericValueGreaterThanZero"));
+                AppLogic.ShowErrorMessage(AppLogic.TranslateText("EnterNumericValueGreaterThanZero"));
             }
             catch (Exception ex)
             {
-                this.AppLogic.HandleException(ex);
+                AppLogic.HandleException(ex);
             }
             
             // A failed parse or lookup leaves myDocNumber at int.MinValue, so the return value is
@@ -437,10 +437,10 @@ namespace MelneTor.Events
 
         public bool OnTextWarehouseFrom_Validating(string whCode)
         {
-            Warehouse tmpWarehouse = this.AppLogic.SelectedWarehouse;
+            Warehouse tmpWarehouse = AppLogic.SelectedWarehouse;
             // The selection and field are cleared first, so an invalid code leaves no warehouse
             // selected.
-            this.AppLogic.SelectedWarehouse = null;
+            AppLogic.SelectedWarehouse = null;
             
             Screen.ClearWarehouseFrom();
 
@@ -453,23 +453,23 @@ namespace MelneTor.Events
             Warehouse warehouse = GetWarehouse(whCode);
             if (warehouse == null)
             {
-                this.AppLogic.ShowErrorMessage(this.AppLogic.TranslateText("WarehouseIDNotFound", new object[] { whCode }));
+                AppLogic.ShowErrorMessage(AppLogic.TranslateText("WarehouseIDNotFound", new object[] { whCode }));
                 return (tmpWarehouse != null);
             }
 
-            this.AppLogic.SelectedWarehouse = warehouse;                
+            AppLogic.SelectedWarehouse = warehouse;                
 
-            Screen.SetWarehouseFromText(this.AppLogic.SelectedWarehouse.WarehouseCode);
+            Screen.SetWarehouseFromText(AppLogic.SelectedWarehouse.WarehouseCode);
 
             // True when a warehouse is newly set or its code differs from the previous one.
-            return (tmpWarehouse == null || tmpWarehouse.WarehouseCode != this.AppLogic.SelectedWarehouse.WarehouseCode);
+            return (tmpWarehouse == null || tmpWarehouse.WarehouseCode != AppLogic.SelectedWarehouse.WarehouseCode);
         }
 
         public bool OnTextWarehouseTo_Validating(string whCode)
         {
-            Warehouse tmpWarehouse = this.AppLogic.SelectedWarehouseTo;
+            Warehouse tmpWarehouse = AppLogic.SelectedWarehouseTo;
             // Same clear-then-validate order as the source warehouse.
-            this.AppLogic.SelectedWarehouseTo = null;
+            AppLogic.SelectedWarehouseTo = null;
 
             Screen.ClearWarehouseTo();
 
@@ -482,15 +482,15 @@ namespace MelneTor.Events
             Warehouse warehouse = GetWarehouse(whCode);
             if (warehouse == null)
             {
-                this.AppLogic.ShowErrorMessage(this.AppLogic.TranslateText("WarehouseIDNotFound", new object[] { whCode }));
+                AppLogic.ShowErrorMessage(AppLogic.TranslateText("WarehouseIDNotFound", new object[] { whCode }));
                 return (tmpWarehouse != null);
             }
 
-            this.AppLogic.SelectedWarehouseTo = warehouse;
+            AppLogic.SelectedWarehouseTo = warehouse;
 
-            Screen.SetWarehouseToText(this.AppLogic.SelectedWarehouseTo.WarehouseCode);
+            Screen.SetWarehouseToText(AppLogic.SelectedWarehouseTo.WarehouseCode);
 
-            return (tmpWarehouse == null || tmpWarehouse.WarehouseCode != this.AppLogic.SelectedWarehouseTo.WarehouseCode);
+            return (tmpWarehouse == null || tmpWarehouse.WarehouseCode != AppLogic.SelectedWarehouseTo.WarehouseCode);
         }
 
         #endregion

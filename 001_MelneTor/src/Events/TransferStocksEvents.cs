@@ -1,6 +1,7 @@
 using System;
 
 using BXMobileLMSData;
+using Enums = BXMobileLMSData.Enums;
 
 #pragma warning disable 1591
 using System.Collections.Generic;
@@ -138,9 +139,9 @@ namespace MelneTor.Events
             AppLogic.OverrideUoMCode = AppLogic.Me.SelectedBinLocationStockForTransfer.UoM;
             // Tells the quantity screen whether a batch or serial filter narrowed the query.
             AppLogic.IsDistNumberFilterFilled = !String.IsNullOrEmpty(myBatchNumber) || !String.IsNullOrEmpty(mySerialNumber);
-            if (AppLogic.Me.SelectedBinLocationStockForTransfer.ItemType == ItemType.ItemManagedByBatch)
+            if (AppLogic.Me.SelectedBinLocationStockForTransfer.ItemType == ItemType.Batch)
                 AppLogic.NewTransferStocksQuantitiesBatchScreen(false, Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum.VVInventoryTransferTypeWarehouseToWarehouse);
-            else if (AppLogic.Me.SelectedBinLocationStockForTransfer.ItemType == ItemType.ItemManagedBySerial)
+            else if (AppLogic.Me.SelectedBinLocationStockForTransfer.ItemType == ItemType.Serial)
                 AppLogic.NewTransferStocksQuantitiesSerialScreen(false, Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum.VVInventoryTransferTypeWarehouseToWarehouse);
             else
                 AppLogic.NewTransferStocksQuantitiesNormalScreen(false, Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum.VVInventoryTransferTypeWarehouseToWarehouse);

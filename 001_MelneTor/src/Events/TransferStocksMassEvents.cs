@@ -5,12 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using BLServicesBaseInterfaces;
-using MelneTor.EventArgsCls;
-using MelneTor.Interfaces.Services;
 using MelneTor.Screens;
 using BXMobileLMSData;
 using BXMobileLMSServices;
-using AppLogic;
 
 #endregion
 
@@ -456,7 +453,7 @@ namespace MelneTor.Events
             List<BinStockTransfer> transfers = new List<BinStockTransfer>();
             foreach (BinLocationStock stock in myStocks)
             {
-                if (stock.ItemType == ItemType.Lotted)
+                if (stock.ItemType == ItemType.Batch)
                 {
                     transfers.Add(new BinStockTransferBatch()
                     {
@@ -470,7 +467,7 @@ namespace MelneTor.Events
                         BatchNumber = stock.BatchNumber,
                         ItemCode = stock.Item.ItemCode,
                         ItemName = stock.Item.ItemName,
-                        ItemType = ItemType.Lotted,
+                        ItemType = ItemType.Batch,
                         Quantity = SelectedUoMToInventoryUoM(stock.Item.ItemCode, stock.OnHandQuantity),
                         UoM = stock.UoM
                     });

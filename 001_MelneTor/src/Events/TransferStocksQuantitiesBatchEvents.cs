@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BXMobileLMSBusiness;
 using BXMobileLMSData;
 using MelneTor.Screens;
 using BXMobileLMSData.Enums;
@@ -742,7 +741,7 @@ namespace MelneTor.Events
                 BatchNumber = myBatchNumber,
                 ItemCode = myItemCode,
                 ItemName = IsFromTransferRequest ? SelectedStockTransferRequestLine.ItemName : AppLogic.Me.SelectedBinLocationStockForTransfer.ItemName,
-                ItemType = ItemType.ITEM,
+                ItemType = ItemType.Batch,
                 Quantity = (AppLogic.SelectedUoMGroupDetails != null) ? SelectedUoMToInventoryUoM(myItemCode, myQuantity) : myQuantity * (IsFromTransferRequest ? SelectedStockTransferRequestLine.ItemsPerUnit : 1),
                 UoM = UoM
             });

@@ -1,4 +1,5 @@
 using BXMobileLMSData;
+using Enums = BXMobileLMSData.Enums;
 using BXMobileLMSData.Enums;
 using System;
 using System.Collections.Generic;
@@ -637,7 +638,7 @@ namespace MelneTor.Events
                 IsFrozen = false,
                 ItemCode = myItemCode,
                 ItemName = IsFromTransferRequest ? SelectedStockTransferRequestLine.ItemName : AppLogic.Me.SelectedBinLocationStockForTransfer.ItemName,
-                ItemType = BXMobileLMSData.ItemType.Item,
+                ItemType = BXMobileLMSData.ItemType.Normal,
                 Quantity = (AppLogic.SelectedUoMGroupDetails != null) ? SelectedUoMToInventoryUoM(myItemCode, myQuantity) : myQuantity * (IsFromTransferRequest ? SelectedStockTransferRequestLine.ItemsPerUnit : 1),
                 UoM = UoM
             });

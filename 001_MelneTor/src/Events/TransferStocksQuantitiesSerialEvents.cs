@@ -3,8 +3,7 @@ namespace MelneTor.Events
     using MelneTor.Screens;
     using BXMobileLMSData;
     using BXMobileLMSData.Enums;
-    using BXMobileLMSData.Properties;
-    using BXMobileLMSData.Util;
+    using static BXMobileLMSData.Util;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -95,7 +94,7 @@ namespace MelneTor.Events
             var selectedStock = AppLogic.Me.SelectedBinLocationStockForTransfer;
             if (selectedStock != null)
             {
-                if (selectedStock.Item.SRIAndBatchManageMethod == VVManageMethod.TopSerial)
+                if (selectedStock.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.TopSerial)
                     Screen.HideSerialField();
 
                 var binActivatedFrom = GetWarehouse(selectedStock.WarehouseCode);
@@ -115,7 +114,7 @@ namespace MelneTor.Events
             }
             else if (SelectedStockTransferRequestLine != null)
             {
-                if (SelectedStockTransferRequestLine.Item.SRIAndBatchManageMethod == VVManageMethod.TopSerial)
+                if (SelectedStockTransferRequestLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.TopSerial)
                     Screen.HideSerialField();
 
                 Screen.SetDisplayData(SelectedStockTransferRequestLine.ItemCode, SelectedStockTransferRequestLine.ItemName);
@@ -187,8 +186,8 @@ namespace MelneTor.Events
                         myTransfers = services.Services.GetMobileTransactionsConvertedToSerialTransfers(AppLogic.BLRequestCtx,
                                                                                                         SelectedStockTransferRequest.DocEntry,
                                                                                                         SelectedStockTransferRequestLine.LineNumber,
-                                                                                                        VVDocumentType.ToInt(VVDocumentType.InventoryTransferRequest),
-                                                                                                        VVDocumentType.ToInt(VVDocumentType.Stock));
+                                                                                                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest),
+                                                                                                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Stock));
                     }
                 }
 
@@ -277,7 +276,7 @@ namespace MelneTor.Events
 
         protected void FillFieldsByGS1128()
         {
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
             {
                 Screen.SetSerialNumber(AppLogic.Me.BarCodeDecoded.SerialNumber);
             }
@@ -320,7 +319,7 @@ namespace MelneTor.Events
                                                                                                               serialMaster.SystemSerialNumber,
                                                                                                               SelectedStockTransferRequestLine != null ? SelectedStockTransferRequestLine.DocEntry : -1,
                                                                                                               SelectedStockTransferRequestLine != null ? SelectedStockTransferRequestLine.LineNumber : -1,
-                                                                                                              AppLogic.Me.SelectedBinLocationStockForTransfer != null ? VVDocumentType.ToInt(VVDocumentType.Stock) : VVDocumentType.ToInt(VVDocumentType.InventoryTransferRequest))
+                                                                                                              AppLogic.Me.SelectedBinLocationStockForTransfer != null ? VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Stock) : VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest))
                                                               : null;
                     var allocatedSize = totalsBySerial != null && totalsBySerial.Count > 0 ? totalsBySerial.Values.Sum() : 0;
 
@@ -491,7 +490,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);            
 
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
                 {
@@ -658,7 +657,7 @@ namespace MelneTor.Events
             string serialToFind;
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(serialNoText);            
 
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
                 {
@@ -783,7 +782,7 @@ namespace MelneTor.Events
                 // A request compares against the open quantity, and other transfer types against
                 // the full line quantity. Both are multiplied by ItemsPerUnit. For example, an
                 // open quantity of 2 with ItemsPerUnit 6 posts once 12 units are selected.
-                var openQuantity = TransferType == VVInventoryTransferType.Request ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
+                var openQuantity = TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.Request ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
                 var totalSelectedQuantity = TotalSelectedQuantity;
                 if (decimal.Parse(totalSelectedQuantity.ToString(QuantityFormat)) >= decimal.Parse((openQuantity * SelectedStockTransferRequestLine.ItemsPerUnit).ToString(QuantityFormat)))
                     OnButtonDoneOrPost_Click();

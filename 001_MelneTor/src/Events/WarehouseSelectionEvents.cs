@@ -3,7 +3,7 @@ namespace MelneTor.Events
     #region References
     using System;
     using MelneTor.Screens;
-    using LorreNorLMSData;
+    using BXMobileLMSData;
     #endregion
 
     /// <summary>

@@ -1,5 +1,4 @@
 using BXMobileLMSData;
-using BXMobileClient;
 
 namespace MelneTor.Screens
 {

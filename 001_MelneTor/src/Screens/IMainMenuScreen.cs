@@ -2,7 +2,6 @@ using BxServiceCommon.Data;
 
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
-using BXMobileClient;
 
 namespace MelneTor.Screens
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using AppLogicBaseCustomization;
 using BXMobileLMSData;
-using BXMobileClient;
 
 namespace MelneTor.Screens
 {

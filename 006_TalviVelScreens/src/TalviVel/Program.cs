@@ -1,6 +1,4 @@
 using BXMobileClientFramework.Utilities;
-using BXMobileClientFramework.Utilities.Controls;
-using BXMobileClientFrameworkWM6.Screens;
 using BXMobileClientFrameworkWM6.UI;
 using BXMobileClientFrameworkWM6.Utilities;
 using MelneTor;
@@ -10,7 +8,7 @@ using BXMobileLMSConfigClient;
 using BXMobileLMSConfigService;
 using BXMobileLMSData;
 using VelmeDor;
-using BXServiceClientLib;
+using BxServiceClientLib;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
