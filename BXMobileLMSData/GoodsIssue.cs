@@ -13,5 +13,9 @@ namespace BXMobileLMSData
         public string HeadCode { get; set; }
         public int LineCount { get; set; }
         public string Remarks { get; set; }
+        public string UIDocDate { get; set; }
+        public string UIHeadCode { get; set; }
+        public string UILineCount { get; set; }
+        public string UIRemarks { get; set; }
     }
 }

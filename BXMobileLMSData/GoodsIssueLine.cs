@@ -23,5 +23,8 @@ namespace BXMobileLMSData
         public string TransactionLineCode { get; set; }
 
         public string UIUoM { get; set; }
+        public string UIItem { get; set; }
+        public string UIQuantity { get; set; }
+        public string UIWarehouse { get; set; }
     }
 }

@@ -24,6 +24,9 @@ namespace BXMobileLMSData
         public decimal PreparedForReturnQuantity { get; set; }
         public decimal PreparedForReceiptByProductQuantity { get; set; }
         public bool AvailableStocksInWarehouse { get; set; }
+        public BXMobileLMSData.Enums.VVIssueMethod.VVIssueMethodEnum ProductionOrderIssueType { get; set; }
+        /// <summary>True for a by-product line (received into stock by ReceiptByProducts), false for a component.</summary>
+        public bool IsByProduct { get; set; }
 
         public string UILineNo { get; set; }
         public string UIItem { get; set; }

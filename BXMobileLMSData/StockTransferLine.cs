@@ -26,6 +26,9 @@ namespace BXMobileLMSData
         public bool AvailableStocksInWarehouse { get; set; }
 
         public string UIUoM { get; set; }
+        public string UIItem { get; set; }
+        public string UILineNumber { get; set; }
+        public string UIQuantityDetails { get; set; }
 
         /// <summary>The draft lines as transfer request lines; null for null.</summary>
         public static List<StockTransferLine> GetFromDraftLines(List<DocumentDraftLine> draftLines)

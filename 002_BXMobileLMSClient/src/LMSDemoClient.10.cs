@@ -49,7 +49,7 @@ namespace BXMobileLMSClient
                     ManageSerialNumbers = itemDef.ManageSerialNumbers,
                     TransactionHeadCode = line.HeadCode,
                     TransactionLineCode = line.Code,
-                    Quantity = Database.MobileTransactionEntries.Where(e => e.TransactionLineCode == line.Code).Sum(e => e.Quantity),
+                    Quantity = Database.MobileTransactionEntries.Where(e => e.LineCode == line.Code).Sum(e => e.Quantity),
                     Unit = itemDef.SalesUnit,
                     UoMCode = line.UoMCode,
                     UoMEntry = line.UoMAbsEntry,
@@ -87,7 +87,7 @@ namespace BXMobileLMSClient
                 {
                     // Entries are gathered line by line, so the output follows transaction-line
                     // order first and then entry order within each line.
-                    serverEntries.AddRange(Database.MobileTransactionEntries.Where(e => e.TransactionLineCode == line.Code));
+                    serverEntries.AddRange(Database.MobileTransactionEntries.Where(e => e.LineCode == line.Code));
                 }
             // The list was created just above, so this returns null only if that assignment is
             // removed. An empty match yields an empty list.
@@ -102,7 +102,7 @@ namespace BXMobileLMSClient
                 // exactly one head and one line. An orphaned or duplicated code aborts the whole
                 // conversion, not just this entry.
                 serverHead = Database.MobileTransactionHeads.Single(h => h.Code == entry.HeadCode);
-                serverLine = Database.MobileTransactionLines.Single(l => l.Code == entry.TransactionLineCode);
+                serverLine = Database.MobileTransactionLines.Single(l => l.Code == entry.LineCode);
 
                 stock.CardCode = serverHead.CardCode;
                 stock.FromBinInternalNumber = entry.BinCodeInternalNumber;
@@ -151,7 +151,7 @@ namespace BXMobileLMSClient
             if (serverLines != null)
                 foreach (MobileTransactionLine line in serverLines)
                 {
-                    serverEntries.AddRange(Database.MobileTransactionEntries.Where(e => e.TransactionLineCode == line.Code));
+                    serverEntries.AddRange(Database.MobileTransactionEntries.Where(e => e.LineCode == line.Code));
                 }
             if (serverEntries == null) return null;
 
@@ -161,7 +161,7 @@ namespace BXMobileLMSClient
                 stock = new BinStockTransferBatch();
 
                 serverHead = Database.MobileTransactionHeads.Single(h => h.Code == entry.HeadCode);
-                serverLine = Database.MobileTransactionLines.Single(l => l.Code == entry.TransactionLineCode);
+                serverLine = Database.MobileTransactionLines.Single(l => l.Code == entry.LineCode);
 
                 // The batch comes from the entry, not the line, because one line may be scanned in
                 // several batches.
@@ -208,7 +208,7 @@ namespace BXMobileLMSClient
             if (serverLines != null)
                 foreach (MobileTransactionLine line in serverLines)
                 {
-                    serverEntries.AddRange(Database.MobileTransactionEntries.Where(e => e.TransactionLineCode == line.Code));
+                    serverEntries.AddRange(Database.MobileTransactionEntries.Where(e => e.LineCode == line.Code));
                 }
             if (serverEntries == null) return null;
 
@@ -218,7 +218,7 @@ namespace BXMobileLMSClient
                 stock = new BinStockTransferSerial();
 
                 serverHead = Database.MobileTransactionHeads.Single(h => h.Code == entry.HeadCode);
-                serverLine = Database.MobileTransactionLines.Single(l => l.Code == entry.TransactionLineCode);
+                serverLine = Database.MobileTransactionLines.Single(l => l.Code == entry.LineCode);
 
                 stock.CardCode = serverHead.CardCode;
                 stock.FromBinInternalNumber = entry.BinCodeInternalNumber;
@@ -253,8 +253,8 @@ namespace BXMobileLMSClient
             {
                 MobileTransactionLine serverLine = Database.MobileTransactionLines.FirstOrDefault(
                     l => l.BaseDocEntry == baseDocEntry &&
-                    l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.ARReserveInvoice && l.DocType == VVDocumentType.VVDocumentTypeEnum.Receipt &&
-                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.InProcess));
+                    l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.ARInvoice && l.DocType == VVDocumentType.VVDocumentTypeEnum.Delivery &&
+                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open));
                 if (serverLine != null) return serverLine.HeadCode;
             }
 
@@ -273,7 +273,7 @@ namespace BXMobileLMSClient
                 MobileTransactionLine serverLine = Database.MobileTransactionLines.FirstOrDefault(
                     l => l.BaseDocEntry == baseDocEntry &&
                     l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.ProductionOrder && l.DocType == docType &&
-                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.InProcess));
+                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open));
                 if (serverLine != null) return serverLine.HeadCode;
             }
 
@@ -292,7 +292,7 @@ namespace BXMobileLMSClient
                 MobileTransactionLine serverLine = Database.MobileTransactionLines.FirstOrDefault(
                     l => l.BaseDocEntry == baseDocEntry &&
                     l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder &&
-                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.InProcess));
+                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open));
                 if (serverLine != null) return serverLine.HeadCode;
             }
 
@@ -310,7 +310,7 @@ namespace BXMobileLMSClient
                 MobileTransactionLine serverLine = Database.MobileTransactionLines.FirstOrDefault(
                     l => l.BaseDocEntry == baseDocEntry &&
                     l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.APReserveInvoice &&
-                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.InProcess));
+                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open));
                 if (serverLine != null) return serverLine.HeadCode;
             }
 

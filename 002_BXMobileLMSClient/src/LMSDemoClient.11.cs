@@ -23,7 +23,7 @@ namespace BXMobileLMSClient
             {
                 var transactionLine = Database.MobileTransactionLines.FirstOrDefault(
                     l => l.BaseDocEntry == baseDocEntry 
-                    && (l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.SalesOrder && (l.DocType == VVDocumentType.ToEnum(docType) && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Confirmed || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ToBeProcessed)))
+                    && (l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.SalesOrder && (l.DocType == VVDocumentType.ToEnum(docType) && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess)))
                 );
 
                 if (transactionLine!= null)
@@ -43,7 +43,7 @@ namespace BXMobileLMSClient
             {
                 var transactionLine = Database.MobileTransactionLines.FirstOrDefault(
                     l => l.BaseDocEntry == baseDocEntry
-                    && (l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.Delivery && l.DocType == VVDocumentType.VVDocumentTypeEnum.Delivery_Return && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Confirmed || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ToBeProcessed))
+                    && (l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.Delivery && l.DocType == VVDocumentType.VVDocumentTypeEnum.SalesReturn && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
                 );
 
                 if (transactionLine != null)
@@ -63,7 +63,7 @@ namespace BXMobileLMSClient
             {
                 var transactionLine = Database.MobileTransactionLines.FirstOrDefault(
                     l => l.BaseDocEntry == baseDocEntry
-                    && (l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.A_R_Invoice && l.DocType == VVDocumentType.VVDocumentTypeEnum.A_R_Credit_Memo && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Confirmed || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ToBeProcessed))
+                    && (l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.ARInvoice && l.DocType == VVDocumentType.VVDocumentTypeEnum.CreditNote && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
                 );
 
                 if (transactionLine != null)
@@ -82,7 +82,7 @@ namespace BXMobileLMSClient
             {
                 var transactionEntry = Database.MobileTransactionEntries.FirstOrDefault(
                     e => e.BinCodeInternalNumber == binInternalNumber &&  e.ItemCode == itemCode 
-                    && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Confirmed || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ToBeProcessed)
+                    && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess)
                 );
 
                 if (transactionEntry != null)
@@ -130,7 +130,7 @@ namespace BXMobileLMSClient
                         return Database.SalesOrders.SingleOrDefault(o => o.DocEntry == docEntry).DocNum.ToString();
                     break;
 
-                case VVDocumentType.VVDocumentTypeEnum.A_R_Invoice:
+                case VVDocumentType.VVDocumentTypeEnum.ARInvoice:
                     // A/R invoices are looked up first among regular invoices and then among
                     // reserve invoices. The result is null when neither collection is present.
                     string docNum = Database.ARInvoices != null ? Database.ARInvoices.SingleOrDefault(o => o.DocEntry == docEntry)?.DocNum.ToString() : null;
@@ -430,7 +430,7 @@ namespace BXMobileLMSClient
                 foreach (var sbb in line.SerBatBins)
                 {
                     if (sbb.ReleasedQuantity == 0)
-                        sbb.Status = VVPickStatus.VVPickStatusEnum.NotPicked;
+                        sbb.Status = VVPickStatus.VVPickStatusEnum.Released;
                 }
             }
         }

@@ -27,7 +27,7 @@ namespace BXMobileLMSClient
 										(pickListNo < 1 || p.AbsEntry == pickListNo) &&
 										(dueDate == Util.NULL_Date || p.PickDate == dueDate) &&
 										(p.SBBLineCountOpen > 0) &&
-										(p.Status != VVPickStatus.VVPickStatusEnum.VVPickStatusReleased)).ToList<PickList>();
+										(p.Status != VVPickStatus.VVPickStatusEnum.Released)).ToList<PickList>();
 
 			// A pick list is kept only if at least one of its lines with a released quantity
 			// matches the customer. The item, warehouse and bin filters below follow the same
@@ -95,16 +95,16 @@ namespace BXMobileLMSClient
 				// Only transactions that are ready to process or in error count as pending. Lines
 				// with any other status are ignored when computing progress.
 				List<MobileTransactionLine> mobileLines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == purchaseDoc.DocEntry &&
-																									   l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseOrder &&
-																										(l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusReadyToProcess ||
-																										 l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusError)).ToList<MobileTransactionLine>();
+																									   l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder &&
+																										(l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+																										 l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList<MobileTransactionLine>();
 				if (mobileLines == null || mobileLines.Count <= 0)
 					continue;
 
 				List<int> distinctBaseDocLines = new List<int>();
 				foreach (MobileTransactionLine line in mobileLines)
 					if (line.BaseDocEntry == purchaseDoc.DocEntry &&
-						line.BaseDocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseOrder &&
+						line.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder &&
 						!distinctBaseDocLines.Contains(line.BaseDocLine)) 
 										distinctBaseDocLines.Add(line.BaseDocLine);
 				// Received holds the number of distinct base document lines that have pending
@@ -153,17 +153,17 @@ namespace BXMobileLMSClient
 
 				List<MobileTransactionLine> trLines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == docEntry &&
 																								 l.BaseDocLine == line.LineNumber &&
-																								 l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseOrder &&
+																								 l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder &&
 																								 l.ItemCode == line.ItemCode &&
-																								 (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusReadyToProcess ||
-																								  l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusError)).ToList<MobileTransactionLine>();
+																								 (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+																								  l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList<MobileTransactionLine>();
 				// Each matching transaction line can have several entries, and only entries that
 				// are themselves ready to process or in error add to the quantity.
 				if (trLines != null)
 					foreach (MobileTransactionLine trLine in trLines)
 					foreach (var tr in Database.MobileTransactionEntries.Where(e => e.LineCode == trLine.Code &&
-																			   (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusReadyToProcess ||
-																				e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusError)))
+																			   (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+																				e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)))
 						line.Received += tr.Quantity;
 
 				// Received is summed in inventory units across all pending entries, then divided
@@ -219,15 +219,15 @@ namespace BXMobileLMSClient
 
 				List<MobileTransactionLine> trLines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == docEntry &&
 																								 l.BaseDocLine == line.LineNumber &&
-																								 l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeSalesOrder &&
+																								 l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.SalesOrder &&
 																								 l.ItemCode == line.ItemCode &&
-																								 (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusReadyToProcess ||
-																								  l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusError)).ToList<MobileTransactionLine>();
+																								 (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+																								  l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList<MobileTransactionLine>();
 				if (trLines != null)
 					foreach (MobileTransactionLine trLine in trLines)
 						foreach (var tr in Database.MobileTransactionEntries.Where(e => e.LineCode == trLine.Code &&
-																				   (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusReadyToProcess ||
-																					e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusError)))
+																				   (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+																					e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)))
 							line.Delivered += tr.Quantity;
 
 				// Delivered is summed in inventory units and then converted to sales units, e.g.

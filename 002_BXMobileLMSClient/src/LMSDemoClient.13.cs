@@ -393,8 +393,8 @@ namespace BXMobileLMSClient
                                                               String.IsNullOrEmpty(e.SerialNumber) &&
                                                               (binInternalNumber < 1 || e.BinCodeInternalNumber == binInternalNumber) &&
                                                               docTypes.Contains(e.DocType) &&
-                                                              (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.FinishedNotApproved ||
-                                                                e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Preparation) &&
+                                                              (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+                                                                e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open) &&
                                                               Database.MobileTransactionLines.Single(l => l.Code == e.LineCode).WHCode == warehouseCode
                                                              ).
                                                    Select(e => e.Quantity).
@@ -419,8 +419,8 @@ namespace BXMobileLMSClient
                                                               String.IsNullOrEmpty(e.SerialNumber) &&
                                                               (binInternalNumber < 1 || e.BinCodeInternalNumber == binInternalNumber) &&
                                                               docTypes.Contains(e.DocType) &&
-                                                              (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.FinishedNotApproved ||
-                                                                e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Preparation) &&
+                                                              (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+                                                                e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open) &&
                                                               Database.MobileTransactionLines.Single(l => l.Code == e.LineCode).WHCode == warehouseCode
                                                              ).
                                                    Select(e => e.Quantity).
@@ -444,8 +444,8 @@ namespace BXMobileLMSClient
                                                               String.IsNullOrEmpty(e.BatchNumber) &&
                                                               (e.SerialNumber == serialNumber) &&
                                                               docTypes.Contains(e.DocType) &&
-                                                              (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.FinishedNotApproved ||
-                                                                e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Preparation)
+                                                              (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+                                                                e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open)
                                                              ) > 0;
         }
 

@@ -68,7 +68,7 @@ namespace BXMobileLMSClient
 
         private static bool IsLineNotPicked(PickListLine l)
         {
-            return l.Status == VVPickStatus.VVPickStatusEnum.NotPicked;
+            return l.Status == VVPickStatus.VVPickStatusEnum.Released;
         }
 
         private static bool HasNoPickedQuantity(PickList p)
@@ -91,7 +91,7 @@ namespace BXMobileLMSClient
 
         private static bool IsSerBatBinNotPicked(PickListLineSerBatBin s)
         {
-            return s.Status == VVPickStatus.VVPickStatusEnum.NotPicked;
+            return s.Status == VVPickStatus.VVPickStatusEnum.Released;
         }
 
         /// <summary>
@@ -137,12 +137,12 @@ namespace BXMobileLMSClient
         {
             // Counts every bin entry whose status is anything other than NotPicked, so partially
             // picked entries are counted too.
-            return l.SerBatBins.Count((PickListLineSerBatBin s) => s.Status != VVPickStatus.VVPickStatusEnum.NotPicked);
+            return l.SerBatBins.Count((PickListLineSerBatBin s) => s.Status != VVPickStatus.VVPickStatusEnum.Released);
         }
 
         private static bool IsLineStatusNotPicked(PickListLine p)
         {
-            return p.Status == VVPickStatus.VVPickStatusEnum.NotPicked;
+            return p.Status == VVPickStatus.VVPickStatusEnum.Released;
         }
 
         /// <summary>

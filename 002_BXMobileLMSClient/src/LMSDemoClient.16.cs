@@ -49,8 +49,8 @@ namespace BXMobileLMSClient
                 decimal quantityUsed = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == p.DocEntry 
                     && l.BaseDocLine == line.LineNumber && l.BaseDocType == docType
                     && l.ItemCode == line.ItemCode 
-                    && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusClosed
-                     || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusNotPosted))
+                    && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Processed
+                     || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
                     .Sum(l => l.Quantity);
 
                 // Can go negative when more has been scanned than ordered.
@@ -67,11 +67,11 @@ namespace BXMobileLMSClient
                         decimal batchQtyUsed = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == p.DocEntry
                             && l.BaseDocLine == line.LineNumber && l.BaseDocType == docType 
                             && l.ItemCode == line.ItemCode
-                            && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusClosed
-                            || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusNotPosted))
+                            && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Processed
+                            || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
                             .SelectMany(l => Database.MobileTransactionEntries.Where(e => e.LineCode == l.Code 
-                                && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusClosed
-                                 || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusNotPosted)))
+                                && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Processed
+                                 || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess)))
                             .Sum(e => e.BatchNumber == batch.BatchNumber ? e.Quantity : 0);
 
                         batch.RemainingOpenQuantity = batch.Quantity - batchQtyUsed;
@@ -110,8 +110,8 @@ namespace BXMobileLMSClient
                 // as delivered.
                 decimal quantityUsed = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == s.DocEntry
                     && l.BaseDocLine == line.LineNumber && l.BaseDocType == documentType && l.ItemCode == line.ItemCode
-                    && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusClosed
-                     || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusNotPosted))
+                    && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Processed
+                     || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
                     .Sum(l => l.Quantity);
                 // Delivered is the scanned total, so Delivered plus RemainingOpenQuantity always
                 // equals Quantity.
@@ -128,11 +128,11 @@ namespace BXMobileLMSClient
                                                           l.BaseDocEntry == s.DocEntry
                                                        && l.BaseDocLine == line.LineNumber && l.BaseDocType == documentType 
                                                        && l.ItemCode == line.ItemCode
-                                                       && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusClosed
-                                                       || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusNotPosted))
+                                                       && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Processed
+                                                       || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
                                                    .SelectMany(l => Database.MobileTransactionEntries.Where(e => e.LineCode == l.Code 
-                                                       && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusClosed
-                                                       || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusNotPosted)))
+                                                       && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Processed
+                                                       || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess)))
                                                    .Sum(e => e.BatchNumber == batch.BatchNumber ? e.Quantity : 0);
 
                         batch.RemainingOpenQuantity = batch.Quantity - batchQtyUsed;

@@ -93,8 +93,8 @@ namespace BXMobileLMSClient
                 // Only transactions that are Finished or InProcess and are based on this delivery
                 // count as prepared for return.
                 var transactions = Database.MobileTransactionLines
-                    .Where(l => l.BaseDocEntry == delivery.DocEntry && l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.DeliveryNote &&
-                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Finished || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.InProcess))
+                    .Where(l => l.BaseDocEntry == delivery.DocEntry && l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.Delivery &&
+                    (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open))
                     .ToList();
                 if (transactions != null && transactions.Count > 0)
                 {//evaluate distinct base document lines
@@ -103,7 +103,7 @@ namespace BXMobileLMSClient
                     // a count of 2.
                     List<int> processedLines = new List<int>();
                     foreach (var transaction in transactions)
-                        if (transaction.BaseDocEntry == delivery.DocEntry && transaction.BaseDocType == VVDocumentType.VVDocumentTypeEnum.DeliveryNote && !processedLines.Contains(transaction.BaseDocLine))
+                        if (transaction.BaseDocEntry == delivery.DocEntry && transaction.BaseDocType == VVDocumentType.VVDocumentTypeEnum.Delivery && !processedLines.Contains(transaction.BaseDocLine))
                             processedLines.Add(transaction.BaseDocLine);
                     // This is set only when at least one transaction matches. Otherwise
                     // PreparedForReturnLineCount keeps the value the delivery already had.

@@ -30,8 +30,8 @@ namespace BXMobileLMSClient
             // processed is not delivered a second time.
             List<MobileTransactionHead> heads = Database.MobileTransactionHeads.Where(h =>
                 headCodes.Contains(h.Code) && (
-                h.TransactionStatus == VVTransactionStatusEnum.InProcess ||
-                h.TransactionStatus == VVTransactionStatusEnum.ToProcess)).ToList();
+                h.TransactionStatus == VVTransactionStatusEnum.Open ||
+                h.TransactionStatus == VVTransactionStatusEnum.ReadyToProcess)).ToList();
             
             foreach (MobileTransactionHead head in heads)
             {
@@ -62,15 +62,15 @@ namespace BXMobileLMSClient
                     List<MobileTransactionLine> lines = Database.MobileTransactionLines
                         .Where(l => l.HeadCode == head.Code &&
                         (
-                            l.TransactionStatus == VVTransactionStatusEnum.InProcess ||
-                            l.TransactionStatus == VVTransactionStatusEnum.ToProcess)).ToList();
+                            l.TransactionStatus == VVTransactionStatusEnum.Open ||
+                            l.TransactionStatus == VVTransactionStatusEnum.ReadyToProcess)).ToList();
 
                     foreach (MobileTransactionLine line in lines)
                     {
                         List<MobileTransactionEntry> entries = Database.MobileTransactionEntries.Where(e =>
                             e.LineCode == line.Code &&
-                            (e.TransactionStatus == VVTransactionStatusEnum.InProcess ||
-                            e.TransactionStatus == VVTransactionStatusEnum.ToProcess)).ToList();
+                            (e.TransactionStatus == VVTransactionStatusEnum.Open ||
+                            e.TransactionStatus == VVTransactionStatusEnum.ReadyToProcess)).ToList();
 
                         SalesOrder order = Database.SalesOrders.SingleOrDefault(o => o.DocEntry == line.BaseDocEntry);
 						

@@ -17,7 +17,7 @@ namespace BXMobileLMSClient
             var deliveryEntries = new List<int>();
 
             var pickListsForDelivery =
-                Database.PickLists.Where(pl => pickListAbsEntries.Contains(pl.AbsolutePickingEntry)).ToList();
+                Database.PickLists.Where(pl => pickListAbsEntries.Contains(pl.AbsEntry)).ToList();
 
             // When every requested pick list is already Closed, or none of the entries matched,
             // nothing is posted and an empty list is returned.
@@ -44,7 +44,7 @@ namespace BXMobileLMSClient
 
                     // Single throws if the line's DocEntry matches no sales order or more than
                     // one, and likewise for the business partner lookup below.
-                    var soLine = Database.SalesOrders.Single(so => so.DocEntry == line.DocEntry);
+                    var soLine = Database.SalesOrders.Single(so => so.DocEntry == line.OrderEntry);
 
                     // One delivery is created per open pick list line, so a pick list with three
                     // qualifying lines yields three deliveries.
@@ -63,7 +63,7 @@ namespace BXMobileLMSClient
 
                     deliveryEntries.Add(delivery.DocEntry);
 
-                    var salesOrder = Database.SalesOrders.SingleOrDefault(x => x.DocEntry == line.DocEntry);
+                    var salesOrder = Database.SalesOrders.SingleOrDefault(x => x.DocEntry == line.OrderEntry);
 
                     foreach (PickListLineSerBatBin sbb in line.SerBatBins)
                     {
@@ -81,14 +81,14 @@ namespace BXMobileLMSClient
                         // otherwise it comes off the warehouse item's InStock. A missing stock row
                         // is skipped silently, and quantities are not checked, so they can drop
                         // below zero.
-                        if (Database.Warehouses.Single(w => w.WarehouseCode == line.WhsCode).BinActivated)
+                        if (Database.Warehouses.Single(w => w.WarehouseCode == line.WarehouseCode).BinActivated)
                         {
                             if (item.ManageBatchNumbers)
                             {
                                 BinLocationStockBatch binLocationStockBatch =
                                     Database.BinLocationStocksBatch
-                                        .SingleOrDefault(x => x.WarehouseCode == line.WhsCode && x.ItemCode == line.ItemCode &&
-                                                              x.BatchNumber == sbb.InternalBatchNumber);
+                                        .SingleOrDefault(x => x.WarehouseCode == line.WarehouseCode && x.ItemCode == line.ItemCode &&
+                                                              x.BatchNumber == sbb.BatchNumber);
                                 if (binLocationStockBatch != null)
                                 {
                                     binLocationStockBatch.OnHandQuantity =
@@ -99,8 +99,8 @@ namespace BXMobileLMSClient
                             {
                                 BinLocationStockSerial binLocationStockSerial =
                                     Database.BinLocationStocksSerial
-                                        .SingleOrDefault(x => x.WarehouseCode == line.WhsCode && x.ItemCode == line.ItemCode &&
-                                                              x.SerialNumber == sbb.InternalSerialNumber);
+                                        .SingleOrDefault(x => x.WarehouseCode == line.WarehouseCode && x.ItemCode == line.ItemCode &&
+                                                              x.SerialNumber == sbb.SerialNumber);
                                 if (binLocationStockSerial != null)
                                 {
                                     binLocationStockSerial.OnHandQuantity =
@@ -114,7 +114,7 @@ namespace BXMobileLMSClient
                                 // has more than one bin row.
                                 BinLocationStockNormal binLocationStockNormal =
                                     Database.BinLocationStocksNormal
-                                        .SingleOrDefault(x => x.WarehouseCode == line.WhsCode && x.ItemCode == line.ItemCode);
+                                        .SingleOrDefault(x => x.WarehouseCode == line.WarehouseCode && x.ItemCode == line.ItemCode);
                                 if (binLocationStockNormal != null)
                                 {
                                     binLocationStockNormal.OnHandQuantity =
@@ -125,7 +125,7 @@ namespace BXMobileLMSClient
                         else
                         {
                             WarehouseItem warehouseItem =
-                                Database.WarehouseItems.SingleOrDefault(x => x.WarehouseCode == line.WhsCode && x.ItemCode == line.ItemCode);
+                                Database.WarehouseItems.SingleOrDefault(x => x.WarehouseCode == line.WarehouseCode && x.ItemCode == line.ItemCode);
 
                             if (warehouseItem != null)
                             {
@@ -135,7 +135,7 @@ namespace BXMobileLMSClient
 
                         // The sales order line is matched by document and item code, so two lines
                         // with the same item on one order make SingleOrDefault throw.
-                        SalesOrderLine currentSoLine = Database.SalesOrderLines.SingleOrDefault(x => x.DocEntry == line.DocEntry && x.ItemCode == line.ItemCode);
+                        SalesOrderLine currentSoLine = Database.SalesOrderLines.SingleOrDefault(x => x.DocEntry == line.OrderEntry && x.ItemCode == line.ItemCode);
 
                         if (currentSoLine != null)
                         {
@@ -155,7 +155,7 @@ namespace BXMobileLMSClient
 
                     // The order closes only once all of its lines are Closed, checked again after
                     // each pick list line.
-                    if (Database.SalesOrderLines.Where(x => x.DocEntry == line.DocEntry).All(x => x.LineStatus == VVLineStatus.VVLineStatusEnum.Closed))
+                    if (Database.SalesOrderLines.Where(x => x.DocEntry == line.OrderEntry).All(x => x.LineStatus == VVLineStatus.VVLineStatusEnum.Closed))
                     {
                         salesOrder.DocStatus = VVDocumentStatus.VVDocumentStatusEnum.Closed;
                     }

@@ -20,7 +20,7 @@ namespace BXMobileLMSClient
             List<int> docEntries = new List<int>();
             // Only heads in status New or Error are posted, so a head that was already processed
             // is skipped when its code is sent again. Codes that match nothing are ignored.
-            List<MobileTransactionHead> receiptHeads = Database.MobileTransactionHeads.Where(h => headCodes.Contains(h.Code) && (h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.New || h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
+            List<MobileTransactionHead> receiptHeads = Database.MobileTransactionHeads.Where(h => headCodes.Contains(h.Code) && (h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
 
             GoodsReceiptPO grpo;
             foreach (MobileTransactionHead head in receiptHeads)
@@ -53,10 +53,10 @@ namespace BXMobileLMSClient
 
                 // Lines and entries are filtered by the same status rule, so parts already
                 // processed under a head are not booked twice.
-                List<MobileTransactionLine> receiptLines = Database.MobileTransactionLines.Where(l => l.HeadCode == head.Code && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.New || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
+                List<MobileTransactionLine> receiptLines = Database.MobileTransactionLines.Where(l => l.HeadCode == head.Code && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
                 foreach (MobileTransactionLine line in receiptLines)
                 {
-                    List<MobileTransactionEntry> receiptEntries = Database.MobileTransactionEntries.Where(e => e.LineCode == line.Code && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.New || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
+                    List<MobileTransactionEntry> receiptEntries = Database.MobileTransactionEntries.Where(e => e.LineCode == line.Code && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
 
                     PurchaseDocumentBase purchaseDocBase = Database.PurchaseDocs.SingleOrDefault(o => o.IsPurchaseOrder && o.DocEntry == line.BaseDocEntry);
                     // po stays null when the base document is not a purchase order or is not
@@ -187,7 +187,7 @@ namespace BXMobileLMSClient
                             // zero while the line stays open.
                             if (poLine.RemainingOpenQuantity == 0 && po != null)
                             {
-                                poLine.RowStatus = VVDocumentLineStatus.VVDocumentLineStatusEnum.Close;
+                                poLine.RowStatus = VVDocumentLineStatus.VVDocumentLineStatusEnum.Closed;
                                 // A later entry on an already closed line lowers LineCountOpen
                                 // again, because the status is not checked first.
                                 po.LineCountOpen -= 1;
@@ -202,7 +202,7 @@ namespace BXMobileLMSClient
                         // transaction line.
                         if (po.LineCountOpen < 1)
                         {
-                            po.DocStatus = VVDocumentStatus.VVDocumentStatusEnum.Close;
+                            po.DocStatus = VVDocumentStatus.VVDocumentStatusEnum.Closed;
                         }
                     }
                 }

@@ -324,7 +324,7 @@ namespace BXMobileLMSClient
                         pickListLineSBB.PickedQuantity += picking.PickedQuantity;
                         if (pickListLineSBB.ReleasedQuantity <= 0)
                         {
-                            pickListLineSBB.Status = BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.VVPickStatusEnum_Picked;
+                            pickListLineSBB.Status = BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.Picked;
                         }
                     }
 
@@ -335,9 +335,9 @@ namespace BXMobileLMSClient
                     {
                         // The line status becomes Picked only while none of its SBB rows is
                         // already Picked.
-                        if (pickListLine.SerBatBins.Count(s => s.Status == BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.VVPickStatusEnum_Picked) == 0)
+                        if (pickListLine.SerBatBins.Count(s => s.Status == BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.Picked) == 0)
                         {
-                            pickListLine.Status = BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.VVPickStatusEnum_Picked;
+                            pickListLine.Status = BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.Picked;
                         }
                     }
                     // Picking list
@@ -394,7 +394,7 @@ namespace BXMobileLMSClient
                 head.ProcessingRetryCount = 0;
                 head.Ref2 = p.Ref2;
                 head.Remarks = p.Remarks;
-                head.TransactionStatus = BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusEnum_Pending;
+                head.TransactionStatus = BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.Open;
                 MobileTransactionHeads_FillTransientFields(head, false, false);
                 this.Database.MobileTransactionHeads.Add(head);
             }
@@ -441,7 +441,7 @@ namespace BXMobileLMSClient
                     line.ItemCode = p.ItemCode;
                     line.PriceListNumber = p.PriceListNumber;
                     line.ToWHCode = p.ToWarehouseCode;
-                    line.TransactionStatus = BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusEnum_Pending;
+                    line.TransactionStatus = BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.Open;
                     line.UnitPrice = p.UnitPrice;
                     line.WHCode = p.WarehouseCode;
                     Database.MobileTransactionLines.Add(line);

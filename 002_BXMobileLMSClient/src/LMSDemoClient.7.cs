@@ -63,7 +63,7 @@ namespace BXMobileLMSClient
                     entry.ToBinCodeInternalNumber = aPars.ToBinInternalNumber;
                     // Entries are stored as Approved, so GetHead and GetLine-style status filters
                     // treat them as active.
-                    entry.TransactionStatus = VVTransactionStatus.VVTransactionStatusEnum.Approved;
+                    entry.TransactionStatus = VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess;
                     entry.UoMAbsEntry = aPars.UoMAbsEntry;
                     entry.UoMCode = aPars.UoMCode;
 
@@ -82,7 +82,7 @@ namespace BXMobileLMSClient
 
             // SingleOrDefault throws if two Open or Approved heads share this code; cancelled
             // heads are ignored and return null.
-            return Database.MobileTransactionHeads.SingleOrDefault(h => h.Code == headCode && (h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Approved));
+            return Database.MobileTransactionHeads.SingleOrDefault(h => h.Code == headCode && (h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess));
         }
 
 
@@ -104,12 +104,12 @@ namespace BXMobileLMSClient
                 l.ItemCode == transPars.ItemCode && l.WHCode == transPars.WarehouseCode && l.DocType == transPars.DocType &&
                     (transPars.DocEntry <= 0 || l.DocEntry == transPars.DocEntry) &&
                     ((transPars.DocEntry <= 0 && transPars.DocLine < 0) || l.DocLine == transPars.DocLine)
-                 && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Approved)
+                 && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess)
                  );
 
             // A warehouse stock transfer line must also match the target warehouse; otherwise a
             // line with the same source and item but another destination would be reused.
-            if (line != null && transPars.DocType == VVDocumentType.VVDocumentTypeEnum.StockTransferWHLine)
+            if (line != null && transPars.DocType == VVDocumentType.VVDocumentTypeEnum.StockTransfer)
             {
                 if (line.ToWHCode == transPars.ToWarehouseCode)
                     return line;
@@ -149,32 +149,32 @@ namespace BXMobileLMSClient
         private MobileTransactionHead GetHeadIfExistsForParams(MobileTransactionParameters transPars)
         {
             //mobile production order or visual job order
-            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.MobileProductionOrder && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
+            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.ProductionOrder && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
             {
                  // Documents without a base document have nothing to group by, so these types
                  // always start a new head.
                  return null;
             }
 
-            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.BXMProductionOrder && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
+            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.ProductionOrder && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
             {
                 return null;
             }
 
             //Employee Production Completion
-            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.EmployeeProdComp && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
+            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
             {
                 return null;
             }
 
             //Employee Production Issue
-            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.EmployeeProdIssue && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
+            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.IssueForProduction && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
             {
                 return null;
             }
 
             //Stock Transfer
-            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.StockTransferWHLine && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
+            if (transPars.DocType == VVDocumentType.VVDocumentTypeEnum.StockTransfer && transPars.BaseDocType == VVDocumentType.VVDocumentTypeEnum.None)
             {
                 return null;
             }
@@ -187,7 +187,7 @@ namespace BXMobileLMSClient
             List<MobileTransactionLine> lines =
                 Database.MobileTransactionLines.Where(
                     l => l.BaseDocEntry == transPars.BaseDocEntry && l.BaseDocType == transPars.BaseDocType &&
-                        (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Approved || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open)).ToList();
+                        (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open)).ToList();
 
             // No active line refers to this base document, so no head can be reused.
             if (lines.Count < 1)
@@ -235,7 +235,7 @@ namespace BXMobileLMSClient
             {
                 // With onlyOpen set, cancelled lines are left out; otherwise all lines of the head
                 // are loaded. The loadEntries flag is not used here.
-                headRow.Lines = Database.MobileTransactionLines.Where(l => l.HeadCode == headRow.Code && (!onlyOpen || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Approved || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open)).ToList();
+                headRow.Lines = Database.MobileTransactionLines.Where(l => l.HeadCode == headRow.Code && (!onlyOpen || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open)).ToList();
             }
             //fill linecount
             headRow.LineCountTrans = headRow.Lines == null ? 0 : headRow.Lines.Count;
@@ -387,7 +387,7 @@ namespace BXMobileLMSClient
                     // Only warehouse stock transfer lines are selected, and their base type must
                     // be an inventory transfer request unless the base line is negative.
                     if (line.BaseDocEntry == baseDocEntry && line.BaseDocLine == baseDocLine && (line.BaseDocLine < 0 || line.BaseDocType == VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest) &&
-                        (line.DocType == VVDocumentType.VVDocumentTypeEnum.StockTransferWHLine))
+                        (line.DocType == VVDocumentType.VVDocumentTypeEnum.StockTransfer))
                     {
                         lineCodesToDelete.Add(line.Code);
                     }

@@ -27,16 +27,14 @@ namespace BXMobileLMSClient
             // the line's own DocType all agree. For example, base entry 15, base line 0, base type
             // 22 and doc type 20 select just the lines recorded against line 0 of that base
             // document.
-            var lines = Database.MobileTransactionLines.Where(l => l.BaseEntry == baseDocEntry && l.BaseLinNum == baseLineNumber && l.BaseType == baseDocType && l.DocType == docType).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == baseDocEntry && l.BaseDocLine == baseLineNumber && (int)l.BaseDocType == baseDocType && (int)l.DocType == docType).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {
                 foreach (var line in lines)
                 {
-                    // Entries link to lines by DocType and line number only, not by base document.
-                    // If two matching lines share a DocType and LineNum, the same entries are
-                    // added twice and appear twice in the result.
-                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineNo == line.LineNum));
+                    // Entries link to their line by the line's code.
+                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineCode == line.Code));
                 }
             }
             if (mobileTransactionentry == null)
@@ -60,7 +58,7 @@ namespace BXMobileLMSClient
                     Rejected = entry.IsRejected,
                     UoMEntry = entry.UoMAbsEntry,
                     UoM = entry.UoMCode,
-                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.DocType == entry.DocType && l.LineNum == entry.LineNo).WHCode
+                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.Code == entry.LineCode).WHCode
                 };
                 result.Add(newStock);
             }
@@ -77,13 +75,13 @@ namespace BXMobileLMSClient
             {
                 return new List<BinLocationStockSerial>();
             }
-            var lines = Database.MobileTransactionLines.Where(l => l.BaseEntry == baseDocEntry && l.BaseLinNum == baseLineNumber && l.BaseType == baseDocType && l.DocType == docType).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == baseDocEntry && l.BaseDocLine == baseLineNumber && (int)l.BaseDocType == baseDocType && (int)l.DocType == docType).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {
                 foreach (var line in lines)
                 {
-                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineNo == line.LineNum));
+                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineCode == line.Code));
                 }
             }
             if (mobileTransactionentry == null)
@@ -105,7 +103,7 @@ namespace BXMobileLMSClient
                     SerialNumber = entry.SerialNumber,
                     UoMEntry = entry.UoMAbsEntry,
                     UoM = entry.UoMCode,
-                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.DocType == entry.DocType && l.LineNum == entry.LineNo).WHCode
+                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.Code == entry.LineCode).WHCode
                 };
                 result.Add(newStock);
             }
@@ -124,13 +122,13 @@ namespace BXMobileLMSClient
             }
             // The code comparison uses string equality, so a null lineCode matches only lines
             // whose code is also null.
-            var lines = Database.MobileTransactionLines.Where(l => l.U_ExC_MLcode == lineCode).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.Code == lineCode).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {
                 foreach (var line in lines)
                 {
-                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineNo == line.LineNum));
+                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineCode == line.Code));
                 }
             }
             if (mobileTransactionentry == null)
@@ -151,7 +149,7 @@ namespace BXMobileLMSClient
                     Rejected = entry.IsRejected,
                     UoMEntry = entry.UoMAbsEntry,
                     UoM = entry.UoMCode,
-                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.DocType == entry.DocType && l.LineNum == entry.LineNo).WHCode
+                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.Code == entry.LineCode).WHCode
                 };
                 result.Add(newStock);
             }
@@ -168,13 +166,13 @@ namespace BXMobileLMSClient
             {
                 return new List<BinLocationStockBatch>();
             }
-            var lines = Database.MobileTransactionLines.Where(l => l.U_ExC_MLcode == lineCode).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.Code == lineCode).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {
                 foreach (var line in lines)
                 {
-                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineNo == line.LineNum));
+                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineCode == line.Code));
                 }
             }
             if (mobileTransactionentry == null)
@@ -196,7 +194,7 @@ namespace BXMobileLMSClient
                     Rejected = entry.IsRejected,
                     UoMEntry = entry.UoMAbsEntry,
                     UoM = entry.UoMCode,
-                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.DocType == entry.DocType && l.LineNum == entry.LineNo).WHCode
+                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.Code == entry.LineCode).WHCode
                 };
                 result.Add(newStock);
             }
@@ -213,13 +211,13 @@ namespace BXMobileLMSClient
             {
                 return new List<BinLocationStockSerial>();
             }
-            var lines = Database.MobileTransactionLines.Where(l => l.U_ExC_MLcode == lineCode).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.Code == lineCode).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {
                 foreach (var line in lines)
                 {
-                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineNo == line.LineNum));
+                    mobileTransactionentry.AddRange(Database.MobileTransactionEntries.Where(entry => entry.DocType == line.DocType && entry.LineCode == line.Code));
                 }
             }
             if (mobileTransactionentry == null)
@@ -241,7 +239,7 @@ namespace BXMobileLMSClient
                     SerialNumber = entry.SerialNumber,
                     UoMEntry = entry.UoMAbsEntry,
                     UoM = entry.UoMCode,
-                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.DocType == entry.DocType && l.LineNum == entry.LineNo).WHCode
+                    WarehouseCode = Database.MobileTransactionLines.Single(l => l.Code == entry.LineCode).WHCode
                 };
                 result.Add(newStock);
             }

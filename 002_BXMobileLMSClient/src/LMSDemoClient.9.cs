@@ -21,10 +21,10 @@ namespace BXMobileLMSClient
 			if (Database.MobileTransactionHeads != null)
 			{
 				//Open Delivery
-				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen 
-					|| h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked))
+				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open 
+					|| h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
 				{
-					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeDelivery && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.DocTypeNNM1) 
+					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.Delivery && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.None) 
 					{
 						deliveries.Add(new Delivery() 
 						{ 
@@ -32,7 +32,7 @@ namespace BXMobileLMSClient
 							CardName = Database.BusinessPartners.Single(p => p.CardCode == head.CardCode).CardName, 
 							HeadCode = head.Code,
 							DocDueDate = head.PostingDate,
-							LineCountOpen = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked) && l.HeadCode == head.Code)
+							LineCountOpen = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess) && l.HeadCode == head.Code)
 						});
 						// Runs after every Add, so a document whose open-line count is zero never
 						// survives in the result; the check covers all documents collected so far,
@@ -70,7 +70,7 @@ namespace BXMobileLMSClient
 					ManageSerialNumbers = item.ManageSerialNumbers,
 					TransactionHeadCode = line.HeadCode,
 					TransactionLineCode = line.Code,
-					Quantity = Database.MobileTransactionEntries.Where(l => l.ItemCode == line.ItemCode && l.HeadCode == line.HeadCode && l.LineCode == line.Code && l.MatIn == VVYesNoEnum.VVYesNoYES).Sum(l => l.Quantity),
+					Quantity = Database.MobileTransactionEntries.Where(l => l.ItemCode == line.ItemCode && l.HeadCode == line.HeadCode && l.LineCode == line.Code).Sum(l => l.Quantity),
 					Unit = item.SalesUnit,
 					UoM = line.UoMCode,
 					UoMEntry = line.UoMAbsEntry,
@@ -90,10 +90,10 @@ namespace BXMobileLMSClient
 			if (Database.MobileTransactionHeads != null)
 			{
 				//Open SalesOrder
-				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen
-					|| h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked))
+				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open
+					|| h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
 				{
-					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeSalesOrder && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.DocTypeNNM1)
+					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.SalesOrder && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.None)
 					{
 						salesOrders.Add(new SalesOrder()
 						{
@@ -101,8 +101,8 @@ namespace BXMobileLMSClient
 							CardName = Database.BusinessPartners.Single(p => p.CardCode == head.CardCode).CardName,
 							HeadCode = head.Code,
 							DocDueDate = head.PostingDate,
-							LineCountOpen = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
-								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked) && l.HeadCode == head.Code)
+							LineCountOpen = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open ||
+								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess) && l.HeadCode == head.Code)
 						});
 						salesOrders.RemoveAll(d => d.LineCountOpen < 1);			
 					}
@@ -148,13 +148,13 @@ namespace BXMobileLMSClient
 			var goodsReceipts = new List<GoodsReceiptPO>();
 			if (Database.MobileTransactionHeads != null)
 			{
-				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
-					h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked))
+				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open ||
+					h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
 				{
 					//GRPO Based on PO
-					if (isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseOrder ||
+					if (isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder ||
 						//GRPO Based on GIFS
-						!isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeGoodsReceipt && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.DocTypeNNM1)
+						!isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsReceipt && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.None)
 					{
 						goodsReceipts.Add(new GoodsReceiptPO()
 						{
@@ -163,8 +163,8 @@ namespace BXMobileLMSClient
 							HeadCode = head.Code,
 							DocDate = head.PostingDate,
 							DocDueDate = head.PostingDate,
-							LineCount = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
-								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked) && l.HeadCode == head.Code),
+							LineCount = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open ||
+								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess) && l.HeadCode == head.Code),
 							Remarks = head.Remarks
 						});
 						// A purchase-order head passes even without the DocTypeNNM1 base check,
@@ -199,7 +199,7 @@ namespace BXMobileLMSClient
 					ManageSerialNumbers = item.ManageSerialNumbers,
 					TransactionHeadCode = line.HeadCode,
 					TransactionLineCode = line.Code,
-					Quantity = Database.MobileTransactionEntries.Where(l => l.ItemCode == line.ItemCode && l.HeadCode == line.HeadCode && l.LineCode == line.Code && l.MatIn == VVYesNoEnum.VVYesNoYES).Sum(l => l.Quantity),
+					Quantity = Database.MobileTransactionEntries.Where(l => l.ItemCode == line.ItemCode && l.HeadCode == line.HeadCode && l.LineCode == line.Code).Sum(l => l.Quantity),
 					Unit = item.PurchaseUnit,
 					UoMCode = line.UoMCode,
 					UoMEntry = line.UoMAbsEntry,
@@ -220,18 +220,18 @@ namespace BXMobileLMSClient
 			if (Database.MobileTransactionHeads != null)
 			{
 				//Open Goods Issue
-				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
-					h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked))
+				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open ||
+					h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
 				{
-					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeGoodsIssue && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.DocTypeNNM1)
+					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsIssue && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.None)
 					{
 						goodsIssues.Add(new GoodsIssue()
 						{
 							HeadCode = head.Code,
 							DocDate = head.PostingDate,
 							DocDueDate = head.PostingDate,
-							LineCount = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusOpen ||
-								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.VVTransactionStatusLocked) && l.HeadCode == head.Code),
+							LineCount = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open ||
+								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess) && l.HeadCode == head.Code),
 							Remarks = head.Remarks
 						});
 						goodsIssues.RemoveAll(i => i.LineCount < 1);

@@ -74,7 +74,7 @@ namespace BXMobileLMSClient
                 BarCodePrefix = "(",
                 BarCodeSuffix = ")",
                 GS1128Separator = "$",
-                CodeIDType = BXMobileLMSData.Enums.VVCodeIDType.VVCodeIDTypeEnum.CodeIdent0
+                CodeIDType = BXMobileLMSData.Enums.VVCodeIDType.VVCodeIDTypeEnum.VVCodeIDTypeNotInUse
             };
         }
 
@@ -140,7 +140,7 @@ namespace BXMobileLMSClient
                 // prepared for return.
                 List<MobileTransactionLine> prepDocs = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == invoice.DocEntry
                     && l.BaseDocType == BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.ARInvoice
-                    && (l.TransactionStatus == BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.InProgress || l.TransactionStatus == BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.Completed)).ToList();
+                    && (l.TransactionStatus == BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.Processed)).ToList();
                 if (prepDocs != null && prepDocs.Count > 0)
                 {
                     // Count distinct base lines, not transaction lines. Transactions on base lines

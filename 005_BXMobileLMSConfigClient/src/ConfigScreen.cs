@@ -747,7 +747,7 @@ namespace BXMobileLMSConfigClient
             double totalSpeed = 0.0f;
 
             int     sizeResult,  timeResult;
-            double  speedResult;
+            int     speedResult;
 
             for (int i = 0; i < callCount; i++)
             {
@@ -839,7 +839,7 @@ namespace BXMobileLMSConfigClient
             for (int i = 0; i < callCount; i++)
             {
                 // Uses the item code found by GetCodes, so it must run after that call.
-                lmsServices.TestGetItem(AppLogic.BLRequestCtx, out timeadummy, out timeBall, out timeadummy, out itemName, itemCode);
+                lmsServices.TestGetItem(AppLogic.BLRequestCtx, out timeadummy, out timeBall, out timeadummy, itemCode);
                     totalTime  += timeBall;
             }
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 #region CF2/NetCF Compat
 #if CF2
-using OpenNETCF.Threading;
 #endif
 #if CF
 #endif

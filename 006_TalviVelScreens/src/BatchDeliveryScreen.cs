@@ -60,7 +60,7 @@ namespace TalviVel.Screens
             InitializeComponent();
 
             this.ValueElementAvailableStocksInWarehouseForLines.ValueType = Types.String;
-            this.ValueElementAvailableStocksInWarehouseForLines.ImageType = ImageType.StockAvailible;
+            this.ValueElementAvailableStocksInWarehouseForLines.ImageType = ImageType.Cross;
 
             this.ValueElementDetails.ValueType = Types.String;
             this.ValueElementDetails.ImageType = ImageType.Details;
@@ -107,7 +107,7 @@ namespace TalviVel.Screens
 
                     doc.UIDelivered = L.DeliveredShort + ": " + doc.Delivered + " / " + doc.LineCountOpen;
 
-                    doc.UIDocDueDate = L.DueDateShort + ": " + doc.DocDueDate.ToUIString();
+                    doc.UIDocDueDate = L.DueDateShort + ": " + Utility.ToUIString(doc.DocDueDate);
 
                     doc.UIDocNum = L.SalesOrderVeryShort + " " + L.DocNumShort + doc.DocNum;
 

@@ -3,7 +3,6 @@ using BXMobileClientFrameworkWM6.Controls;
 using BXMobileClientFrameworkWM6.UI;
 using MelneTor;
 using MelneTor.Events;
-using TalviVel.Controls;
 using BXMobileLMSData;
 using VelmeDor;
 using System;

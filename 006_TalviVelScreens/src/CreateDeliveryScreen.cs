@@ -76,7 +76,7 @@ namespace TalviVel.Screens
                     delivery.UICustomer = delivery.CardCode + " * " + delivery.CardName;
                     // A Delivery with no due date (Util.NULL_Date) shows only the label with an
                     // empty value, not a placeholder date.
-                    delivery.UIDueDate = L.DeliveryDateShort + ": " + ((delivery.DocDueDate != Util.NULL_Date) ? delivery.DocDueDate.ToUIString() : "");
+                    delivery.UIDueDate = L.DeliveryDateShort + ": " + ((delivery.DocDueDate != Util.NULL_Date) ? Utility.ToUIString(delivery.DocDueDate) : "");
                     // The UI fields are written on the Delivery objects themselves, so the
                     // caller's list is changed in place.
                     delivery.UIHeadCode = L.LineNumShort + delivery.HeadCode;

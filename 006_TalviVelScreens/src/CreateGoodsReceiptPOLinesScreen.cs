@@ -8,7 +8,6 @@ namespace TalviVel.Screens
 	using MelneTor;
 	using MelneTor.Events;
 	using MelneTor.Screens;
-	using TalviVel.Screens.Base;
 	using BXMobileLMSData;
 	using VelmeDor;
 	using System.Drawing;
@@ -589,7 +588,7 @@ namespace TalviVel.Screens
 							// The same item with the same quantity exists at least twice
 							this.myItemCodeFilter = filterByItemCode;
 
-							ScreenEvents.ReloadWithoutFocusChange();
+							ScreenEvents.ReloadWithoutFocusChange(null, null, false);
 							return;
 						}
 					}
@@ -599,7 +598,7 @@ namespace TalviVel.Screens
 				// dropped before reloading.
 				this.myItemCodeFilter = string.Empty;
 
-				ScreenEvents.ReloadWithoutFocusChange();
+				ScreenEvents.ReloadWithoutFocusChange(null, null, false);
 			}
 		}
 

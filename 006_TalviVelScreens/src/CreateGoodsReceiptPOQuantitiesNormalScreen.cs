@@ -1,6 +1,5 @@
 #region Using
 using System.Windows.Forms;
-using MelneTor.Localization;
 using AppLogicBaseCustomization;
 using MelneTor.Events;
 using MelneTor.Screens;

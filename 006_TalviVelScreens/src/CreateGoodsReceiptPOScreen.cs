@@ -51,8 +51,8 @@ namespace TalviVel.Screens
             // elements bind by DataField to the UI* properties filled in FillDataRepeater.
             DataRepeater.Visualizer = PanelDataRepeater;
             DataRepeater.ScrollBar = ScrollBarDataRepeater;
-            ValueElementPOIExists.ValueType = Types.Bitmap;
-            ValueElementPOIExists.ImageType = ImageType.Exclamation;
+            ValueElementPOIExists.ValueType = Types.Image;
+            ValueElementPOIExists.ImageType = ImageType.POISet;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace TalviVel.Screens
                     goodsReceiptPO.UISupplier = (goodsReceiptPO.CardCode + " * " + goodsReceiptPO.CardName);
                     goodsReceiptPO.UIHeadCode = L.LineNumShort + goodsReceiptPO.HeadCode;
                     goodsReceiptPO.UILineCount = L.Lines + @": " + goodsReceiptPO.LineCount;
-                    // Drives the exclamation bitmap set in the constructor; whitespace-only POI
+                    // Drives the POI mark set in the constructor; whitespace-only POI
                     // still counts as present.
                     goodsReceiptPO.UIPOIPresent = !string.IsNullOrEmpty(goodsReceiptPO.POI);
                 }

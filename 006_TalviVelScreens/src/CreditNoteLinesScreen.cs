@@ -312,8 +312,8 @@ namespace TalviVel.Screens
         {
             InitializeComponent();
 
-            ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.TICK;
-            ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.ShoppingBagIcon;
+            ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Boolean;
+            ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.CheckMark;
 
             // The hidden panel is the row template the repeater draws each line from.
             DataRepeater.Visualizer = PanelDataRepeater;
@@ -402,7 +402,7 @@ namespace TalviVel.Screens
                         line.UIUoM = line.Unit;
                     }
                     line.UIQuantity = GetQtyDetails(prepared, open) + " " + line.UIUoM;
-                    line.UILineStatus = line.LineStatus == VVLineStatus.VVLineStatusEnum.VVLineStatusOpen ? VelmeDor.L.Open : VelmeDor.L.Closed;
+                    line.UILineStatus = line.LineStatus == VVLineStatus.VVLineStatusEnum.Open ? VelmeDor.L.Open : VelmeDor.L.Closed;
                     line.UIWarehouse = VelmeDor.L.WarehouseShort + ": " + line.WarehouseCode;
                     line.UIIsPrepared = GetPrepared(prepared, open);
                 }

@@ -101,7 +101,7 @@ namespace TalviVel.Screens {
 					// The " * " here matches the Separator on TextCustomer, so for example "C001 *
 					// Acme" splits back to the code.
 					invoice.UICustomer = invoice.CardCode + " * " + invoice.CardName;
-					invoice.UIDueDate = VelmeDor.L.DueDateShort + ": " + invoice.DocDueDate.ToUIString();
+					invoice.UIDueDate = VelmeDor.L.DueDateShort + ": " + Utility.ToUIString(invoice.DocDueDate);
 					invoice.UIDocNum = VelmeDor.L.DocNumShort + invoice.DocNum;
 					// Shows returned lines out of open lines, for example "Returned: 2 / 5".
 					invoice.UIReturned = VelmeDor.L.ReturnedShort + ": " + invoice.PreparedForReturnLineCount + " / " + invoice.LineCountOpen;

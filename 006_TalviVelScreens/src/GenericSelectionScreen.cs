@@ -246,7 +246,7 @@ namespace TalviVel.Screens
             this.ValueElementItemCode.DataField = "UIKey";
             this.ValueElementItemCode.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
             this.ValueElementItemCode.Hidden = false;
-            this.ValueElementItemCode.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.DataImage;
+            this.ValueElementItemCode.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Image;
             this.ValueElementItemCode.LayoutData = null;
             this.ValueElementItemCode.Lines = 1;
             this.ValueElementItemCode.Location = new System.Drawing.Point(9, 4);
@@ -256,14 +256,14 @@ namespace TalviVel.Screens
             this.ValueElementItemCode.TabStop = false;
             this.ValueElementItemCode.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.ValueElementItemCode.UoM = "a";
-            this.ValueElementItemCode.UoMAlignment = BXMobileClientFrameworkWM6.Utilities.UoMAlignment.UoMAfterValue;
+            this.ValueElementItemCode.UoMAlignment = BXMobileClientFrameworkWM6.Utilities.UoMAlignment.PostFixWithSpace;
             this.ValueElementItemCode.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.String;
             // 
             // ValueElementItemName
             // 
             this.ValueElementItemName.DataField = "UIValue";
             this.ValueElementItemName.Hidden = false;
-            this.ValueElementItemName.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.DataImage;
+            this.ValueElementItemName.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Image;
             this.ValueElementItemName.LayoutData = null;
             this.ValueElementItemName.Lines = 1;
             this.ValueElementItemName.Location = new System.Drawing.Point(9, 20);
@@ -273,7 +273,7 @@ namespace TalviVel.Screens
             this.ValueElementItemName.TabStop = false;
             this.ValueElementItemName.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.ValueElementItemName.UoM = "a";
-            this.ValueElementItemName.UoMAlignment = BXMobileClientFrameworkWM6.Utilities.UoMAlignment.UoMAfterValue;
+            this.ValueElementItemName.UoMAlignment = BXMobileClientFrameworkWM6.Utilities.UoMAlignment.PostFixWithSpace;
             this.ValueElementItemName.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.String;
             // 
             // ButtonReload
@@ -312,7 +312,7 @@ namespace TalviVel.Screens
             this.TextItemNameSearch.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.TextItemNameSearch.TranslateCaption = true;
             this.TextItemNameSearch.UoM = null;
-            this.TextItemNameSearch.UoMAlignment = BXMobileClientFrameworkWM6.Utilities.UoMAlignment.NoUoM;
+            this.TextItemNameSearch.UoMAlignment = BXMobileClientFrameworkWM6.Utilities.UoMAlignment.None;
             this.TextItemNameSearch.Value = null;
             this.TextItemNameSearch.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.String;
             // 

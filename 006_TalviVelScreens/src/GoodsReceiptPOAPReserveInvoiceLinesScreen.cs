@@ -68,7 +68,7 @@ namespace TalviVel.Screens
 		{
 			InitializeComponent();
 			ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.String;
-			ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Checkmark;
+			ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.CheckMark;
 			TextQuantity.TextBoxKeyPressed += new System.EventHandler(TextQuantity_TextBoxKeyPressed);
 			DataRepeater.Visualizer = PanelDataRepeater;
 			DataRepeater.ScrollBar = ScrollBarDataRepeater;
@@ -154,7 +154,7 @@ namespace TalviVel.Screens
 					}
 
 					RILine.UIQuantityDetails = GetQtyDetails(Received, Remaining) + " " + RILine.UIUoM;
-					RILine.UIRowStatus = RILine.RowStatus == BXMobileLMSData.Enums.VVDocumentLineStatus.VVDocumentLineStatusEnum.VVDocumentLineStatusEnum_Open ? VelmeDor.L.Open : VelmeDor.L.Closed;
+					RILine.UIRowStatus = RILine.RowStatus == BXMobileLMSData.Enums.VVDocumentLineStatus.VVDocumentLineStatusEnum.Open ? VelmeDor.L.Open : VelmeDor.L.Closed;
 					RILine.UIWarehouse = VelmeDor.L.WarehouseShort + ": " + RILine.WarehouseCode;
 					RILine.UIIsPrepared = GetPrepared(Received, Remaining);
 				}

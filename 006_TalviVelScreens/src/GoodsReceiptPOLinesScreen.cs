@@ -13,12 +13,10 @@ namespace TalviVel.Screens
 	using BXMobileClientFrameworkWM6.UI;
 	using BXMobileClientFrameworkWM6.Controls;
 	using BXMobileClientFrameworkWM6.Utilities;
-	using BXMobileClientFrameworkWM6.Data;
 
 	using MelneTor;
 	using MelneTor.Screens;
 	using MelneTor.Events;
-	using MelneTor.Events.EventHandlerArgs;
 
 	using BXMobileLMSData;
 	using BXMobileLMSData.Enums;
@@ -146,7 +144,7 @@ namespace TalviVel.Screens
 
 			// Must follow InitializeComponent, because the value elements are created there.
 			this.ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.String;
-			this.ValueElementIsPrepared.ImageType = ImageType.Bitmap;
+			this.ValueElementIsPrepared.ImageType = ImageType.Image;
 
 			this.TextQuantity.TextBoxKeyPressed += new EventHandler(this.TextQuantity_TextBoxKeyPressed);
 			
@@ -268,7 +266,7 @@ namespace TalviVel.Screens
 
 					line.UIQuantityDetails = this.GetQtyDetails(received, remaining, null) + " " + line.UIUoM;
 					// Any status other than Open is shown as Closed.
-					line.UIRowStatus = line.RowStatus == VVDocumentLineStatus.VVDocumentLineStatusEnum.VVDocumentLineStatusOpen ? L.Open : L.Closed;
+					line.UIRowStatus = line.RowStatus == VVDocumentLineStatus.VVDocumentLineStatusEnum.Open ? L.Open : L.Closed;
 					line.UIWarehouse = L.WarehouseShort + ": " + line.WarehouseCode;
 					line.UIIsPrepared = this.GetPrepared(received, remaining);
 				}

@@ -4,15 +4,9 @@ using System.Windows.Forms;
 using BXMobileClientFrameworkWM6.UI;
 using AppLogicBaseCustomization;
 using BXMobileClientFrameworkWM6.Controls;
-using BXMobileClientFrameworkWM6.Services;
-using AppLogicBaseCustomization.Services;
 using BXMobileClientFrameworkWM6.Utilities;
-using BXMobileClientFrameworkWM6.Common;
-using MelneTor.Helpers;
 using MelneTor.Screens;
 using MelneTor.Events;
-using MelneTor.Services;
-using BXMobileLMS.Helpers;
 using VelmeDor;
 using BXMobileLMSData;
 

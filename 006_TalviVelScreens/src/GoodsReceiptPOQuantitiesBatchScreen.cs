@@ -2,19 +2,12 @@ using System;
 using System.Windows.Forms;
 
 using BXMobileClientFrameworkWM6.Controls;
-using BXMobileClientFramework.Resources;
-using BXMobileClientFramework.EventsArgsClasses;
-using CommonWM6;
 
 using AppLogicBaseCustomization;
 
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.UserControls;
-using MelneTor.Repeaters;
 using System.Drawing;
-using BXMobileClientFramework.Classes;
-using TalviVel.MobileFunctionalityIntegration;
 using VelmeDor;
 
 namespace TalviVel.Screens

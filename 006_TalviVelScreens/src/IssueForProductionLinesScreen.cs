@@ -11,7 +11,7 @@ using BXMobileClientFrameworkWM6;
 using BXMobileClientFrameworkWM6.Controls;
 using BXMobileClientFrameworkWM6.Utilities;
 using BXMobileLMSData;
-using MelneTor.Commands;
+using MelneTor;
 using MelneTor.Screens;
 using MelneTor.Events;
 using VelmeDor;
@@ -342,10 +342,10 @@ namespace TalviVel.Screens
         {
             InitializeComponent();
 
-            this.ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Bitmap;
-            this.ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.UncheckBox;
-            this.ValueElementAvailableStocksInWarehouse.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Bitmap;
-            this.ValueElementAvailableStocksInWarehouse.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Delete;
+            this.ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Image;
+            this.ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.CheckMark;
+            this.ValueElementAvailableStocksInWarehouse.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Image;
+            this.ValueElementAvailableStocksInWarehouse.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Cross;
 
 
             DataRepeater.Visualizer = PanelDataRepeater;
@@ -556,7 +556,7 @@ namespace TalviVel.Screens
 
         public void SetProductionOrder(string productionOrderText, DateTime dueDate)
         {
-            TextProductionOrder.Text = productionOrderText + dueDate.ToUIString();
+            TextProductionOrder.Text = productionOrderText + Utility.ToUIString(dueDate);
         }
 
         public void SetUoMText(string uom)

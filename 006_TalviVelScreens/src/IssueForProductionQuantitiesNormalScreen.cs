@@ -1,7 +1,6 @@
 #region Using
 using System;
 using System.Windows.Forms;
-using MelneTor.Localization;
 using AppLogicBaseCustomization;
 using MelneTor.Events;
 using MelneTor.Screens;

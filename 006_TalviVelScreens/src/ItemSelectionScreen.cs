@@ -7,7 +7,6 @@ using MelneTor.Screens;
 using BXMobileLMSData;
 using VelmeDor;
 using System.Windows.Forms;
-using TalviVel.BXMobileLMSClientCustomization;
 using BXMobileClientFrameworkWM6;
 using System;
 

@@ -53,7 +53,7 @@ namespace TalviVel.Screens
             string openUoM, PickListLineSerBatBin selectedPickListLineSerBatBin, string uom)
         {
             //PickList
-            TextPickList.Text = pickListAbsEntry + " * " + pickListPickDate.ToUIString();
+            TextPickList.Text = pickListAbsEntry + " * " + Utility.ToUIString(pickListPickDate);
 
             //Customer
             TextCustomer.Text = String.IsNullOrEmpty(selectedPickListLine.CustomerCode) ? string.Empty :

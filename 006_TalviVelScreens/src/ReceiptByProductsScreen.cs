@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using BXMobileClientFramework.AppLogic.Screen;
-using BXMobileClientFramework.CommonObjects;
-using BXMobileClientFrameworkWM6.BXCustomServiceConnector;
 using BXMobileClientFrameworkWM6.Controls;
 using BXMobileClientFrameworkWM6.Utilities;
 using MelneTor.Events;
 using MelneTor.Screens;
 using VelmeDor;
 using BXMobileLMSData;
-using BXMobileWH9AppLogic.Events;
 
 namespace TalviVel.Screens
 {

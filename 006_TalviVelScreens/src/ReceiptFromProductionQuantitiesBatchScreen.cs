@@ -4,20 +4,11 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BXMobileClientFramework.Controls;
-using BXMobileLMSClient.Managers.DataCollect;
 using MelneTor.Events;
-using TalviVel.Controls;
-using BXMobileLMSClientAppLogic.Interfaces;
-using BXMobileLMSClientAppLogic.DataAccess;
 using MelneTor.Screens;
 using BxServiceClientLib;
 using VelmeDor;
 
-using Side = BXMobileClientFramework.BXMobileFramework.ScreenData.ScreenElSides;
-using SB = BXMobileClientFramework.BXMobileFramework.ScreenData.ScreenElBootomAlign;
-using ST = BXMobileClientFramework.BXMobileFramework.ScreenData.ScreenElTopAlign;
-using BXMobileClientFramework.Controls.ToolBar;
-using BaseDAL = BXMobileLMSClientAppLogic.DataAccess.BaseDAL;
 
 namespace TalviVel.Screens
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using MelneTor.Events;
 using MelneTor.Screens;
-using MelneTor.ScreensData;
 using VelmeDor;
 using BXMobileLMSData;
 using AppLogicBaseCustomization;
@@ -14,7 +13,6 @@ using BXMobileClientFramework;
 namespace TalviVel.Screens
 {
 
-    using BXMobileClientFramework.UIComponents;
 
     /// <summary>
     /// Return-components variant of the issue-for-production lines screen: it reuses the base

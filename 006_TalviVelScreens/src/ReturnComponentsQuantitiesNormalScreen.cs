@@ -3,11 +3,9 @@ using System.Windows.Forms;
 using MelneTor;
 using MelneTor.Events;
 using MelneTor.Screens;
-using TalviVel.Scanning;
 using BXMobileClientFrameworkWM6;
 using BXMobileClientFrameworkWM6.Controls;
 using AppLogicBaseCustomization;
-using BXMobileClientFrameworkWM6.Interface;
 
 
 namespace TalviVel.Screens

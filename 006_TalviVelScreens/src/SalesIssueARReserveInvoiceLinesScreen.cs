@@ -69,10 +69,10 @@ namespace TalviVel.Screens
 			InitializeComponent();
 
 			//DataRepeater
-			this.ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.@bool;
+			this.ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Boolean;
 			this.ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Image;
-			this.ValueElementAvailableStocksInWarehouse.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.@bool;
-			this.ValueElementAvailableStocksInWarehouse.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Warning;
+			this.ValueElementAvailableStocksInWarehouse.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Boolean;
+			this.ValueElementAvailableStocksInWarehouse.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Cross;
 			this.DataRepeater.Visualizer = this.PanelDataRepeater;
 			this.DataRepeater.ScrollBar = this.ScrollBarDataRepeater;
 		}

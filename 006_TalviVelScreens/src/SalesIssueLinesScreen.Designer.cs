@@ -384,11 +384,11 @@ namespace TalviVel.Screens
             : base()
         {
             InitializeComponent();
-            this.ValueElementAvailableStocksInWarehouse.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Exclamation;
-            this.ValueElementAvailableStocksInWarehouse.ValueType = BXMobileClientFrameworkWM6.Utilities.Types._string;
+            this.ValueElementAvailableStocksInWarehouse.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Cross;
+            this.ValueElementAvailableStocksInWarehouse.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.String;
 
-            this.ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Check;
-            this.ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types._string;
+            this.ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.CheckMark;
+            this.ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.String;
 
             this.DataRepeater.Visualizer = PanelDataRepeater;
             this.DataRepeater.ScrollBar = ScrollBarDataRepeater;

@@ -373,10 +373,10 @@ namespace TalviVel.Screens
         {
             InitializeComponent();
 
-            ValueElementAvailableStocksInWarehouseForLines.ValueType = Types.sBDImage;
-            ValueElementAvailableStocksInWarehouseForLines.ImageType = ImageType.Red_X_Cross;
+            ValueElementAvailableStocksInWarehouseForLines.ValueType = Types.Image;
+            ValueElementAvailableStocksInWarehouseForLines.ImageType = ImageType.Cross;
 
-            ValueElementDetails.ValueType = Types.sBDImage;
+            ValueElementDetails.ValueType = Types.Image;
             ValueElementDetails.ImageType = ImageType.Details;
 
 
@@ -435,7 +435,7 @@ namespace TalviVel.Screens
                     // Shows delivered count against open line count, for example "Delivered: 2 /
                     // 5" when two of five open lines are delivered.
                     info.UIDelivered = L.DeliveredShort + ": " + info.Delivered + " / " + info.LineCountOpen;
-                    info.UIDocDueDate = L.DueDateShort + ": " + info.DocDueDate.ToUIString();
+                    info.UIDocDueDate = L.DueDateShort + ": " + Utility.ToUIString(info.DocDueDate);
                     // The prefix tells a sales order apart from a reserve invoice, since both
                     // document kinds share this list.
                     info.UIDocNum = (info.IsSalesOrder ? L.SalesOrderVeryShort : L.ARReserveInvoiceVeryShort) + " " + L.DocNumShort + info.DocNum;

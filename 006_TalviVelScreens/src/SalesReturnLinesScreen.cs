@@ -76,8 +76,8 @@ namespace TalviVel.Screens
 
             switch (salesReturnType)
             {
-                case SalesReturnType.RequestDocument:
-                    // Only RequestDocument replaces the default captions. These strings are keys
+                case SalesReturnType.ByRequest:
+                    // Only ByRequest replaces the default captions. These strings are keys
                     // that get translated.
                     base.Caption = "SalesReturnByRequestShort";
                     this.TextDeliveryDocNum.Caption = "SRRequest";
@@ -85,8 +85,8 @@ namespace TalviVel.Screens
                     break;
             }
 
-            this.ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.Load;
-            this.ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.Char1;
+            this.ValueElementIsPrepared.ImageType = BXMobileClientFrameworkWM6.Utilities.ImageType.CheckMark;
+            this.ValueElementIsPrepared.ValueType = BXMobileClientFrameworkWM6.Utilities.Types.String;
 
             // The hidden panel is the row template that the repeater draws for every line.
             this.DataRepeater.Visualizer = this.PanelDataRepeater;
@@ -136,7 +136,7 @@ namespace TalviVel.Screens
                     deliveryLine.UIQuantity = GetQtyDetails(prepared, quantity) + " " + deliveryLine.UIUoM;
 
                     //status
-                    deliveryLine.UILineStatus = deliveryLine.LineStatus == BXMobileLMSData.Enums.VVLineStatus.VVLineStatusEnum.VVLineStatusOpen ?
+                    deliveryLine.UILineStatus = deliveryLine.LineStatus == BXMobileLMSData.Enums.VVLineStatus.VVLineStatusEnum.Open ?
                         L.Open : L.Closed;
 
                     //warehouse

@@ -35,11 +35,11 @@ namespace TalviVel.Screens
             // id for the same class.
             Name = SalesReturnQuantitiesBatchEvents.ScreenId(salesReturnType);
 
-            // Only ReturnByRequest overrides the caption; every other type keeps
+            // Only ByRequest overrides the caption; every other type keeps
             // "SalesReturnShort" from the designer.
             switch (salesReturnType)
             {
-                case SalesReturnType.ReturnByRequest:
+                case SalesReturnType.ByRequest:
                     Caption = "SalesReturnByRequestShort";
                     break;
             }

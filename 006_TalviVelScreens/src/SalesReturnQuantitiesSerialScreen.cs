@@ -22,11 +22,11 @@ namespace TalviVel.Screens
         {
             InitializeComponent();
             Name = SalesReturnQuantitiesSerialEvents.ScreenId(salesReturnType);
-            // Only ToWarehouse changes the caption; other return types keep the designer caption
+            // Only ByRequest changes the caption; other return types keep the designer caption
             // "SalesReturnShort".
             switch (salesReturnType)
             {
-                case SalesReturnType.ToWarehouse:
+                case SalesReturnType.ByRequest:
                     Caption = "SalesReturnByRequestShort";
                     break;
             }

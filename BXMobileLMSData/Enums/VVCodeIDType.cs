@@ -5,7 +5,7 @@ namespace BXMobileLMSData.Enums
     {
         public enum VVCodeIDTypeEnum
         {
-            VVCodeIDTypeNotInUse = 0, CodeIdent0 = VVCodeIDTypeNotInUse,
+            VVCodeIDTypeNotInUse = 0,
         }
     }
 }

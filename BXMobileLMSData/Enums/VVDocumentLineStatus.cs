@@ -4,8 +4,8 @@ namespace BXMobileLMSData.Enums
     {
         public enum VVDocumentLineStatusEnum
         {
-            Open = 0, VVDocumentLineStatusOpen = Open, VVDocumentLineStatusEnum_Open = Open,
-            Closed = 1, Close = Closed,
+            Open = 0,
+            Closed = 1,
         }
     }
 }

@@ -5,7 +5,7 @@ namespace BXMobileLMSData.Enums
         public enum VVDocumentStatusEnum
         {
             Open = 0,
-            Closed = 1, Close = Closed,
+            Closed = 1,
         }
     }
 }

@@ -2,16 +2,14 @@ namespace BXMobileLMSData.Enums
 {
     /// <summary>
     /// Kind of stock transfer a transfer screen works on: a direct transfer between warehouses,
-    /// a transfer request, or a recommendation. Names after the first of a line are other
-    /// spellings the callers use for the same kind.
+    /// a transfer request, or a recommendation.
     /// </summary>
     public class VVInventoryTransferType
     {
         public enum VVInventoryTransferTypeEnum
         {
-            Standard = 0, VVInventoryTransferTypeWarehouseToWarehouse = Standard,
-            StockTransfer = 1, StockTransferRequest = StockTransfer, Straight = StockTransfer, VVInventoryTransferTypeIn = StockTransfer,
-                BinToWarehouse = StockTransfer, Request = StockTransfer,
+            Standard = 0,
+            StockTransfer = 1,
             IncomingRecommendation = 2,
             ReplenishmentRecommendation = 3,
         }

@@ -4,7 +4,7 @@ namespace BXMobileLMSData.Enums
     {
         public enum VVLineStatusEnum
         {
-            Open = 0, VVLineStatusOpen = Open, VVLineStatusEnumOpen = Open,
+            Open = 0,
             Closed = 1,
         }
     }

@@ -1,18 +1,17 @@
 namespace BXMobileLMSData.Enums
 {
     /// <summary>
-    /// Type of the document a pick list line comes from, as its object type. Names after the
-    /// first of a line are other spellings the callers use for the same type.
+    /// Type of the document a pick list line comes from, as its object type.
     /// </summary>
     public class VVPickListBaseObjectType
     {
         public enum VVPickListBaseObjectTypeEnum
         {
-            Invoice = 13, VVPickListBaseObjectTypeReserveInvoice = Invoice,
+            Invoice = 13,
             Delivery = 15,
-            SalesOrder = 17, VVPickListBaseObjectTypeSalesOrder = SalesOrder,
-            ProductionOrder = 202, VVPickListBaseObjectTypeProductionOrder = ProductionOrder,
-            StockTransferRequest = 1250000001, VVPickListBaseObjectTypeStockTransferRequest = StockTransferRequest,
+            SalesOrder = 17,
+            ProductionOrder = 202,
+            StockTransferRequest = 1250000001,
             ReturnRequest = 234000031,
         }
     }

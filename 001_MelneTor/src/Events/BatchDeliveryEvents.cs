@@ -179,7 +179,7 @@ namespace MelneTor.Events
           }
 
           string headCode = services.Services.GetHeadCodeForSalesOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry,
-                                                              VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.OutgoingDelivery), false, true);
+                                                              VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery), false, true);
           if (string.IsNullOrEmpty(headCode))
           {
             AppLogic.ShowInformationMessage(AppLogic.TranslateText("NoTransactionsCreatedForSalesOrder"));
@@ -207,7 +207,7 @@ namespace MelneTor.Events
           string infoText = AppLogic.TranslateText("SuccessfullyPostedDeliveries") + ": ";
           foreach (int docEntry in docEntries)
           {
-            string docNum = services.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.OutgoingDelivery));
+            string docNum = services.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery));
             infoText += (docNum + ", ");
           }
           // Trims the trailing ", " left after the last document number.
@@ -390,7 +390,7 @@ namespace MelneTor.Events
       try
       {
         AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
-        if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Ean128 && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
+        if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
         {
           AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));
           return (oldItem != null);

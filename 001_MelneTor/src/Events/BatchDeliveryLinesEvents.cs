@@ -208,7 +208,7 @@ namespace MelneTor.Events
                                 MobileTransactionParameters mob = new MobileTransactionParameters();
                                 mob.BaseDocEntry = lineAlloc.BaseDocEntry;
                                 mob.BaseDocLine = lineAlloc.BaseDocLineNumber;
-                                mob.BaseDocType = VVDocumentType.VVDocumentTypeEnum.BatchNumberSerialNumberTransferIssues;
+                                mob.BaseDocType = VVDocumentType.VVDocumentTypeEnum.SalesOrder;
                                 mob.BatchNum = lineAlloc.DistNumber;
                                 mob.BinCode = bls1.BinLocationCode;
                                 mob.BinInternalNumber = bls1.BinInternalNumber;
@@ -216,7 +216,7 @@ namespace MelneTor.Events
                                 mob.CloseSourceLine = false;
                                 mob.DocEntry = Int32.MinValue;
                                 mob.DocLine = BatchDeliveryLineNum;
-                                mob.DocType = VVDocumentType.VVDocumentTypeEnum.BatchNumberSerialNumberTransferIssueCardCode;
+                                mob.DocType = VVDocumentType.VVDocumentTypeEnum.Delivery;
                                 mob.EmployeeID = AppLogic.Me.Employee.EmployeeID;
                                 mob.HeadCode = headCode;
                                 mob.ItemCode = lineAlloc.ItemCode;

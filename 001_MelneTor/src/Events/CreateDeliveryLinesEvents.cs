@@ -828,7 +828,7 @@ namespace MelneTor.Events
 
                 // A mixed barcode carries both item and quantity, so the item is selected and
                 // added in one scan.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Mixed)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -925,7 +925,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
-            if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Mixed)
+            if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedItem.ItemCode))
                 {

@@ -331,7 +331,7 @@ namespace MelneTor.Events
                         {
                             BaseDocEntry = AppLogic.Me.SelectedDelivery.DocEntry,
                             BaseDocLine = AppLogic.SelectedDeliveryLine.LineNumber,
-                            BaseDocType = Enums.VVDocumentType.VVDocumentTypeEnum.DocTypeUnknown,
+                            BaseDocType = Enums.VVDocumentType.VVDocumentTypeEnum.None,
                             BatchNum = null,
                             BinCode = oLocStock.BinLocationCode,
                             BinInternalNumber = oLocStock.BinInternalNumber,
@@ -339,7 +339,7 @@ namespace MelneTor.Events
                             CloseSourceLine = false,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = Enums.VVDocumentType.VVDocumentTypeEnum.DocTypeOutgoingGoods,
+                            DocType = Enums.VVDocumentType.VVDocumentTypeEnum.Delivery,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = AppLogic.CurrentCreateDeliveryTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateDeliveryTransactionHeadCode,
                             ItemCode = oLocStock.ItemCode,

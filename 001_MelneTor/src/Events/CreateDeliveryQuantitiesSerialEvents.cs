@@ -237,7 +237,7 @@ namespace MelneTor.Events
                                     {
                                         BaseDocEntry = AppLogic.Me.SelectedDelivery.DocEntry,
                                         BaseDocLine = AppLogic.SelectedDeliveryLine.LineNumber,
-                                        BaseDocType = Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeNone,
+                                        BaseDocType = Enums.VVDocumentType.VVDocumentTypeEnum.None,
                                         BatchNum = null,
                                         BinCode = binStocksList[0].BinLocationCode,
                                         BinInternalNumber = binStocksList[0].BinInternalNumber,
@@ -245,7 +245,7 @@ namespace MelneTor.Events
                                         CloseSourceLine = false,
                                         DocEntry = int.MinValue,
                                         DocLine = int.MinValue,
-                                        DocType = Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeDelivery,
+                                        DocType = Enums.VVDocumentType.VVDocumentTypeEnum.Delivery,
                                         EmployeeID = AppLogic.Me.Employee.EmployeeID,
                                         HeadCode =
                                             AppLogic.CurrentCreateDeliveryTransactionHeadCode == null
@@ -333,7 +333,7 @@ namespace MelneTor.Events
             // For a GS1-128 barcode, the serial is taken from its serial field, and the barcode
             // must carry the line's item code. Any other input uses the decoded value as the
             // serial itself.
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == Enums.VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeGS1_128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == Enums.VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedDeliveryLine.ItemCode))
                 {
@@ -417,7 +417,7 @@ namespace MelneTor.Events
         {
             // The managed-by-serial flag is true only when serials are managed on every
             // transaction.
-            var isManageMethodSerial = AppLogic.SelectedDeliveryLine.Item.SRIAndBatchManageMethod == Enums.VVManageMethod.VVManageMethodEnum.VVManageMethodOnEveryTransaction;
+            var isManageMethodSerial = AppLogic.SelectedDeliveryLine.Item.SRIAndBatchManageMethod == Enums.VVManageMethod.VVManageMethodEnum.OnEveryTransaction;
             return QuantitiesAvailable(neededQty, serialNumber, isManageMethodSerial,
                                 AppLogic.SelectedDeliveryLine.ItemCode,
                                 AppLogic.SelectedDeliveryLine.WarehouseCode,

@@ -671,7 +671,7 @@ namespace MelneTor.Events
 		{
 			return new MobileTransactionParameters
 			{
-				BaseDocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentType_Undefined,
+				BaseDocType = VVDocumentType.VVDocumentTypeEnum.None,
 				BatchNum = null,
 				BinCode = null,
 				BinInternalNumber = int.MinValue,
@@ -679,7 +679,7 @@ namespace MelneTor.Events
 				CloseSourceLine = false,
 				DocEntry = int.MinValue,
 				DocLine = int.MinValue,
-				DocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentType_GoodsReceiptPO,
+				DocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO,
 				EmployeeID = AppLogic.Me.Employee.EmployeeID,
 				HeadCode = AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode,
 				OriginatorSystem = AppLogic.AdminInfo.ApplicationName,
@@ -837,7 +837,7 @@ namespace MelneTor.Events
 			try
 			{
 				AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
-				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeType_Package)
+				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 				{
 					if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
 					{
@@ -1034,7 +1034,7 @@ namespace MelneTor.Events
 				AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
 				UoM uom;
-				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeType_Package)
+				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 				{						
 					if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedItem.ItemCode))
 					{
@@ -1108,7 +1108,7 @@ namespace MelneTor.Events
 				AccountCode = null,
 				BaseDocEntry = AppLogic.SelectedGoodsReceiptPO.DocEntry,
 				BaseDocLine = AppLogic.SelectedGoodsReceiptPOLine.LineNumber,
-				BaseDocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentType_Undefined,
+				BaseDocType = VVDocumentType.VVDocumentTypeEnum.None,
 				BatchNum = null,
 				BinCode = myBinLocation == null ? string.Empty : myBinLocation.BinLocationCode,
 				BinInternalNumber = myBinLocation == null ? int.MinValue : myBinLocation.InternalNumber,
@@ -1118,7 +1118,7 @@ namespace MelneTor.Events
 				DistributionRuleCode = null,
 				DocEntry = int.MinValue,
 				DocLine = int.MinValue,
-				DocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentType_GoodsReceiptPO,
+				DocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO,
 				EmployeeID = AppLogic.Me.Employee.EmployeeID,
 				HeadCode = AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode,
 				ItemCode = AppLogic.SelectedItem.ItemCode,
@@ -1160,7 +1160,7 @@ namespace MelneTor.Events
 				AccountCode = null,
 				BaseDocEntry = AppLogic.SelectedGoodsReceiptPO.DocEntry,
 				BaseDocLine = AppLogic.SelectedGoodsReceiptPOLine.LineNumber,
-				BaseDocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentType_Undefined,
+				BaseDocType = VVDocumentType.VVDocumentTypeEnum.None,
 				BatchNum = null,
 				BinCode = myBinLocation == null ? string.Empty : myBinLocation.BinLocationCode,
 				BinInternalNumber = myBinLocation == null ? int.MinValue : myBinLocation.InternalNumber,
@@ -1170,7 +1170,7 @@ namespace MelneTor.Events
 				DistributionRuleCode = null,
 				DocEntry = int.MinValue,
 				DocLine = int.MinValue,
-				DocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentType_GoodsReceiptPO,
+				DocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO,
 				EmployeeID = AppLogic.Me.Employee.EmployeeID,
 				HeadCode = AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode,
 				ItemCode = AppLogic.SelectedItem.ItemCode,

@@ -142,13 +142,13 @@ namespace MelneTor.Events
 				mySelectedBinLocationStock = myBinLocationStocks [0];
 			}
 
-			if (AppLogic.SelectedGoodsReceiptPOLine == null || AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeEnum_No)
+			if (AppLogic.SelectedGoodsReceiptPOLine == null || AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
 				return;
 
-			if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeEnum_One){
+			if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One){
 				Quantity = 1;
 			}
-			else if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeEnum_Command){
+			else if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity){
                 // The remaining quantity is the target (the override total if shown, else the line
                 // quantity) minus what is already collected, in inventory units. It is then
                 // converted into the current unit.
@@ -244,7 +244,7 @@ namespace MelneTor.Events
 				}
 				OnReload ();
 
-				if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeEnum_No)
+				if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
 					Quantity = 0;
 
 				// Batch and barcode dates are cleared after each line so the next scan cannot
@@ -318,7 +318,7 @@ namespace MelneTor.Events
 				}
 				OnReload ();
 
-				if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeEnum_No)
+				if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
 					Quantity = 0;
 
 				myBatchNumber = null;
@@ -368,7 +368,7 @@ namespace MelneTor.Events
 							AccountCode = myIsFreeGRPO ? null : GoodsReceiptLinesEvents.AccountNumber,
 							BaseDocEntry = AppLogic.SelectedGoodsReceiptPO.DocEntry,
 							BaseDocLine = AppLogic.SelectedGoodsReceiptPOLine.LineNumber,
-							BaseDocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnum_GoodsReceiptPO,
+							BaseDocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO,
 							BatchExpiryDate = binLocationStock.BatchExpiryDate,
 							BatchManufacturingDate = binLocationStock.BatchManufacturingDate,
 							BatchAttribute1 = binLocationStock.BatchAttribute1,
@@ -385,8 +385,8 @@ namespace MelneTor.Events
 							DocDate = myIsFreeGRPO ? DateTime.Now : AppLogic.SelectedGoodsReceiptPO.DocDate,
 							DocEntry = Int32.MinValue,
 							DocLine = Int32.MinValue,
-							DocType = myIsFreeGRPO ? VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnum_FreeGoodsReceiptPO
-							: VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnum_GoodsReceipt,
+							DocType = myIsFreeGRPO ? VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO
+							: VVDocumentType.VVDocumentTypeEnum.GoodsReceipt,
 							EmployeeID = AppLogic.Me.Employee.EmployeeID,
 							HeadCode = myIsFreeGRPO ? AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode :
 							AppLogic.CurrentCreateGoodsReceiptTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsReceiptTransactionHeadCode,
@@ -463,7 +463,7 @@ namespace MelneTor.Events
 			try {
 				using (LMSServices service = new LMSServices ()) {
 					generatedBatchNumber = service.Services.GenerateBatchNumber (AppLogic.BLRequestCtx, AppLogic.Me.Employee.EmployeeID, "TODO",
-				                                                             VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnum_FreeGoodsReceiptPO, AppLogic.SelectedGoodsReceiptPO.DocEntry,
+				                                                             VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO, AppLogic.SelectedGoodsReceiptPO.DocEntry,
 				                                                             AppLogic.SelectedGoodsReceiptPOLine.LineNumber, AppLogic.SelectedGoodsReceiptPOLine.ItemCode);
 				}
 			} catch (Exception e) {
@@ -489,7 +489,7 @@ namespace MelneTor.Events
 			}
 
 			if (AppLogic.Me.BarCodeDecoded != null 
-			    && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeEnum_BatchCode) {
+			    && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode) {
 				
 				if (string.IsNullOrEmpty(AppLogic.Me.BarCodeDecoded.BatchNumber)) {
 					AppLogic.ShowErrorMessage (AppLogic.TranslateText ("BarCodeNotContainBatchNumber"));

@@ -127,13 +127,13 @@ namespace MelneTor.Events
 
             if (!myIsFreeGRPO) return;
 
-            if (AppLogic.SelectedGoodsReceiptPOLine == null || AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.zero)
+            if (AppLogic.SelectedGoodsReceiptPOLine == null || AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 return;
-            if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.one)
+            if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 Quantity = 1;
             }
-            else if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.lineQuantity)
+            else if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // Prefill is the remaining quantity in inventory units, converted to the current
                 // unit: e.g. 24 ordered, 12 booked, multiplier 1/12 gives 1.
@@ -213,7 +213,7 @@ namespace MelneTor.Events
                 ResetBinLocationField();
                 // Only the zero prefill mode clears the field here; the other modes were already
                 // refilled by OnReload through AutoFillQuantity.
-                if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.zero) Quantity = 0;
+                if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None) Quantity = 0;
                 Screen.SetOKButtonText(VelmeDor.L.Update);
                 Screen.FocusOnBinLocation();
 
@@ -257,7 +257,7 @@ namespace MelneTor.Events
                 OnReload();
 
                 ResetBinLocationField();
-                if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.zero) Quantity = 0;
+                if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None) Quantity = 0;
                 Screen.SetOKButtonText(VelmeDor.L.Update);
                 Screen.FocusOnBinLocation();
 
@@ -302,7 +302,7 @@ namespace MelneTor.Events
                             AccountCode = myIsFreeGRPO ? null : GoodsReceiptLinesEvents.AccountNumber,
                             BaseDocEntry = AppLogic.SelectedGoodsReceiptPO.DocEntry,
                             BaseDocLine = AppLogic.SelectedGoodsReceiptPOLine.LineNumber,
-                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.purchaseOrder,
+                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.PurchaseOrder,
                             BatchNum = null,
                             BinCode = binLocationStock.BinLocationCode,
                             BinInternalNumber = binLocationStock.BinInternalNumber,
@@ -313,7 +313,7 @@ namespace MelneTor.Events
                             DocDate = myIsFreeGRPO ? DateTime.Now : AppLogic.SelectedGoodsReceiptPO.DocDate,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = myIsFreeGRPO ? VVDocumentType.VVDocumentTypeEnum.goodsReceiptPO : VVDocumentType.VVDocumentTypeEnum.goodsReceipt,
+                            DocType = myIsFreeGRPO ? VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO : VVDocumentType.VVDocumentTypeEnum.GoodsReceipt,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = myIsFreeGRPO ? AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode : AppLogic.CurrentCreateGoodsReceiptTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsReceiptTransactionHeadCode,
                             ItemCode = binLocationStock.ItemCode,

@@ -67,7 +67,7 @@ namespace MelneTor.Events
                 Screen.SetCaption("GoodsReceipt");
             }
             Screen.SetItem(AppLogic.SelectedGoodsReceiptPOLine.ItemCode + " * " + AppLogic.SelectedGoodsReceiptPOLine.ItemName);
-            if (AppLogic.SelectedGoodsReceiptPOLine.Item.SRIAndBatchManageMethod ==  VVManageMethod.VVManageMethodEnum.VVManageMethodByBatches)
+            if (AppLogic.SelectedGoodsReceiptPOLine.Item.SRIAndBatchManageMethod ==  VVManageMethod.VVManageMethodEnum.OnReleaseOnly)
             {
                 Screen.HideSerialField();
             }
@@ -272,7 +272,7 @@ namespace MelneTor.Events
                                 AccountCode = myIsFreeGRPO ? null : GoodsReceiptLinesEvents.AccountNumber,
                                 BaseDocEntry = AppLogic.SelectedGoodsReceiptPO.DocEntry,
                                 BaseDocLine = AppLogic.SelectedGoodsReceiptPOLine.LineNumber,
-                                BaseDocType = BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeGoodsReceiptPO,
+                                BaseDocType = BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO,
                                 SerialExpiryDate = stock.SerialExpiryDate,
                                 SerialManufacturingDate = stock.SerialManufacturingDate,
                                 SerialAttribute1 = stock.SerialAttribute1,
@@ -288,7 +288,7 @@ namespace MelneTor.Events
                                 DocDate = myIsFreeGRPO ? DateTime.Now : AppLogic.SelectedGoodsReceiptPO.DocDate,
                                 DocEntry = Int32.MinValue,
                                 DocLine = Int32.MinValue,
-                                DocType = myIsFreeGRPO ? BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeFreeForm : BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeGoodsReceipt,
+                                DocType = myIsFreeGRPO ? BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO : BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.GoodsReceipt,
                                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                                 HeadCode = myIsFreeGRPO ? 
                                 (AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode) : 
@@ -381,7 +381,7 @@ namespace MelneTor.Events
                 {
                     // If generation throws, the exception is handled and an empty serial is passed
                     // on. The validation then returns early on the empty value.
-                    newSerialNumber = services.Services.GenerateSerialNumber(AppLogic.BLRequestCtx, AppLogic.Me.Employee.EmployeeID, "TODO", VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeFreeForm, AppLogic.SelectedGoodsReceiptPO.DocEntry, AppLogic.SelectedGoodsReceiptPOLine.LineNumber, AppLogic.SelectedGoodsReceiptPOLine.ItemCode);
+                    newSerialNumber = services.Services.GenerateSerialNumber(AppLogic.BLRequestCtx, AppLogic.Me.Employee.EmployeeID, "TODO", VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO, AppLogic.SelectedGoodsReceiptPO.DocEntry, AppLogic.SelectedGoodsReceiptPOLine.LineNumber, AppLogic.SelectedGoodsReceiptPOLine.ItemCode);
                 }
             }
             catch (Exception ex)
@@ -464,7 +464,7 @@ namespace MelneTor.Events
 
             string serialToFind;
             if (AppLogic.Me.BarCodeDecoded != null &&
-                AppLogic.Me.BarCodeDecoded.Type == BXMobileLMSData.Enums.VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeEan128)
+                AppLogic.Me.BarCodeDecoded.Type == BXMobileLMSData.Enums.VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 // A GS1-128 scan must belong to the selected line's item and must carry a serial
                 // number. Its dates are kept for the next entry. A missing date is reset to

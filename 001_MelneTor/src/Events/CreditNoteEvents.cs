@@ -255,7 +255,7 @@ namespace MelneTor.Events
                     string successMessage = AppLogic.TranslateText("SuccessfullyPostedCreditNotes") + ": ";
                     foreach (int docEntry in docEntries)
                     {
-                        string docNumber = lmsServices.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.VVARInvoice));
+                        string docNumber = lmsServices.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice));
                         successMessage = successMessage + docNumber + ", ";
                     }
                     
@@ -485,7 +485,7 @@ namespace MelneTor.Events
                 // resolves the item from it.
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
                 // An ID-and-number barcode holding no item code cannot select an item.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.IDAndNum
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode
                     && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                 {
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));

@@ -239,7 +239,7 @@ namespace MelneTor.Events
                         // zero-quantity line.
                         if (AppLogic.SelectedInvoiceLine.PreparedForReturnQuantity * AppLogic.SelectedInvoiceLine.ItemsPerUnit + quantity == 0)
                         {
-                            bool result = lmsServices.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.SelectedInvoice.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeAPInvoice), Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeAPCreditNote));
+                            bool result = lmsServices.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.SelectedInvoice.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ARInvoice), Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.CreditNote));
 
                             if (!result)
                             {
@@ -321,7 +321,7 @@ namespace MelneTor.Events
                 {
                     using (LMSServices lmsServices = new LMSServices())
                     {
-                        bool result = lmsServices.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.SelectedInvoice.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeAPInvoice), Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeNone));
+                        bool result = lmsServices.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.SelectedInvoice.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ARInvoice), Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.None));
 
                         if (!result)
                         {
@@ -407,7 +407,7 @@ namespace MelneTor.Events
                 BaseDocCardCode = AppLogic.SelectedInvoice.CardCode,
                 BaseDocEntry = AppLogic.SelectedInvoice.DocEntry,
                 BaseDocLine = AppLogic.SelectedInvoiceLine.LineNumber,
-                BaseDocType = Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeAPInvoice,
+                BaseDocType = Enums.VVDocumentType.VVDocumentTypeEnum.ARInvoice,
                 BatchNum = null,
                 BinCode = null,
                 BinInternalNumber = int.MinValue,
@@ -415,7 +415,7 @@ namespace MelneTor.Events
                 CloseSourceLine = false,
                 DocEntry = int.MinValue,
                 DocLine = int.MinValue,
-                DocType = Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeAPCreditNote,
+                DocType = Enums.VVDocumentType.VVDocumentTypeEnum.CreditNote,
                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                 HeadCode = string.Empty,
                 ItemCode = AppLogic.SelectedInvoiceLine.ItemCode,
@@ -559,7 +559,7 @@ namespace MelneTor.Events
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
 
-                if (AppLogic.Me.BarCodeDecoded.Type == Enums.VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeGS1_128)
+                if (AppLogic.Me.BarCodeDecoded.Type == Enums.VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -618,7 +618,7 @@ namespace MelneTor.Events
 
                 UoM foundUoM;
 
-                if (AppLogic.Me.BarCodeDecoded.Type == Enums.VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeGS1_128)
+                if (AppLogic.Me.BarCodeDecoded.Type == Enums.VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedInvoiceLine.ItemCode))
                     {

@@ -120,7 +120,7 @@ namespace MelneTor.Events
                         myBinLocationStocks = serv.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.SelectedInvoiceLine.DocEntry,
                             AppLogic.SelectedInvoiceLine.LineNumber,
                            (int)VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice),
-                           (int)VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.CreditNotes));
+                           (int)VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.CreditNote));
                     }
 
                     if (myBinLocationStocks == null)
@@ -528,7 +528,7 @@ namespace MelneTor.Events
                             CloseSourceLine = false,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = VVDocumentType.VVDocumentTypeEnum.CreditNotes,
+                            DocType = VVDocumentType.VVDocumentTypeEnum.CreditNote,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = string.Empty,
                             ItemCode = stock.ItemCode,
@@ -560,7 +560,7 @@ namespace MelneTor.Events
                         bool resultFromDelete = serv.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx,AppLogic.SelectedInvoice.DocEntry,
                              AppLogic.SelectedInvoiceLine.LineNumber,
                             (int)VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice),
-                            (int)VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.CreditNotes));
+                            (int)VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.CreditNote));
                         if (!resultFromDelete)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedCreditNotesForARInvoiceLines"));
@@ -600,7 +600,7 @@ namespace MelneTor.Events
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
             // A GS1-128 code must carry this line's item and a batch. A quantity in the code, when
             // non-zero, prefills the quantity field.
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1_128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedInvoiceLine.ItemCode))
                 {

@@ -51,7 +51,7 @@ namespace MelneTor.Events
             List<DocLineAllocation> allocations = new List<DocLineAllocation>();
             using (LMSServices svc = new LMSServices())
             {
-                allocations = svc.Services.GetAllocationsForDocLine(AppLogic.BLRequestCtx, AppLogic.SelectedInvoice.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.MarketingDocument), AppLogic.SelectedInvoiceLine.ItemCode, AppLogic.SelectedInvoiceLine.WarehouseCode, AppLogic.Me.Employee.BranchId);
+                allocations = svc.Services.GetAllocationsForDocLine(AppLogic.BLRequestCtx, AppLogic.SelectedInvoice.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice), AppLogic.SelectedInvoiceLine.ItemCode, AppLogic.SelectedInvoiceLine.WarehouseCode, AppLogic.Me.Employee.BranchId);
                 // When the invoice line itself has no allocations, the allocations of its base
                 // document line are used instead. An invoice copied from an earlier document then
                 // still yields the serials and bins that went out.
@@ -80,7 +80,7 @@ namespace MelneTor.Events
                     // that, serials scanned locally are kept and are not overwritten on every
                     // reload.
                     if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
-                        myBinLocationStocks = svc.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, AppLogic.SelectedInvoiceLine.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.MarketingDocument), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.CreditNotes));
+                        myBinLocationStocks = svc.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, AppLogic.SelectedInvoiceLine.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.CreditNote));
 
                     if (myBinLocationStocks == null)
                         myBinLocationStocks = new List<BinLocationStockSerial>();
@@ -216,7 +216,7 @@ namespace MelneTor.Events
                                 BaseDocCardCode = AppLogic.SelectedInvoice.CardCode,
                                 BaseDocEntry = AppLogic.SelectedInvoice.DocEntry,
                                 BaseDocLine = AppLogic.SelectedInvoiceLine.LineNumber,
-                                BaseDocType = VVDocumentType.VVDocumentTypeEnum.MarketingDocument,
+                                BaseDocType = VVDocumentType.VVDocumentTypeEnum.ARInvoice,
                                 BatchNum = null,
                                 BinCode = allStocks[0].BinLocationCode,
                                 BinInternalNumber = allStocks[0].BinInternalNumber,
@@ -224,7 +224,7 @@ namespace MelneTor.Events
                                 CloseSourceLine = false,
                                 DocEntry = int.MinValue,
                                 DocLine = int.MinValue,
-                                DocType = VVDocumentType.VVDocumentTypeEnum.CreditNotes,
+                                DocType = VVDocumentType.VVDocumentTypeEnum.CreditNote,
                                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                                 HeadCode = string.Empty,
                                 ItemCode = allStocks[0].ItemCode,
@@ -251,7 +251,7 @@ namespace MelneTor.Events
                         // When the list is empty after the user removed every serial, any
                         // transactions prepared earlier for this invoice line are deleted. This
                         // keeps no stale credit-note lines behind.
-                        if (!svc.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.SelectedInvoice.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.MarketingDocument), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.CreditNotes)))
+                        if (!svc.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.SelectedInvoice.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.CreditNote)))
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedCreditNotesForARInvoiceLines"));
                             return;
@@ -295,7 +295,7 @@ namespace MelneTor.Events
             string serialToFind;
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(serialNoText);
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedInvoiceLine.ItemCode))
                 {

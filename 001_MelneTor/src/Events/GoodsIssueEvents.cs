@@ -274,7 +274,7 @@ namespace MelneTor.Events
                     {
                         var docNum = services.Services.GetDocNumber(AppLogic.BLRequestCtx,
                                                                                 docEntry,
-                                                                                Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.vvdtGoodsIssue));
+                                                                                Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.GoodsIssue));
                         infotext += docNum + ", ";
                     }
 

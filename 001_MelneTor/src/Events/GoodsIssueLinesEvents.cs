@@ -804,7 +804,7 @@ namespace MelneTor.Events
             parametersList.Add(new MobileTransactionParameters
                                    {
                                        AccountCode = AccountNumber,
-                                       BaseDocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeInventoryTransfer,
+                                       BaseDocType = VVDocumentType.VVDocumentTypeEnum.StockTransfer,
                                        BatchNum = null,
                                        BinCode = null,
                                        BinInternalNumber = int.MinValue,
@@ -814,7 +814,7 @@ namespace MelneTor.Events
                                        DocDate = AppLogic.SelectedGoodsIssue.DocDate,
                                        DocEntry = int.MinValue,
                                        DocLine = int.MinValue,
-                                       DocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeMobileTransaction,
+                                       DocType = VVDocumentType.VVDocumentTypeEnum.GoodsIssue,
                                        EmployeeID = AppLogic.Me.Employee.EmployeeID,
                                        HeadCode = AppLogic.CurrentCreateGoodsIssueTransactionHeadCode ?? string.Empty,
                                        ItemCode = AppLogic.SelectedGoodsIssueLine.ItemCode,
@@ -929,7 +929,7 @@ namespace MelneTor.Events
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
 
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeCompleteItem)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     // contains item code and qantity if specified
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
@@ -1099,7 +1099,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
-            if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeCompleteItem)
+            if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedItem.ItemCode))
                 {

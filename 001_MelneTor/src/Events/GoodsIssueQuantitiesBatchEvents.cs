@@ -357,7 +357,7 @@ myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchSto
                             AccountCode = GoodsIssueLinesEvents.AccountNumber,
                             BaseDocEntry = AppLogic.SelectedGoodsIssue.DocEntry,
                             BaseDocLine = AppLogic.SelectedGoodsIssueLine.LineNumber,
-                            BaseDocType = Enums.VVDocumentType.VVDocumentTypeEnum.vvdtNoDocumentType,
+                            BaseDocType = Enums.VVDocumentType.VVDocumentTypeEnum.None,
                             BatchNum = stock.BatchNumber,
                             BinCode = stock.BinLocationCode,
                             BinInternalNumber = stock.BinInternalNumber,
@@ -367,7 +367,7 @@ myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchSto
                             DocDate = AppLogic.SelectedGoodsIssue.DocDate,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = Enums.VVDocumentType.VVDocumentTypeEnum.vvdtGoodsIssue,
+                            DocType = Enums.VVDocumentType.VVDocumentTypeEnum.GoodsIssue,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = AppLogic.CurrentCreateGoodsIssueTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsIssueTransactionHeadCode,
                             ItemCode = stock.ItemCode,
@@ -444,7 +444,7 @@ myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchSto
                     string batchCode;
                     // An item description barcode must carry this line's item and a batch number.
                     // Any other scan is looked up by its raw value.
-                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.vvbtItemDescriptionBarCode)
+                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedGoodsIssueLine.ItemCode))
                         {
@@ -475,7 +475,7 @@ myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchSto
                     }
                     myBatchNumber = batch.BatchNumber;
                     if (AppLogic.Me.BarCodeDecoded != null &&
-                        AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.vvbtItemDescriptionBarCode)
+                        AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         Screen.SetBatch(myBatchNumber);
                         // A scanned quantity fills the field only when it is non-zero.

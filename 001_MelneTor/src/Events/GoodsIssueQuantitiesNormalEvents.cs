@@ -358,7 +358,7 @@ namespace MelneTor.Events
 							DocDate = AppLogic.SelectedGoodsIssue.DocDate,
 							DocEntry = int.MinValue,
 							DocLine = int.MinValue,
-							DocType = VVDocumentType.VVDocumentTypeEnum.MobileTransaction,
+							DocType = VVDocumentType.VVDocumentTypeEnum.IssueForProduction,
 							EmployeeID = AppLogic.Me.Employee.EmployeeID,
 							HeadCode = AppLogic.CurrentCreateGoodsIssueTransactionHeadCode == null ? String.Empty : AppLogic.CurrentCreateGoodsIssueTransactionHeadCode,
 							ItemCode = item.ItemCode,

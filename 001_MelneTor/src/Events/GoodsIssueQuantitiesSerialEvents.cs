@@ -230,7 +230,7 @@ namespace MelneTor.Events
                             AccountCode = GoodsIssueLinesEvents.AccountNumber,
                             BaseDocEntry = AppLogic.SelectedGoodsIssue.DocEntry,
                             BaseDocLine = AppLogic.SelectedGoodsIssueLine.LineNumber,
-                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.BaseDocTypeGoodsIssue,
+                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.None,
                             BatchNum = null,
                             BinCode = items[0].BinLocationCode,
                             BinInternalNumber = items[0].BinInternalNumber,
@@ -240,7 +240,7 @@ namespace MelneTor.Events
                             DocDate = AppLogic.SelectedGoodsIssue.DocDate,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = VVDocumentType.VVDocumentTypeEnum.Mobile,
+                            DocType = VVDocumentType.VVDocumentTypeEnum.GoodsIssue,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = AppLogic.CurrentCreateGoodsIssueTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateGoodsIssueTransactionHeadCode,
                             ItemCode = items[0].ItemCode,
@@ -325,7 +325,7 @@ namespace MelneTor.Events
             string serialToFind;
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(serialNoText);
 
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedGoodsIssueLine.ItemCode))
                 {
@@ -403,7 +403,7 @@ namespace MelneTor.Events
         {
             // Bin stock is considered only for items managed by system serial number; the
             // int.MinValue arguments leave the other filters unset.
-            bool considerBinLocationIfAvailable = AppLogic.SelectedGoodsIssueLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.mmBySystemSerialNumber;
+            bool considerBinLocationIfAvailable = AppLogic.SelectedGoodsIssueLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction;
             return QuantitiesAvailable(neededQty, serialNumber, considerBinLocationIfAvailable, AppLogic.SelectedGoodsIssueLine.ItemCode, AppLogic.SelectedGoodsIssueLine.WarehouseCode, int.MinValue, int.MinValue, int.MinValue);
         }
 

@@ -237,7 +237,7 @@ namespace MelneTor.Events
                     string msg = AppLogic.TranslateText("SuccessfullyCreatedGoodsReceipts") + ": ";
                     foreach (int docEntry in result)
                     {
-                        string docNum = lmsSvc.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.GOODS_RECEIPT)); //59 -> VVDocumentType=GOODS_RECEIPT
+                        string docNum = lmsSvc.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.GoodsReceipt)); //59 -> VVDocumentType=GOODS_RECEIPT
                         msg += docNum + ", ";
                     }
                     // Drops the trailing ", " after the last document number.

@@ -743,7 +743,7 @@ namespace MelneTor.Events
                  new MobileTransactionParameters
                  {
                      AccountCode = AccountNumber,
-                     BaseDocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeUndefined,
+                     BaseDocType = VVDocumentType.VVDocumentTypeEnum.None,
                      BatchNum = null,
                      BinCode = null,
                      BinInternalNumber = Int32.MinValue,
@@ -754,7 +754,7 @@ namespace MelneTor.Events
                      DocDate = AppLogic.SelectedGoodsReceiptPO.DocDate,
                      DocEntry = Int32.MinValue,
                      DocLine = Int32.MinValue,
-                     DocType = VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePO,
+                     DocType = VVDocumentType.VVDocumentTypeEnum.PurchaseOrder,
                      EmployeeID = AppLogic.Me.Employee.EmployeeID,
                      HeadCode = AppLogic.CurrentCreateGoodsReceiptTransactionHeadCode ?? String.Empty,
                      ItemCode = AppLogic.SelectedGoodsReceiptPOLine.ItemCode,
@@ -892,7 +892,7 @@ namespace MelneTor.Events
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
                 // An EAN13 code has to carry an item code. Its embedded quantity is posted at once
                 // through OnAdd_Click.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeEAN13)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     bool barCodeContainsItemCode = AppLogic.Me.BarCodeDecoded.ItemCodes.Any();
 
@@ -1051,7 +1051,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
             UoM uomForScannedCode;
-            if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeEAN13)
+            if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedItem.ItemCode))
                 {

@@ -328,11 +328,11 @@ namespace MelneTor.Events
                                                                                 VVDocumentType
                                                                                     .ToInt(
                                                                                         VVDocumentType.VVDocumentTypeEnum
-                                                                                            .amiAPReserveInvoice),
+                                                                                            .APReserveInvoice),
                                                                                 VVDocumentType
                                                                                     .ToInt(
                                                                                         VVDocumentType.VVDocumentTypeEnum
-                                                                                            .amiGoodsReceiptPO));
+                                                                                            .GoodsReceiptPO));
 
                             if(!success)
                             {
@@ -426,10 +426,10 @@ namespace MelneTor.Events
                                                                                               VVDocumentType.ToInt(
                                                                                                   VVDocumentType
                                                                                                       .VVDocumentTypeEnum
-                                                                                                      .amiAPReserveInvoice),
+                                                                                                      .APReserveInvoice),
                                                                                               VVDocumentType.ToInt(VVDocumentType
                                                                                                                        .VVDocumentTypeEnum
-                                                                                                                       .amiUndefined));
+                                                                                                                       .None));
                         if(!success)
                         {
                             AppLogic.ShowErrorMessage(
@@ -528,7 +528,7 @@ namespace MelneTor.Events
                     BaseDocCardCode = AppLogic.SelectedPurchaseDocument.CardCode,
                     BaseDocEntry = AppLogic.SelectedPurchaseDocument.DocEntry,
                     BaseDocLine = selectedRIWarehouse.LineNumber,
-                    BaseDocType = VVDocumentType.VVDocumentTypeEnum.amiAPReserveInvoice,
+                    BaseDocType = VVDocumentType.VVDocumentTypeEnum.APReserveInvoice,
                     BatchNum = null,
                     BinCode = null,
                     BinInternalNumber = int.MinValue,
@@ -536,7 +536,7 @@ namespace MelneTor.Events
                     CloseSourceLine = false,
                     DocEntry = int.MinValue,
                     DocLine = int.MinValue,
-                    DocType = VVDocumentType.VVDocumentTypeEnum.amiGoodsReceiptPO,
+                    DocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO,
                     EmployeeID = AppLogic.Me.Employee.EmployeeID,
                     HeadCode = string.Empty,
                     ItemCode = selectedRIWarehouse.ItemCode,
@@ -688,7 +688,7 @@ namespace MelneTor.Events
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
 
-                if(AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.amiBBBCStockRecord)
+                if(AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if(!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -886,7 +886,7 @@ namespace MelneTor.Events
                     AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
                     UoM uoMGroupDetails;
 
-                    if(AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.amiBBBCStockRecord)
+                    if(AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         if(!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedAPReserveInvoiceLine.ItemCode))
                         {
@@ -976,7 +976,7 @@ namespace MelneTor.Events
                 newQuantity = 1;
             }
             else if(AppLogic.Configuration.PrefillQtyForGoodsReceiptPO ==
-                    VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingOpenQty)
+                    VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // For lines with a unit group, Received is subtracted as is. Otherwise it is
                 // scaled by ItemsPerUnit first. Example without a group: 60 − 3 × 12 = 24.
@@ -1046,7 +1046,7 @@ namespace MelneTor.Events
                 BaseDocCardCode = AppLogic.SelectedPurchaseDocument.CardCode,
                 BaseDocEntry = AppLogic.SelectedPurchaseDocument.DocEntry,
                 BaseDocLine = selRILine.LineNumber,
-                BaseDocType = VVDocumentType.VVDocumentTypeEnum.amiAPReserveInvoice,
+                BaseDocType = VVDocumentType.VVDocumentTypeEnum.APReserveInvoice,
                 BatchNum = null,
                 BinCode = myBinLocation == null ? string.Empty : myBinLocation.BinLocationCode,
                 BinInternalNumber = myBinLocation == null ? int.MinValue : myBinLocation.InternalNumber,
@@ -1054,7 +1054,7 @@ namespace MelneTor.Events
                 CloseSourceLine = false,
                 DocEntry = int.MinValue,
                 DocLine = int.MinValue,
-                DocType = VVDocumentType.VVDocumentTypeEnum.amiGoodsReceiptPO,
+                DocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO,
                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                 HeadCode = string.Empty,
                 ItemCode = selRILine.ItemCode,
@@ -1117,7 +1117,7 @@ namespace MelneTor.Events
                 BaseDocCardCode = AppLogic.SelectedPurchaseDocument.CardCode,
                 BaseDocEntry = AppLogic.SelectedPurchaseDocument.DocEntry,
                 BaseDocLine = selRILine.LineNumber,
-                BaseDocType = VVDocumentType.VVDocumentTypeEnum.amiAPReserveInvoice,
+                BaseDocType = VVDocumentType.VVDocumentTypeEnum.APReserveInvoice,
                 BatchNum = null,
                 BinCode = myBinLocation == null ? string.Empty : myBinLocation.BinLocationCode,
                 BinInternalNumber = myBinLocation == null ? int.MinValue : myBinLocation.InternalNumber,
@@ -1125,7 +1125,7 @@ namespace MelneTor.Events
                 CloseSourceLine = false,
                 DocEntry = int.MinValue,
                 DocLine = int.MinValue,
-                DocType = VVDocumentType.VVDocumentTypeEnum.amiGoodsReceiptPO,
+                DocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO,
                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                 HeadCode = string.Empty,
                 ItemCode = selRILine.ItemCode,

@@ -251,7 +251,7 @@ namespace MelneTor.Events
                         // for the message.
                         foreach (int docEntry in postedDocEntries)
                         {
-                            string docNumber = svc.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(myIsGoodsReturn ? VVDocumentType.VVDocumentTypeEnum.eIGoodsReturn : VVDocumentType.VVDocumentTypeEnum.eIGoodsReceiptPO));
+                            string docNumber = svc.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(myIsGoodsReturn ? VVDocumentType.VVDocumentTypeEnum.GoodsReturn : VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO));
                             successMessage = successMessage + docNumber + ", ";
                         }
                         // Always true here because the prefix ends in ": "; with no numbers the
@@ -488,7 +488,7 @@ namespace MelneTor.Events
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
                 // A GS1-128 code without an item code cannot set the filter, so it is rejected
                 // before the item lookup.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.eIBarCodeGS1128 &&
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode &&
                     !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                 {
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));

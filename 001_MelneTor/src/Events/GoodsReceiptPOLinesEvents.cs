@@ -50,9 +50,9 @@ namespace MelneTor.Events
 
         public Warehouse SelectedPurchaseOrderLineWarehouse { get { return GetWarehouse(AppLogic.Me.SelectedPurchaseOrderLine.WarehouseCode); } }
 
-        private VVDocumentType.VVDocumentTypeEnum BaseDocType { get { return AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest ? VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnum_GoodsReturnRequest : VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnum_PurchaseOrder; } }
+        private VVDocumentType.VVDocumentTypeEnum BaseDocType { get { return AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest ? VVDocumentType.VVDocumentTypeEnum.GoodsReturnRequest : VVDocumentType.VVDocumentTypeEnum.PurchaseOrder; } }
 
-        private VVDocumentType.VVDocumentTypeEnum DocType { get { return AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest ? VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnum_GoodsReturn : VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnum_GoodsReceipt; } }
+        private VVDocumentType.VVDocumentTypeEnum DocType { get { return AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest ? VVDocumentType.VVDocumentTypeEnum.GoodsReturn : VVDocumentType.VVDocumentTypeEnum.GoodsReceipt; } }
         #endregion
 
         public override void OnActivate()
@@ -293,7 +293,7 @@ namespace MelneTor.Events
                     {
                         // Deleting on update passes the default document type instead of the
                         // receipt or return type used on add.
-                        bool success = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.SelectedPurchaseDocument.DocEntry, selectedPurchaseOrderLine.LineNumber, VVDocumentType.ToInt(BaseDocType), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnum_Default));
+                        bool success = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.SelectedPurchaseDocument.DocEntry, selectedPurchaseOrderLine.LineNumber, VVDocumentType.ToInt(BaseDocType), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.None));
                         if (!success)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText(AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest ? "CouldNotDeletePreparedGoodsReturnLinesForGoodsReturnRequestLine" : "CouldNotDeletePreparedGoodsReceiptPOLinesForPurchaseOrderLine"));
@@ -506,7 +506,7 @@ namespace MelneTor.Events
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
 
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeEnum_PalletLabel)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -672,7 +672,7 @@ namespace MelneTor.Events
                 {
                     AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
-                    if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeEnum_PalletLabel)
+                    if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedPurchaseOrderLine.ItemCode))
                         {
@@ -738,18 +738,18 @@ namespace MelneTor.Events
 
         private void AutoFillQuantity()
         {
-            if (AppLogic.Me.SelectedPurchaseOrderLine == null || AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeEnum_None)
+            if (AppLogic.Me.SelectedPurchaseOrderLine == null || AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 return;
 
             var uoMGroupDetails = GetUoMGroupDetails(AppLogic.Me.SelectedPurchaseOrderLine.Item.UoMGroup, AppLogic.Me.SelectedPurchaseOrderLine.UoM);
             var uiuoMGroupDetails = GetUoMGroupDetails(AppLogic.Me.SelectedPurchaseOrderLine.Item.UoMGroup, AppLogic.Me.SelectedPurchaseOrderLine.UIUoM);
            
             decimal newValue = 0;
-            if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeEnum_ByOne)
+            if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 newValue = 1;
             }
-            else if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeEnum_ToRemainingOpenQuantity)
+            else if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // For the remaining-open prefill, what is already received is taken off the open
                 // quantity; without a UoM group, received is in purchase units and is scaled by

@@ -130,7 +130,7 @@ namespace MelneTor.Events
 
                     foreach (int transDocEntry in transDocEntries)
                     {
-                        string docNumber = lmsServices.Services.GetDocNumber(AppLogic.BLRequestCtx, transDocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.GoodsReceiptTransaction));
+                        string docNumber = lmsServices.Services.GetDocNumber(AppLogic.BLRequestCtx, transDocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO));
                         postResultMessage += docNumber + ", ";
                     }
                     
@@ -272,7 +272,7 @@ namespace MelneTor.Events
             transParams.CloseSourceLine = false;
             transParams.DocEntry = docToPost.DocEntry;
             transParams.DocLine = int.MinValue;
-            transParams.DocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceiptTransaction;
+            transParams.DocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO;
             transParams.EmployeeID = AppLogic.Me.Employee.EmployeeID;
             transParams.HeadCode = headCode;
             transParams.OriginatorSystem = AppLogic.AdminInfo.ApplicationName;

@@ -32,17 +32,17 @@ namespace MelneTor.Events
 		/// request is taken as a reserve invoice.
 		/// </summary>
 		private VVDocumentType.VVDocumentTypeEnum BaseDocType { get { return AppLogic.SelectedPurchaseDocument.IsPurchaseOrder
-			? VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseOrder
+			? VVDocumentType.VVDocumentTypeEnum.PurchaseOrder
 			: (AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest
-				? VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseReturnRequest
-				: VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseAPReserveInvoice); } }
+				? VVDocumentType.VVDocumentTypeEnum.GoodsReturnRequest
+				: VVDocumentType.VVDocumentTypeEnum.APReserveInvoice); } }
 
 		/// <summary>
 		/// Return requests produce returns. All other documents produce delivery notes.
 		/// </summary>
 		private VVDocumentType.VVDocumentTypeEnum DocType { get { return AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest
-			? VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseReturn
-			: VVDocumentType.VVDocumentTypeEnum.VVDocumentTypePurchaseDeliveryNote; } }
+			? VVDocumentType.VVDocumentTypeEnum.GoodsReturn
+			: VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO; } }
 
 		private int SelectedPurchaseDocumentLineDocEntry { get { return IsPurchaseOrderOrGoodsReturnRequest ? AppLogic.Me.SelectedPurchaseOrderLine.DocEntry : AppLogic.Me.SelectedAPReserveInvoiceLine.DocEntry; } }
 
@@ -198,16 +198,16 @@ namespace MelneTor.Events
 			// Prefill needs a selected source line, and is disabled when the setting is NONE.
 			if ((IsPurchaseOrderOrGoodsReturnRequest && AppLogic.Me.SelectedPurchaseOrderLine == null)
 				|| (!IsPurchaseOrderOrGoodsReturnRequest && AppLogic.Me.SelectedAPReserveInvoiceLine == null)
-				|| AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.NONE)
+				|| AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
 			{
 				return;
 			}
 
-			if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.ONE)
+			if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
 			{
 				Quantity = 1;
 			}
-			else if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.BALANCE)
+			else if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
 			{
 				// A total quantity shown on screen takes precedence over the line's remaining open
 				// quantity. Both are reduced by what has already been selected.
@@ -309,7 +309,7 @@ namespace MelneTor.Events
 				OnReload();
 				// With prefill NONE, the quantity is cleared after each booking. Otherwise the
 				// reload has already prefilled it.
-				if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.NONE)
+				if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
 				{
 					Quantity = 0;
 				}
@@ -389,7 +389,7 @@ namespace MelneTor.Events
 					AddNewBinLocationStockToMyBinStocks();
 				}
 				OnReload();
-				if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.NONE)
+				if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
 				{
 					Quantity = 0;
 				}
@@ -587,7 +587,7 @@ namespace MelneTor.Events
 			myProductionDate = Util.NULL_Date;
 			AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
 
-			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 			{
 				if (String.IsNullOrEmpty(AppLogic.Me.BarCodeDecoded.BatchNumber))
 				{

@@ -118,7 +118,7 @@ namespace MelneTor.Events
       Screen.SetItem(SelectedPurchaseDocumentLineItemCode + " * " + SelectedPurchaseDocumentLineItemName);
 
       // Batch-managed items have no serial entry here, except on goods returns.
-      if (SelectedPurchaseDocumentLineItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.BatchWise && !AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest)
+      if (SelectedPurchaseDocumentLineItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnReleaseOnly && !AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest)
         Screen.HideSerialField();
 
       myWarehouse = GetWarehouse(SelectedPurchaseDocumentLineWarehouseCode);
@@ -507,7 +507,7 @@ namespace MelneTor.Events
 
       AppLogic.Me.BarCodeDecoded = DecodeBarCode(serialNoText);
 
-      if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+      if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
       {
         if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(SelectedPurchaseDocumentLineItemCode))
         {
@@ -578,7 +578,7 @@ namespace MelneTor.Events
             // two checks are opposite.
             if (AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest)
             {
-              if (availableOnHandQty == 0 && SelectedPurchaseDocumentLineItem.SRIAndBatchManageMethod != VVManageMethod.VVManageMethodEnum.BatchWise)
+              if (availableOnHandQty == 0 && SelectedPurchaseDocumentLineItem.SRIAndBatchManageMethod != VVManageMethod.VVManageMethodEnum.OnReleaseOnly)
               {
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("BatchOrSerialNotFound", serialToFind));
 

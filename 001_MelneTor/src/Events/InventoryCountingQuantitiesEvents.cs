@@ -174,7 +174,7 @@ namespace MelneTor.Events
 				return;
 			}
 
-			if (AppLogic.SelectedItem.ManageBatchNumbers || (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.byDefinedQuantity))
+			if (AppLogic.SelectedItem.ManageBatchNumbers || (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction))
 			{
 				if (string.IsNullOrEmpty(myBatchSerial))
 				{
@@ -246,7 +246,7 @@ namespace MelneTor.Events
                     return;
                 }
 
-                if (AppLogic.SelectedItem.ManageBatchNumbers || (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.byDefinedQuantity))
+                if (AppLogic.SelectedItem.ManageBatchNumbers || (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction))
                 {
                     if (string.IsNullOrEmpty(myBatchSerial))
                     {
@@ -500,7 +500,7 @@ namespace MelneTor.Events
 
                 // Position barcodes can carry the item plus batch, serial, dates and quantity
                 // together.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.position)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -621,7 +621,7 @@ namespace MelneTor.Events
                             Screen.ClearBatchSerial();
                     }
                 }
-                else if (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.byDefinedQuantity)
+                else if (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction)
                     Screen.SetSerialLayout();
                 else
                     Screen.SetNormalLayout();
@@ -668,7 +668,7 @@ namespace MelneTor.Events
             }
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchOrSerialText);
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.position)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedItem.ItemCode))
                 {
@@ -748,7 +748,7 @@ namespace MelneTor.Events
 			}
 
 			AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
-			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.position)
+			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 			{
 				if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedItem.ItemCode))
 				{

@@ -194,7 +194,7 @@ namespace MelneTor.Events
 
                     // Posting works on the head code of the prepared issue transactions; with no
                     // head code there is nothing on the server to post.
-                    string issueForProdTransactionHeadCode = services.Services.GetHeadCodeForProductionOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, VVDocumentType.VVDocumentTypeEnum.ISSUE_FOR_PRODUCTION, false);
+                    string issueForProdTransactionHeadCode = services.Services.GetHeadCodeForProductionOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, VVDocumentType.VVDocumentTypeEnum.IssueForProduction, false);
                     if (string.IsNullOrEmpty(issueForProdTransactionHeadCode))
                     {
                         AppLogic.ShowInformationMessage(AppLogic.TranslateText("NoTransactionsCreatedForProductionOrder"));
@@ -217,7 +217,7 @@ namespace MelneTor.Events
                     string message = AppLogic.TranslateText("SuccessfullyPostedIssueForProductions") + ": ";
                     foreach (int id in ids)
                     {
-                        string docNumField = services.Services.GetDocNumber(AppLogic.BLRequestCtx, id, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ISSUE_FOR_PRODUCTION));
+                        string docNumField = services.Services.GetDocNumber(AppLogic.BLRequestCtx, id, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.IssueForProduction));
                         message += (docNumField + ", ");
                     }
                     // The message is never shorter than ": ", so this test always passes; with no
@@ -358,7 +358,7 @@ namespace MelneTor.Events
                 // The decoded barcode is stored on the shared state, which GetItem is called with
                 // no text and appears to use to resolve the item.
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(productText);
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {

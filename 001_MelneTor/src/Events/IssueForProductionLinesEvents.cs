@@ -234,11 +234,11 @@ namespace MelneTor.Events
                                                                                            LineNumber,
                                                                                        VVDocumentType.ToInt(
                                                                                            VVDocumentType.VVDocumentTypeEnum
-                                                                                               .Production)
+                                                                                               .ProductionOrder)
                                                                                        ,
                                                                                        VVDocumentType.ToInt(
                                                                                            VVDocumentType.VVDocumentTypeEnum
-                                                                                               .SingleSelectionOfProduction)
+                                                                                               .IssueForProduction)
                                                                        );
                             if (!result)
                             {
@@ -322,10 +322,10 @@ namespace MelneTor.Events
                                                                                    AppLogic.Me.SelectedProductionOrderLine.LineNumber,
                                                                                    VVDocumentType.ToInt(
                                                                                        VVDocumentType.VVDocumentTypeEnum.
-                                                                                           Production),
+                                                                                           ProductionOrder),
                                                                                    VVDocumentType.ToInt(
                                                                                        VVDocumentType.VVDocumentTypeEnum.
-                                                                                           SingleSelectionOfProduction)
+                                                                                           IssueForProduction)
                                                                    );
                         if (!result)
                         {
@@ -469,14 +469,14 @@ namespace MelneTor.Events
             {
                 BaseDocEntry = AppLogic.Me.SelectedProductionOrder.AbsEntry,
                 BaseDocLine = AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-                BaseDocType = VVDocumentType.VVDocumentTypeEnum.Production,
+                BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrder,
                 BatchNum = null,
                 BinCode = null,
                 BinInternalNumber = int.MinValue,
                 CloseSourceLine = false,
                 DocEntry = int.MinValue,
                 DocLine = int.MinValue,
-                DocType = VVDocumentType.VVDocumentTypeEnum.SingleSelectionOfProduction,
+                DocType = VVDocumentType.VVDocumentTypeEnum.IssueForProduction,
                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                 HeadCode = string.Empty,
                 ItemCode = AppLogic.Me.SelectedProductionOrderLine.ItemNo,
@@ -615,7 +615,7 @@ namespace MelneTor.Events
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
                 // A GS1-128 barcode can carry item and quantity together, so the quantity is
                 // filled in from the code.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1_128)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -670,7 +670,7 @@ namespace MelneTor.Events
             if (AppLogic.Me.SelectedProductionOrderLine != null)
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1_128)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrderLine.ItemNo))
                     {
@@ -748,7 +748,7 @@ namespace MelneTor.Events
         {
             // Without a selected line there is no quantity to derive; the prefill setting can also
             // switch this off.
-            if (AppLogic.Me.SelectedProductionOrderLine == null || AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.NoPreFill)
+            if (AppLogic.Me.SelectedProductionOrderLine == null || AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
             {
                 return;
             }
@@ -762,7 +762,7 @@ namespace MelneTor.Events
             {
                 autoValue = 1;
             }
-            else if (AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.OpenQuantity)
+            else if (AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 //open qty
                 autoValue = AppLogic.Me.SelectedProductionOrderLine.PlannedQuantity - AppLogic.Me.SelectedProductionOrderLine.IssuedQuantity - UoMToInventoryUoM(AppLogic.Me.SelectedProductionOrderLine.ItemNo, AppLogic.Me.SelectedProductionOrderLine.PreparedForIssueQuantity, AppLogic.Me.SelectedProductionOrderLine.UoM);

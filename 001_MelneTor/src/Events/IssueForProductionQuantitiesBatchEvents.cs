@@ -90,7 +90,7 @@ namespace MelneTor.Events
 					// Otherwise the local list, which may hold additions not yet saved, is kept.
 					if(myBinLocationStocks == null || myBinLocationStocks.Count < 1)
 					{
-						myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.MobileTransaction));
+						myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.IssueForProduction));
 					}
 					if(myBinLocationStocks == null)
 					{
@@ -177,16 +177,16 @@ namespace MelneTor.Events
 				mySelectedBinLocationStock = myBinLocationStocks[0];
 			}
 
-			if(AppLogic.Me.SelectedProductionOrderLine == null || AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeNone)
+			if(AppLogic.Me.SelectedProductionOrderLine == null || AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
 			{
 				return;
 			}
 
-			if(AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillType1Qty)
+			if(AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
 			{
 				Quantity = 1;
 			}
-			else if(AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeTotalQty)
+			else if(AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
 			{
 				// The amount still to select is the target minus what is already selected,
 				// converted into the current UoM. For example, 60 remaining, 20 selected and a
@@ -285,7 +285,7 @@ namespace MelneTor.Events
 
 				OnReload();
 
-				if(AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeNone)
+				if(AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
 				{
 					Quantity = 0;
 				}
@@ -351,7 +351,7 @@ namespace MelneTor.Events
 
 				OnReload();
 
-				if(AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeNone)
+				if(AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
 				{
 					Quantity = 0;
 				}
@@ -458,7 +458,7 @@ namespace MelneTor.Events
 								CloseSourceLine = false,
 								DocEntry = Int32.MinValue,
 								DocLine = Int32.MinValue,
-								DocType = BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.MobileTransaction,
+								DocType = BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.IssueForProduction,
 								EmployeeID = AppLogic.Me.Employee.EmployeeID,
 								HeadCode = String.Empty,
 								ItemCode = binStock.ItemCode,
@@ -486,7 +486,7 @@ namespace MelneTor.Events
 					{
 						using(LMSServices services = new LMSServices())
 						{
-							Boolean ok = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.MobileTransaction));
+							Boolean ok = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.IssueForProduction));
 							if(!ok)
 							{
 								AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));
@@ -533,7 +533,7 @@ namespace MelneTor.Events
 					AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
 					// An item barcode must match the line's item and carry a batch. Any other
 					// input is looked up by its decoded value.
-					if(AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Item)
+					if(AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 					{
 						if(!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrderLine.ItemNo))
 						{
@@ -568,7 +568,7 @@ namespace MelneTor.Events
 
 					myBatchNumber = batch.BatchNumber;
 
-					if(AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Item)
+					if(AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 					{
 						Screen.SetBatch(myBatchNumber);
 						// A quantity held in the barcode overrides the quantity field, but only

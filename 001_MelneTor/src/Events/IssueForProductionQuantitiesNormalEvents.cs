@@ -82,7 +82,7 @@ namespace MelneTor.Events
                             AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
                             AppLogic.Me.SelectedProductionOrderLine.LineNumber,
                             VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
-                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InternalTransaction));
+                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.IssueForProduction));
                     }
 
                     if (myBinLocationStocks == null)
@@ -142,11 +142,11 @@ namespace MelneTor.Events
             if (AppLogic.Me.SelectedProductionOrderLine == null || AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 return;
 
-            if (AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.OneOption)
+            if (AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 Quantity = 1m;
             }
-            else if (AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.PrefillQuantityToCompleteLine)
+            else if (AppLogic.Configuration.PrefillQtyForIssueForProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // When the screen shows a total (an override quantity is in effect), the override
                 // is the target. Otherwise the target is planned minus issued, e.g. 50 planned and
@@ -392,7 +392,7 @@ namespace MelneTor.Events
                             CloseSourceLine = false,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = VVDocumentType.VVDocumentTypeEnum.InternalTransaction,
+                            DocType = VVDocumentType.VVDocumentTypeEnum.IssueForProduction,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = string.Empty,
                             ItemCode = stock.ItemCode,
@@ -425,7 +425,7 @@ namespace MelneTor.Events
                               AppLogic.Me.SelectedProductionOrder.AbsEntry,
                               AppLogic.Me.SelectedProductionOrderLine.LineNumber,
                               VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
-                              VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InternalTransaction));
+                              VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.IssueForProduction));
 
                         if (!isDeleted)
                         {

@@ -52,8 +52,8 @@ namespace MelneTor.Events
                         myBinLocationStocks = Service.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx
                             , AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry
                             , AppLogic.Me.SelectedProductionOrderLine.LineNumber
-                            , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrderIssueForProduction)
-                            , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequestInventoryTransfer));
+                            , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder)
+                            , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.IssueForProduction));
                     if (myBinLocationStocks == null)
                         myBinLocationStocks = new List<BinLocationStockSerial>();
                     else
@@ -164,14 +164,14 @@ namespace MelneTor.Events
                         {
                             BaseDocEntry = AppLogic.Me.SelectedProductionOrder.AbsEntry,
                             BaseDocLine = AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrderIssueForProduction,
+                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrder,
                             BatchNum = null,
                             BinCode = binLocationStocks[0].BinLocationCode,
                             BinInternalNumber = binLocationStocks[0].BinInternalNumber,
                             CloseSourceLine = false,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequestInventoryTransfer,
+                            DocType = VVDocumentType.VVDocumentTypeEnum.IssueForProduction,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = String.Empty,
                             ItemCode = binLocationStocks[0].ItemCode,
@@ -201,8 +201,8 @@ namespace MelneTor.Events
                         bool result = Service.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx
                         , AppLogic.Me.SelectedProductionOrder.AbsEntry
                         , AppLogic.Me.SelectedProductionOrderLine.LineNumber
-                        , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrderIssueForProduction)
-                        , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequestInventoryTransfer));
+                        , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder)
+                        , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.IssueForProduction));
                         if (!result)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));
@@ -245,7 +245,7 @@ namespace MelneTor.Events
             // For a GS1-128 code, the item codes must include the line's item and a serial must be
             // present. Any other code is used as a whole value, and an undecodable one becomes an
             // empty serial.
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrderLine.ItemNo))
                 {
@@ -333,13 +333,13 @@ namespace MelneTor.Events
         private bool QuantitiesAvailable(decimal neededQty, string serialNumber)
         {
             // A REGULAR manage method is passed to the shared check as the phantom-warehouse flag.
-            bool isPhantomWhs = AppLogic.Me.SelectedProductionOrderLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.REGULAR;
+            bool isPhantomWhs = AppLogic.Me.SelectedProductionOrderLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnReleaseOnly;
             return QuantitiesAvailable(neededQty, serialNumber, isPhantomWhs
                                        , AppLogic.Me.SelectedProductionOrderLine.ItemNo
                                        , myWarehouse.WarehouseCode
                                        , AppLogic.Me.SelectedProductionOrder.AbsEntry
                                        , AppLogic.Me.SelectedProductionOrderLine.LineNumber
-                                       , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrderIssueForProduction));
+                                       , VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder));
         }
 
         public override void OnTextBinLocation_Validating(string code)

@@ -388,7 +388,7 @@ namespace MelneTor.Events
                 // from the text passed in.
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
                 // An item-code barcode with no item codes is rejected before lookup.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VV_BARCODE_ITEM_CODE &&
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode &&
                     !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                 {
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));

@@ -157,8 +157,8 @@ namespace MelneTor.Events
                     var sbb = myPickListLineSBBs[i];
                     var line = this.GetPickListLineForSBB(sbb);
 
-                    if (sbb.Status != VVPickStatus.VVPickStatusEnum.VVPickStatusPartiallyPicked &&
-                        sbb.Status != VVPickStatus.VVPickStatusEnum.VVPickStatusClosed)
+                    if (sbb.Status != VVPickStatus.VVPickStatusEnum.PartiallyPicked &&
+                        sbb.Status != VVPickStatus.VVPickStatusEnum.Closed)
                     {
                         if (!(line.ManageSerialNumbers) || sbb.MergedPickQuantity == 0)
                         {
@@ -206,11 +206,11 @@ namespace MelneTor.Events
             {
                 Screen.HideDeliverButton();
             }
-            else if (myOpenTypes.Value == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeProductionOrder && myOpenTypes.HasValue)
+            else if (myOpenTypes.Value == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.ProductionOrder && myOpenTypes.HasValue)
             {
                 Screen.SetDeliverCaptionWithoutTranslation(AppLogic.TranslateText("Issue"));
             }
-            else if (myOpenTypes.Value == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeStockTransferRequest && myOpenTypes.HasValue)
+            else if (myOpenTypes.Value == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.StockTransferRequest && myOpenTypes.HasValue)
             {
                 Screen.SetDeliverCaptionWithoutTranslation(AppLogic.TranslateText("Transfer"));
             }
@@ -408,11 +408,11 @@ namespace MelneTor.Events
                     Screen.SetBinTextToBinOrItem();
                     #endregion
 
-                    var firstLine = AppLogic.SelectedPickList.Lines.FirstOrDefault(line => line.Status != VVPickStatus.VVPickStatusEnum.VVPickStatusClosed);
+                    var firstLine = AppLogic.SelectedPickList.Lines.FirstOrDefault(line => line.Status != VVPickStatus.VVPickStatusEnum.Closed);
                     // The open type is set only when every non-closed line shares one base object
                     // type; mixed types or an all-closed list give null, which hides the deliver
                     // button and blocks posting.
-                    myOpenTypes = firstLine != null && AppLogic.SelectedPickList.Lines.All(line => line.BaseObjectType == firstLine.BaseObjectType || line.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusClosed)
+                    myOpenTypes = firstLine != null && AppLogic.SelectedPickList.Lines.All(line => line.BaseObjectType == firstLine.BaseObjectType || line.Status == VVPickStatus.VVPickStatusEnum.Closed)
                         ? firstLine.BaseObjectType
                         : (VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum?)null;
 
@@ -472,7 +472,7 @@ namespace MelneTor.Events
             row.UIItem = row.ItemCode + " * " + row.ItemName;
             row.UILineNumber = VelmeDor.L.LineNumShort + row.VisualOrder;
             row.UIDocLineNumber = VelmeDor.L.LineNumShort + row.LineNumber;
-            if (row.ManagementMethod == VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodBatch)
+            if (row.ManagementMethod == VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Batches)
             {
                 row.UIBatchNumber = row.BatchNumber;
             }
@@ -509,17 +509,17 @@ namespace MelneTor.Events
 
             row.UIQuantityDetails = pickedQuantity.ToString(QuantityFormat) + " / " + quantity.ToString(QuantityFormat) + " " + uom;
 
-            var lineType = line.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusPartiallyPicked
+            var lineType = line.Status == VVPickStatus.VVPickStatusEnum.PartiallyPicked
                        ? VelmeDor.L.Picked
-                       : (line.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusOpen ||
-                          line.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusReleased)
+                       : (line.Status == VVPickStatus.VVPickStatusEnum.Released ||
+                          line.Status == VVPickStatus.VVPickStatusEnum.Released)
                              ? VelmeDor.L.Open
                              : VelmeDor.L.Closed;
 
-            var sbbType = (row.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusPartiallyPicked)
+            var sbbType = (row.Status == VVPickStatus.VVPickStatusEnum.PartiallyPicked)
                                ? VelmeDor.L.Picked
-                               : (row.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusOpen ||
-                                  row.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusReleased)
+                               : (row.Status == VVPickStatus.VVPickStatusEnum.Released ||
+                                  row.Status == VVPickStatus.VVPickStatusEnum.Released)
                                      ? VelmeDor.L.Open
                                      : VelmeDor.L.Closed;
 
@@ -570,19 +570,19 @@ namespace MelneTor.Events
 
         private string GetBaseType(PickListLine line)
         {
-            if (line.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeSalesOrder)
+            if (line.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.SalesOrder)
             {
                 return VelmeDor.L.SalesOrderVeryShort;
             }
-            else if (line.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeReserveInvoice)
+            else if (line.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice)
             {
                 return VelmeDor.L.ReserveInvoiceVeryShort;
             }
-            else if (line.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeProductionOrder)
+            else if (line.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.ProductionOrder)
             {
                 return VelmeDor.L.ProductionOrderVeryShort;
             }
-            else if (line.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeStockTransferRequest)
+            else if (line.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.StockTransferRequest)
             {
                 return VelmeDor.L.StockTransferRequestVeryShort;
             }
@@ -649,7 +649,7 @@ namespace MelneTor.Events
         {
             myPickListLineSBBs.RemoveAll(sbb=>
             
-                 sbb.ManagementMethod == VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodNone
+                 sbb.ManagementMethod == VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Unknown
                 && sbb.IsDummy && string.IsNullOrEmpty(sbb.BinCode)
                 );
         }
@@ -665,8 +665,8 @@ namespace MelneTor.Events
                 sbb.LineNumber == pick.PickListLineNum &&
                 sbb.PK2LineNum == pick.PickListSBBLineNum &&
                 sbb.BinInternalNumber == pick.NewBinNum &&
-                sbb.ManagementMethod != VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodSerial &&
-                (sbb.ManagementMethod != VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodBatch || sbb.BatchNumber == pick.NewSerialBatch)
+                sbb.ManagementMethod != VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.SerialNumbers &&
+                (sbb.ManagementMethod != VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Batches || sbb.BatchNumber == pick.NewSerialBatch)
                 );
 
             PickListLineSerBatBin row = list.FirstOrDefault(l =>
@@ -693,7 +693,7 @@ namespace MelneTor.Events
                     existingRow.ReleasedQuantity -= pick.PickedQty;
                     if (existingRow.ReleasedQuantity <= 0)
                     {
-                        existingRow.Status = VVPickStatus.VVPickStatusEnum.VVPickStatusPartiallyPicked;
+                        existingRow.Status = VVPickStatus.VVPickStatusEnum.PartiallyPicked;
                     }
                 }
             }
@@ -716,14 +716,14 @@ namespace MelneTor.Events
                 existingRow.ItemCode = pick.ItemCode;
                 existingRow.ItemName = pick.ItemName;
                 existingRow.LineNumber = pick.PickListLineNum;
-                existingRow.ManagementMethod = (pick.ManagedByBatch) ? VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodBatch : ((pick.ManagedBySerial) ? VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodSerial : VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodNone); //pick.ManagedBySerial - converted from bool to enum 
+                existingRow.ManagementMethod = (pick.ManagedByBatch) ? VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Batches : ((pick.ManagedBySerial) ? VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.SerialNumbers : VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Unknown); //pick.ManagedBySerial - converted from bool to enum 
                 existingRow.PickedQuantity = pick.PickedQty;
                 existingRow.PK2LineNum = pick.PickListSBBLineNum;
                 existingRow.PlannedQuantity = pick.PickedQty;
                 existingRow.ReleasedQuantity = 0;
                 existingRow.SerialBatchSysNumber = pick.NewSerialBatchNum;
                 existingRow.SerialNumber = (pick.ManagedBySerial) ? pick.NewSerialBatch : null;
-                existingRow.Status = VVPickStatus.VVPickStatusEnum.VVPickStatusPartiallyPicked;
+                existingRow.Status = VVPickStatus.VVPickStatusEnum.PartiallyPicked;
                 existingRow.UoM = pick.UoM;
                 existingRow.WarehouseCode = pick.WarehouseCode;
                 list.Add(existingRow);
@@ -737,8 +737,8 @@ namespace MelneTor.Events
                 // quantities drop by the amount picked, and so do the line's.
                 PickListLineSerBatBin committedSBB =
                     list.SingleOrDefault(sbb => sbb.AbsEntry == pick.PickListAbsEntry && sbb.LineNumber == pick.PickListLineNum && sbb.PK2LineNum == pick.PickListSBBLineNum &&
-                                                sbb.BinInternalNumber == pick.OldBinNum && sbb.ManagementMethod != VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodSerial &&
-                                                (sbb.ManagementMethod != VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodBatch || sbb.BatchNumber == pick.OldSerialBatch));
+                                                sbb.BinInternalNumber == pick.OldBinNum && sbb.ManagementMethod != VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.SerialNumbers &&
+                                                (sbb.ManagementMethod != VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Batches || sbb.BatchNumber == pick.OldSerialBatch));
 
                 if (committedSBB != null)
                 {
@@ -798,7 +798,7 @@ namespace MelneTor.Events
 
                     if (existingRow.ReleasedQuantity <= 0)
                     {
-                        existingRow.Status = VVPickStatus.VVPickStatusEnum.VVPickStatusPartiallyPicked;
+                        existingRow.Status = VVPickStatus.VVPickStatusEnum.PartiallyPicked;
                     }
                 }
                 else
@@ -821,14 +821,14 @@ namespace MelneTor.Events
                     mergedSBB.ItemCode = pick.ItemCode;
                     mergedSBB.ItemName = pick.ItemName;
                     mergedSBB.LineNumber = pick.PickListLineNum;
-                    mergedSBB.ManagementMethod = VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodSerial;
+                    mergedSBB.ManagementMethod = VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.SerialNumbers;
                     mergedSBB.PickedQuantity = pick.PickedQty;
                     mergedSBB.PK2LineNum = pick.PickListSBBLineNum;
                     mergedSBB.PlannedQuantity = pick.PickedQty;
                     mergedSBB.ReleasedQuantity = 0;
                     mergedSBB.SerialBatchSysNumber = pick.NewSerialBatchNum;
                     mergedSBB.SerialNumber = pick.NewSerialBatch;
-                    mergedSBB.Status = VVPickStatus.VVPickStatusEnum.VVPickStatusPartiallyPicked;
+                    mergedSBB.Status = VVPickStatus.VVPickStatusEnum.PartiallyPicked;
                     mergedSBB.UoM = pick.UoM;
                     mergedSBB.WarehouseCode = pick.WarehouseCode;
                     existingRow.MergedSerBatBins.Add(mergedSBB);
@@ -870,7 +870,7 @@ namespace MelneTor.Events
                     existingRow.ItemCode = pick.ItemCode;
                     existingRow.ItemName = pick.ItemName;
                     existingRow.LineNumber = pick.PickListLineNum;
-                    existingRow.ManagementMethod = VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodSerial;
+                    existingRow.ManagementMethod = VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.SerialNumbers;
                     existingRow.PickedQuantity = pick.PickedQty;
                     // A merged placeholder row has -1 as its row number, system number and serial;
                     // the real serial is kept in its single merged entry.
@@ -879,7 +879,7 @@ namespace MelneTor.Events
                     existingRow.ReleasedQuantity = 0;
                     existingRow.SerialBatchSysNumber = -1;
                     existingRow.SerialNumber = "-1";
-                    existingRow.Status = VVPickStatus.VVPickStatusEnum.VVPickStatusPartiallyPicked;
+                    existingRow.Status = VVPickStatus.VVPickStatusEnum.PartiallyPicked;
                     existingRow.UoM = pick.UoM;
                     existingRow.WarehouseCode = pick.WarehouseCode;
 
@@ -897,14 +897,14 @@ namespace MelneTor.Events
                     newSBB.ItemCode = pick.ItemCode;
                     newSBB.ItemName = pick.ItemName;
                     newSBB.LineNumber = pick.PickListLineNum;
-                    newSBB.ManagementMethod = VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodSerial;
+                    newSBB.ManagementMethod = VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.SerialNumbers;
                     newSBB.PickedQuantity = pick.PickedQty;
                     newSBB.PK2LineNum = pick.PickListSBBLineNum;
                     newSBB.PlannedQuantity = pick.PickedQty;
                     newSBB.ReleasedQuantity = 0;
                     newSBB.SerialBatchSysNumber = pick.NewSerialBatchNum;
                     newSBB.SerialNumber = (pick.ManagedBySerial) ? pick.NewSerialBatch : null;
-                    newSBB.Status = VVPickStatus.VVPickStatusEnum.VVPickStatusPartiallyPicked;
+                    newSBB.Status = VVPickStatus.VVPickStatusEnum.PartiallyPicked;
                     newSBB.UoM = pick.UoM;
                     newSBB.WarehouseCode = pick.WarehouseCode;
                     existingRow.MergedSerBatBins = new List<PickListLineSerBatBin>() { newSBB };
@@ -935,7 +935,7 @@ namespace MelneTor.Events
                         // picked takes the reduction.
                         mergedSBB = committedSBB.MergedSerBatBins.
                             FirstOrDefault(sbb => sbb.AbsEntry == pick.PickListAbsEntry && sbb.LineNumber == pick.PickListLineNum &&
-                                (sbb.BinInternalNumber == pick.OldBinNum) && (sbb.ManagementMethod == VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.VVPickListBinManagementMethodSerial) &&
+                                (sbb.BinInternalNumber == pick.OldBinNum) && (sbb.ManagementMethod == VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.SerialNumbers) &&
                                 (sbb.SerialNumber == pick.OldSerialBatch || (pick.OldSerialBatch == "-1" && sbb.SerialNumber != pick.NewSerialBatch))
                             );
                     }
@@ -974,7 +974,7 @@ namespace MelneTor.Events
                 {
                     // A closed line cannot be picked again; batch, serial and plain lines each
                     // open their own pick screen.
-                    if (AppLogic.Me.SelectedPickListLine.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusClosed)
+                    if (AppLogic.Me.SelectedPickListLine.Status == VVPickStatus.VVPickStatusEnum.Closed)
                     {
                         AppLogic.ShowInformationMessage(AppLogic.TranslateText("PickListLineIsAlreadyClosed"));
                         return;
@@ -1107,7 +1107,7 @@ namespace MelneTor.Events
                     // base types; the two messages tell these cases apart.
                     if (myOpenTypes == null)
                     {
-                        if (AppLogic.SelectedPickList.Lines.All(line => line.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusClosed))
+                        if (AppLogic.SelectedPickList.Lines.All(line => line.Status == VVPickStatus.VVPickStatusEnum.Closed))
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("AllLinesAreClosedForThisPickList"));
                         }
@@ -1118,17 +1118,17 @@ namespace MelneTor.Events
                         return;
                     }
 
-                    if (myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeProductionOrder && myOpenTypes != null)
+                    if (myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.ProductionOrder && myOpenTypes != null)
                     {
                         PostIssueForProductions(lmsServices, pickEntries, userFields);
                     }
-                    else if (myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeStockTransferRequest && myOpenTypes != null)
+                    else if (myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.StockTransferRequest && myOpenTypes != null)
                     {
                         AppLogic.NewPickingTransferTargetSelectionScreen(pickEntries, userFields);
                     }
-                    else if (myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeReserveInvoice || myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeSalesOrder)
+                    else if (myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice || myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.SalesOrder)
                     {
-                        PostDeliveries(lmsServices, pickEntries, myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeReserveInvoice, userFields);
+                        PostDeliveries(lmsServices, pickEntries, myOpenTypes == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice, userFields);
                     }
                     else
                     {
@@ -1350,7 +1350,7 @@ namespace MelneTor.Events
                                     // when exactly one open or released row has the item.
                                     if (myPickListLineSBBs.Count(sbb =>
                                         sbb.ItemCode == item.ItemCode &&
-                                        (sbb.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusOpen || sbb.Status == VVPickStatus.VVPickStatusEnum.VVPickStatusReleased)) == 1)
+                                        (sbb.Status == VVPickStatus.VVPickStatusEnum.Released || sbb.Status == VVPickStatus.VVPickStatusEnum.Released)) == 1)
                                     {
                                         OnPick_Pressed();
                                     }
@@ -1482,7 +1482,7 @@ namespace MelneTor.Events
                     // Only reserve invoices and sales orders are told apart here; every other base
                     // type is looked up as a sales order.
                     string docNum = lmsServices.Services.GetDocNumber(AppLogic.BLRequestCtx, AppLogic.Me.SelectedPickListLine.OrderEntry,
-                        VVDocumentType.ToInt((AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeReserveInvoice) ? VVDocumentType.VVDocumentTypeEnum.ReserveInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder));
+                        VVDocumentType.ToInt((AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice) ? VVDocumentType.VVDocumentTypeEnum.ARInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder));
 
                     DetailedMobileLogData detailedMobileLog = null;
                     if (AppLogic.Configuration.DetailedMobileLog)
@@ -1493,17 +1493,17 @@ namespace MelneTor.Events
                             BaseDocEntry = AppLogic.Me.SelectedPickListLine.OrderEntry,
                             BaseDocLine = AppLogic.Me.SelectedPickListLine.OrderRow,
                             BaseDocNum = docNum,
-                            BaseDocType = (AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.VVPickListBaseObjectTypeReserveInvoice) ? VVDocumentType.VVDocumentTypeEnum.ReserveInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder,
+                            BaseDocType = (AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice) ? VVDocumentType.VVDocumentTypeEnum.ARInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder,
                             BatchSerial = (batchNumber == null) ? serialNumber : batchNumber,
                             BinCode = (AppLogic.PickListSelectedBinlocation != null) ? AppLogic.PickListSelectedBinlocation.BinLocationCode : null,
                             BinCodeTo = null,
                             CreatedDocEntry = int.MinValue,
-                            CreatedDocType = VVDocumentType.VVDocumentTypeEnum.Unknown,
+                            CreatedDocType = VVDocumentType.VVDocumentTypeEnum.None,
                             Date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day),
                             DocEntry = AppLogic.SelectedPickList.AbsEntry,
                             DocLine = AppLogic.Me.SelectedPickListLine.LineNumber,
                             DocNum = AppLogic.SelectedPickList.AbsEntry.ToString(),
-                            DocType = VVDocumentType.VVDocumentTypeEnum.Picking,
+                            DocType = VVDocumentType.VVDocumentTypeEnum.PickList,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             ItemCode = AppLogic.Me.SelectedPickListLine.ItemCode,
                             ManageBatchNumbers = AppLogic.Me.SelectedPickListLine.Item.ManageBatchNumbers,
@@ -1660,7 +1660,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
 
-            if ((AppLogic.Me.BarCodeDecoded != null) && (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Batch))
+            if ((AppLogic.Me.BarCodeDecoded != null) && (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode))
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedPickListLine.ItemCode))
                 {
@@ -1700,7 +1700,7 @@ namespace MelneTor.Events
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(serialText);
 
             // The barcode is checked for the batch type, and its serial field is read only then.
-            if ((AppLogic.Me.BarCodeDecoded != null) && (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Batch))
+            if ((AppLogic.Me.BarCodeDecoded != null) && (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode))
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedPickListLine.ItemCode))
                 {

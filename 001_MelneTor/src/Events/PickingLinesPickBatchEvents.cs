@@ -165,7 +165,7 @@ namespace MelneTor.Events
         protected void FillFieldsByGS1128()
         {
             if (AppLogic.Me.BarCodeDecoded != null
-                && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Batch)
+                && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 myBatchNumber = AppLogic.Me.BarCodeDecoded.BatchNumber;
                 Screen.SetBatch(myBatchNumber);                    
@@ -224,13 +224,13 @@ namespace MelneTor.Events
 
             if (AppLogic.Configuration.PrefillQtyForPicking == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None) return;
 
-            if (AppLogic.Configuration.PrefillQtyForPicking == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.OneValue)
+            if (AppLogic.Configuration.PrefillQtyForPicking == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 Quantity = 1;
                 return;
             }
 
-            if (AppLogic.Configuration.PrefillQtyForPicking == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.AllOpenQty)
+            if (AppLogic.Configuration.PrefillQtyForPicking == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // lmsServices is created but not used in this block.
                 using (LMSServices lmsServices = new LMSServices())
@@ -344,7 +344,7 @@ namespace MelneTor.Events
                     string docNum = lmsServices.Services.GetDocNumber(
                         AppLogic.BLRequestCtx,
                         AppLogic.Me.SelectedPickListLine.OrderEntry,
-                        VVDocumentType.ToInt(AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.Invoice : VVDocumentType.VVDocumentTypeEnum.Order));
+                        VVDocumentType.ToInt(AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.ARInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder));
                     
                     // The detailed log is built only when configured. Otherwise null is sent with
                     // the pick parameters.
@@ -358,7 +358,7 @@ namespace MelneTor.Events
                             BaseDocEntry = AppLogic.Me.SelectedPickListLine.OrderEntry,
                             BaseDocLine = AppLogic.Me.SelectedPickListLine.OrderRow,
                             BaseDocNum = docNum,
-                            BaseDocType = AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.Invoice : VVDocumentType.VVDocumentTypeEnum.Order,
+                            BaseDocType = AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.ARInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder,
                             BatchSerial = myBatchNumber,
                             BinCode = myBinLocation != null ? myBinLocation.BinLocationCode : null,
                             BinCodeTo = null,
@@ -577,7 +577,7 @@ namespace MelneTor.Events
 
                 // A batch barcode without item codes cannot identify the item, so it is rejected
                 // before item lookup.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Batch 
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode 
                     && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                 {
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));
@@ -690,7 +690,7 @@ namespace MelneTor.Events
 
                     AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
 
-                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Batch)
+                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedPickListLine.ItemCode))
                         {
@@ -743,7 +743,7 @@ namespace MelneTor.Events
                     if (fillBatch)
                         myBatchNumber = batch.BatchNumber;
 
-                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Batch)
+                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         myBatchNumber = batch.BatchNumber;
                         Screen.SetBatch(myBatchNumber);
@@ -772,7 +772,7 @@ namespace MelneTor.Events
                 if (String.IsNullOrEmpty(text)) return false;
 
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
-                if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Batch)
+                if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedPickListLine.ItemCode))
                     {
@@ -939,7 +939,7 @@ namespace MelneTor.Events
 
                 int orderEntry = AppLogic.Me.SelectedPickListLine.OrderEntry;
                 int orderRow = AppLogic.Me.SelectedPickListLine.OrderRow;
-                int orderType = VVDocumentType.ToInt(AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.Invoice : VVDocumentType.VVDocumentTypeEnum.Order);
+                int orderType = VVDocumentType.ToInt(AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.ARInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder);
 
                 decimal stockQty = binLocationStocksBatch == null ? 0 : binLocationStocksBatch.Sum(stockBatch => stockBatch.OnHandQuantity);
                 decimal preparedStockQty = lmsServices.Services.GetPreparedBatchStockQuantity(AppLogic.BLRequestCtx, myBinLocation != null ? myBinLocation.InternalNumber : int.MinValue,

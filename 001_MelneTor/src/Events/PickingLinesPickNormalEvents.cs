@@ -205,11 +205,11 @@ namespace MelneTor.Events
                 return;
             }
 
-            if (AppLogic.Configuration.PrefillQtyForPicking == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.ConstantOne)
+            if (AppLogic.Configuration.PrefillQtyForPicking == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 Quantity = 1;
             }
-            else if (AppLogic.Configuration.PrefillQtyForPicking == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.AvailableStock)
+            else if (AppLogic.Configuration.PrefillQtyForPicking == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 using (new LMSServices())
                 {
@@ -317,7 +317,7 @@ namespace MelneTor.Events
                 using (var services = new LMSServices())
                 {
                     var docNum = services.Services.GetDocNumber(AppLogic.BLRequestCtx, AppLogic.Me.SelectedPickListLine.OrderEntry,
-                        VVDocumentType.ToInt(AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.Invoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder));
+                        VVDocumentType.ToInt(AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.ARInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder));
 
                     DetailedMobileLogData detailedMobileLogData = null;
                     if (AppLogic.Configuration.DetailedMobileLog)
@@ -328,7 +328,7 @@ namespace MelneTor.Events
                             BaseDocEntry = AppLogic.Me.SelectedPickListLine.OrderEntry,
                             BaseDocLine = AppLogic.Me.SelectedPickListLine.OrderRow,
                             BaseDocNum = docNum,
-                            BaseDocType = AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.Invoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder,
+                            BaseDocType = AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.ARInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder,
                             BatchSerial = null,
                             BinCode = myBinLocation != null ? myBinLocation.BinLocationCode : null,
                             BinCodeTo = null,
@@ -601,7 +601,7 @@ namespace MelneTor.Events
 
                 // A catch-weight barcode with no item code cannot identify the item, so it is
                 // refused before the item lookup.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.CatchWeight && (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any()))
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode && (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any()))
                 {
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));
                     return false;
@@ -663,7 +663,7 @@ namespace MelneTor.Events
                 // A catch-weight barcode carries its own quantity. It is accepted only when it
                 // lists this line's item and passes the open and stock checks, which set Quantity
                 // themselves.
-                if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.CatchWeight)
+                if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedPickListLine.ItemCode))
                     {
@@ -793,7 +793,7 @@ namespace MelneTor.Events
 
                 var docEntry = AppLogic.Me.SelectedPickListLine.OrderEntry;
                 var rowNum = AppLogic.Me.SelectedPickListLine.OrderRow;
-                var baseDocType = VVDocumentType.ToInt(AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.Invoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder);
+                var baseDocType = VVDocumentType.ToInt(AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Invoice ? VVDocumentType.VVDocumentTypeEnum.ARInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder);
                 var totalStockOnHand = binLocationStocks == null ? 0 : binLocationStocks.Sum(stock => stock.OnHandQuantity);
                 var reservedStock = services.Services.GetPreparedNormalStockQuantity(AppLogic.BLRequestCtx, myBinLocation != null ? myBinLocation.InternalNumber : int.MinValue, AppLogic.Me.SelectedPickListLine.WarehouseCode,
                     AppLogic.Me.SelectedPickListLine.ItemCode, docEntry, rowNum, baseDocType);

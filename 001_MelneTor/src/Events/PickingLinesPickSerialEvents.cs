@@ -267,7 +267,7 @@ namespace MelneTor.Events
                     // For serial-managed items with recommendations, running out of unused
                     // recommendations stops the whole post, unless speed picking is on.
                     // firstRecSerial holds the last one examined, and it is shown in the error.
-                    if (AppLogic.Me.SelectedPickListLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.Serial
+                    if (AppLogic.Me.SelectedPickListLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction
                         && !found
                         && !String.IsNullOrEmpty(firstRecSerial)
                         && !AppLogic.Configuration.SpeedPickingEnabled)
@@ -284,7 +284,7 @@ namespace MelneTor.Events
                     string orderDocNum = services.Services.GetDocNumber(AppLogic.BLRequestCtx,
                                                                         AppLogic.Me.SelectedPickListLine.OrderEntry,
                                                                         VVDocumentType.ToInt((AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.ReturnRequest 
-                                                                        ? VVDocumentType.VVDocumentTypeEnum.RetReq : VVDocumentType.VVDocumentTypeEnum.SalesOrder)));
+                                                                        ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.SalesOrder)));
 
                     DetailedMobileLogData ddata = null;
                     if (AppLogic.Configuration.DetailedMobileLog)
@@ -299,13 +299,13 @@ namespace MelneTor.Events
                             BaseDocLine = AppLogic.Me.SelectedPickListLine.OrderRow,
                             BaseDocNum = orderDocNum,
                             BaseDocType = AppLogic.Me.SelectedPickListLine.BaseObjectType == VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.ReturnRequest
-                                ? VVDocumentType.VVDocumentTypeEnum.RetReq
+                                ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest
                                 : VVDocumentType.VVDocumentTypeEnum.SalesOrder,
                             BatchSerial = sbb.SerialNumber,
                             BinCode = sbb.BinCode ?? myBinLocation?.BinLocationCode,
                             BinCodeTo = null,
                             CreatedDocEntry = int.MinValue,
-                            CreatedDocType = VVDocumentType.VVDocumentTypeEnum.NotSet,
+                            CreatedDocType = VVDocumentType.VVDocumentTypeEnum.None,
                             Date = new DateTime(pickDT.Year, pickDT.Month, pickDT.Day),
                             DocEntry = AppLogic.SelectedPickList.AbsEntry,
                             DocLine = AppLogic.Me.SelectedPickListLine.LineNumber,
@@ -450,7 +450,7 @@ namespace MelneTor.Events
             if (AppLogic.Me.SelectedPickListLineSBB.MergedSerBatBins != null)
             {
                 bool found = false;
-                if (AppLogic.Me.SelectedPickListLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.Serial)
+                if (AppLogic.Me.SelectedPickListLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction)
                 {
                     foreach (PickListLineSerBatBin sbb in AppLogic.Me.SelectedPickListLineSBB.MergedSerBatBins)
                     {
@@ -863,7 +863,7 @@ namespace MelneTor.Events
             try
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.ItemNumberAndSerialNumber)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -934,7 +934,7 @@ namespace MelneTor.Events
             // A barcode holding both item and serial must name this line's item and carry a
             // serial. Any other barcode is read whole as the serial.
             if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type ==
-                VVBarCodeType.VVBarCodeTypeEnum.ItemNumberAndSerialNumber)
+                VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedPickListLine.ItemCode))
                 {
@@ -1017,7 +1017,7 @@ namespace MelneTor.Events
             try
             {
                 bool manageBySerials =
-                    AppLogic.Me.SelectedPickListLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.Serial;
+                    AppLogic.Me.SelectedPickListLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction;
                 if (validateCurrentState)
                 {
                     if (manageBySerials)

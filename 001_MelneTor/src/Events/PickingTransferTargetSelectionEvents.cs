@@ -87,7 +87,7 @@ namespace MelneTor.Events
                         string message = AppLogic.TranslateText("SuccessfullyPostedStockTransfers") + ": ";
                         foreach (int transferEntry in preparedTransfers)
                         {
-                            string docNumber = serv.Services.GetDocNumber(AppLogic.BLRequestCtx, transferEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ServiceDocument));
+                            string docNumber = serv.Services.GetDocNumber(AppLogic.BLRequestCtx, transferEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
                             message += docNumber + ", ";
                         }
 

@@ -370,7 +370,7 @@ namespace MelneTor.Events
                             {
                                 BaseDocEntry = AppLogic.Me.SelectedDelivery.DocEntry,
                                 BaseDocLine = AppLogic.SelectedDeliveryLine.LineNumber,
-                                BaseDocType = VVDocumentType.VVDocumentTypeEnum.BaseDocumentEnum,
+                                BaseDocType = VVDocumentType.VVDocumentTypeEnum.None,
                                 BatchNum = batch.BatchNumber,
                                 BinCode = batch.BinLocationCode,
                                 BinInternalNumber = batch.BinInternalNumber,
@@ -378,7 +378,7 @@ namespace MelneTor.Events
                                 CloseSourceLine = false,
                                 DocEntry = Int32.MinValue,
                                 DocLine = Int32.MinValue,
-                                DocType = VVDocumentType.VVDocumentTypeEnum.SalesMobileTransactionEnum,
+                                DocType = VVDocumentType.VVDocumentTypeEnum.Delivery,
                                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                                 HeadCode = AppLogic.CurrentCreateDeliveryTransactionHeadCode == null ? String.Empty : AppLogic.CurrentCreateDeliveryTransactionHeadCode,
                                 ItemCode = batch.ItemCode,
@@ -453,7 +453,7 @@ namespace MelneTor.Events
 					string batchNumber;
 					// A barcode of this type carries item codes, a batch and possibly a quantity.
 					// The item must match the line and a batch must be present.
-					if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.vvbtBobCards)
+					if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 					{
 						if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedDeliveryLine.ItemCode))
 						{
@@ -493,7 +493,7 @@ namespace MelneTor.Events
 
                     myBatchNumber = batch.BatchNumber;
 
-                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.vvbtBobCards)
+                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         Screen.SetBatch(myBatchNumber);
                         // A zero barcode quantity keeps what the user typed.

@@ -126,7 +126,7 @@ namespace MelneTor.Events
 
         protected void FillFieldsByGS1128()
         {
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1_128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 myBatchNumber = AppLogic.Me.BarCodeDecoded.BatchNumber;
                 // A year of 1900 or earlier is taken as no date in the barcode, so the previous
@@ -305,7 +305,7 @@ namespace MelneTor.Events
                 return;
 
             AppLogic.Me.BarCodeDecoded = this.DecodeBarCode(text);
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1_128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 // A GS1-128 scan is accepted only if it names the current item. Its encoded
                 // quantity is then used directly.
@@ -433,7 +433,7 @@ namespace MelneTor.Events
                 {
                     // We need the quantity after focus was removed otherwise the whole thing (for example bar code scanning)
                     // will not work because the logic checks if focus was changed recorded - so post stock will not be called
-                    if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.GS1_128)
+                    if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                         Quantity = 0;
                 }
             }

@@ -140,7 +140,7 @@ namespace MelneTor.Events
 
         protected void FillFieldsByGS1128()
         {
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.eIBarCodeGS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Quantity = AppLogic.Me.BarCodeDecoded.Quantity;
             }
@@ -313,7 +313,7 @@ namespace MelneTor.Events
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
             //GS1-128:
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.eIBarCodeGS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 // A GS1-128 code must contain the line's item; its quantity replaces the typed
                 // value.
@@ -408,7 +408,7 @@ namespace MelneTor.Events
                 else
                 {
                     //Reset only when not via barcode:
-                    if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.eIBarCodeGS1128)
+                    if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                         Quantity = 0;
                 }
             }

@@ -193,7 +193,7 @@ namespace MelneTor.Events
         /// </summary>
         protected void FillFieldsByGS1128()
         {
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == BXMobileLMSData.Enums.VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeSerial)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == BXMobileLMSData.Enums.VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Screen.SetSerial(AppLogic.Me.BarCodeDecoded.SerialNumber);
             }

@@ -384,7 +384,7 @@ namespace MelneTor.Events
                 Item item;
                 // A combined item and batch barcode is rejected when it has no item code; its
                 // batch is shown once the item resolves.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.item_and_batch)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -404,7 +404,7 @@ namespace MelneTor.Events
                 else
                     AppLogic.ItemDocFilter = item;
                 Screen.SetItemText(item.ItemCode + " * " + item.ItemName);
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.item_and_batch)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     Screen.SetBatch(AppLogic.Me.BarCodeDecoded.BatchNumber);
 
             }

@@ -182,7 +182,7 @@ namespace MelneTor.Events
                 return;
             }
 
-            if ((AppLogic.SelectedItem.ManageBatchNumbers) || (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.Individual))
+            if ((AppLogic.SelectedItem.ManageBatchNumbers) || (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction))
             {
                 if (string.IsNullOrEmpty(myBatchSerial))
                 {
@@ -295,7 +295,7 @@ namespace MelneTor.Events
                     return;
                 }
 
-                if ((AppLogic.SelectedItem.ManageBatchNumbers) || (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.Individual))
+                if ((AppLogic.SelectedItem.ManageBatchNumbers) || (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction))
                 {
                     if (string.IsNullOrEmpty(myBatchSerial))
                     {
@@ -506,7 +506,7 @@ namespace MelneTor.Events
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
                 bool isUoMfound = false;
 
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCode)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -640,7 +640,7 @@ namespace MelneTor.Events
                         }
                     }
                 }
-                else if (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.Individual)
+                else if (AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction)
                 {
                     Screen.SetSerialLayout();
                 }
@@ -708,7 +708,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchOrSerialText);
 
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCode)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedItem.ItemCode))
                 {
@@ -806,7 +806,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCode)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedItem.ItemCode))
                 {

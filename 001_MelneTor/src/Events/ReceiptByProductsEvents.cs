@@ -120,7 +120,7 @@ namespace MelneTor.Events
                     // stops with a message.
                     string whsCode = services.Services.GetHeadCodeForProductionOrder(AppLogic.BLRequestCtx,
                                                                                      AppLogic.Me.SelectedProductionOrder.
-                                                                                         AbsEntry, VVDocumentType.VVDocumentTypeEnum.ReceiptByProduct, true);
+                                                                                         AbsEntry, VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction, true);
                     if (string.IsNullOrEmpty(whsCode))
                     {
                         AppLogic.ShowInformationMessage(AppLogic.TranslateText("NoTransactionsCreatedForProductionOrder"));
@@ -155,7 +155,7 @@ namespace MelneTor.Events
 
                     foreach (int postedReceiptProductionDocEntry in postedReceiptProductDocEntries)
                     {
-                        string docNum = services.Services.GetDocNumber(AppLogic.BLRequestCtx, postedReceiptProductionDocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptByProduct));
+                        string docNum = services.Services.GetDocNumber(AppLogic.BLRequestCtx, postedReceiptProductionDocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
                         messageText = messageText + docNum + ", ";
                     }
 

@@ -205,7 +205,7 @@ namespace MelneTor.Events
                     // deleted instead of preparing a zero quantity.
                     if (AppLogic.Me.SelectedProductionOrderLine.PreparedForReceiptByProductQuantity + qty == 0)
                     {
-                        bool ok = serv.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Invalid));
+                        bool ok = serv.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
                         if (!ok)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));
@@ -352,7 +352,7 @@ namespace MelneTor.Events
                 CloseSourceLine = false,
                 DocEntry = int.MinValue,
                 DocLine = int.MinValue,
-                DocType = VVDocumentType.VVDocumentTypeEnum.Invalid,
+                DocType = VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction,
                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                 HeadCode = string.Empty,
                 ItemCode = AppLogic.Me.SelectedProductionOrderLine.ItemNo,
@@ -465,7 +465,7 @@ namespace MelneTor.Events
 
                 // A document barcode carries item and quantity; it posts on its own only when
                 // exactly one line matches its items.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Document)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -526,7 +526,7 @@ namespace MelneTor.Events
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Document)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrderLine.ItemNo))
                     {
@@ -606,7 +606,7 @@ namespace MelneTor.Events
             UoMGroupDetails detailsTo = GetUoMGroupDetails(AppLogic.Me.SelectedProductionOrderLine.Item.UoMGroup, AppLogic.Me.SelectedProductionOrderLine.UIUoM);
 
             decimal qty = 0;
-            if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.OneItem)
+            if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 qty = 1;
             }

@@ -88,8 +88,8 @@ namespace MelneTor.Events
                             AppLogic.BLRequestCtx,
 							AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
 							AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.PRODUCTION_ORDER),
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.RECEIPT_FROM_PRODUCTION));
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
 					}
 
 					//clear lines if all quantities are zero
@@ -162,7 +162,7 @@ namespace MelneTor.Events
                 return;
             }
 
-            if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.MaxOpenQty)
+            if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 decimal maxOpenQty;
                 // With an override total, the open quantity is that total minus what is already
@@ -231,7 +231,7 @@ namespace MelneTor.Events
                         AppLogic.BLRequestCtx,
                         AppLogic.Me.Employee.EmployeeID, 
                         "TODO", 
-                        VVDocumentType.VVDocumentTypeEnum.PRODUCTION_ORDER, 
+                        VVDocumentType.VVDocumentTypeEnum.ProductionOrder, 
                         AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
                         AppLogic.Me.SelectedProductionOrderLine.LineNumber,
                         AppLogic.Me.SelectedProductionOrderLine.ItemNo);
@@ -507,7 +507,7 @@ namespace MelneTor.Events
 							IsReceiptByProducts = true,
 							BaseDocEntry = AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
 							BaseDocLine = AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-							BaseDocType = VVDocumentType.VVDocumentTypeEnum.PRODUCTION_ORDER,
+							BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrder,
 							BatchExpiryDate = stock.BatchExpiryDate,
 							BatchManufacturingDate = stock.BatchManufacturingDate,
 							BatchAttribute1 = stock.BatchAttribute1,
@@ -520,7 +520,7 @@ namespace MelneTor.Events
 							CloseSourceLine = false,
 							DocEntry = Int32.MinValue,
 							DocLine = Int32.MinValue,
-							DocType = VVDocumentType.VVDocumentTypeEnum.RECEIPT_FROM_PRODUCTION,
+							DocType = VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction,
 							EmployeeID = AppLogic.Me.Employee.EmployeeID,
 							HeadCode = String.Empty,
 							IsRejected = stock.Rejected,
@@ -554,8 +554,8 @@ namespace MelneTor.Events
                         bool linesDeleted = gateway.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx,
 							AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
 							AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.PRODUCTION_ORDER),
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.RECEIPT_FROM_PRODUCTION));
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
 						if (linesDeleted == false)
 						{
 							AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));
@@ -589,7 +589,7 @@ namespace MelneTor.Events
             
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
             if (AppLogic.Me.BarCodeDecoded != null && 
-                AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1_128)
+                AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrderLine.ItemNo))
                 {
@@ -668,7 +668,7 @@ namespace MelneTor.Events
                 Screen.FillAndValidateBatchNumber(mySelectedBinLocationStock.BatchNumber);
                 Screen.FillSpecialFields(mySelectedBinLocationStock);
             }
-            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.GS1_128)
+            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Quantity = 0;
             }

@@ -98,8 +98,8 @@ namespace MelneTor.Events
                     {
                         myBinLocationStocks = service.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
                                                                                                        AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-                                                                                                       VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrderLine),
-                                                                                                       VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProductions));
+                                                                                                       VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
+                                                                                                       VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
                     }
 
                     if (myBinLocationStocks == null)
@@ -174,7 +174,7 @@ namespace MelneTor.Events
             {
                 Quantity = 1;
             }
-            else if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQty)
+            else if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // Remaining in inventory units: the given total, or planned minus the absolute
                 // issued quantity, less what is already listed; e.g. planned 10, issued -4, listed
@@ -437,14 +437,14 @@ namespace MelneTor.Events
                             IsReceiptByProducts = true,
                             BaseDocEntry = AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
                             BaseDocLine = AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrderLine,
+                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrder,
                             BatchNum = null,
                             BinCode = stock.BinLocationCode,
                             BinInternalNumber = stock.BinInternalNumber,
                             CloseSourceLine = false,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = VVDocumentType.VVDocumentTypeEnum.ReceiptFromProductions,
+                            DocType = VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = string.Empty,
                             IsRejected = stock.Rejected,
@@ -477,8 +477,8 @@ namespace MelneTor.Events
                         var success = service.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx,
                                                                                   AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
                                                                                   AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-                                                                                  VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrderLine),
-                                                                                  VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProductions));
+                                                                                  VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
+                                                                                  VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
                         if (!success)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));
@@ -527,7 +527,7 @@ namespace MelneTor.Events
             {
                 // Keeps the quantity from a GS1-128 scan; other focus changes clear it before the
                 // prefill.
-                if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+                if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     Quantity = 0;
                 }

@@ -56,7 +56,7 @@ namespace MelneTor.Events
 			base.OnActivate();
 			Screen.SetItem(AppLogic.Me.SelectedProductionOrderLine.ItemNo + " * " + AppLogic.Me.SelectedProductionOrderLine.ItemName);
 			// Only for items managed by serial number is the serial field hidden.
-			if (AppLogic.Me.SelectedProductionOrderLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.Serial)
+			if (AppLogic.Me.SelectedProductionOrderLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction)
 			{
 				Screen.HideSerialField();
 			}
@@ -86,7 +86,7 @@ namespace MelneTor.Events
 					// entries added on this screen are not overwritten by a reload.
 					if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
 					{
-						myBinLocationStocks = lmsServices.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionIssue), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.RecordsOfGoodsReceipt));
+						myBinLocationStocks = lmsServices.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
 					}
 
 					if (myBinLocationStocks == null)
@@ -222,7 +222,7 @@ namespace MelneTor.Events
 								IsReceiptByProducts = true,
 								BaseDocEntry = AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
 								BaseDocLine = AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-								BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionIssue,
+								BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrder,
 								SerialExpiryDate = stock.SerialExpiryDate,
 								SerialManufacturingDate = stock.SerialManufacturingDate,
 								SerialAttribute1 = stock.SerialAttribute1,
@@ -234,7 +234,7 @@ namespace MelneTor.Events
 								CloseSourceLine = false,
 								DocEntry = Int32.MinValue,
 								DocLine = Int32.MinValue,
-								DocType = VVDocumentType.VVDocumentTypeEnum.RecordsOfGoodsReceipt,
+								DocType = VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction,
 								EmployeeID = AppLogic.Me.Employee.EmployeeID,
 								HeadCode = string.Empty,
 								IsRejected = stocksWithSameBinLocation[0].Rejected,
@@ -264,7 +264,7 @@ namespace MelneTor.Events
 				{
 					using (LMSServices lmsServices = new LMSServices())
 					{
-						bool result = lmsServices.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionIssue), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.RecordsOfGoodsReceipt));
+						bool result = lmsServices.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
 						if (!result)
 						{
 							AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));
@@ -303,7 +303,7 @@ namespace MelneTor.Events
 			{
 				using (LMSServices lmsServices = new LMSServices())
 				{
-					result = lmsServices.Services.GenerateSerialNumber(AppLogic.BLRequestCtx, AppLogic.Me.Employee.EmployeeID, "TODO", VVDocumentType.VVDocumentTypeEnum.ProductionIssue, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, AppLogic.Me.SelectedProductionOrderLine.ItemNo);
+					result = lmsServices.Services.GenerateSerialNumber(AppLogic.BLRequestCtx, AppLogic.Me.Employee.EmployeeID, "TODO", VVDocumentType.VVDocumentTypeEnum.ProductionOrder, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, AppLogic.Me.SelectedProductionOrderLine.ItemNo);
 				}
 			}
 			catch (Exception exception)
@@ -386,7 +386,7 @@ namespace MelneTor.Events
 
 			// Stored on AppLogic.Me so the decoded barcode stays available to other logic.
 			AppLogic.Me.BarCodeDecoded = DecodeBarCode(serialNoText);
-			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 			{
 				// A GS1-128 code for another item is rejected before its serial is used.
 				if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrderLine.ItemNo))

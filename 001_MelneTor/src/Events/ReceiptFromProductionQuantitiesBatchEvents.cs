@@ -104,7 +104,7 @@ namespace MelneTor.Events
                     // empty, so local edits are not overwritten on each reload.
                     if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
                     {
-                        myBinLocationStocks = client.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ERROR)); //get all mobile transactions from mobile transaction lines table
+                        myBinLocationStocks = client.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction)); //get all mobile transactions from mobile transaction lines table
                     }
 
                     if (myBinLocationStocks == null)
@@ -178,7 +178,7 @@ namespace MelneTor.Events
             {
                 Quantity = 1;
             }
-            else if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.Remaining)
+            else if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // With a total quantity on screen, the remainder is taken from the override
                 // quantity; otherwise it is planned minus completed. Example: planned 100,
@@ -504,7 +504,7 @@ namespace MelneTor.Events
                             CloseSourceLine = false,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = VVDocumentType.VVDocumentTypeEnum.ERROR,
+                            DocType = VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = string.Empty,
                             IsRejected = binLocationStock.Rejected,
@@ -534,7 +534,7 @@ namespace MelneTor.Events
                 {
                     using (var client = new LMSServices())
                     {
-                        bool isDeleteSuccessful = client.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ERROR));
+                        bool isDeleteSuccessful = client.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
                         if (!isDeleteSuccessful)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));
@@ -565,7 +565,7 @@ namespace MelneTor.Events
             myProductionDate = Util.NULL_Date;
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Batch)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 // Batch barcodes for another item are rejected, and the batch field is cleared.
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrder.ItemNo))
@@ -667,7 +667,7 @@ namespace MelneTor.Events
                 Screen.FillAndValidateBatchNumber(mySelectedBinLocationStock.BatchNumber);
                 Screen.FillSpecialFields(mySelectedBinLocationStock);
             }
-            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.Batch)
+            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Quantity = 0;
             }

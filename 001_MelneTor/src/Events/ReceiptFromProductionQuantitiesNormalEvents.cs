@@ -79,7 +79,7 @@ namespace MelneTor.Events
                                                                                                         AppLogic.Me.SelectedProductionOrder.AbsEntry,
                                                                                                         int.MinValue,
                                                                                                         VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
-                                                                                                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.PreparationDeliveryNotePacking));
+                                                                                                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
 
 
                     if (myBinLocationStocks == null)
@@ -131,12 +131,12 @@ namespace MelneTor.Events
             if (mySelectedBinLocationStock == null && myBinLocationStocks != null && myBinLocationStocks.Count > 0)
                 mySelectedBinLocationStock = myBinLocationStocks[0];
 
-            if (AppLogic.Me.SelectedProductionOrder == null || AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.NoPreFill)
+            if (AppLogic.Me.SelectedProductionOrder == null || AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 return;
 
-            if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.AutomaticallyByOne)
+            if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
                 Quantity = (Decimal)1;
-            else if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.AutomaticallyByLeftToIssue)
+            else if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // With a total quantity shown, the target is the override quantity; otherwise it
                 // is planned minus completed. Already selected lines are subtracted, then the
@@ -248,7 +248,7 @@ namespace MelneTor.Events
                 OnReload();
 
                 ResetBinLocationField();
-                if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.NoPreFill)
+                if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                     Quantity = 0;
 
 
@@ -296,7 +296,7 @@ namespace MelneTor.Events
 
                 ResetBinLocationField();
 
-                if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.NoPreFill)
+                if (AppLogic.Configuration.PrefillQtyForReceiptFromProduction == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                     Quantity = 0;
                 Screen.SetOKButtonText(L.Update);
                 Screen.FocusOnBinLocation();
@@ -365,7 +365,7 @@ namespace MelneTor.Events
                                 CloseSourceLine = false,
                                 DocEntry = int.MinValue,
                                 DocLine = int.MinValue,
-                                DocType = VVDocumentType.VVDocumentTypeEnum.PreparationDeliveryNotePacking,
+                                DocType = VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction,
                                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                                 HeadCode = string.Empty,
                                 IsRejected = binStock.Rejected,
@@ -400,7 +400,7 @@ namespace MelneTor.Events
                                                                                                         AppLogic.Me.SelectedProductionOrder.AbsEntry,
                                                                                                         int.MinValue,
                                                                                                         VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
-                                                                                                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.PreparationDeliveryNotePacking));
+                                                                                                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
 
                         if (!deletePreparedTransactionsResult)
                         {
@@ -449,7 +449,7 @@ namespace MelneTor.Events
                 Screen.FillAndValidateBinLocation(normalStock.BinLocationCode);
                 Screen.FillAndValidateRejected(mySelectedBinLocationStock.Rejected);
             }
-            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.TraceCode)
+            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Quantity = 0;
             }

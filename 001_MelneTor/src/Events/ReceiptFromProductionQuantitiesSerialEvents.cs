@@ -65,7 +65,7 @@ namespace MelneTor.Events
 
             // Items managed by bin location have no serial to enter, so the serial field is
             // hidden.
-            if (AppLogic.Me.SelectedProductionOrder.Item.SRIAndBatchManageMethod == Enums.VVManageMethod.VVManageMethodEnum.BinLocation)
+            if (AppLogic.Me.SelectedProductionOrder.Item.SRIAndBatchManageMethod == Enums.VVManageMethod.VVManageMethodEnum.OnReleaseOnly)
             {
                 Screen.HideSerialField();
             }
@@ -101,7 +101,7 @@ namespace MelneTor.Events
                         // replaced by the server's prepared lines.
                         if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
                         {
-                            myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ProductionOrder), (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.Custom_ReceiptFromProduction));
+                            myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ProductionOrder), (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
                         }
                         if (myBinLocationStocks == null)
                         {
@@ -268,7 +268,7 @@ namespace MelneTor.Events
                                 CloseSourceLine = false,
                                 DocEntry = int.MinValue,
                                 DocLine = int.MinValue,
-                                DocType = Enums.VVDocumentType.VVDocumentTypeEnum.Custom_ReceiptFromProduction,
+                                DocType = Enums.VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction,
                                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                                 HeadCode = string.Empty,
                                 IsRejected = serialNumbers[0].Rejected,
@@ -302,7 +302,7 @@ namespace MelneTor.Events
                     // earlier for this production order are deleted on the server.
                     using (var services = new LMSServices())
                     {
-                        bool deleted = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ProductionOrder), (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.Custom_ReceiptFromProduction));
+                        bool deleted = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ProductionOrder), (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
                         if (!deleted)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines", new Object[] { }));
@@ -433,7 +433,7 @@ namespace MelneTor.Events
             string serialToFind = string.Empty;
             // Only an item barcode carries its own serial and dates. It has to belong to the
             // production order's item and must contain a serial number.
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == Enums.VVBarCodeType.VVBarCodeTypeEnum.Item)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == Enums.VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrder.ItemNo))
                 {

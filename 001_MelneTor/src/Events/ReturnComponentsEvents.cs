@@ -89,7 +89,7 @@ namespace MelneTor.Events
                 {
                     // Posting needs the head code of the transactions already recorded for this
                     // order; without one there is nothing to post, so stop early.
-                    string headCode = lmsSvc.Services.GetHeadCodeForProductionOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, VVDocumentType.VVDocumentTypeEnum.RETURN_COMPONENTS, false);
+                    string headCode = lmsSvc.Services.GetHeadCodeForProductionOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, VVDocumentType.VVDocumentTypeEnum.ReturnComponents, false);
                     if (string.IsNullOrEmpty(headCode))
                     {
                         AppLogic.ShowInformationMessage(AppLogic.TranslateText("NoTransactionsCreatedForProductionOrder"));
@@ -110,7 +110,7 @@ namespace MelneTor.Events
                     // empty list yields just the caption.
                     foreach (int docEntry in result)
                     {
-                        string docNum = lmsSvc.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.RETURN_COMPONENTS));
+                        string docNum = lmsSvc.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReturnComponents));
                         msg += docNum + ", ";
                     }
                     // Drops the trailing ", " separator; with no documents this removes the ": "

@@ -175,7 +175,7 @@ namespace MelneTor.Events
                                 AppLogic.Me.SelectedProductionOrder.AbsEntry,
                                 AppLogic.Me.SelectedProductionOrderLine.LineNumber,
                                 VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
-                                VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReturnHandWithSerialForProdOrder));
+                                VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReturnComponents));
                             if (!success)
                             {
                                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));
@@ -334,7 +334,7 @@ namespace MelneTor.Events
                 CloseSourceLine = false,
                 DocEntry = int.MinValue,
                 DocLine = int.MinValue,
-                DocType = VVDocumentType.VVDocumentTypeEnum.ReturnHandWithSerialForProdOrder,
+                DocType = VVDocumentType.VVDocumentTypeEnum.ReturnComponents,
                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                 HeadCode = string.Empty,
                 ItemCode = AppLogic.Me.SelectedProductionOrderLine.ItemNo,
@@ -398,11 +398,11 @@ namespace MelneTor.Events
             UoMGroupDetails returnUoMGroupDetails = GetUoMGroupDetails(AppLogic.Me.SelectedProductionOrderLine.Item.UoMGroup, AppLogic.Me.SelectedProductionOrderLine.UIUoM);
             decimal quantity = 0;
 
-            if(AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.PreFillWith1)
+            if(AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 quantity = 1;
             }
-            else if(AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.FillInWithRemainingQty)
+            else if(AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 quantity = AppLogic.Me.SelectedProductionOrderLine.IssuedQuantity - UoMToInventoryUoM(AppLogic.Me.SelectedProductionOrderLine.ItemNo, AppLogic.Me.SelectedProductionOrderLine.PreparedForReturnQuantity, AppLogic.Me.SelectedProductionOrderLine.UoM); 
             }
@@ -438,7 +438,7 @@ namespace MelneTor.Events
 
             // A null line clears the quantity, except when the change came from decoding an
             // authorization login barcode, so that the entered quantity is kept.
-            if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.AuthorizationLoginBarCode)
+            if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Quantity = 0;
             }

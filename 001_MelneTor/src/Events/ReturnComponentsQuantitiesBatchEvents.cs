@@ -148,7 +148,7 @@ namespace MelneTor.Events
             {
                 Quantity = 1;
             }
-            else if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.DoNotExceedQty)
+            else if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // The remaining quantity is the target minus what has already been selected, in
                 // inventory units, then converted into the current UoM. For example, 10 issued
@@ -471,7 +471,7 @@ namespace MelneTor.Events
 
             // A production barcode carries the item, batch and possibly a quantity, so the item
             // must match the selected line and a batch must be present.
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Production)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrderLine.ItemNo))
                 {
@@ -543,7 +543,7 @@ namespace MelneTor.Events
                 Screen.FillAndValidateBatchNumber(mySelectedBinLocationStock.BatchNumber);
                 Screen.FillSpecialFields(mySelectedBinLocationStock);
             }
-            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.Production)
+            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Quantity = 0;
             }

@@ -66,7 +66,7 @@ namespace MelneTor.Events
                         myBinLocationStocks = svc.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx,
                                                                                                 AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
                                                                                                 AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-                                                                                                VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrders),
+                                                                                                VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder),
                                                                                                 VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReturnComponents)
                                                                                                 );
                     }
@@ -142,17 +142,17 @@ namespace MelneTor.Events
             }
 
             // Verify something is selected first
-            if (AppLogic.Me.SelectedProductionOrderLine == null || AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.DoNotAutomaticallyFill)
+            if (AppLogic.Me.SelectedProductionOrderLine == null || AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
             {
                 return;
             }
 
-            if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.FillWithMinimum)
+            if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 // Min Quantity
                 Quantity = 1;
             }
-            else if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.FillDifference)
+            else if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // Difference between issued and added items
                 decimal diff = (Screen.HasTotalQuantity ? AppLogic.OverrideQuantity : AppLogic.Me.SelectedProductionOrderLine.IssuedQuantity) - this.TotalSelectedQuantity;
@@ -214,7 +214,7 @@ namespace MelneTor.Events
                 // Clear bin field
                 ResetBinLocationField();
                 // resetting quantity
-                if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.DoNotAutomaticallyFill)
+                if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 {
                     Quantity = 0;
                 }
@@ -271,7 +271,7 @@ namespace MelneTor.Events
                 // Clear bin field
                 ResetBinLocationField();
                 // resetting quantity
-                if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.DoNotAutomaticallyFill)
+                if (AppLogic.Configuration.PrefillQtyForReturnComponents == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 {
                     Quantity = 0;
                 }
@@ -354,7 +354,7 @@ namespace MelneTor.Events
                         {
                             BaseDocEntry = AppLogic.Me.SelectedProductionOrder.AbsEntry,
                             BaseDocLine = AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrders,
+                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrder,
                             BatchNum = null,
                             BinCode = bs.BinLocationCode,
                             BinInternalNumber = bs.BinInternalNumber,
@@ -394,7 +394,7 @@ namespace MelneTor.Events
                     // Remove all records
                     using (LMSServices svc = new LMSServices())
                     {
-                        bool removed = svc.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrders), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReturnComponents));
+                        bool removed = svc.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReturnComponents));
                         if (!removed)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));
@@ -437,7 +437,7 @@ namespace MelneTor.Events
             else
             {
                 // Reset Quantity
-                if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.Bin)
+                if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     Quantity = 0;
                 }

@@ -335,7 +335,7 @@ namespace MelneTor.Events
             // A BatchSerial barcode carries item codes and a serial. Any other decoded barcode
             // uses its raw Value, and an undecodable one gives an empty serial.
             if (AppLogic.Me.BarCodeDecoded != null &&
-                AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BatchSerial)
+                AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedProductionOrderLine.ItemNo))
                 {

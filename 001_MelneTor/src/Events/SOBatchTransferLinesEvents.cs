@@ -92,7 +92,7 @@ namespace MelneTor.Events
 					// Later reloads keep the in-memory list so that scans which are not yet saved
 					// survive.
 					if (myFirstActivation)
-						AppLogic.Me.SelectedBatchStockTransfers = services.Services.GetMobileTransactionsConvertedToBatchTransfers(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesOrder.DocEntry, SOBatchTransferBaseLineNum, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.BatchStockTransfer));
+						AppLogic.Me.SelectedBatchStockTransfers = services.Services.GetMobileTransactionsConvertedToBatchTransfers(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesOrder.DocEntry, SOBatchTransferBaseLineNum, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
 
 					// Restores the target bin from the first saved transfer, so a reopened screen
 					// can save again without a new bin scan.
@@ -273,7 +273,7 @@ namespace MelneTor.Events
 				// Previously saved transfers for this order are deleted first, so Done replaces
 				// them instead of adding to them. With no pending transfers, Done only clears
 				// them.
-				string headCode = services.Services.GetHeadCodeForSalesOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesOrder.DocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.BatchStockTransfer), true, false);
+				string headCode = services.Services.GetHeadCodeForSalesOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesOrder.DocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer), true, false);
 				services.Services.DeleteMobileTransactionsForHeadCode(AppLogic.BLRequestCtx, headCode);
 			}
 
@@ -307,7 +307,7 @@ namespace MelneTor.Events
 							CardCode = AppLogic.Me.SelectedSalesOrder.CardCode,
 							DocEntry = int.MinValue,
 							DocLine = int.MinValue,
-							DocType = VVDocumentType.VVDocumentTypeEnum.BatchStockTransfer,
+							DocType = VVDocumentType.VVDocumentTypeEnum.StockTransfer,
 							EmployeeID = AppLogic.Me.Employee.EmployeeID,
 							HeadCode = string.Empty,
 							IsDraft = false,
@@ -431,7 +431,7 @@ namespace MelneTor.Events
 				AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
 				// A batch barcode must carry a batch number. Any other barcode type uses its raw
 				// value as the batch number.
-				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Batch)
+				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 				{
 					if (string.IsNullOrEmpty(AppLogic.Me.BarCodeDecoded.BatchNumber))
 					{

@@ -530,7 +530,7 @@ namespace MelneTor.Events
 
                 // A collective barcode with no item codes cannot supply a filter item and is
                 // rejected.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Collective && AppLogic.Me.BarCodeDecoded.ItemCodes.Any() == false)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode && AppLogic.Me.BarCodeDecoded.ItemCodes.Any() == false)
                 {
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));
                     return !(oldItem == null);

@@ -184,7 +184,7 @@ namespace MelneTor.Events
                 {
                     SalesOrderLineUI uiLine = new SalesOrderLineUI();
                     Item item = GetLineItem(line.ItemCode);
-                    uiLine.UILineStatus = line.LineStatus == VVLineStatus.VVLineStatusEnum.VVLineStatusEnumOpen ? L.Open : L.Closed;
+                    uiLine.UILineStatus = line.LineStatus == VVLineStatus.VVLineStatusEnum.Open ? L.Open : L.Closed;
                     uiLine.UILineNumber = L.LineNumShort + line.VisualOrder;
                     uiLine.UIItemCode = L.ItemShort + ": " + line.ItemCode + " * " + item.ItemName;
 
@@ -341,8 +341,8 @@ namespace MelneTor.Events
                         bool deleteResult = lmsServices.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx,
                             AppLogic.Me.SelectedSalesOrder.DocEntry,
                             salesOrderLine.LineNumber,
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnumInventoryGenEntry),
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeEnumInventoryTransferDraft)
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder),
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer)
 							);
 						if (!deleteResult)
 						{
@@ -439,7 +439,7 @@ namespace MelneTor.Events
             try
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
-				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeEnumEAN128)
+				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -494,7 +494,7 @@ namespace MelneTor.Events
             if (AppLogic.Me.SelectedSalesOrderLine != null)
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
-				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeEnumEAN128)
+				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.Me.SelectedSalesOrderLine.ItemCode))
                     {

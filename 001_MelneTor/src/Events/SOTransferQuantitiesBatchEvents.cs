@@ -123,8 +123,8 @@ namespace MelneTor.Events
 							AppLogic.BLRequestCtx,
 							SelectedSalesOrder.DocEntry,
 							SelectedSalesOrderLine.LineNumber,
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SALES_ORDER),
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.BIN_STOCK_TRANSFER));
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder),
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
 					}
 					if (myTransfers == null)
 					{
@@ -204,7 +204,7 @@ namespace MelneTor.Events
 
 		protected void FillFieldsByGS1128()
 		{
-			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 			{
 				myBatchNumber = AppLogic.Me.BarCodeDecoded.BatchNumber;
 				Screen.SetBatchNumber(myBatchNumber, false);
@@ -229,7 +229,7 @@ namespace MelneTor.Events
 				string fromWarehouseCode = SelectedSalesOrderLine.WarehouseCode;
 				int soDocEntry = SelectedSalesOrderLine.DocEntry;
 				int soLineNum = SelectedSalesOrderLine.LineNumber;
-				int myDocType = VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SALES_ORDER);
+				int myDocType = VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder);
 				using (LMSServices svc = new LMSServices())
 				{
 					Batch batch = svc.Services.GetBatch(AppLogic.BLRequestCtx, myItemCode, myBatchNumber);
@@ -618,8 +618,8 @@ namespace MelneTor.Events
 							AppLogic.BLRequestCtx,
 							SelectedSalesOrderLine.DocEntry,
 							SelectedSalesOrderLine.LineNumber,
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SALES_ORDER),
-							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.BIN_STOCK_TRANSFER));
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder),
+							VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
 					}
 				}
 			}
@@ -650,7 +650,7 @@ namespace MelneTor.Events
 					// code is used as a plain batch number.
 					AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
 					string barCodeValue;
-					if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+					if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 					{
 						if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
 						{
@@ -684,7 +684,7 @@ namespace MelneTor.Events
 					}
 					
 					myBatchNumber = batch.BatchNumber;
-					if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+					if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 					{
 						Screen.SetBatchNumber(myBatchNumber, false);
 						// A GS1-128 code with no quantity keeps the quantity already entered.
@@ -739,7 +739,7 @@ namespace MelneTor.Events
 				return;
 
 			AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
-			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+			if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 			{
 				if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
 				{
@@ -815,7 +815,7 @@ namespace MelneTor.Events
 				Screen.SetUoMText(String.IsNullOrEmpty(SelectedUoMGroupDetailsUoMCode) ? batchStockTransfer.UoM : SelectedUoMGroupDetailsUoMCode);
 				Screen.FillAndValidateLocations(fromLocation, toLocation, batchStockTransfer.BatchNumber);
 			}
-			else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+			else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 			{
 				Quantity = 0;
 			}

@@ -112,7 +112,7 @@ namespace MelneTor.Events
           // list, so local adds and updates survive a reload.
           if (myTransfers == null && SelectedSalesOrder != null && SelectedSalesOrderLine != null)
             myTransfers = client.Services.GetMobileTransactionsConvertedToNormalTransfers(AppLogic.BLRequestCtx,
-              SelectedSalesOrder.DocEntry, SelectedSalesOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.WESOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.STInvNormalTransfer));
+              SelectedSalesOrder.DocEntry, SelectedSalesOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
 
           if (myTransfers == null)
             myTransfers = new List<BinStockTransferNormal>();
@@ -197,7 +197,7 @@ namespace MelneTor.Events
 
     protected void FillFieldsByGS1128()
     {
-      if ((AppLogic.Me.BarCodeDecoded != null) && (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128))
+      if ((AppLogic.Me.BarCodeDecoded != null) && (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode))
         Quantity = AppLogic.Me.BarCodeDecoded.Quantity;
     }
 
@@ -211,7 +211,7 @@ namespace MelneTor.Events
         string warehouseCode = SelectedSalesOrderLine.WarehouseCode;
         int wesDocEntry = SelectedSalesOrderLine != null ? SelectedSalesOrderLine.DocEntry : -1;
         int wesLineNumber = SelectedSalesOrderLine != null ? SelectedSalesOrderLine.LineNumber : -1;
-        int objectType = VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.WESOrder);
+        int objectType = VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder);
 
         using (LMSServices client = new LMSServices())
         {
@@ -507,7 +507,7 @@ namespace MelneTor.Events
           using (LMSServices client = new LMSServices())
           {
             client.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, SelectedSalesOrderLine.DocEntry,
-              SelectedSalesOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.WESOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.STInvNormalTransfer));
+              SelectedSalesOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
           }
         }
       }
@@ -528,7 +528,7 @@ namespace MelneTor.Events
         return;
       
       AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
-      if ((AppLogic.Me.BarCodeDecoded != null) && (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128))
+      if ((AppLogic.Me.BarCodeDecoded != null) && (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode))
       {
         // A GS1-128 label for a different item is rejected.
         if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
@@ -597,7 +597,7 @@ namespace MelneTor.Events
         Screen.SetUoMText(string.IsNullOrEmpty(SelectedUoMGroupDetailsUoMCode) ? normalStockTransfer.UoM : SelectedUoMGroupDetailsUoMCode);
         Screen.FillAndValidateLocations(fromLocation, toLocation);
       }
-      else if ((AppLogic.Me.BarCodeDecoded == null) || (AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.GS1128))
+      else if ((AppLogic.Me.BarCodeDecoded == null) || (AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode))
       {
         Quantity = 0;
       }

@@ -113,8 +113,8 @@ namespace MelneTor.Events
                     using (LMSServices serv = new LMSServices())
                     {
                         myTransfers = serv.Services.GetMobileTransactionsConvertedToSerialTransfers(AppLogic.BLRequestCtx, SelectedSalesOrder.DocEntry,
-                            SelectedSalesOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ModifySALES_ORDER),
-                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Shipping));
+                            SelectedSalesOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder),
+                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
                     }
                 }
 
@@ -187,7 +187,7 @@ namespace MelneTor.Events
 
         protected void FillFieldsByGS1128()
         {
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Screen.SetSerialNumber(AppLogic.Me.BarCodeDecoded.SerialNumber);
             }
@@ -220,7 +220,7 @@ namespace MelneTor.Events
                     }
 
                     Dictionary<int, decimal> allocatedStocks = serialMaster != null ? serv.Services.GetAllocatedSerialStocks(AppLogic.BLRequestCtx, whsCode, myItemCode,
-                        serialMaster.SystemSerialNumber, SelectedSalesOrderLine.DocEntry, SelectedSalesOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ModifySALES_ORDER)) : null;
+                        serialMaster.SystemSerialNumber, SelectedSalesOrderLine.DocEntry, SelectedSalesOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder)) : null;
                     decimal allocatedQty = allocatedStocks != null && allocatedStocks.Count > 0 ? allocatedStocks.Values.Sum() : 0;
                     bool isPrepared = serv.Services.IsPreparedSerialStock(AppLogic.BLRequestCtx, myItemCode, serialNumber);
 
@@ -364,8 +364,8 @@ namespace MelneTor.Events
                     {
                         if (SelectedSalesOrderLine != null) serv.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx,
                             SelectedSalesOrderLine.DocEntry, SelectedSalesOrderLine.LineNumber, 
-                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ModifySALES_ORDER),
-                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Shipping));
+                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder),
+                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
                     }
                 }
             }
@@ -522,7 +522,7 @@ namespace MelneTor.Events
             
             // For a GS1-128 barcode, the serial is taken from the decoded data and the item code
             // must match the line. Any other barcode uses its raw value.
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
                 {

@@ -205,7 +205,7 @@ namespace MelneTor.Events
                                     AppLogic.BLRequestCtx,
                                     AppLogic.Me.SelectedSalesDocument.DocEntry,
                                     SelectedLine.LineNumber,
-                                    VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARReserveInvoice),
+                                    VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice),
                                     VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery));
 
                             if (!success)
@@ -278,7 +278,7 @@ namespace MelneTor.Events
                                 AppLogic.BLRequestCtx,
                                 AppLogic.Me.SelectedSalesDocument.DocEntry,
                                 SelectedLine.LineNumber,
-                                VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARReserveInvoice),
+                                VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice),
                                 VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice));
 
                         if (!success)
@@ -363,7 +363,7 @@ namespace MelneTor.Events
                 BaseDocCardCode = AppLogic.Me.SelectedSalesDocument.CardCode,
                 BaseDocEntry = AppLogic.Me.SelectedSalesDocument.DocEntry,
                 BaseDocLine = SelectedLine.LineNumber,
-                BaseDocType = VVDocumentType.VVDocumentTypeEnum.ARReserveInvoice,
+                BaseDocType = VVDocumentType.VVDocumentTypeEnum.ARInvoice,
                 BatchNum = null,
                 BinCode = null,
                 BinInternalNumber = int.MinValue,
@@ -545,7 +545,7 @@ namespace MelneTor.Events
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
 
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.LOTCode)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -596,7 +596,7 @@ namespace MelneTor.Events
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.LOTCode)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(SelectedLine.ItemCode))
                     {

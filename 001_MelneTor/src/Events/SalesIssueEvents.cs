@@ -345,7 +345,7 @@ namespace MelneTor.Events {
 			}
 			try {
 				AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
-				if (((AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.ItemCode)
+				if (((AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 							&& (AppLogic.Me.BarCodeDecoded.ItemCodes.Any() == false))) {
 					AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));
 					return (prevItem != null);

@@ -215,7 +215,7 @@ namespace MelneTor.Events
 					// line are deleted instead of preparing a zero quantity.
 					if ((SelectedLine.Delivered * SelectedLine.ItemsPerUnit) + unmodifiedQ == 0)
 					{
-						bool deletedSuccesfully = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, SelectedLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.DeliveryNote));
+						bool deletedSuccesfully = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, SelectedLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery));
 						if (!deletedSuccesfully)
 						{
 							AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedDeliveryLinesForSalesOrderLine"));
@@ -278,7 +278,7 @@ namespace MelneTor.Events
 					using (var services = new LMSServices()) {
 						// A zero quantity on update means removing everything prepared for the
 						// line.
-						bool deletedSuccesfully = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, SelectedLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.DeliveryNote));
+						bool deletedSuccesfully = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, SelectedLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery));
 						if (!deletedSuccesfully)
 						{
 							AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedDeliveryLinesForSalesOrderLine"));
@@ -365,7 +365,7 @@ namespace MelneTor.Events
 				CloseSourceLine = false,
 				DocEntry = int.MinValue,
 				DocLine = int.MinValue,
-				DocType = VVDocumentType.VVDocumentTypeEnum.DeliveryNote,
+				DocType = VVDocumentType.VVDocumentTypeEnum.Delivery,
 				EmployeeID = AppLogic.Me.Employee.EmployeeID,
 				HeadCode = string.Empty,
 				ItemCode = SelectedLine.ItemCode,
@@ -580,7 +580,7 @@ namespace MelneTor.Events
 			try
 			{
 				AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
-				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.ItemsGroupBarCode)
+				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 				{
 					if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
 					{
@@ -638,7 +638,7 @@ namespace MelneTor.Events
 			{
 				AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 				UoM prepBarCodeLocUoM;
-				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.ItemsGroupBarCode)
+				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
 				{
 					if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(SelectedLine.ItemCode))
 					{

@@ -39,7 +39,7 @@ namespace MelneTor.Events
         {
             get
             {
-                return AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? VVDocumentType.VVDocumentTypeEnum.SalesOrder : VVDocumentType.VVDocumentTypeEnum.ARReserveInvoice;
+                return AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? VVDocumentType.VVDocumentTypeEnum.SalesOrder : VVDocumentType.VVDocumentTypeEnum.ARInvoice;
             }
         }
 
@@ -681,7 +681,7 @@ namespace MelneTor.Events
                     AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
                     // A scanned item barcode must belong to this line's item and carry a batch.
                     // Its batch, and any quantity in it, are then used.
-                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Item)
+                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(SelectedSalesDocumentLineItem.ItemCode))
                         {
@@ -717,7 +717,7 @@ namespace MelneTor.Events
                     // scanned text.
                     myBatchNumber = batch.BatchNumber;
 
-                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Item)
+                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         Screen.SetBatch(myBatchNumber);
                         // A zero barcode quantity leaves the entered quantity unchanged.
@@ -752,7 +752,7 @@ namespace MelneTor.Events
             try
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Item && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                 {
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));
                     return;

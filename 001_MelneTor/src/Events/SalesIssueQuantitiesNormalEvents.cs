@@ -26,8 +26,8 @@ namespace MelneTor.Events
 			}
 		}
 
-		private VVDocumentType.VVDocumentTypeEnum BaseDocType { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? VVDocumentType.VVDocumentTypeEnum.ARReserveInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder; } }
-		private VVDocumentType.VVDocumentTypeEnum DocType { get { return VVDocumentType.VVDocumentTypeEnum.OutgoingDelivery; } }
+		private VVDocumentType.VVDocumentTypeEnum BaseDocType { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? VVDocumentType.VVDocumentTypeEnum.ARInvoice : VVDocumentType.VVDocumentTypeEnum.SalesOrder; } }
+		private VVDocumentType.VVDocumentTypeEnum DocType { get { return VVDocumentType.VVDocumentTypeEnum.Delivery; } }
 		
 		private int SelectedSalesDocumentLineDocEntry { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? AppLogic.Me.SelectedARReserveInvoiceLine.DocEntry : AppLogic.Me.SelectedSalesOrderLine.DocEntry; } }
 		private int SelectedSalesDocumentLineLineNumber { get { return !AppLogic.Me.SelectedSalesDocument.IsSalesOrder ? AppLogic.Me.SelectedARReserveInvoiceLine.LineNumber : AppLogic.Me.SelectedSalesOrderLine.LineNumber; } }
@@ -496,7 +496,7 @@ namespace MelneTor.Events
 			try
 			{
 				AppLogic.Me.BarCodeDecoded = this.DecodeBarCode(code);
-				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Item && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
+				if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
 				{
 					AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));
 				}

@@ -44,9 +44,9 @@ namespace MelneTor.Events
             get
             {
                 if (AppLogic.Me.SelectedSalesDocument.IsSalesOrder)
-                    return VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeSalesOrder;
+                    return VVDocumentType.VVDocumentTypeEnum.SalesOrder;
                 else
-                    return VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeARReserveInvoice;
+                    return VVDocumentType.VVDocumentTypeEnum.ARInvoice;
             }
         }
 
@@ -54,7 +54,7 @@ namespace MelneTor.Events
         {
             get
             {
-                return VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeDelivery;
+                return VVDocumentType.VVDocumentTypeEnum.Delivery;
             }
         }
 
@@ -415,7 +415,7 @@ namespace MelneTor.Events
             string serialToFind;
             // A fully decoded barcode must name the line's item and carry a serial; otherwise the
             // raw decoded value is used.
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Full) // decoded barcode
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode) // decoded barcode
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(SelectedSalesDocumentLineItem.ItemCode))
                 {
@@ -501,7 +501,7 @@ namespace MelneTor.Events
         {
             // The stock check is only done for items managed by batch number; other items pass the
             // flag as false.
-            bool actuallyCheckIfQtyIsAvailable = SelectedSalesDocumentLineItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.ManageItemMethodByBatchNo;
+            bool actuallyCheckIfQtyIsAvailable = SelectedSalesDocumentLineItem.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction;
 
             return QuantitiesAvailable(neededQty, serialNumber, actuallyCheckIfQtyIsAvailable,
                 SelectedSalesDocumentLineItem.ItemCode, SelectedSalesDocumentLineWarehouseCode,

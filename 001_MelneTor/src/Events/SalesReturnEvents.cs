@@ -530,7 +530,7 @@ namespace MelneTor.Events
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
                 // An EAN13 barcode that resolves to no item code is rejected before GetItem is
                 // tried.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.EAN13 && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode && !AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                 {
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotContainItemCode"));
                     return saveDocFilter != null;

@@ -335,7 +335,7 @@ namespace MelneTor.Events
                     {
                         bool success = service.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedDelivery.DocEntry, AppLogic.SelectedDeliveryLine.LineNumber,
                             VVDocumentType.ToInt(this.SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),
-                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Undefined));
+                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.None));
                         if (!success)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedSalesReturnsForDeliveryLines"));
@@ -567,7 +567,7 @@ namespace MelneTor.Events
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
                 // The barcode already names item codes. The quantity is taken from it, and it is
                 // posted straight away when exactly one line matches those codes.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.ItemCode)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -614,7 +614,7 @@ namespace MelneTor.Events
             if (AppLogic.SelectedDeliveryLine != null)
             {
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.ItemCode)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedDeliveryLine.ItemCode))
                     {

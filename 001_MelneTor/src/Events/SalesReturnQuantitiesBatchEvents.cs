@@ -122,7 +122,7 @@ namespace MelneTor.Events
                                      AppLogic.BLRequestCtx,
                                      AppLogic.Me.SelectedDelivery.DocEntry,
                                      AppLogic.SelectedDeliveryLine.LineNumber,
-                                     VVDocumentType.ToInt(SalesReturnType == Events.SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.RETURN_REQUEST : VVDocumentType.VVDocumentTypeEnum.DELIVERY)
+                                     VVDocumentType.ToInt(SalesReturnType == Events.SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery)
                                  , AppLogic.SelectedDeliveryLine.ItemCode, AppLogic.SelectedDeliveryLine.WarehouseCode, AppLogic.Me.Employee.BranchId);
 
                 // No allocation on the line itself: fall back to the line's base document.
@@ -131,12 +131,12 @@ namespace MelneTor.Events
                     // A return request line not based on a delivery has no delivery allocations,
                     // so the stock delivered to the customer is used instead.
                     if (SalesReturnType == Events.SalesReturnType.ByRequest &&
-                        VVDocumentType.ToEnum(AppLogic.SelectedDeliveryLine.BaseType) != VVDocumentType.VVDocumentTypeEnum.DELIVERY)
+                        VVDocumentType.ToEnum(AppLogic.SelectedDeliveryLine.BaseType) != VVDocumentType.VVDocumentTypeEnum.Delivery)
                     {
                         result = services.Services.GetDeliveredStockForCustomer(
                                      AppLogic.BLRequestCtx,
                                      AppLogic.Me.SelectedDelivery.CardCode,
-                                     VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.RETURN_REQUEST),
+                                     VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest),
                                      AppLogic.SelectedDeliveryLine.ItemCode, AppLogic.SelectedDeliveryLine.WarehouseCode, AppLogic.Me.Employee.BranchId);
                     }
                     else
@@ -190,8 +190,8 @@ namespace MelneTor.Events
                                                       AppLogic.BLRequestCtx,
                                                       AppLogic.SelectedDeliveryLine.DocEntry,
                                                       AppLogic.SelectedDeliveryLine.LineNumber,
-                                                      VVDocumentType.ToInt(SalesReturnType == Events.SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.RETURN_REQUEST : VVDocumentType.VVDocumentTypeEnum.DELIVERY),
-                                                      VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.RETURN));
+                                                      VVDocumentType.ToInt(SalesReturnType == Events.SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),
+                                                      VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesReturn));
                     }
 
                     if (myBinLocationStocks == null)
@@ -689,8 +689,8 @@ namespace MelneTor.Events
                             BaseDocLine = AppLogic.SelectedDeliveryLine.LineNumber,
                             BaseDocType =
                                 SalesReturnType == Events.SalesReturnType.ByRequest
-                                    ? VVDocumentType.VVDocumentTypeEnum.RETURN_REQUEST
-                                    : VVDocumentType.VVDocumentTypeEnum.DELIVERY,
+                                    ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest
+                                    : VVDocumentType.VVDocumentTypeEnum.Delivery,
                             BatchNum = stock.BatchNumber,
                             BinCode = stock.BinLocationCode,
                             BinInternalNumber = stock.BinInternalNumber,
@@ -698,7 +698,7 @@ namespace MelneTor.Events
                             CloseSourceLine = false,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = VVDocumentType.VVDocumentTypeEnum.RETURN,
+                            DocType = VVDocumentType.VVDocumentTypeEnum.SalesReturn,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = string.Empty,
                             ItemCode = stock.ItemCode,
@@ -742,8 +742,8 @@ namespace MelneTor.Events
                                  AppLogic.BLRequestCtx,
                                  AppLogic.Me.SelectedDelivery.DocEntry, 
                                  AppLogic.SelectedDeliveryLine.LineNumber,
-                                 VVDocumentType.ToInt(SalesReturnType == Events.SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.RETURN_REQUEST : VVDocumentType.VVDocumentTypeEnum.DELIVERY),
-                                 VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.RETURN));
+                                 VVDocumentType.ToInt(SalesReturnType == Events.SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),
+                                 VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesReturn));
 
                         if (!success)
                         {
@@ -789,7 +789,7 @@ namespace MelneTor.Events
 
             // A GS1-128 scan carries item code, batch and possibly a quantity, so all are checked
             // and used.
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedDeliveryLine.ItemCode))
                 {

@@ -88,7 +88,7 @@ namespace MelneTor.Events
             {
                 allocations = lms.Services.GetAllocationsForDocLine(AppLogic.BLRequestCtx, AppLogic.Me.SelectedDelivery.DocEntry,
                     AppLogic.SelectedDeliveryLine.LineNumber,
-                    VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.CanceledGoodsReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),
+                    VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),
                     AppLogic.SelectedDeliveryLine.ItemCode,
                     AppLogic.SelectedDeliveryLine.WarehouseCode,
                     AppLogic.Me.Employee.BranchId);
@@ -131,8 +131,8 @@ namespace MelneTor.Events
                     if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
                         myBinLocationStocks = lms.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx,
                             AppLogic.SelectedDeliveryLine.DocEntry, AppLogic.SelectedDeliveryLine.LineNumber,
-                            VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.CanceledGoodsReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),
-                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesReturns));
+                            VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),
+                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesReturn));
 
                     //load datasource
                     if (myBinLocationStocks == null)
@@ -464,7 +464,7 @@ namespace MelneTor.Events
                             BaseDocCardCode = AppLogic.Me.SelectedDelivery.CardCode,
                             BaseDocEntry = AppLogic.Me.SelectedDelivery.DocEntry,
                             BaseDocLine = AppLogic.SelectedDeliveryLine.LineNumber,
-                            BaseDocType = SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.CanceledGoodsReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery,
+                            BaseDocType = SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery,
                             BatchNum = null,
                             BinCode = transaction.BinLocationCode,
                             BinInternalNumber = transaction.BinInternalNumber,
@@ -472,7 +472,7 @@ namespace MelneTor.Events
                             CloseSourceLine = false,
                             DocEntry = int.MinValue,
                             DocLine = int.MinValue,
-                            DocType = VVDocumentType.VVDocumentTypeEnum.SalesReturns,
+                            DocType = VVDocumentType.VVDocumentTypeEnum.SalesReturn,
                             EmployeeID = AppLogic.Me.Employee.EmployeeID,
                             HeadCode = string.Empty,
                             ItemCode = transaction.ItemCode,
@@ -509,8 +509,8 @@ namespace MelneTor.Events
                     {
                         var result = lms.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedDelivery.DocEntry,
                             AppLogic.SelectedDeliveryLine.LineNumber,
-                            VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.CanceledGoodsReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),
-                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesReturns));
+                            VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),
+                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesReturn));
 
                         if (!result)
                         {

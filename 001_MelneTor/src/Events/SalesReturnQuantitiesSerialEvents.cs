@@ -75,7 +75,7 @@ namespace MelneTor.Events
                     AppLogic.Me.SelectedDelivery.DocEntry, AppLogic.SelectedDeliveryLine.LineNumber,
                     VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest
                         ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest
-                        : VVDocumentType.VVDocumentTypeEnum.DeliveryNote), AppLogic.SelectedDeliveryLine.ItemCode,
+                        : VVDocumentType.VVDocumentTypeEnum.Delivery), AppLogic.SelectedDeliveryLine.ItemCode,
                     AppLogic.SelectedDeliveryLine.WarehouseCode, AppLogic.Me.Employee.BranchId);
 
                 // If the document line itself has no allocations, the lookup falls back to the
@@ -85,7 +85,7 @@ namespace MelneTor.Events
                 {
                     if (SalesReturnType == SalesReturnType.ByRequest &&
                         VVDocumentType.ToEnum(AppLogic.SelectedDeliveryLine.BaseType) !=
-                        VVDocumentType.VVDocumentTypeEnum.DeliveryNote)
+                        VVDocumentType.VVDocumentTypeEnum.Delivery)
                     {
                         docLinesAllocation = services.Services.GetDeliveredStockForCustomer(AppLogic.BLRequestCtx,
                             AppLogic.Me.SelectedDelivery.CardCode,
@@ -138,7 +138,7 @@ namespace MelneTor.Events
                             AppLogic.SelectedDeliveryLine.LineNumber,
                             VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest
                                 ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest
-                                : VVDocumentType.VVDocumentTypeEnum.DeliveryNote),
+                                : VVDocumentType.VVDocumentTypeEnum.Delivery),
                             VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesReturn));
                     }
 
@@ -318,7 +318,7 @@ namespace MelneTor.Events
                                 BaseDocLine = AppLogic.SelectedDeliveryLine.LineNumber,
                                 BaseDocType = SalesReturnType == SalesReturnType.ByRequest
                                     ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest
-                                    : VVDocumentType.VVDocumentTypeEnum.DeliveryNote,
+                                    : VVDocumentType.VVDocumentTypeEnum.Delivery,
                                 BatchNum = null,
                                 BinCode = binLocationWithSerial[0].BinLocationCode,
                                 BinInternalNumber = binLocationWithSerial[0].BinInternalNumber,
@@ -383,7 +383,7 @@ namespace MelneTor.Events
                             AppLogic.Me.SelectedDelivery.DocEntry, AppLogic.SelectedDeliveryLine.LineNumber,
                             VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest
                                 ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest
-                                : VVDocumentType.VVDocumentTypeEnum.DeliveryNote),
+                                : VVDocumentType.VVDocumentTypeEnum.Delivery),
                             VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesReturn));
                         if (!success)
                         {
@@ -438,7 +438,7 @@ namespace MelneTor.Events
 
             string serialToFind;
             if (AppLogic.Me.BarCodeDecoded != null &&
-                AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.ItemCode128Type)
+                AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(AppLogic.SelectedDeliveryLine.ItemCode))
                 {

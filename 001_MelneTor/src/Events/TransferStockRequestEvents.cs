@@ -57,7 +57,7 @@ namespace MelneTor.Events
         /// </summary>
         public bool IsForStrategies
         {
-            get { return TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransferRequest; }
+            get { return TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer; }
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace MelneTor.Events
                     {
                         // Drafts are requested with the strategy document type as source and stock
                         // transfer as target, filtered by TransferType.
-                        pagingResult = StockTransfer.GetFromDrafts(lmsServices.Services.GetOpenDocumentDrafts(AppLogic.BLRequestCtx, myDocNumber, whFrom, whTo, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ModiaStrategy), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer), TransferType, AppLogic.Me.Employee.BranchId, this.Screen.CurrentPageNum));
+                        pagingResult = StockTransfer.GetFromDrafts(lmsServices.Services.GetOpenDocumentDrafts(AppLogic.BLRequestCtx, myDocNumber, whFrom, whTo, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer), TransferType, AppLogic.Me.Employee.BranchId, this.Screen.CurrentPageNum));
                     }                        
                     else
                     {
@@ -327,7 +327,7 @@ namespace MelneTor.Events
             // request must be focused first.
             if (this.SelectedStockTransferRequest != null)
             {
-                if (this.TransferType== VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransferRequest)
+                if (this.TransferType== VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer)
                 {
                     AppLogic.NewTransferStockRequestLineScreen();
                 }

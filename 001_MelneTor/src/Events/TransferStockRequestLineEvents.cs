@@ -68,7 +68,7 @@ namespace MelneTor.Events
         /// </summary>
         public bool IsForStrategies
         {
-            get { return TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.Straight; }
+            get { return TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer; }
         }
 
         /// <summary>
@@ -700,7 +700,7 @@ namespace MelneTor.Events
                 // Composite barcodes carry a quantity. It is posted automatically only when
                 // exactly one list line matches the barcode's item codes, so the target line is
                 // never ambiguous.
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Composite)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Any())
                     {
@@ -942,7 +942,7 @@ namespace MelneTor.Events
 
                 // Are we trying to scan a barcode for quantity?
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
-                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.Composite)
+                if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
                     if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(SelectedStockTransferRequestLine.ItemCode))
                     {
@@ -1012,7 +1012,7 @@ namespace MelneTor.Events
 
         private void AutoFillQuantity()
         {
-            if (SelectedStockTransferRequestLine == null || AppLogic.Configuration.PrefillQtyForTransferRequest == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.DoNotFill)
+            if (SelectedStockTransferRequestLine == null || AppLogic.Configuration.PrefillQtyForTransferRequest == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 return;
 
             UoMGroupDetails uomIU = GetUoMGroupDetails(SelectedStockTransferRequestLine.Item.UoMGroup, SelectedStockTransferRequestLine.UoM);
@@ -1020,12 +1020,12 @@ namespace MelneTor.Events
 
             decimal val = 0;
             if (AppLogic.Configuration.PrefillQtyForTransferRequest ==
-                VVQuantityPreFillType.VVQuantityPreFillTypeEnum.FillWithFixedValue)
+                VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 val = 1;
             }
             else if (AppLogic.Configuration.PrefillQtyForTransferRequest ==
-                VVQuantityPreFillType.VVQuantityPreFillTypeEnum.FillWithRemainingQuantity)
+                VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // Remaining quantity in the line's UoM: PendingQuantity is in inventory units, so
                 // it is divided by ItemsPerUnit first. Example: OpenQuantity 10, PendingQuantity

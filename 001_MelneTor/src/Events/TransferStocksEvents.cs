@@ -140,11 +140,11 @@ namespace MelneTor.Events
             // Tells the quantity screen whether a batch or serial filter narrowed the query.
             AppLogic.IsDistNumberFilterFilled = !String.IsNullOrEmpty(myBatchNumber) || !String.IsNullOrEmpty(mySerialNumber);
             if (AppLogic.Me.SelectedBinLocationStockForTransfer.ItemType == ItemType.Batch)
-                AppLogic.NewTransferStocksQuantitiesBatchScreen(false, Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum.VVInventoryTransferTypeWarehouseToWarehouse);
+                AppLogic.NewTransferStocksQuantitiesBatchScreen(false, Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard);
             else if (AppLogic.Me.SelectedBinLocationStockForTransfer.ItemType == ItemType.Serial)
-                AppLogic.NewTransferStocksQuantitiesSerialScreen(false, Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum.VVInventoryTransferTypeWarehouseToWarehouse);
+                AppLogic.NewTransferStocksQuantitiesSerialScreen(false, Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard);
             else
-                AppLogic.NewTransferStocksQuantitiesNormalScreen(false, Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum.VVInventoryTransferTypeWarehouseToWarehouse);
+                AppLogic.NewTransferStocksQuantitiesNormalScreen(false, Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard);
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace MelneTor.Events
                             services.Services.GetDocNumber(AppLogic.BLRequestCtx, stockTransferDocEntry,
                                                            Enums.VVDocumentType.ToInt(
                                                                Enums.VVDocumentType.VVDocumentTypeEnum
-                                                                    .VVDocumentTypeStockTransfer));
+                                                                    .StockTransfer));
                         message += docNumber + ", ";
                     }
                     // Removes the trailing ", " after the last number, so "Posted: 12, 13, "

@@ -214,7 +214,7 @@ namespace MelneTor.Events
                 CardCode = transfer.CardCode,
                 DocEntry = int.MinValue,
                 DocLine = int.MinValue,
-                DocType = VVDocumentType.VVDocumentTypeEnum.StockTransferInput,
+                DocType = VVDocumentType.VVDocumentTypeEnum.StockTransfer,
                 EmployeeID = AppLogic.Me.Employee.EmployeeID,
                 HeadCode = System.String.Empty,
                 IsDraft = (AppLogic.SelectedRecommendationDraft != null),
@@ -301,7 +301,7 @@ namespace MelneTor.Events
                                     String message = AppLogic.TranslateText("SuccessfullyPostedStockTransfers") + ": ";
                                     foreach (int docEntry in lstStockTransferDocEntries)
                                     {
-                                        String docNum = lmsService.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransferInput));
+                                        String docNum = lmsService.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
                                         message += docNum + ", ";
                                     }
                                     // Strips the trailing ", ". Example: "...: 12, 15, " becomes

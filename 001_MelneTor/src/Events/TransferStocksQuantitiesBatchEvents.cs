@@ -197,8 +197,8 @@ namespace MelneTor.Events
                     List<BinStockTransferBatch> allocatedBatchQuantities =
                         services.Services.GetMobileTransactionsConvertedToBatchTransfers(AppLogic.BLRequestCtx,
                         SelectedStockTransferRequestLine.DocEntry, SelectedStockTransferRequestLine.LineNumber,
-                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.BinStockTransferRequest),
-                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.BinStockTransfer));
+                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest),
+                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
 
                     if (allocatedBatchQuantities != null)
                     {
@@ -252,8 +252,8 @@ namespace MelneTor.Events
                     // in-memory list is the source of truth until posting.
                     if (myTransfers == null && SelectedStockTransferRequest != null && SelectedStockTransferRequestLine != null)
                         myTransfers = services.Services.GetMobileTransactionsConvertedToBatchTransfers(AppLogic.BLRequestCtx, SelectedStockTransferRequest.DocEntry, SelectedStockTransferRequestLine.LineNumber,
-                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.BinStockTransferRequest),
-                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.BinStockTransfer));
+                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest),
+                            VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
 
                     if (myTransfers == null)
                         myTransfers = new List<BinStockTransferBatch>();
@@ -268,7 +268,7 @@ namespace MelneTor.Events
                         // transfers, the line takes the override or inventory UoM. Its multiplier
                         // is the reciprocal of ItemsPerUnit; for example, 12 items per unit gives
                         // 1/12.
-                        if (TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.BinToWarehouse &&
+                        if (TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer &&
                             SelectedStockTransferRequestLine.Item.UoMGroup < 0)
                         {
                             b.UoM = AppLogic.OverrideUoMCode;
@@ -359,7 +359,7 @@ namespace MelneTor.Events
         protected void FillFieldsByGS1128()
         {
             if (AppLogic.Me.BarCodeDecoded != null &&
-                AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+                AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 myBatchNumber = AppLogic.Me.BarCodeDecoded.BatchNumber;
                 Screen.SetBatchNumber(myBatchNumber, false);
@@ -385,7 +385,7 @@ namespace MelneTor.Events
                 // that nothing is excluded as belonging to the current document.
                 int objEntry = SelectedStockTransferRequestLine != null ? SelectedStockTransferRequestLine.DocEntry : -1;
                 int objLineNum = SelectedStockTransferRequestLine != null ? SelectedStockTransferRequestLine.LineNumber : -1;
-                int objType = VVDocumentType.ToInt(AppLogic.Me.SelectedBinLocationStockForTransfer != null ? VVDocumentType.VVDocumentTypeEnum.BinStockTransfer : VVDocumentType.VVDocumentTypeEnum.BinStockTransferRequest);
+                int objType = VVDocumentType.ToInt(AppLogic.Me.SelectedBinLocationStockForTransfer != null ? VVDocumentType.VVDocumentTypeEnum.StockTransfer : VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest);
 
                 using (LMSServices services = new LMSServices())
                 {
@@ -672,7 +672,7 @@ namespace MelneTor.Events
             }
             else
             {
-                decimal requestedQuantity = (TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.BinToWarehouse ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity);
+                decimal requestedQuantity = (TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity);
                 decimal selectedQuantity = TotalSelectedQuantity;
 
                 // Both sides are formatted and parsed back, so the comparison uses displayed
@@ -710,7 +710,7 @@ namespace MelneTor.Events
             {
                 Quantity = 1;
             }
-            else if (AppLogic.Configuration.PrefillQtyForTransferRequest == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.MissingQuantity)
+            else if (AppLogic.Configuration.PrefillQtyForTransferRequest == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 decimal requestedQuantity = (Screen.HasTotalQuantity ? AppLogic.OverrideQuantity : (SelectedStockTransferRequestLine.OpenQuantity - SelectedStockTransferRequestLine.PendingQuantity));
                 decimal preparationTotalQuantity = TotalSelectedQuantity;
@@ -826,7 +826,7 @@ namespace MelneTor.Events
                     AppLogic.Me.BarCodeDecoded = DecodeBarCode(batchText);
 
                     string searchBatchValue;
-                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+                    if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                     {
                         // A GS1-128 code with item codes must include the current item. A code
                         // without any item codes is accepted.
@@ -861,7 +861,7 @@ namespace MelneTor.Events
                     else
                     {
                         myBatchNumber = batch.BatchNumber;
-                        if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+                        if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                         {
                             Screen.SetBatchNumber(myBatchNumber, false);
                             // A GS1-128 quantity of 0 keeps the quantity already entered.
@@ -917,7 +917,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 // Unlike batch validation, here a GS1-128 code without item codes is rejected.
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
@@ -986,7 +986,7 @@ namespace MelneTor.Events
                 Screen.SetUoMText(string.IsNullOrEmpty(SelectedUoMGroupDetailsUoMCode) ? batchStockTransfer.UoM : SelectedUoMGroupDetailsUoMCode);
                 Screen.FillAndValidateLocations(fromBin, toBin, batchStockTransfer.BatchNumber);
             }
-            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Quantity = 0.0M;
             }

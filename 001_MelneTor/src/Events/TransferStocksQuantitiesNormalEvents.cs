@@ -163,8 +163,8 @@ namespace MelneTor.Events
                     // still null. Later reloads keep the local edits rather than overwrite them.
                     if (myTransfers == null && SelectedStockTransferRequest != null && SelectedStockTransferRequestLine != null)
                         myTransfers = s.Services.GetMobileTransactionsConvertedToNormalTransfers(AppLogic.BLRequestCtx, SelectedStockTransferRequest.DocEntry,
-                            SelectedStockTransferRequestLine.LineNumber, Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeStockTransferRequest), 
-                            Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeInventoryTransferNormal));
+                            SelectedStockTransferRequestLine.LineNumber, Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest), 
+                            Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.StockTransfer));
 
                     if (myTransfers == null)
                         myTransfers = new List<BinStockTransferNormal>();
@@ -177,7 +177,7 @@ namespace MelneTor.Events
                     {
                         // The request line is dereferenced here, so this loop assumes a transfer
                         // request line exists whenever myTransfers holds rows.
-                        if (TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.VVInventoryTransferTypeIn && SelectedStockTransferRequestLine.Item.UoMGroup < 0)
+                        if (TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer && SelectedStockTransferRequestLine.Item.UoMGroup < 0)
                         {
                             transfer.UoM = AppLogic.OverrideUoMCode;
                             if (String.IsNullOrEmpty(transfer.UoM))
@@ -265,7 +265,7 @@ namespace MelneTor.Events
 
         protected void FillFieldsByGS1128()
         {
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeGS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Quantity = AppLogic.Me.BarCodeDecoded.Quantity;
             }
@@ -283,8 +283,8 @@ namespace MelneTor.Events
                 // normal transfer in that case.
                 int stockTransferRequestDocEntry = SelectedStockTransferRequestLine != null ? SelectedStockTransferRequestLine.DocEntry : -1;
                 int stockTransferRequestLineNum = SelectedStockTransferRequestLine != null ? SelectedStockTransferRequestLine.LineNumber : -1;
-                int docType = Enums.VVDocumentType.ToInt(AppLogic.Me.SelectedBinLocationStockForTransfer != null ? Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeInventoryTransferNormal : 
-                    Enums.VVDocumentType.VVDocumentTypeEnum.VVDocumentTypeStockTransferRequest);
+                int docType = Enums.VVDocumentType.ToInt(AppLogic.Me.SelectedBinLocationStockForTransfer != null ? Enums.VVDocumentType.VVDocumentTypeEnum.StockTransfer : 
+                    Enums.VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest);
 
                 using (var serv = new LMSServices())
                 {
@@ -501,7 +501,7 @@ namespace MelneTor.Events
 
             OnReload();
 
-            if (IsFromTransferRequest && AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeNone)
+            if (IsFromTransferRequest && AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 Quantity = 0;
 
             ClearFieldsAndSetFocus();
@@ -547,7 +547,7 @@ namespace MelneTor.Events
 
             OnReload();
 
-            if (IsFromTransferRequest && AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeNone)
+            if (IsFromTransferRequest && AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 Quantity = 0;
 
             ClearFieldsAndSetFocus();
@@ -575,7 +575,7 @@ namespace MelneTor.Events
             {
                 // Inbound transfers compare against the open quantity, and other transfer types
                 // compare against the full line quantity.
-                decimal quantity = TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.VVInventoryTransferTypeIn ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
+                decimal quantity = TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
 
                 decimal totalSelectedQuantity = this.TotalSelectedQuantity;
                 // The request quantity is scaled by ItemsPerUnit to inventory units before
@@ -598,16 +598,16 @@ namespace MelneTor.Events
             if (!IsFromTransferRequest)
                 return;
 
-            if (SelectedStockTransferRequestLine == null || AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeNone)
+            if (SelectedStockTransferRequestLine == null || AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.None)
                 return;
 
-            if (AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeSingles)
+            if (AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
             {
                 Quantity = 1;
                 return;
             }
 
-            if (AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.VVQuantityPreFillTypeFull)
+            if (AppLogic.Configuration.PrefillQtyForTransferRequest == Enums.VVQuantityPreFillType.VVQuantityPreFillTypeEnum.RemainingQuantity)
             {
                 // The remaining quantity is the target minus what has already been selected, and
                 // both are in inventory units. Dividing by ItemsPerUnit turns the result into
@@ -708,7 +708,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);
 
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeGS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
                 {
@@ -781,7 +781,7 @@ namespace MelneTor.Events
                 Screen.SetUoMText(String.IsNullOrEmpty(SelectedUoMGroupDetailsUoMCode) ? normalStockTransfer.UoM : SelectedUoMGroupDetailsUoMCode);
                 Screen.FillAndValidateLocations(fromLocation, toLocation);
             }
-            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.VVBarCodeTypeGS1128)
+            else if (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Quantity = 0;
             }

@@ -94,7 +94,7 @@ namespace MelneTor.Events
             var selectedStock = AppLogic.Me.SelectedBinLocationStockForTransfer;
             if (selectedStock != null)
             {
-                if (selectedStock.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.TopSerial)
+                if (selectedStock.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction)
                     Screen.HideSerialField();
 
                 var binActivatedFrom = GetWarehouse(selectedStock.WarehouseCode);
@@ -114,7 +114,7 @@ namespace MelneTor.Events
             }
             else if (SelectedStockTransferRequestLine != null)
             {
-                if (SelectedStockTransferRequestLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.TopSerial)
+                if (SelectedStockTransferRequestLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction)
                     Screen.HideSerialField();
 
                 Screen.SetDisplayData(SelectedStockTransferRequestLine.ItemCode, SelectedStockTransferRequestLine.ItemName);
@@ -187,7 +187,7 @@ namespace MelneTor.Events
                                                                                                         SelectedStockTransferRequest.DocEntry,
                                                                                                         SelectedStockTransferRequestLine.LineNumber,
                                                                                                         VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest),
-                                                                                                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Stock));
+                                                                                                        VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
                     }
                 }
 
@@ -276,7 +276,7 @@ namespace MelneTor.Events
 
         protected void FillFieldsByGS1128()
         {
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 Screen.SetSerialNumber(AppLogic.Me.BarCodeDecoded.SerialNumber);
             }
@@ -319,7 +319,7 @@ namespace MelneTor.Events
                                                                                                               serialMaster.SystemSerialNumber,
                                                                                                               SelectedStockTransferRequestLine != null ? SelectedStockTransferRequestLine.DocEntry : -1,
                                                                                                               SelectedStockTransferRequestLine != null ? SelectedStockTransferRequestLine.LineNumber : -1,
-                                                                                                              AppLogic.Me.SelectedBinLocationStockForTransfer != null ? VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Stock) : VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest))
+                                                                                                              AppLogic.Me.SelectedBinLocationStockForTransfer != null ? VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer) : VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest))
                                                               : null;
                     var allocatedSize = totalsBySerial != null && totalsBySerial.Count > 0 ? totalsBySerial.Values.Sum() : 0;
 
@@ -490,7 +490,7 @@ namespace MelneTor.Events
 
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(text);            
 
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
                 {
@@ -657,7 +657,7 @@ namespace MelneTor.Events
             string serialToFind;
             AppLogic.Me.BarCodeDecoded = DecodeBarCode(serialNoText);            
 
-            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.GS1128)
+            if (AppLogic.Me.BarCodeDecoded != null && AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
             {
                 if (!AppLogic.Me.BarCodeDecoded.ItemCodes.Contains(myItemCode))
                 {
@@ -782,7 +782,7 @@ namespace MelneTor.Events
                 // A request compares against the open quantity, and other transfer types against
                 // the full line quantity. Both are multiplied by ItemsPerUnit. For example, an
                 // open quantity of 2 with ItemsPerUnit 6 posts once 12 units are selected.
-                var openQuantity = TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.Request ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
+                var openQuantity = TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
                 var totalSelectedQuantity = TotalSelectedQuantity;
                 if (decimal.Parse(totalSelectedQuantity.ToString(QuantityFormat)) >= decimal.Parse((openQuantity * SelectedStockTransferRequestLine.ItemsPerUnit).ToString(QuantityFormat)))
                     OnButtonDoneOrPost_Click();

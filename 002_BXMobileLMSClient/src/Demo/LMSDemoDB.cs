@@ -443,7 +443,7 @@ namespace BXMobileLMSClient.Demo
             {
                 var item = DB.Items.FirstOrDefault(i => i.ItemCode == s.ItemCode);
                 s.ItemName = item != null ? item.ItemName : "???";
-                s.ManagementMethod = item.ManageBatchNumbers ? VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Batch : (item.ManageSerialNumbers ? VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.SerialNumber : VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Unknown);
+                s.ManagementMethod = item.ManageBatchNumbers ? VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Batches : (item.ManageSerialNumbers ? VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.SerialNumbers : VVPickListBinManagementMethod.VVPickListBinManagementMethodEnum.Unknown);
                 s.Status = VVPickStatus.VVPickStatusEnum.Released;
             });
 
@@ -509,10 +509,10 @@ namespace BXMobileLMSClient.Demo
         public static List<VVDocumentType.VVDocumentTypeEnum> GetOutgoingStockDocumentTypes()
         {
             var resultat = new List<VVDocumentType.VVDocumentTypeEnum>();
-            resultat.Add(VVDocumentType.VVDocumentTypeEnum.StockDelivery);
-            resultat.Add(VVDocumentType.VVDocumentTypeEnum.StockDeliveryReturn);
-            resultat.Add(VVDocumentType.VVDocumentTypeEnum.StockProductionIssue);
-            resultat.Add(VVDocumentType.VVDocumentTypeEnum.SalesInvoice);
+            resultat.Add(VVDocumentType.VVDocumentTypeEnum.Delivery);
+            resultat.Add(VVDocumentType.VVDocumentTypeEnum.SalesReturn);
+            resultat.Add(VVDocumentType.VVDocumentTypeEnum.IssueForProduction);
+            resultat.Add(VVDocumentType.VVDocumentTypeEnum.ARInvoice);
             resultat.Add(VVDocumentType.VVDocumentTypeEnum.SalesReturn);
             return resultat;
         }

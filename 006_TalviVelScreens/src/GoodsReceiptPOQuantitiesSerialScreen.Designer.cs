@@ -1,0 +1,159 @@
+namespace TalviVel.Screens
+{
+    partial class GoodsReceiptPOQuantitiesSerialScreen
+    {
+        private System.ComponentModel.IContainer components;
+
+        #region "Windows Form Designer generated code"
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.ButtonNewSerial = new BXMobileClientFrameworkWM6.Controls.BXButton();
+            this.ButtonAdd = new BXMobileClientFrameworkWM6.Controls.BXButton();
+            this.TextQuantity = new BXMobileClientFrameworkWM6.Controls.BXLabelledTextBox();
+            this.PanelDataRepeater.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // TextBinLocation
+            // 
+            this.TextBinLocation.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
+            // 
+            // DataRepeater
+            // 
+            this.DataRepeater.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
+            // 
+            // TextItem
+            // 
+            this.TextItem.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
+            // 
+            // ButtonPrint
+            // 
+            this.ButtonPrint.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
+            this.ButtonPrint.TabIndex = 6;
+            // 
+            // ButtonDelete
+            // 
+            this.ButtonDelete.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
+            this.ButtonDelete.TabIndex = 7;
+            // 
+            // TextTotalQuantity
+            // 
+            this.TextTotalQuantity.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
+            this.TextTotalQuantity.TabIndex = 8;
+            this.TextTotalQuantity.Click += this.TextTotalQuantity_Click;
+            // 
+            // TextSerial
+            // 
+            this.TextSerial.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
+            this.TextSerial.LabelWidthPercent = 36;
+            this.TextSerial.Size = new System.Drawing.Size(195, 21);
+            // 
+            // ValueElementBinLocation
+            // 
+            this.ValueElementBinLocation.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
+            // 
+            // ValueElementRejected
+            // 
+            this.ValueElementRejected.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
+            // 
+            // ButtonDummy
+            // 
+            this.ButtonDummy.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
+            // 
+            // ButtonNewSerial
+            // 
+            this.ButtonNewSerial.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(35)))), ((int)(((byte)(29)))), ((int)(((byte)(75)))));
+            this.ButtonNewSerial.ForeColor = System.Drawing.Color.White;
+            this.ButtonNewSerial.IsAccessible = false;
+            this.ButtonNewSerial.Location = new System.Drawing.Point(198, 49);
+            this.ButtonNewSerial.Name = "ButtonNewSerial";
+            this.ButtonNewSerial.Size = new System.Drawing.Size(39, 21);
+            this.ButtonNewSerial.TabIndex = 3;
+            this.ButtonNewSerial.TabStop = false;
+            this.ButtonNewSerial.Text = "New";
+            this.ButtonNewSerial.TranslateText = true;
+            this.ButtonNewSerial.Click += this.ButtonNewSerial_Click;
+            // 
+            // ButtonAdd
+            // 
+            this.ButtonAdd.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(35)))), ((int)(((byte)(29)))), ((int)(((byte)(75)))));
+            this.ButtonAdd.ForeColor = System.Drawing.Color.White;
+            this.ButtonAdd.IsAccessible = false;
+            this.ButtonAdd.Location = new System.Drawing.Point(199, 49);
+            this.ButtonAdd.Name = "ButtonAdd";
+            this.ButtonAdd.Size = new System.Drawing.Size(39, 21);
+            this.ButtonAdd.TabIndex = 5;
+            this.ButtonAdd.TabStop = false;
+            this.ButtonAdd.Text = "Add";
+            this.ButtonAdd.TranslateText = true;
+            this.ButtonAdd.Click += this.ButtonAdd_Click;
+            // 
+            // TextQuantity
+            // 
+            this.TextQuantity.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(247)))), ((int)(((byte)(247)))), ((int)(((byte)(247)))));
+            this.TextQuantity.Caption = "Quantity";
+            this.TextQuantity.CFLButtonEnabled = false;
+            this.TextQuantity.ForeColor = System.Drawing.Color.Black;
+            this.TextQuantity.LabelWidthPercent = 36;
+            this.TextQuantity.Location = new System.Drawing.Point(3, 49);
+            this.TextQuantity.MaxLength = 32767;
+            this.TextQuantity.MultiLine = false;
+            this.TextQuantity.Name = "TextQuantity";
+            this.TextQuantity.PasswordChar = '\0';
+            this.TextQuantity.ReadOnly = false;
+            this.TextQuantity.Size = new System.Drawing.Size(195, 21);
+            this.TextQuantity.TabIndex = 4;
+            this.TextQuantity.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.TextQuantity.TranslateCaption = true;
+            this.TextQuantity.TextBoxKeyPressed += this.TextQuantity_TextBoxKeyPressed;
+            // 
+            // GoodsReceiptPOQuantitiesSerialScreen
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Caption = "GoodsReceiptPOShort";
+            this.Controls.Add(this.ButtonNewSerial);
+            this.Controls.Add(this.TextQuantity);
+            this.Controls.Add(this.ButtonAdd);
+            this.Name = "GoodsReceiptPOQuantitiesSerialScreen";
+            this.Paint += this.GoodsReceiptPOQuantitiesSerialScreen_Paint;
+            this.Controls.SetChildIndex(this.ButtonAdd, 0);
+            this.Controls.SetChildIndex(this.TextQuantity, 0);
+            this.Controls.SetChildIndex(this.ButtonDummy, 0);
+            this.Controls.SetChildIndex(this.ButtonDelete, 0);
+            this.Controls.SetChildIndex(this.TextBinLocation, 0);
+            this.Controls.SetChildIndex(this.DataRepeater, 0);
+            this.Controls.SetChildIndex(this.PanelDataRepeater, 0);
+            this.Controls.SetChildIndex(this.ScrollBarDataRepeater, 0);
+            this.Controls.SetChildIndex(this.TextItem, 0);
+            this.Controls.SetChildIndex(this.ButtonPrint, 0);
+            this.Controls.SetChildIndex(this.TextTotalQuantity, 0);
+            this.Controls.SetChildIndex(this.TextSerial, 0);
+            this.Controls.SetChildIndex(this.ButtonNewSerial, 0);
+            this.PanelDataRepeater.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private BXMobileClientFrameworkWM6.Controls.BXButton ButtonNewSerial;
+        private BXMobileClientFrameworkWM6.Controls.BXButton ButtonAdd;
+        private BXMobileClientFrameworkWM6.Controls.BXLabelledTextBox TextQuantity;
+    }
+}

@@ -1,0 +1,8 @@
+using MelneTor.Screens;
+
+namespace TalviVel.Screens
+{
+    public partial class SalesIssueQuantitiesNormalScreen : QuantitiesNormalBaseScreen, ISalesIssueQuantitiesNormalScreen
+    {
+    }
+}
