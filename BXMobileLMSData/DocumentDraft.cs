@@ -16,5 +16,6 @@ namespace BXMobileLMSData
         public int LineCountOpen { get; set; }
         public int Pending { get; set; }
         public bool AvailableStocksInWarehouseForLines { get; set; }
+        public BXMobileLMSData.Enums.VVInventoryTransferType.VVInventoryTransferTypeEnum TransferType { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace BXMobileLMSData
 {
     /// <summary>
@@ -21,5 +23,9 @@ namespace BXMobileLMSData
         public decimal OpenQuantity { get; set; }
         public decimal PendingQuantity { get; set; }
         public bool AvailableStocksInWarehouse { get; set; }
+        public string FromBinCode { get; set; }
+        public string ToBinCode { get; set; }
+        public Dictionary<string, decimal> BatchQuantities { get; set; }
+        public List<string> SerialNumbers { get; set; }
     }
 }

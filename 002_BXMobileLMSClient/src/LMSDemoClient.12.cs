@@ -21,13 +21,13 @@ namespace BXMobileLMSClient
 			if (Database.PickLists == null)
 				return null;
 
-			// A pick list must have open bin lines and must not be in Released status. A
+			// A pick list must have open bin lines and must not be Closed (the demo loads every pick list as Released). A
 			// pickListNo below 1 or a NULL_Date due date turns that filter off.
 			List<PickList> openPickLists = Database.PickLists.Where(p =>
 										(pickListNo < 1 || p.AbsEntry == pickListNo) &&
 										(dueDate == Util.NULL_Date || p.PickDate == dueDate) &&
 										(p.SBBLineCountOpen > 0) &&
-										(p.Status != VVPickStatus.VVPickStatusEnum.Released)).ToList<PickList>();
+										(p.Status != VVPickStatus.VVPickStatusEnum.Closed)).ToList<PickList>();
 
 			// A pick list is kept only if at least one of its lines with a released quantity
 			// matches the customer. The item, warehouse and bin filters below follow the same
@@ -62,12 +62,12 @@ namespace BXMobileLMSClient
 
 		public List<Printer> GetActivePrintersByEmployeeID(BLRequestContext request, int employeeID)
 		{
-			return new List<Printer>();
+			return Database.Employees.Any(e => e.EmployeeID == employeeID) ? Database.Printers : new List<Printer>();
 		}
 
 		public bool PrintLabels(BLRequestContext request, PrintingParameters printingParameters)
 		{
-			return false;
+			return Database.Printers.Any(p => p.Code == printingParameters.PrinterCode);
 		}
 
 		#endregion Pick & Pack
@@ -193,7 +193,12 @@ namespace BXMobileLMSClient
 
 		public List<SalesDocumentBase> GetOpenSalesOrdersOrARReserveInvoices(BLRequestContext request, int docNumber, string customerCode, DateTime dueDate, string itemCode, bool onlySalesOrders, bool forTransfer, bool forSOBatchTransfer, bool batchReserved, int employeeId, int branchId)
 		{
-			return new List<SalesDocumentBase>();
+			// Open orders (and, unless only orders are asked for, open reserve invoices), filtered
+			// like the other document searches.
+			return Database.SalesOrders.Cast<SalesDocumentBase>().Concat(onlySalesOrders ? new List<SalesDocumentBase>() : Database.ARReserveInvoices.Cast<SalesDocumentBase>())
+				.Where(d => d.LineCountOpen > 0 && (docNumber < 1 || d.DocNum == docNumber) && (string.IsNullOrEmpty(customerCode) || d.CardCode == customerCode) && (dueDate <= Util.NULL_Date || d.DocDueDate == dueDate)
+					&& (string.IsNullOrEmpty(itemCode) || Database.SalesOrderLines.Any(l => d.IsSalesOrder && l.DocEntry == d.DocEntry && l.ItemCode == itemCode) || Database.ARReserveInvoiceLines.Any(l => d.IsReserveInvoice && l.DocEntry == d.DocEntry && l.ItemCode == itemCode)))
+				.ToList();
 		}
 
 		public SalesOrder GetSalesOrder(BLRequestContext request, int docNumber, int branchId)

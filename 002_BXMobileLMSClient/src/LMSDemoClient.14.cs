@@ -214,11 +214,11 @@ namespace BXMobileLMSClient
         #endregion //Inventory Transfer Methods
 
         /// <summary>
-        /// Books nothing and returns an empty list for any input.
+        /// The transfers prepared for sales orders are booked like other stock transfers.
         /// </summary>
         public List<int> PostStockTransfersForSalesOrders(BLRequestContext bLRequestContext, List<string> headCodes, int empID, Dictionary<string, object> userFields, int branchId)
         {
-            return new List<int>();
+            return PostStockTransfers(bLRequestContext, headCodes, empID, false, null, userFields, branchId);
         }
 
         public UoM GetUoM(BLRequestContext request, int uomEntry)

@@ -63,11 +63,12 @@ namespace BXMobileLMSClient
         }
         public List<BusinessPlace> GetBusinessPlacesForEmployeeID(BLRequestContext request, int employeeID)
         {
-            return new List<BusinessPlace>();
+            // Every employee of the demo may work in every business place.
+            return Database.Employees.Any(e => e.EmployeeID == employeeID) ? Database.BusinessPlaces : new List<BusinessPlace>();
         }
         public List<DatabaseEntry> GetDatabases(BLRequestContext request)
         {
-            return new List<DatabaseEntry>();
+            return Database.Databases;
         }
         /// <summary>
         /// Returns open deliveries, which are those with LineCountOpen above zero, narrowed by each

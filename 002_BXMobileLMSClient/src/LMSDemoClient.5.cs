@@ -265,7 +265,8 @@ namespace BXMobileLMSClient
 
         public Dictionary<string, bool> GetBinLocationsForQuickCounting(BLRequestContext request, int docEntry, int branchId)
         {
-            return new Dictionary<string, bool>();
+            // Every active bin, marked true once a count was saved for it in this document.
+            return Database.BinLocations.Where(b => !b.IsInactive).ToDictionary(b => b.BinLocationCode, b => Database.MobileCountings.Any(c => c.DocEntry == docEntry && c.BinCode == b.BinLocationCode));
         }
 
         public List<InventoryCounting> GetOpenInventoryCountingDocuments(BLRequestContext request, int docNumber, DateTime countDate, string inventoryCounter, int userID, int branchId)

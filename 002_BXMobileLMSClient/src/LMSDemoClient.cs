@@ -74,7 +74,12 @@ namespace BXMobileLMSClient
                 BarCodePrefix = "(",
                 BarCodeSuffix = ")",
                 GS1128Separator = "$",
-                CodeIDType = BXMobileLMSData.Enums.VVCodeIDType.VVCodeIDTypeEnum.VVCodeIDTypeNotInUse
+                CodeIDType = BXMobileLMSData.Enums.VVCodeIDType.VVCodeIDTypeEnum.VVCodeIDTypeNotInUse,
+                TimeoutInterval = Database.Configuration.TimeoutInterval,
+                FeedbackSurveyURL = Database.Configuration.FeedbackSurveyURL,
+                ProductNewsURL = Database.Configuration.ProductNewsURL,
+                ReleaseNotesURL = Database.Configuration.ReleaseNotesURL,
+                ProductRoadmapURL = Database.Configuration.ProductRoadmapURL
             };
         }
 

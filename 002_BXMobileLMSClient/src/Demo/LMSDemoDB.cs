@@ -1,5 +1,6 @@
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
+using BxServiceCommon.Data;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -103,6 +104,38 @@ namespace BXMobileLMSClient.Demo
 
             public List<PickListLineSerBatBin> PickListLineSBBs { get; set; }
 
+            public List<BusinessPlace> BusinessPlaces { get; set; }
+
+            public List<Printer> Printers { get; set; }
+
+            public List<Delivery> SalesReturnRequests { get; set; }
+
+            public List<DeliveryLine> SalesReturnRequestLines { get; set; }
+
+            public List<GoodsReturnRequest> GoodsReturnRequests { get; set; }
+
+            public List<PurchaseOrderLine> GoodsReturnRequestLines { get; set; }
+
+            public List<StockTransfer> StockTransferRequests { get; set; }
+
+            public List<StockTransferLine> StockTransferRequestLines { get; set; }
+
+            public List<DocumentDraft> DocumentDrafts { get; set; }
+
+            public List<DocumentDraftLine> DocumentDraftLines { get; set; }
+
+            public List<DeliveryPackage> DeliveryPackages { get; set; }
+
+            public List<DatabaseEntry> Databases { get; set; }
+
+            public List<DemoFile> Files { get; set; }
+
+            public CustomizationData Customization { get; set; }
+
+            public List<DemoUserQuery> UserQueries { get; set; }
+
+            /// <summary>The survey and news links handed out with the configuration.</summary>
+            public Configuration Configuration { get; set; }
 
 
 
@@ -228,6 +261,30 @@ namespace BXMobileLMSClient.Demo
             public string WHCodeTrans;
         }
 
+        /// <summary>
+        /// A file of a company database (e.g. a sound); Content is base64 in the JSON.
+        /// </summary>
+        public class DemoFile
+        {
+            public string CompanyDb;
+            public string FileName;
+            public byte[] Content;
+        }
+
+        /// <summary>
+        /// A user query: the rows of the DemoDBClass collection named Collection whose FilterField
+        /// equals the named parameter Parameter. Columns maps each result column to a property of
+        /// the row, or to a fixed value written as "=value".
+        /// </summary>
+        public class DemoUserQuery
+        {
+            public string Name;
+            public string Collection;
+            public string FilterField;
+            public string Parameter;
+            public Dictionary<string, string> Columns;
+        }
+
         #region Demo User
         private bool myIsInitialized = false;
         /// <summary>
@@ -243,7 +300,7 @@ namespace BXMobileLMSClient.Demo
             // exactly. If it does not match, the stream is null and loading fails.
             var file = this.GetType().Assembly.GetManifestResourceStream("BXMobileLMSClient.Demo.LMSDemoDB.js");
             var reader = new JsonTextReader(new StreamReader(file));
-            var serializer = new JsonSerializer();
+            var serializer = new JsonSerializer { TypeNameHandling = TypeNameHandling.Auto };
             DB = serializer.Deserialize<DemoDBClass>(reader);
 
             InitCollections();
@@ -297,6 +354,22 @@ namespace BXMobileLMSClient.Demo
             if (DB.UoMs == null) DB.UoMs = new List<UoM>();
             if (DB.Warehouses == null) DB.Warehouses = new List<Warehouse>();
             if (DB.WarehouseItems == null) DB.WarehouseItems = new List<WarehouseItem>();
+            if (DB.BusinessPlaces == null) DB.BusinessPlaces = new List<BusinessPlace>();
+            if (DB.Printers == null) DB.Printers = new List<Printer>();
+            if (DB.SalesReturnRequests == null) DB.SalesReturnRequests = new List<Delivery>();
+            if (DB.SalesReturnRequestLines == null) DB.SalesReturnRequestLines = new List<DeliveryLine>();
+            if (DB.GoodsReturnRequests == null) DB.GoodsReturnRequests = new List<GoodsReturnRequest>();
+            if (DB.GoodsReturnRequestLines == null) DB.GoodsReturnRequestLines = new List<PurchaseOrderLine>();
+            if (DB.StockTransferRequests == null) DB.StockTransferRequests = new List<StockTransfer>();
+            if (DB.StockTransferRequestLines == null) DB.StockTransferRequestLines = new List<StockTransferLine>();
+            if (DB.DocumentDrafts == null) DB.DocumentDrafts = new List<DocumentDraft>();
+            if (DB.DocumentDraftLines == null) DB.DocumentDraftLines = new List<DocumentDraftLine>();
+            if (DB.DeliveryPackages == null) DB.DeliveryPackages = new List<DeliveryPackage>();
+            if (DB.Databases == null) DB.Databases = new List<DatabaseEntry>();
+            if (DB.Files == null) DB.Files = new List<DemoFile>();
+            if (DB.Customization == null) DB.Customization = new CustomizationData();
+            if (DB.UserQueries == null) DB.UserQueries = new List<DemoUserQuery>();
+            if (DB.Configuration == null) DB.Configuration = new Configuration();
         }
 
         /// <summary>
