@@ -92,11 +92,11 @@ namespace BXMobileLMSClient
 
 			foreach (PurchaseDocumentBase purchaseDoc in openDocs)
 			{
-				// Only transactions that are ready to process or in error count as pending. Lines
+				// Only transactions that are open, ready to process or in error count as pending. Lines
 				// with any other status are ignored when computing progress.
 				List<MobileTransactionLine> mobileLines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == purchaseDoc.DocEntry &&
 																									   l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder &&
-																										(l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+																										(l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
 																										 l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList<MobileTransactionLine>();
 				if (mobileLines == null || mobileLines.Count <= 0)
 					continue;
@@ -155,7 +155,7 @@ namespace BXMobileLMSClient
 																								 l.BaseDocLine == line.LineNumber &&
 																								 l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder &&
 																								 l.ItemCode == line.ItemCode &&
-																								 (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+																								 (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
 																								  l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList<MobileTransactionLine>();
 				// Each matching transaction line can have several entries, and only entries that
 				// are themselves ready to process or in error add to the quantity.
@@ -226,7 +226,7 @@ namespace BXMobileLMSClient
 																								 l.BaseDocLine == line.LineNumber &&
 																								 l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.SalesOrder &&
 																								 l.ItemCode == line.ItemCode &&
-																								 (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
+																								 (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
 																								  l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList<MobileTransactionLine>();
 				if (trLines != null)
 					foreach (MobileTransactionLine trLine in trLines)

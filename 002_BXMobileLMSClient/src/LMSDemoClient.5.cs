@@ -51,12 +51,12 @@ namespace BXMobileLMSClient
                 Database.GoodsReceiptPOs.Add(grpo);
                 docEntries.Add(grpo.DocEntry);
 
-                // Lines and entries are filtered by the same status rule, so parts already
-                // processed under a head are not booked twice.
+                // Lines and entries still open, ready (entries are prepared ready) or in error are
+                // booked, so parts already processed under a head are not booked twice.
                 List<MobileTransactionLine> receiptLines = Database.MobileTransactionLines.Where(l => l.HeadCode == head.Code && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
                 foreach (MobileTransactionLine line in receiptLines)
                 {
-                    List<MobileTransactionEntry> receiptEntries = Database.MobileTransactionEntries.Where(e => e.LineCode == line.Code && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
+                    List<MobileTransactionEntry> receiptEntries = Database.MobileTransactionEntries.Where(e => e.LineCode == line.Code && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
 
                     PurchaseDocumentBase purchaseDocBase = Database.PurchaseDocs.SingleOrDefault(o => o.IsPurchaseOrder && o.DocEntry == line.BaseDocEntry);
                     // po stays null when the base document is not a purchase order or is not

@@ -71,7 +71,16 @@ namespace BXServiceStandIn
       Console.WriteLine("BXServiceStandIn listening on " + _Url);
       while (true)
       {
-        Answer(listener.GetContext());
+        HttpListenerContext context = listener.GetContext();
+        try
+        {
+          Answer(context);
+        }
+        catch (Exception ex)
+        {
+          // The connection is gone (the client left, or the listener answered the request itself).
+          Console.WriteLine("{0} {1}: {2}", context.Request.HttpMethod, context.Request.Url.PathAndQuery, ex.Message);
+        }
       }
     }
 
@@ -176,13 +185,13 @@ namespace BXServiceStandIn
         case "GET " + LMSClient.CTR_COMMON + "?dataSize":
           return V(new string('x', Q<int>("dataSize")));
         case "GET " + LMSClient.CTR_COMMON + "?itemCodeDummy":
-          return V(S.GetItemsByCodeOrNamePart(R, string.Empty, 1).Items.Select(i => i.ItemCode).FirstOrDefault());
+          return V(S.GetItemsByCodeOrNamePart(R, string.Empty, 0).Items.Select(i => i.ItemCode).FirstOrDefault());
         case "GET " + LMSClient.CTR_COMMON + "?warehouseDummy":
           return V(S.GetWarehouses(R, -1).Select(w => w.WarehouseCode).FirstOrDefault());
         case "GET " + LMSClient.CTR_COMMON + "?itemCode&itemDummy":
           return V(S.GetItem(R, Q<string>("itemCode")).ItemName);
         case "GET " + LMSClient.CTR_COMMON + "?branchId&salesOrderDummy":
-          PagingResult orders = S.GetOpenSalesOrdersOrARReserveInvoices(R, 0, null, Util.NULL_Date, null, true, false, false, false, 0, Q<int>("branchId"), 1);
+          PagingResult orders = S.GetOpenSalesOrdersOrARReserveInvoices(R, 0, null, Util.NULL_Date, null, true, false, false, false, 0, Q<int>("branchId"), 0);
           return V(orders.SalesDocuments.Select(o => o.DocNum.ToString(CultureInfo.InvariantCulture)).FirstOrDefault());
       }
       return NotFound;
