@@ -1,7 +1,11 @@
 using System.Collections.Generic;
+using System.Xml.Serialization;
 
 namespace BXMobileLMSData
 {
+    // A list of stocks may hold the batch, serial and normal kinds (ToBinLocationStocks); the data
+    // repeater writes its rows as XML.
+    [XmlInclude(typeof(BinLocationStockBatch)), XmlInclude(typeof(BinLocationStockSerial)), XmlInclude(typeof(BinLocationStockNormal))]
     public class BinLocationStock
     {
         public int BatchInternalNumber { get; set; }

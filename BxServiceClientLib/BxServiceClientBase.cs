@@ -192,6 +192,10 @@ namespace BxServiceClientLib
           stream.Write(content, 0, content.Length);
         }
       }
+      else if (method != "GET")
+      {
+        request.ContentLength = 0;
+      }
 
       try
       {

@@ -2737,7 +2737,7 @@ namespace MelneTor
                 // Stock transfer requests, incoming recommendations and replenishment
                 // recommendations share these events and this screen; only TransferType tells them
                 // apart.
-                TransferStockRequestEvents.TransferType = VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer;
+                TransferStockRequestEvents.TransferType = VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard;
                 AppLogic.ScreenFactory.NewTransferStockRequestScreen(TransferStockRequestEvents);
             }
             catch (Exception ex)
@@ -2751,7 +2751,7 @@ namespace MelneTor
             try
             {
                 TransferStockRequestLineEvents = new TransferStockRequestLineEvents();
-                TransferStockRequestLineEvents.TransferType = VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer;
+                TransferStockRequestLineEvents.TransferType = VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard;
                 AppLogic.ScreenFactory.NewTransferStockRequestLineScreen(TransferStockRequestLineEvents);
             }
             catch (Exception ex)

@@ -138,6 +138,16 @@ namespace BXMobileLMSClient
                         docNum = Database.ARReserveInvoices != null ? Database.ARReserveInvoices.SingleOrDefault(o => o.DocEntry == docEntry).DocNum.ToString() : null;
                     return docNum;
 
+                // A posted goods receipt, issue or return, or production document, takes its number from its mobile transaction head.
+                case VVDocumentType.VVDocumentTypeEnum.GoodsReceipt:
+                case VVDocumentType.VVDocumentTypeEnum.GoodsIssue:
+                case VVDocumentType.VVDocumentTypeEnum.GoodsReturn:
+                case VVDocumentType.VVDocumentTypeEnum.IssueForProduction:
+                case VVDocumentType.VVDocumentTypeEnum.ReturnComponents:
+                case VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction:
+                    MobileTransactionHead posted = Database.MobileTransactionHeads.FirstOrDefault(h => h.DocEntry == docEntry);
+                    return posted == null ? null : posted.DocNumber.ToString();
+
                 case VVDocumentType.VVDocumentTypeEnum.A_P_Credit_Memo:
                     if (Database.PurchaseDocs != null)
                         return Database.PurchaseDocs.SingleOrDefault(o => !o.IsPurchaseOrder && o.DocEntry == docEntry).DocNum.ToString();

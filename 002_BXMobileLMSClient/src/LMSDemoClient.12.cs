@@ -67,7 +67,10 @@ namespace BXMobileLMSClient
 
 		public bool PrintLabels(BLRequestContext request, PrintingParameters printingParameters)
 		{
-			return Database.Printers.Any(p => p.Code == printingParameters.PrinterCode);
+			// A print job for a known printer is kept as the demo's printed labels.
+			if (!Database.Printers.Any(p => p.Code == printingParameters.PrinterCode)) return false;
+			Database.PrintedLabels.Add(printingParameters);
+			return true;
 		}
 
 		#endregion Pick & Pack
@@ -95,7 +98,7 @@ namespace BXMobileLMSClient
 				// Only transactions that are open, ready to process or in error count as pending. Lines
 				// with any other status are ignored when computing progress.
 				List<MobileTransactionLine> mobileLines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == purchaseDoc.DocEntry &&
-																									   l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder &&
+																									   l.BaseDocType == (purchaseDoc.IsPurchaseOrder ? VVDocumentType.VVDocumentTypeEnum.PurchaseOrder : VVDocumentType.VVDocumentTypeEnum.APReserveInvoice) &&
 																										(l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess ||
 																										 l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList<MobileTransactionLine>();
 				if (mobileLines == null || mobileLines.Count <= 0)
@@ -104,7 +107,7 @@ namespace BXMobileLMSClient
 				List<int> distinctBaseDocLines = new List<int>();
 				foreach (MobileTransactionLine line in mobileLines)
 					if (line.BaseDocEntry == purchaseDoc.DocEntry &&
-						line.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder &&
+						line.BaseDocType == (purchaseDoc.IsPurchaseOrder ? VVDocumentType.VVDocumentTypeEnum.PurchaseOrder : VVDocumentType.VVDocumentTypeEnum.APReserveInvoice) &&
 						!distinctBaseDocLines.Contains(line.BaseDocLine)) 
 										distinctBaseDocLines.Add(line.BaseDocLine);
 				// Received holds the number of distinct base document lines that have pending
@@ -195,10 +198,30 @@ namespace BXMobileLMSClient
 		{
 			// Open orders (and, unless only orders are asked for, open reserve invoices), filtered
 			// like the other document searches.
-			return Database.SalesOrders.Cast<SalesDocumentBase>().Concat(onlySalesOrders ? new List<SalesDocumentBase>() : Database.ARReserveInvoices.Cast<SalesDocumentBase>())
+			List<SalesDocumentBase> docs = Database.SalesOrders.Cast<SalesDocumentBase>().Concat(onlySalesOrders ? new List<SalesDocumentBase>() : Database.ARReserveInvoices.Cast<SalesDocumentBase>())
 				.Where(d => d.LineCountOpen > 0 && (docNumber < 1 || d.DocNum == docNumber) && (string.IsNullOrEmpty(customerCode) || d.CardCode == customerCode) && (dueDate <= Util.NULL_Date || d.DocDueDate == dueDate)
 					&& (string.IsNullOrEmpty(itemCode) || Database.SalesOrderLines.Any(l => d.IsSalesOrder && l.DocEntry == d.DocEntry && l.ItemCode == itemCode) || Database.ARReserveInvoiceLines.Any(l => d.IsReserveInvoice && l.DocEntry == d.DocEntry && l.ItemCode == itemCode)))
 				.ToList();
+			// Delivered counts the open lines with prepared quantities; the stock flag holds when
+			// every open line's item has stock in its warehouse.
+			foreach (SalesDocumentBase d in docs)
+			{
+				List<SalesDocumentLineBase> lines = d.IsSalesOrder ? GetSalesOrderLines(request, d.DocEntry, false, false, false, branchId).Cast<SalesDocumentLineBase>().ToList() : GetARReserveInvoiceLines(request, d.DocEntry, branchId).Cast<SalesDocumentLineBase>().ToList();
+				d.Delivered = lines.Count(l => l.Delivered > 0);
+				d.AvailableStocksInWarehouseForLines = lines.All(l => l.AvailableStocksInWarehouse);
+			}
+			return docs;
+		}
+
+		/// <summary>
+		/// Fills Delivered (what is prepared, in the line's unit) and AvailableStocksInWarehouse of
+		/// a sales document line from the open mobile transactions based on it.
+		/// </summary>
+		private void FillPrepared(SalesDocumentLineBase line, VVDocumentType.VVDocumentTypeEnum baseDocType, int branchId)
+		{
+			line.Delivered = PreparedQuantity(line.DocEntry, line.LineNumber, baseDocType) / line.ItemsPerUnit;
+			List<BinLocationStock> stocks = GetBinLocationStocks(null, line.WarehouseCode, null, line.ItemCode, null, null, false, false, true, null, false, branchId);
+			line.AvailableStocksInWarehouse = stocks != null && stocks.Sum(stock => stock.OnHandQuantity) > 0;
 		}
 
 		public SalesOrder GetSalesOrder(BLRequestContext request, int docNumber, int branchId)

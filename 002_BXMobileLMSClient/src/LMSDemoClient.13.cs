@@ -64,7 +64,8 @@ namespace BXMobileLMSClient
             // The sort by warehouse, then bin code, then item mixes the three kinds into one
             // order. Rows with a null bin code come first within their warehouse under the default
             // string comparer.
-            return result.
+            // Rows left empty by a transfer or issue are not stock any more.
+            return result.Where(stock => stock.OnHandQuantity > 0 || (loadAllSerials && stock.ItemType == ItemType.Serial)).
                 OrderBy(stock => stock.WarehouseCode).
                 ThenBy(stock => stock.BinLocationCode).
                 ThenBy(stock => stock.ItemCode).
@@ -102,6 +103,7 @@ namespace BXMobileLMSClient
                 // Only batch-managed warehouse items become warehouse-level batch rows. Their
                 // BatchNumber is left unset, so the batch filter above does not apply to them.
                 var warehouseItems = Database.WarehouseItems.Where(wi => wi.ManageBatchNumbers == true
+                    && !Database.Warehouses.Single(w => w.WarehouseCode == wi.WarehouseCode).BinActivated
                     && (String.IsNullOrEmpty(warehouse) || wi.WarehouseCode == warehouse)
                     && (String.IsNullOrEmpty(itemCode) || wi.ItemCode == itemCode)).ToList();
 
@@ -161,8 +163,10 @@ namespace BXMobileLMSClient
             {
                 // Normal stock here means items managed by neither batch nor serial, so each
                 // warehouse item lands in exactly one of the three lists.
+                // A warehouse with bins holds its stock in the bins' rows above.
                 var warehouseItems = Database.WarehouseItems.Where(wi => wi.ManageBatchNumbers == false &&
                     wi.ManageSerialNumbers == false &&
+                    !Database.Warehouses.Single(w => w.WarehouseCode == wi.WarehouseCode).BinActivated &&
                     (String.IsNullOrEmpty(warehouse) || wi.WarehouseCode == warehouse) &&
                     (String.IsNullOrEmpty(itemCode) || wi.ItemCode == itemCode)).ToList();
 
@@ -211,11 +215,12 @@ namespace BXMobileLMSClient
                 (String.IsNullOrEmpty(serial) || s.SerialNumber == serial)).
                 ToList();
 
-            if ((String.IsNullOrEmpty(warehouse) || !Database.Warehouses.Single(w => w.WarehouseCode == warehouse).BinActivated) && String.IsNullOrEmpty(binLocation))
+            if ((String.IsNullOrEmpty(warehouse) || !Database.Warehouses.Single(w => w.WarehouseCode == warehouse).BinActivated) && String.IsNullOrEmpty(binLocation) && String.IsNullOrEmpty(serial))
             {
                 // Only serial-managed items are added. OnHandQuantity is the warehouse total, not
-                // one row per serial.
+                // one row per serial, so a query for one serial number gets none of them.
                 var warehouseItems = Database.WarehouseItems.Where(wi => wi.ManageSerialNumbers == true
+                    && !Database.Warehouses.Single(w => w.WarehouseCode == wi.WarehouseCode).BinActivated
                     && (String.IsNullOrEmpty(warehouse) || wi.WarehouseCode == warehouse)
                     && (String.IsNullOrEmpty(itemCode) || wi.ItemCode == itemCode)).ToList();
 
@@ -314,17 +319,10 @@ namespace BXMobileLMSClient
         {
             decimal result = 0M;
 
-            // Without a bin, batch quantities are not supported in demo mode. Callers must pass a
-            // bin number of at least 1 or handle NotSupportedException.
-            if (binInternalNumber < 1)
-            {
-                throw new NotSupportedException();
-            }
-
-            // An empty batchNumber sums every batch of the item in that bin. For example, batches
-            // of 2 and 4 give 6.
+            // A bin number below 1 means "no bin": the whole warehouse counts. An empty
+            // batchNumber sums every batch of the item. For example, batches of 2 and 4 give 6.
             var stocks = Database.BinLocationStocksBatch.Where(s => s.ItemCode == itemCode && s.WarehouseCode == warehouseCode &&
-                        s.BinInternalNumber == binInternalNumber && (String.IsNullOrEmpty(batchNumber) || s.BatchNumber == batchNumber)).
+                        (binInternalNumber < 1 || s.BinInternalNumber == binInternalNumber) && (String.IsNullOrEmpty(batchNumber) || s.BatchNumber == batchNumber)).
                         ToList();
 
             foreach (var s in stocks)
@@ -349,17 +347,11 @@ namespace BXMobileLMSClient
         {
             decimal result = 0M;
 
-            // As with batches, serial quantity is only available per bin. A bin number below 1
-            // throws NotSupportedException.
-            if (binInternalNumber < 1)
-            {
-                throw new NotSupportedException();
-            }
-
-            // An empty serialNumber sums every serial of the item in that bin, so the result
-            // counts serial units rather than checking one serial.
+            // As with batches, a bin number below 1 counts the whole warehouse. An empty
+            // serialNumber sums every serial of the item, so the result counts serial units
+            // rather than checking one serial.
             var stocks = Database.BinLocationStocksSerial.Where(s => s.ItemCode == itemCode && s.WarehouseCode == warehouseCode &&
-                        s.BinInternalNumber == binInternalNumber && (String.IsNullOrEmpty(serialNumber) || s.SerialNumber == serialNumber)).
+                        (binInternalNumber < 1 || s.BinInternalNumber == binInternalNumber) && (String.IsNullOrEmpty(serialNumber) || s.SerialNumber == serialNumber)).
                         ToList();
 
             foreach (var s in stocks)

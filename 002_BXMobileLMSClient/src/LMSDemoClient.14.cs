@@ -105,6 +105,7 @@ namespace BXMobileLMSClient
                                         Database.BinLocationStocksBatch.Add(new BinLocationStockBatch()
                                         {
                                             BatchNumber = entry.BatchNumber,
+                                            BatchInternalNumber = Database.Batches.Where(x => x.ItemCode == entry.ItemCode && x.BatchNumber == entry.BatchNumber).Select(x => x.AbsEntry).FirstOrDefault(),
                                             BinInternalNumber = entry.ToBinCodeInternalNumber,
                                             BinLocationCode = entry.ToBinCode,
                                             Item = item,
@@ -142,6 +143,7 @@ namespace BXMobileLMSClient
                                             ItemType = ItemType.Serial,
                                             OnHandQuantity = entry.Quantity,
                                             SerialNumber = entry.SerialNumber,
+                                            SerialInterNumber = Database.Serials.Where(x => x.ItemCode == entry.ItemCode && x.SerialNumber == entry.SerialNumber).Select(x => x.SystemSerialNumber).FirstOrDefault(),
                                             UoM = entry.UoMCode,
                                             UoMEntry = entry.UoMAbsEntry,
                                             WarehouseCode = line.ToWHCode
@@ -196,6 +198,8 @@ namespace BXMobileLMSClient
                                     {
                                         InStock = entry.Quantity,
                                         ItemCode = entry.ItemCode,
+                                        ManageBatchNumbers = item.ManageBatchNumbers,
+                                        ManageSerialNumbers = item.ManageSerialNumbers,
                                         WarehouseCode = line.ToWHCode
                                     });
                                 }

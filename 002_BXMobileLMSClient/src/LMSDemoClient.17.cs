@@ -75,23 +75,50 @@ namespace BXMobileLMSClient
             List<ProductionOrder> orders = GetReleasedProductionOrders(request, docNumber, dueDate, productCode, warehouseCode, forReturn, loadLines, branchId, forReceipt, forByProducts)
                 .Where(o => !forByProducts || o.Lines.Any(l => l.IsByProduct && l.PlannedQuantity > Math.Abs(l.IssuedQuantity)))
                 .Where(o => !forReceipt || o.CompletedQuantity < o.PlannedQuantity).ToList();
+            // The product, and what is prepared on each order: the product's receipt (on no line)
+            // and the lines prepared for issue, return and by-product receipt.
+            foreach (ProductionOrder o in orders)
+            {
+                o.Item = GetItem(null, o.ItemNo);
+                List<ProductionOrderLine> lines = GetManualProductionOrderLines(request, o.AbsEntry, false, false, branchId).Concat(GetManualProductionOrderLines(request, o.AbsEntry, false, true, branchId)).ToList();
+                o.PreparedQuantityForReceipt = o.PreparedQuantityForReceiptForUser = PreparedQuantity(o.AbsEntry, int.MinValue, VVDocumentType.VVDocumentTypeEnum.ProductionOrder, VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction);
+                o.PreparedForIssueManualLineCount = o.PreparedForIssueManualLineCountForUser = lines.Count(l => l.PreparedForIssueQuantity != 0);
+                o.PreparedForReturnManualLineCount = lines.Count(l => l.PreparedForReturnQuantity != 0);
+                o.PreparedForReceiptByProductManualLineCount = lines.Count(l => l.PreparedForReceiptByProductQuantity != 0);
+            }
             return new PagingResult { TotalResultCount = orders.Count, ProductionOrders = Page(orders, pageNum) };
         }
 
         public PagingResult GetOpenSalesOrdersOrARReserveInvoices(BLRequestContext request, int docNumber, string customerCode, DateTime dueDate, string itemCode, bool onlySalesOrders, bool forTransfer, bool forSOBatchTransfer, bool batchReserved, int employeeId, int branchId, int pageNum)
         {
             List<SalesDocumentBase> docs = GetOpenSalesOrdersOrARReserveInvoices(request, docNumber, customerCode, dueDate, itemCode, onlySalesOrders, forTransfer, forSOBatchTransfer, batchReserved, employeeId, branchId);
+            // The order's lines with goods prepared for a transfer (a batch transfer prepares them on no line of the order).
+            docs.Where(d => d.IsSalesOrder).ToList().ForEach(d => d.PreparedForTransfer = Database.MobileTransactionLines.Count(l => l.BaseDocEntry == d.DocEntry && l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.SalesOrder
+                && l.DocType == VVDocumentType.VVDocumentTypeEnum.StockTransfer && l.TransactionStatus != VVTransactionStatus.VVTransactionStatusEnum.Processed && l.TransactionStatus != VVTransactionStatus.VVTransactionStatusEnum.Cancelled));
             return new PagingResult { TotalResultCount = docs.Count, SalesDocuments = Page(docs, pageNum) };
         }
 
         public List<SalesOrderLine> GetSalesOrderLines(BLRequestContext request, int docEntry, bool forTransfer, bool forSOBatchTransfer, bool forBatchDelivery, int branchId, int empId, string headCode)
         {
-            return GetSalesOrderLines(request, docEntry, forTransfer, forSOBatchTransfer, forBatchDelivery, branchId);
+            List<SalesOrderLine> lines = GetSalesOrderLines(request, docEntry, forTransfer, forSOBatchTransfer, forBatchDelivery, branchId);
+            // What is prepared for a transfer of the order's goods, in the line's unit.
+            lines.ForEach(l => l.PreparedForTransfer = PreparedQuantity(l.DocEntry, l.LineNumber, VVDocumentType.VVDocumentTypeEnum.SalesOrder, VVDocumentType.VVDocumentTypeEnum.StockTransfer) / l.ItemsPerUnit);
+            return lines;
         }
 
         public List<ProductionOrderLine> GetManualProductionOrderLines(BLRequestContext request, int docEntry, bool forReturn, bool forByProducts, int branchId)
         {
-            return GetManualProductionOrderLines(request, docEntry, forReturn, branchId).Where(l => l.IsByProduct == forByProducts).ToList();
+            List<ProductionOrderLine> lines = GetManualProductionOrderLines(request, docEntry, forReturn, branchId).Where(l => l.IsByProduct == forByProducts).ToList();
+            // What is prepared on each line for issue, return and by-product receipt, and whether
+            // its warehouse has stock of the component.
+            foreach (ProductionOrderLine l in lines)
+            {
+                l.PreparedForIssueQuantity = l.PreparedForIssueQuantityForUser = PreparedQuantity(l.DocAbsEntry, l.LineNumber, VVDocumentType.VVDocumentTypeEnum.ProductionOrder, VVDocumentType.VVDocumentTypeEnum.IssueForProduction);
+                l.PreparedForReturnQuantity = PreparedQuantity(l.DocAbsEntry, l.LineNumber, VVDocumentType.VVDocumentTypeEnum.ProductionOrder, VVDocumentType.VVDocumentTypeEnum.ReturnComponents);
+                l.PreparedForReceiptByProductQuantity = PreparedQuantity(l.DocAbsEntry, l.LineNumber, VVDocumentType.VVDocumentTypeEnum.ProductionOrder, VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction);
+                l.AvailableStocksInWarehouse = InStock(l.Warehouse, l.ItemNo, branchId);
+            }
+            return lines;
         }
 
         public bool FinishCountingForBinCode(BLRequestContext request, bool isGuided, string warehouseCode, string binCode, int docEntry, int userId, int branchId)
@@ -360,6 +387,11 @@ namespace BXMobileLMSClient
 
         public List<int> PostStockTransfers(BLRequestContext bLRequestContext, List<string> pendingTransactionCodes, int empId, bool isDraft, List<DetailedMobileLogData> logDataList, Dictionary<string, object> userFields, int branchId)
         {
+            // A locked (inactive) bin takes no stock and gives none.
+            BinLocation lockedBin = Database.BinLocations.FirstOrDefault(b => b.IsInactive && Database.MobileTransactionEntries.Any(e => pendingTransactionCodes.Contains(e.HeadCode)
+                && e.TransactionStatus != VVTransactionStatus.VVTransactionStatusEnum.Processed && (e.BinCodeInternalNumber == b.InternalNumber || e.ToBinCodeInternalNumber == b.InternalNumber)));
+            if (lockedBin != null)
+                throw new Exception("Bin location " + lockedBin.BinLocationCode + " is locked.");
             // The transferred quantities close the open quantities of the transfer requests or
             // recommendations the lines are based on.
             List<MobileTransactionLine> lines = Database.MobileTransactionLines.Where(l => pendingTransactionCodes.Contains(l.HeadCode) && l.TransactionStatus != VVTransactionStatus.VVTransactionStatusEnum.Processed && l.TransactionStatus != VVTransactionStatus.VVTransactionStatusEnum.Cancelled).ToList();
@@ -547,18 +579,40 @@ namespace BXMobileLMSClient
         {
             List<StockTransfer> requests = Database.StockTransferRequests.Where(r => r.LineCountOpen > 0 && (docNum < 1 || r.DocNum == docNum)
                 && Database.StockTransferRequestLines.Any(l => l.DocEntry == r.DocEntry && (string.IsNullOrEmpty(warehouseFrom) || l.WarehouseCodeFrom == warehouseFrom) && (string.IsNullOrEmpty(warehouseTo) || l.WarehouseCodeTo == warehouseTo))).ToList();
+            requests.ForEach(r => r.AvailableStocksInWarehouseForLines = GetOpenStockTransferRequestLines(request, r.DocEntry, branchId).All(l => l.AvailableStocksInWarehouse));
             return new PagingResult { TotalResultCount = requests.Count, StockTransferRequests = Page(requests, pageNum) };
         }
 
         public List<StockTransferLine> GetOpenStockTransferRequestLines(BLRequestContext bLRequestContext, int docEntry, int branchId)
         {
             return Database.StockTransferRequestLines.Where(l => l.DocEntry == docEntry && l.OpenQuantity > 0).OrderBy(l => l.LineNumber)
-                .Select(l => WithItem(l, GetItem(null, l.ItemCode), (x, i) => { x.Item = i; x.ItemName = i.ItemName; x.ManageBatchNumbers = i.ManageBatchNumbers; x.ManageSerialNumbers = i.ManageSerialNumbers; })).ToList();
+                .Select(l => WithItem(l, GetItem(null, l.ItemCode), (x, i) => { x.Item = i; x.ItemName = i.ItemName; x.ManageBatchNumbers = i.ManageBatchNumbers; x.ManageSerialNumbers = i.ManageSerialNumbers;
+                    x.AvailableStocksInWarehouse = InStock(x.WarehouseCodeFrom, x.ItemCode, branchId);
+                    x.PendingQuantity = PreparedQuantity(x.DocEntry, x.LineNumber, VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest); })).ToList();
+        }
+
+        /// <summary>
+        /// Whether the warehouse holds any stock of the item.
+        /// </summary>
+        private bool InStock(string warehouseCode, string itemCode, int branchId)
+        {
+            return GetBinLocationStocks(null, warehouseCode, null, itemCode, null, null, false, false, true, null, false, branchId).Sum(stock => stock.OnHandQuantity) > 0;
         }
 
         public StockTransfer GetStockTransferRequest(BLRequestContext bLRequestContext, int requestNo, int branchId)
         {
             return Database.StockTransferRequests.SingleOrDefault(r => r.DocNum == requestNo);
+        }
+
+        /// <summary>
+        /// What the pending mobile transactions based on a line of a document hold, in inventory
+        /// units: the entries ready to process or in error of its lines not yet processed (of one
+        /// document type when docType is given).
+        /// </summary>
+        private decimal PreparedQuantity(int baseDocEntry, int baseDocLine, VVDocumentType.VVDocumentTypeEnum baseType, VVDocumentType.VVDocumentTypeEnum docType = VVDocumentType.VVDocumentTypeEnum.None)
+        {
+            return Database.MobileTransactionLines.Where(l => l.BaseDocEntry == baseDocEntry && l.BaseDocLine == baseDocLine && l.BaseDocType == baseType && (docType == VVDocumentType.VVDocumentTypeEnum.None || l.DocType == docType) && l.TransactionStatus != VVTransactionStatus.VVTransactionStatusEnum.Processed)
+                .Sum(l => Database.MobileTransactionEntries.Where(e => e.LineCode == l.Code && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).Sum(e => e.Quantity));
         }
 
         private string GetOpenHeadCode(int baseDocEntry, VVDocumentType.VVDocumentTypeEnum baseType, Func<MobileTransactionHead, bool> headFilter)
@@ -593,13 +647,16 @@ namespace BXMobileLMSClient
         {
             List<DocumentDraft> drafts = Database.DocumentDrafts.Where(d => d.TransferType == transferType && d.LineCountOpen > 0 && (docNum < 1 || d.DocNum == docNum)
                 && Database.DocumentDraftLines.Any(l => l.DocEntry == d.DocEntry && (string.IsNullOrEmpty(warehouseFrom) || l.FromWarehouseCode == warehouseFrom) && (string.IsNullOrEmpty(warehouseTo) || l.WarehouseCode == warehouseTo))).ToList();
+            drafts.ForEach(d => d.AvailableStocksInWarehouseForLines = GetOpenDocumentDraftLines(request, d.DocEntry, true, branchId).All(l => l.AvailableStocksInWarehouse));
             return new PagingResult { TotalResultCount = drafts.Count, DocumentDrafts = Page(drafts, pageNum) };
         }
 
         public List<DocumentDraftLine> GetOpenDocumentDraftLines(BLRequestContext request, int docEntry, bool fillItemDetails, int branchId)
         {
             return Database.DocumentDraftLines.Where(l => l.DocEntry == docEntry && l.OpenQuantity > 0).OrderBy(l => l.LineNumber)
-                .Select(l => WithItem(l, fillItemDetails ? GetItem(null, l.ItemCode) : null, (x, i) => { x.Item = i; x.ItemName = i.ItemName; x.ManageBatchNumbers = i.ManageBatchNumbers; x.ManageSerialNumbers = i.ManageSerialNumbers; })).ToList();
+                .Select(l => WithItem(l, fillItemDetails ? GetItem(null, l.ItemCode) : null, (x, i) => { x.Item = i; x.ItemName = i.ItemName; x.ManageBatchNumbers = i.ManageBatchNumbers; x.ManageSerialNumbers = i.ManageSerialNumbers;
+                    x.AvailableStocksInWarehouse = InStock(x.FromWarehouseCode, x.ItemCode, branchId);
+                    x.PendingQuantity = PreparedQuantity(x.DocEntry, x.LineNumber, VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest); })).ToList();
         }
 
         public BinLocation GetBinLocationForDocumentDraftEntry(BLRequestContext request, int docEntry, int docLine, bool isIncoming, int branchId)
@@ -627,6 +684,8 @@ namespace BXMobileLMSClient
                 && (string.IsNullOrEmpty(supplierCode) || d.CardCode == supplierCode) && (dueDate <= Util.NULL_Date || d.DocDueDate == dueDate)
                 && Database.GoodsReturnRequestLines.Any(l => l.DocEntry == d.DocEntry && (string.IsNullOrEmpty(warehouseCode) || l.WarehouseCode == warehouseCode) && (string.IsNullOrEmpty(itemCode) || l.ItemCode == itemCode)))
                 .Cast<PurchaseDocumentBase>().ToList();
+            // Received counts the open lines with prepared quantities.
+            docs.ForEach(d => d.Received = GetGoodsReturnRequestLines(request, d.DocEntry).Count(l => l.Received > 0));
             return new PagingResult { TotalResultCount = docs.Count, PurchaseDocuments = Page(docs, pageNum) };
         }
 
@@ -638,7 +697,7 @@ namespace BXMobileLMSClient
         public List<PurchaseOrderLine> GetGoodsReturnRequestLines(BLRequestContext request, int docEntry)
         {
             return Database.GoodsReturnRequestLines.Where(l => l.DocEntry == docEntry && l.RemainingOpenQuantity > 0).OrderBy(l => l.VisualOrder)
-                .Select(l => WithItem(l, GetItem(null, l.ItemCode), (x, i) => { x.Item = i; x.ItemName = i.ItemName; x.ManageBatchNumbers = i.ManageBatchNumbers; x.ManageSerialNumbers = i.ManageSerialNumbers; })).ToList();
+                .Select(l => WithItem(l, GetItem(null, l.ItemCode), (x, i) => { x.Item = i; x.ItemName = i.ItemName; x.ManageBatchNumbers = i.ManageBatchNumbers; x.ManageSerialNumbers = i.ManageSerialNumbers; x.Received = PreparedQuantity(x.DocEntry, x.LineNumber, VVDocumentType.VVDocumentTypeEnum.GoodsReturnRequest) / x.ItemsPerUnit; })).ToList();
         }
 
         public PurchaseOrderLine GetGoodsReturnRequestLine(BLRequestContext bLRequestContext, int docEntry, int docLineNum)

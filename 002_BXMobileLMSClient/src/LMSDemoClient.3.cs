@@ -73,7 +73,14 @@ namespace BXMobileLMSClient
                             e.TransactionStatus == VVTransactionStatusEnum.ReadyToProcess)).ToList();
 
                         SalesOrder order = Database.SalesOrders.SingleOrDefault(o => o.DocEntry == line.BaseDocEntry);
-						
+                        // A line based on an A/R reserve invoice lowers the invoice line's open
+                        // quantity; the delivery gets one line per transaction line.
+                        ARReserveInvoiceLine reserveLine = line.BaseDocType == VVDocumentType.VVDocumentTypeEnum.ARInvoice ? Database.ARReserveInvoiceLines.SingleOrDefault(l => l.DocEntry == line.BaseDocEntry && l.LineNumber == line.BaseDocLine) : null;
+                        if (reserveLine != null && (reserveLine.RemainingOpenQuantity = Math.Max(0, reserveLine.RemainingOpenQuantity - entries.Sum(e => e.Quantity) / reserveLine.ItemsPerUnit)) == 0)
+                            Database.ARReserveInvoices.Single(r => r.DocEntry == reserveLine.DocEntry).LineCountOpen--;
+                        Database.DeliveryLines.Add(new DeliveryLine { DocEntry = delivery.DocEntry, LineNumber = lines.IndexOf(line), VisualOrder = lines.IndexOf(line), ItemCode = line.ItemCode, WarehouseCode = line.WHCode,
+                            UoM = Database.Items.Single(i => i.ItemCode == line.ItemCode).InventoryUoMName, Unit = Database.Items.Single(i => i.ItemCode == line.ItemCode).InventoryUoMName, ItemsUnitMsr = 1, Quantity = entries.Sum(e => e.Quantity), RemainingOpenQuantity = entries.Sum(e => e.Quantity),
+                            BaseEntry = line.BaseDocEntry, BaseLine = line.BaseDocLine, BaseType = VVDocumentType.ToInt(line.BaseDocType) });
 
                         foreach (MobileTransactionEntry entry in entries)
                         {

@@ -58,15 +58,13 @@ namespace BXMobileLMSClient
                 {
                     List<MobileTransactionEntry> receiptEntries = Database.MobileTransactionEntries.Where(e => e.LineCode == line.Code && (e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess || e.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Error)).ToList();
 
-                    PurchaseDocumentBase purchaseDocBase = Database.PurchaseDocs.SingleOrDefault(o => o.IsPurchaseOrder && o.DocEntry == line.BaseDocEntry);
-                    // po stays null when the base document is not a purchase order or is not
-                    // found. Stock is still raised, but order status is left untouched.
-                    PurchaseOrder po = purchaseDocBase == null ? null : purchaseDocBase as PurchaseOrder;
+                    // The base document is the purchase order or the reserve invoice the line names.
+                    PurchaseDocumentBase po = Database.PurchaseDocs.SingleOrDefault(o => o.IsPurchaseOrder == (line.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder) && o.DocEntry == line.BaseDocEntry);
 
                     foreach (MobileTransactionEntry entry in receiptEntries)
                     {
                         Item item = Database.Items.Single(i => i.ItemCode == entry.ItemCode);
-                        // Bin-managed warehouses keep stock per bin and per batch or serial. Other
+                        // Bin-managed warehouses keep stock (in the inventory unit) per bin and per batch or serial. Other
                         // warehouses keep one total per item.
                         if (Database.Warehouses.Single(w => w.WarehouseCode == line.WHCode).BinActivated)
                         {
@@ -89,8 +87,8 @@ namespace BXMobileLMSClient
                                         ItemName = item.ItemName,
                                         ItemType = ItemType.Batch,
                                         OnHandQuantity = entry.Quantity,
-                                        UoM = entry.UoMCode,
-                                        UoMEntry = entry.UoMAbsEntry,
+                                        UoM = item.InventoryUoMName,
+                                        UoMEntry = item.InventoryUoMEntry,
                                         WarehouseCode = line.WHCode,
                                     });
                                 }
@@ -114,8 +112,8 @@ namespace BXMobileLMSClient
                                         ItemType = ItemType.Serial,
                                         OnHandQuantity = entry.Quantity,
                                         SerialNumber = entry.SerialNumber,
-                                        UoM = entry.UoMCode,
-                                        UoMEntry = entry.UoMAbsEntry,
+                                        UoM = item.InventoryUoMName,
+                                        UoMEntry = item.InventoryUoMEntry,
                                         WarehouseCode = line.WHCode,
                                     });
                                 }
@@ -138,8 +136,8 @@ namespace BXMobileLMSClient
                                         ItemName = item.ItemName,
                                         ItemType = ItemType.Normal,
                                         OnHandQuantity = entry.Quantity,
-                                        UoM = entry.UoMCode,
-                                        UoMEntry = entry.UoMAbsEntry,
+                                        UoM = item.InventoryUoMName,
+                                        UoMEntry = item.InventoryUoMEntry,
                                         WarehouseCode = line.WHCode,
                                     });
                                 }
@@ -167,7 +165,7 @@ namespace BXMobileLMSClient
                             }
                         }
 
-                        PurchaseOrderLine poLine = Database.PurchaseOrderLines.SingleOrDefault(l => l.DocEntry == line.BaseDocEntry && l.LineNumber == line.BaseDocLine && l.ItemCode == entry.ItemCode);
+                        PurchaseDocumentLineBase poLine = (po is APReserveInvoice ? Database.APReserveInvoiceLines.Cast<PurchaseDocumentLineBase>() : Database.PurchaseOrderLines).SingleOrDefault(l => l.DocEntry == line.BaseDocEntry && l.LineNumber == line.BaseDocLine && l.ItemCode == entry.ItemCode);
                         if (poLine != null)
                         {
                             poLine.RemainingOpenQuantity -= entry.Quantity;
@@ -200,9 +198,9 @@ namespace BXMobileLMSClient
                         po.Received = 0;
                         // The order closes once no open lines remain, judged after each
                         // transaction line.
-                        if (po.LineCountOpen < 1)
+                        if (po.LineCountOpen < 1 && po is PurchaseOrder)
                         {
-                            po.DocStatus = VVDocumentStatus.VVDocumentStatusEnum.Closed;
+                            ((PurchaseOrder)po).DocStatus = VVDocumentStatus.VVDocumentStatusEnum.Closed;
                         }
                     }
                 }

@@ -200,7 +200,7 @@ namespace BXMobileLMSClient
 #pragma warning disable S3626 // Jump statements should not be redundant
             // These are the items whose code appears in the request list.
             var items = (from i in Database.Items where itemCodesOrBarCodes.Contains(i.ItemCode) select i).ToList();
-            var itemsForBarcodes = (from i in Database.Items where itemCodesOrBarCodes.All(c => i.ItemCode == c) && i.BarCodes != null && i.BarCodes.Count > 0 select i).ToList();
+            var itemsForBarcodes = (from i in Database.Items where i.BarCodes != null && i.BarCodes.Any(b => itemCodesOrBarCodes.Contains(b.BarCodeCode)) select i).ToList();
 #pragma warning restore S3626 // Jump statements should not be redundant
             foreach (var item in itemsForBarcodes)
             {
@@ -307,13 +307,13 @@ namespace BXMobileLMSClient
                 picking.ItemName = item.ItemName;
                 picking.ManageBatchNumbers = item.ManageBatchNumbers;
                 picking.ManageSerialNumbers = item.ManageSerialNumbers;
-                if (!picking.IsFailed)
+                // Entries already sent are not counted again.
+                if (!picking.IsFailed && !picking.IsSynchronized)
                 {
                     PickList pickList = Database.PickLists.SingleOrDefault(p => p.AbsEntry == pickListAbsEntry);
                     PickListLine pickListLine = Database.PickListLines.SingleOrDefault(l => l.AbsEntry == pickListAbsEntry && l.LineNumber == pickListLineNumber);
-                    // The SBB row is found by its line number alone, not by pick list entry, and
-                    // the first match is used.
-                    PickListLineSerBatBin pickListLineSBB = Database.PickListLineSBBs.FirstOrDefault(s => s.LineNumber == pickListSBBLineNumber);
+                    // The SBB row is the row PK2LineNum of the picked line.
+                    PickListLineSerBatBin pickListLineSBB = Database.PickListLineSBBs.FirstOrDefault(s => s.AbsEntry == pickListAbsEntry && s.LineNumber == pickListLineNumber && s.PK2LineNum == pickListSBBLineNumber);
                     // Para SBB (serial, batches, bin locations)
                     if (pickListLineSBB != null)
                     {
@@ -357,6 +357,8 @@ namespace BXMobileLMSClient
             // step then relies on them.
             var transLinesCodes = PrepareMobileTransactionLineRows(ref transactionParams, transHeadCode);
             PrepareMobileTransactionEntryRows(transactionParams, transLinesCodes);
+            // The head's line count and base document type now follow its lines.
+            MobileTransactionHeads_FillTransientFields(GetHead(transHeadCode), false, false);
             return transHeadCode;
         }
 

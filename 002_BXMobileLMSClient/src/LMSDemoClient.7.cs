@@ -243,10 +243,11 @@ namespace BXMobileLMSClient
             //fill basedoctype
             if (headRow.Lines != null)
             {
+                // The base document type of the head is taken from its first line only; a head
+                // with an empty line list has none.
+                headRow.BaseDocTypeTrans = VVDocumentType.VVDocumentTypeEnum.None;
                 foreach (MobileTransactionLine line in headRow.Lines)
                 {
-                    // The base document type of the head is taken from its first line only; a head
-                    // with an empty line list keeps its previous BaseDocTypeTrans.
                     headRow.BaseDocTypeTrans = line.BaseDocType;
                     break;
                 }

@@ -140,7 +140,7 @@ namespace BXMobileLMSClient
 		}
 
 		/// <summary>
-		/// With isBasedOnPO set, it picks purchase-order heads of any base type; otherwise, it
+		/// With isBasedOnPO set, it picks the free receipt PO heads; otherwise, it
 		/// picks goods-receipt heads based on DocTypeNNM1.
 		/// </summary>
 		public List<GoodsReceiptPO> GetMobileTransactionsConvertedToGoodsReceipts(BLRequestContext request, bool isBasedOnPO)
@@ -151,15 +151,16 @@ namespace BXMobileLMSClient
 				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open ||
 					h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
 				{
-					//GRPO Based on PO
-					if (isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder ||
+					//Free GRPO: receipt PO heads based on no purchase order or reserve invoice
+					if (isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO && !Database.MobileTransactionLines.Any(l => l.HeadCode == head.Code && (l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder || l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.APReserveInvoice)) ||
 						//GRPO Based on GIFS
-						!isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsReceipt && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.None)
+						!isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsReceipt)
 					{
 						goodsReceipts.Add(new GoodsReceiptPO()
 						{
 							CardCode = head.CardCode,
-							CardName = Database.BusinessPartners.Single(p => p.CardCode == head.CardCode).CardName,
+							// A goods receipt has no business partner.
+							CardName = Database.BusinessPartners.SingleOrDefault(p => p.CardCode == head.CardCode)?.CardName,
 							HeadCode = head.Code,
 							DocDate = head.PostingDate,
 							DocDueDate = head.PostingDate,
@@ -167,9 +168,6 @@ namespace BXMobileLMSClient
 								l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess) && l.HeadCode == head.Code),
 							Remarks = head.Remarks
 						});
-						// A purchase-order head passes even without the DocTypeNNM1 base check,
-						// because && binds tighter than ||; the DocTypeNNM1 requirement applies
-						// only to the goods-receipt branch.
 						goodsReceipts.RemoveAll(o => o.LineCount < 1);
 					}
 				}
@@ -223,7 +221,7 @@ namespace BXMobileLMSClient
 				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open ||
 					h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
 				{
-					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsIssue && head.BaseDocTypeTrans == VVDocumentType.VVDocumentTypeEnum.None)
+					if (head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsIssue)
 					{
 						goodsIssues.Add(new GoodsIssue()
 						{

@@ -76,6 +76,7 @@ namespace BXMobileLMSClient
                 GS1128Separator = "$",
                 CodeIDType = BXMobileLMSData.Enums.VVCodeIDType.VVCodeIDTypeEnum.VVCodeIDTypeNotInUse,
                 TimeoutInterval = Database.Configuration.TimeoutInterval,
+                ShowStockCountingDataOnScanners = Database.Configuration.ShowStockCountingDataOnScanners,
                 FeedbackSurveyURL = Database.Configuration.FeedbackSurveyURL,
                 ProductNewsURL = Database.Configuration.ProductNewsURL,
                 ReleaseNotesURL = Database.Configuration.ReleaseNotesURL,
@@ -121,6 +122,8 @@ namespace BXMobileLMSClient
             lines.ForEach(l => l.Item = GetItem(null, l.ItemCode));
             // This needs every line's item to be found in the step above. A null Item throws here.
             lines.ForEach(l => l.ItemName = l.Item.ItemName);
+            // Received is what the pending mobile transactions on the line hold, in the line's unit.
+            lines.ForEach(l => l.Received = PreparedQuantity(docEntry, l.LineNumber, BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.APReserveInvoice) / l.ItemsPerUnit);
             return lines;
         }
 
@@ -201,6 +204,7 @@ namespace BXMobileLMSClient
                 return new List<ARReserveInvoiceLine>();
             List<ARReserveInvoiceLine> reserveInvoiceLines = Database.ARReserveInvoiceLines.Where(l => l.DocEntry == docEntry
                 && l.RemainingOpenQuantity > 0).OrderBy(l => l.DocEntry).ThenBy(l => l.VisualOrder).ToList();
+            reserveInvoiceLines.ForEach(l => FillPrepared(l, BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.ARInvoice, branchId));
             return reserveInvoiceLines;
         }
 
@@ -246,15 +250,18 @@ namespace BXMobileLMSClient
 
         public bool SetBinLocationLock(BLRequestContext request, string binCode, bool enable)
         {
-            // Only the presence of the bin list is checked. No lock state is stored or changed.
-            if (Database.BinLocations == null) return false;
+            // enable unlocks the bin, otherwise it is locked (made inactive); an unknown bin fails.
+            BinLocation bin = Database.BinLocations == null ? null : Database.BinLocations.SingleOrDefault(b => b.BinLocationCode == binCode);
+            if (bin == null) return false;
+            bin.IsInactive = !enable;
             return true;
         }
 
         public bool SetBinLocation(BLRequestContext request, string binCode, Dictionary<string, object> userFields)
         {
-            // The user fields are ignored. Success only means the bin list exists.
-            if (Database.BinLocations == null) return false;
+            // The bin's user fields are kept by bin code; an unknown bin fails.
+            if (Database.BinLocations == null || !Database.BinLocations.Any(b => b.BinLocationCode == binCode)) return false;
+            Database.BinLocationUserFields[binCode] = userFields;
             return true;
         }
 

@@ -19,6 +19,14 @@ namespace TalviVel.Screens
         public bool IsFocusingEnabled { get; set; }
 
         /// <summary>
+        /// The page id of the screen's customization: its name, e.g. "QueryStocksScreen".
+        /// </summary>
+        public override string Id
+        {
+            get { return Name; }
+        }
+
+        /// <summary>
         /// Sets the OK caption of the framework screen, past any override of OKCaption.
         /// </summary>
         protected string OKCaptionSilent

@@ -13,7 +13,8 @@ namespace TalviVel.Screens
 {
     /// <summary>
     /// Main menu: session data, one button per function and logout. Without menu buttons
-    /// (Configuration.UseButtonsOnMainMenu off) the functions are the entries of the options menu.
+    /// (Configuration.UseButtonsOnMainMenu off) the functions are the entries of the options menu;
+    /// a desktop without the device menu bar shows one option only, so it keeps the buttons.
     /// </summary>
     public partial class MainMenuScreen : LMSScreenBase, IMainMenuScreen
     {
@@ -69,8 +70,8 @@ namespace TalviVel.Screens
             TextCompany.Text = adminInfo.CompanyName;
             TextEmployee.Text = employee == null ? string.Empty : L.NameFormatFormat(employee.FirstName, employee.LastName);
             TextBranch.Text = branchName;
-            myDisplayButtons = displayButtons;
-            PanelButtons.Visible = displayButtons;
+            myDisplayButtons = displayButtons || MainForm.IsWindowsDesktopNoTest;
+            PanelButtons.Visible = myDisplayButtons;
         }
 
         /// <summary>

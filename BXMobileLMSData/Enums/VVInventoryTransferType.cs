@@ -1,15 +1,14 @@
 namespace BXMobileLMSData.Enums
 {
     /// <summary>
-    /// Kind of stock transfer a transfer screen works on: a direct transfer between warehouses,
-    /// a transfer request, or a recommendation.
+    /// Kind of stock transfer a transfer screen works on: Standard for a direct transfer or a
+    /// transfer request, else the kind of recommendation.
     /// </summary>
     public class VVInventoryTransferType
     {
         public enum VVInventoryTransferTypeEnum
         {
             Standard = 0,
-            StockTransfer = 1,
             IncomingRecommendation = 2,
             ReplenishmentRecommendation = 3,
         }

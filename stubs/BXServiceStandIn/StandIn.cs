@@ -32,11 +32,12 @@ namespace BXServiceStandIn
   /// BxServiceClientBase writes them, and the answer goes back as JSON. An exception of the demo
   /// back end goes back as status 500 with its message, which the client raises as BLRException.
   /// </summary>
-  partial class StandIn
+  public partial class StandIn
   {
     private static readonly object NotFound = new object();
 
     private readonly string _Url;
+    private readonly HttpListener _Listener = new HttpListener();
     private readonly LMSDemoClient D;
     private ILMSServices S { get { return D; } }
 
@@ -57,6 +58,26 @@ namespace BXServiceStandIn
       standIn.Run();
     }
 
+    /// <summary>
+    /// Starts the stand-in inside the calling process (the tests): it answers on a background
+    /// thread until Stop. No discovery answers.
+    /// </summary>
+    public static StandIn Start(int port)
+    {
+      StandIn standIn = new StandIn("http://127.0.0.1:" + port + "/");
+      new Thread(standIn.Run) { IsBackground = true }.Start();
+      while (!standIn._Listener.IsListening)
+      {
+        Thread.Sleep(10);
+      }
+      return standIn;
+    }
+
+    public void Stop()
+    {
+      _Listener.Close();
+    }
+
     private StandIn(string url)
     {
       _Url = url;
@@ -65,13 +86,21 @@ namespace BXServiceStandIn
 
     private void Run()
     {
-      HttpListener listener = new HttpListener();
+      HttpListener listener = _Listener;
       listener.Prefixes.Add(_Url);
       listener.Start();
       Console.WriteLine("BXServiceStandIn listening on " + _Url);
       while (true)
       {
-        HttpListenerContext context = listener.GetContext();
+        HttpListenerContext context;
+        try
+        {
+          context = listener.GetContext();
+        }
+        catch (Exception) when (!listener.IsListening)
+        {
+          return;
+        }
         try
         {
           Answer(context);
@@ -185,7 +214,7 @@ namespace BXServiceStandIn
         case "GET " + LMSClient.CTR_COMMON + "?dataSize":
           return V(new string('x', Q<int>("dataSize")));
         case "GET " + LMSClient.CTR_COMMON + "?itemCodeDummy":
-          return V(S.GetItemsByCodeOrNamePart(R, string.Empty, 0).Items.Select(i => i.ItemCode).FirstOrDefault());
+          return V(BXMobileLMSClient.Demo.LMSDemoDB.Me.DB.Items.Select(i => i.ItemCode).FirstOrDefault());
         case "GET " + LMSClient.CTR_COMMON + "?warehouseDummy":
           return V(S.GetWarehouses(R, -1).Select(w => w.WarehouseCode).FirstOrDefault());
         case "GET " + LMSClient.CTR_COMMON + "?itemCode&itemDummy":

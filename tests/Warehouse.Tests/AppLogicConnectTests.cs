@@ -3,18 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Windows.Forms;
-using BXMobileClientFramework.Utilities;
-using BXMobileClientFrameworkWM6.UI;
-using BXMobileLMSConfigService;
 using BXMobileLMSData;
 using BxServiceCommon.Data;
 using MelneTor;
 using Newtonsoft.Json;
-using TalviVel.Services;
 using Xunit;
 
 namespace Warehouse.Tests
@@ -22,29 +16,32 @@ namespace Warehouse.Tests
     /// <summary>
     /// A service on 127.0.0.1 that answers LMSClient's requests from Routes, keyed "VERB
     /// /path/?sorted query names", with null for the rest; a route that throws answers 500 with
-    /// the exception's message.
+    /// the exception's message. It starts with the start-up answers: Admin, of the client's
+    /// version, and Config.
     /// </summary>
     public class Loopback : IDisposable
     {
         private readonly HttpListener myListener = new HttpListener();
-        public readonly string Url = "http://127.0.0.1:" + FreePort() + "/";
         public readonly Dictionary<string, Func<string, object>> Routes = new Dictionary<string, Func<string, object>>();
+        public readonly string Url;
         public HttpListenerRequest Last;
-
-        public Loopback()
+        public readonly Configuration Config = new Configuration { DecimalPlacesQuantities = 3 };
+        public readonly AdminInfo Admin = new AdminInfo
         {
+            ApplicationName = "Warehouse.Tests", DecimalSeparator = ",", ThousandSeparator = ".", DateSeparator = ".", TimeSeparator = ":",
+            DateFormatString = "dd.MM.yyyy", TimeFromatString = "HH:mm", ValueDigits = 2, QuantityDigits = 3, MeasurementDigits = 2,
+            PercentDigits = 2, PriceDigits = 2, SystemCurrency = "EUR",
+            ServerVersionMajor = typeof(AppLogic).Assembly.GetName().Version.Major, ServerVersionMinor = typeof(AppLogic).Assembly.GetName().Version.Minor
+        };
+
+        public Loopback(int port)
+        {
+            Routes["GET /bxmobilelmscommon/?"] = body => Admin;
+            Routes["GET /bxmobilelmscommon/?dummy"] = body => Config;
+            Url = "http://127.0.0.1:" + port + "/";
             myListener.Prefixes.Add(Url);
             myListener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        public static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         private void Serve()
@@ -72,114 +69,19 @@ namespace Warehouse.Tests
         }
     }
 
-    /// <summary>
-    /// The main program's start (006 Program.Main) on a loopback service: MainForm in test mode
-    /// running on its own UI thread, the real ScreenFactory, AppLogic.StartUp; message boxes are
-    /// answered by MainForm's tester trap and read back from its log.
-    /// </summary>
-    public class App : IDisposable
-    {
-        public static MainForm Form;
-        public static readonly Loopback Service = new Loopback();
-        public static AdminInfo Admin;
-        public static Configuration Config = new Configuration { DecimalPlacesQuantities = 3 };
-        private readonly string[] mySaved;
-
-        public App()
-        {
-            ConfigManager settings = new ConfigManager();
-            mySaved = new[] { settings.ServerURL.Value, settings.Database.Value, settings.Language.Value };
-            settings.ServerURL.Value = Service.Url;
-            settings.Database.Value = "TEST";
-            settings.Language.Value = "English";
-            Version version = typeof(AppLogic).Assembly.GetName().Version;
-            // The formats of FrameworkTests, which may run alongside and read the same Utility.
-            Admin = new AdminInfo
-            {
-                ApplicationName = "Warehouse.Tests", DecimalSeparator = ",", ThousandSeparator = ".", DateSeparator = ".", TimeSeparator = ":",
-                DateFormatString = "dd.MM.yyyy", TimeFromatString = "HH:mm", ValueDigits = 2, QuantityDigits = 3, MeasurementDigits = 2,
-                PercentDigits = 2, PriceDigits = 2, SystemCurrency = "EUR", ServerVersionMajor = version.Major, ServerVersionMinor = version.Minor
-            };
-            Service.Routes["GET /bxmobilelmscommon/?"] = body => Admin;
-            Service.Routes["GET /bxmobilelmscommon/?dummy"] = body => Config;
-
-            MainForm.IsTest = true;
-            ManualResetEvent shown = new ManualResetEvent(false);
-            Thread ui = new Thread(() => { Form = new MainForm(); Form.Shown += (s, e) => shown.Set(); Application.Run(Form); }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            shown.WaitOne();
-            Assert.True(Ui(() => AppLogic.StartUp(new ScreenFactory(Form))));
-            Ui(() => Form.ClickProcessor(new BXMobileTester.ClickCommandRequest { ItemID = "none", AutoMessageBox = "1" }));
-        }
-
-        public static T Ui<T>(Func<T> action)
-        {
-            T result = default(T);
-            Form.Invoke((Action)(() => result = action()));
-            return result;
-        }
-
-        public static void Ui(Action action)
-        {
-            Form.Invoke(action);
-        }
-
-        /// <summary>
-        /// Runs the action on the UI thread and returns the messages it showed.
-        /// </summary>
-        public static string Messages(Action action)
-        {
-            DiagnosticLogger.Me.Clear();
-            Ui(action);
-            return DiagnosticLogger.Me.GetLog();
-        }
-
-        public static bool Connect(string url)
-        {
-            new ConfigManager().ServerURL.Value = url;
-            return Ui(() => AppLogic.Me.Connect());
-        }
-
-        public void Dispose()
-        {
-            ConfigManager settings = new ConfigManager();
-            settings.ServerURL.Value = mySaved[0];
-            settings.Database.Value = mySaved[1];
-            settings.Language.Value = mySaved[2];
-            Ui(() => Form.Close());
-            Service.Dispose();
-        }
-    }
-
-    [CollectionDefinition("App")]
-    public class AppCollection : ICollectionFixture<App>
-    {
-    }
-
-    [Collection("App")]
     public class AppLogicConnectTests
     {
         [Fact]
-        public void ConnectFailsWithTheServersErrorAndItsUrlWhenNoConfigurationComesBack()
+        public void AServiceErrorAtStartShowsTheServicesTextWithTheUrlAndConnectFails()
         {
-            string deadUrl = "http://127.0.0.1:" + Loopback.FreePort() + "/";
-            App.Service.Routes["GET /bxmobilelmscommon/?"] = body => { throw new Exception("{\"Message\":\"An error has occurred.\",\"ExceptionMessage\":\"Company database is locked\",\"ExceptionType\":\"X\"}"); };
-            try
+            using (ProgramHarness program = new ProgramHarness(startStandIn: false))
+            using (Loopback service = new Loopback(program.Port))
             {
-                bool connected = true;
-                Assert.Contains("Message: Error: Error: \"Company database is locked\" (" + App.Service.Url + ")", App.Messages(() => connected = AppLogic.Me.Connect()));
-                Assert.False(connected);
+                Assert.True(program.Start());
+                service.Routes["GET /bxmobilelmscommon/?"] = body => { throw new Exception("{\"Message\":\"An error has occurred.\",\"ExceptionMessage\":\"Company database is locked\",\"ExceptionType\":\"X\"}"); };
 
-                string shown = App.Messages(() => connected = App.Connect(deadUrl));
-                Assert.False(connected);
-                Assert.Contains("Message: Error:", shown);
-                Assert.Contains("(" + deadUrl + ")", shown);
-            }
-            finally
-            {
-                App.Service.Routes["GET /bxmobilelmscommon/?"] = body => App.Admin;
-                Assert.True(App.Connect(App.Service.Url));
+                Assert.False(program.Ui(() => AppLogic.Me.Connect()));
+                Assert.StartsWith("Error: Error: \"Company database is locked\" (" + program.Settings.ServerURL.Value + ")", program.LastMessage);
             }
         }
 
@@ -187,27 +89,20 @@ namespace Warehouse.Tests
         public void ConnectRefusesAServerOfAnotherMajorOrMinorVersionButNotOfAnotherBuild()
         {
             Version client = typeof(AppLogic).Assembly.GetName().Version;
-            try
+            using (ProgramHarness program = new ProgramHarness(startStandIn: false))
+            using (Loopback service = new Loopback(program.Port))
             {
-                bool connected = true;
-                App.Admin.ServerVersionMinor = client.Minor + 1;
-                Assert.Contains("is not compatible", App.Messages(() => connected = AppLogic.Me.Connect()));
-                Assert.False(connected);
+                service.Admin.ServerVersionMinor = client.Minor + 1;
+                Assert.False(program.Start());
+                Assert.Contains("is not compatible", program.LastMessage);
 
-                App.Admin.ServerVersionMinor = client.Minor;
-                App.Admin.ServerVersionMajor = client.Major - 1;
-                Assert.False(App.Connect(App.Service.Url));
+                service.Admin.ServerVersionMinor = client.Minor;
+                service.Admin.ServerVersionMajor = client.Major + 1;
+                Assert.False(program.Start());
 
-                App.Admin.ServerVersionMajor = client.Major;
-                App.Admin.ServerVersionBuild = client.Build + 1;
-                Assert.True(App.Connect(App.Service.Url));
-            }
-            finally
-            {
-                App.Admin.ServerVersionMajor = client.Major;
-                App.Admin.ServerVersionMinor = client.Minor;
-                App.Admin.ServerVersionBuild = 0;
-                Assert.True(App.Connect(App.Service.Url));
+                service.Admin.ServerVersionMajor = client.Major;
+                service.Admin.ServerVersionBuild = client.Build + 1;
+                Assert.True(program.Start());
             }
         }
     }

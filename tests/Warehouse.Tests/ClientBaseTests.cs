@@ -14,7 +14,7 @@ namespace Warehouse.Tests
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            using (Loopback service = new Loopback())
+            using (Loopback service = new Loopback(ProgramHarness.FreePort()))
             {
                 try
                 {
@@ -39,7 +39,7 @@ namespace Warehouse.Tests
         [Fact]
         public void AServiceErrorAnswerIsRaisedWithTheServicesText()
         {
-            using (Loopback service = new Loopback())
+            using (Loopback service = new Loopback(ProgramHarness.FreePort()))
             {
                 LMSClient client = new LMSClient(new Uri(service.Url), null, "DB", null, null, "en-US", null, null, null);
                 service.Routes["GET /bxmobilelmscommon/?timeDummy"] = body => { throw new Exception("{\"Message\":\"Server is down for maintenance\"}"); };

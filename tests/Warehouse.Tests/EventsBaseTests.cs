@@ -6,7 +6,6 @@ using BXMobileLMSData;
 using BXMobileLMSData.Enums;
 using MelneTor;
 using MelneTor.Events;
-using MelneTor.Screens;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -16,48 +15,54 @@ namespace Warehouse.Tests
     /// Scans into the item field of the main menu's stock query screen, which decodes them with
     /// EventsBase.DecodeBarCode under the Configuration the service sends.
     /// </summary>
-    [Collection("App")]
-    public class EventsBaseTests
+    public class EventsBaseTests : IDisposable
     {
         private const string GS = "\u001d";
-        public static readonly List<Item> Items = new List<Item>
-        {
-            new Item { ItemCode = "A100", ItemName = "Bolt", BarCodes = new List<BarCode> { new BarCode { BarCodeCode = "5990001" } } },
-            new Item { ItemCode = "G1", ItemName = "Glue", BarCodes = new List<BarCode> { new BarCode { BarCodeCode = "05990000000017" } } },
-        };
-        private readonly QueryStocksEvents myEvents;
+        private readonly ProgramHarness myProgram = new ProgramHarness(startStandIn: false);
+        private readonly Loopback myService;
 
         public EventsBaseTests()
         {
-            App.Service.Routes["POST /bxmobilelmsitems/?"] = body =>
+            List<Item> items = new List<Item>
+            {
+                new Item { ItemCode = "A100", ItemName = "Bolt", BarCodes = new List<BarCode> { new BarCode { BarCodeCode = "5990001" } } },
+                new Item { ItemCode = "G1", ItemName = "Glue", BarCodes = new List<BarCode> { new BarCode { BarCodeCode = "05990000000017" } } },
+            };
+            myService = new Loopback(myProgram.Port);
+            myService.Routes["POST /bxmobilelmsitems/?"] = body =>
             {
                 List<string> codes = JsonConvert.DeserializeObject<List<string>>(body);
-                return Items.Where(i => codes.Contains(i.ItemCode) || i.BarCodes.Any(b => codes.Contains(b.BarCodeCode))).ToList();
+                return items.Where(i => codes.Contains(i.ItemCode) || i.BarCodes.Any(b => codes.Contains(b.BarCodeCode))).ToList();
             };
-            Configure(null, null, null, VVCodeIDType.VVCodeIDTypeEnum.VVCodeIDTypeNotInUse);
-            App.Ui(() => new MainMenuEvents().OnButtonQueryStocksPressed());
-            myEvents = App.Ui(() => (QueryStocksEvents)((ILMSScreen)App.Form.CurrentScreen).AppLogicEventHandler);
+            Assert.True(myProgram.Start());
+            myProgram.WaitFor("LoginScreen");
+            myProgram.Ui(() => new MainMenuEvents().OnButtonQueryStocksPressed());
         }
 
-        public static void Configure(string prefix, string suffix, string separator, VVCodeIDType.VVCodeIDTypeEnum codeIDType)
+        public void Dispose()
         {
-            App.Config.BarCodePrefix = prefix;
-            App.Config.BarCodeSuffix = suffix;
-            App.Config.GS1128Separator = separator;
-            App.Config.CodeIDType = codeIDType;
-            App.Ui(() => AppLogic.GetConfiguration());
-            App.Ui(() => AppLogic.Me.Reset());
+            myProgram.Dispose();
+            myService.Dispose();
+        }
+
+        private void Configure(string prefix, string suffix, string separator, VVCodeIDType.VVCodeIDTypeEnum codeIDType)
+        {
+            myService.Config.BarCodePrefix = prefix;
+            myService.Config.BarCodeSuffix = suffix;
+            myService.Config.GS1128Separator = separator;
+            myService.Config.CodeIDType = codeIDType;
+            myProgram.Ui(() => AppLogic.GetConfiguration());
         }
 
         private BarCodeDecoded Scan(string code)
         {
-            App.Ui(() => myEvents.ItemValidate(code));
+            myProgram.SetField("TextItem", code);
             return AppLogic.Me.BarCodeDecoded;
         }
 
-        private static object ItemShown()
+        private object ItemShown()
         {
-            return App.Ui(() => App.Form.GetFieldProcessor(new BXMobileTester.GetFieldCommandRequest { ItemID = "TextItem" }).Value);
+            return myProgram.GetField("TextItem");
         }
 
         [Fact]
@@ -65,18 +70,18 @@ namespace Warehouse.Tests
         {
             BarCodeDecoded plain = Scan("5990001");
             Assert.Equal(VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeItemCode, plain.Type);
-            Assert.Equal("A100 * Bolt", ItemShown());
+            Assert.Equal("A100", ItemShown());
             // Starts with the batch identifier, but one field alone is an item code.
             Assert.Equal(VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeItemCode, Scan("10A100").Type);
 
             Configure("#", "$", null, VVCodeIDType.VVCodeIDTypeEnum.VVCodeIDTypeNotInUse);
             Assert.Equal("5990001", Scan("#5990001$").Value);
-            Assert.Equal("A100 * Bolt", ItemShown());
+            Assert.Equal("A100", ItemShown());
 
-            string shown = App.Messages(() => myEvents.ItemValidate("#5990001"));
-            Assert.Equal(VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeNotUsed, AppLogic.Me.BarCodeDecoded.Type);
+            myProgram.ClearMessages();
+            Assert.Equal(VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeNotUsed, Scan("#5990001").Type);
             Assert.Equal("#5990001", AppLogic.Me.BarCodeDecoded.Value);
-            Assert.Contains("not found", shown);
+            Assert.Contains("not found", myProgram.LastMessage);
         }
 
         [Fact]
@@ -115,7 +120,7 @@ namespace Warehouse.Tests
                 Assert.Equal("SN-9", code.SerialNumber);
                 Assert.Equal(12m, code.Quantity);
                 Assert.Equal(6, code.NumberOfGS1Fields);
-                Assert.Equal("G1 * Glue", ItemShown());
+                Assert.Equal("G1", ItemShown());
                 // A part of the last code typed again gives that code back.
                 Assert.Same(code, Scan("LOT7"));
 

@@ -78,12 +78,10 @@ namespace MelneTor
             }
             if (myCustomizationData.UserQueries != null)
             {
-                // An event exists for the page when a user query is named "<program>_<page>_<event>".
+                // An event exists for the page when a user query is named "<program>_<page>_<event>";
+                // the page lists the user query names, as the screens list their events.
                 string prefix = pInfo.EventUserQueryName(string.Empty);
-                foreach (string userQuery in myCustomizationData.UserQueries.Where(uq => uq != null && uq.StartsWith(prefix) && uq.Length > prefix.Length))
-                {
-                    pInfo.Events.Add(userQuery.Substring(prefix.Length));
-                }
+                pInfo.Events.AddRange(myCustomizationData.UserQueries.Where(uq => uq != null && uq.StartsWith(prefix) && uq.Length > prefix.Length));
             }
             return pInfo;
         }
@@ -101,7 +99,7 @@ namespace MelneTor
         /// </summary>
         public CustomizationEventResult HandleCustomizationEvent(PageCustomizationInfo pInfo, string eventName, IMScreenCustomizationServices customScreen, IMScreenCustomizationEvents screenEvents, IMScreenCustomizationServices targetScreen)
         {
-            if (pInfo == null || pInfo.Events == null || !pInfo.Events.Contains(eventName))
+            if (pInfo == null || pInfo.Events == null || !pInfo.Events.Contains(pInfo.EventUserQueryName(eventName)))
             {
                 return null;
             }

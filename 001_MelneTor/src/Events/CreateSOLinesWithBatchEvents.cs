@@ -124,14 +124,14 @@ namespace MelneTor.Events
                         {
                             transactionParams.Add(new MobileTransactionParameters
                                                       {
-                                                          BatchNum = line.BatchNumber,
+                                                          BaseDocType = VVDocumentType.VVDocumentTypeEnum.None, BatchNum = line.BatchNumber,
                                                           BinCode = line.BinLocationCode,
                                                           BinInternalNumber = line.BinInternalNumber,
                                                           CardCode = AppLogic.Me.SelectedSalesOrder.CardCode,
                                                           CloseSourceLine = false,
                                                           DocEntry = Int32.MinValue,
                                                           DocLine = Int32.MinValue,
-                                                          DocType = VVDocumentType.VVDocumentTypeEnum.GoodsIssue,
+                                                          DocType = VVDocumentType.VVDocumentTypeEnum.SalesOrder,
                                                           EmployeeID = AppLogic.Me.Employee.EmployeeID,
                                                           HeadCode = AppLogic.CurrentCreateSOTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateSOTransactionHeadCode,
                                                           ItemCode = line.ItemCode,
@@ -182,14 +182,14 @@ namespace MelneTor.Events
                         // group is assumed to hold a single item per bin.
                         transactionParams.Add(new MobileTransactionParameters
                                                   {
-                                                      BatchNum = null,
+                                                      BaseDocType = VVDocumentType.VVDocumentTypeEnum.None, BatchNum = null,
                                                       BinCode = binStocks[0].BinLocationCode,
                                                       BinInternalNumber = binStocks[0].BinInternalNumber,
                                                       CardCode = AppLogic.Me.SelectedSalesOrder.CardCode,
                                                       CloseSourceLine = false,
                                                       DocEntry = Int32.MinValue,
                                                       DocLine = Int32.MinValue,
-                                                      DocType = VVDocumentType.VVDocumentTypeEnum.GoodsIssue,
+                                                      DocType = VVDocumentType.VVDocumentTypeEnum.SalesOrder,
                                                       EmployeeID = AppLogic.Me.Employee.EmployeeID,
                                                       HeadCode = AppLogic.CurrentCreateSOTransactionHeadCode == null ? string.Empty : AppLogic.CurrentCreateSOTransactionHeadCode,
                                                       ItemCode = binStocks[0].ItemCode,
@@ -217,9 +217,9 @@ namespace MelneTor.Events
                             return;
                         }
 
-                        // The returned head code is what later goods-issue steps use; an empty
-                        // value means preparation failed and the screen stays open.
-                        AppLogic.CurrentCreateGoodsIssueTransactionHeadCode = headCodeForFinish;
+                        // The returned head code is what the order list and its post use; an
+                        // empty value means preparation failed and the screen stays open.
+                        AppLogic.CurrentCreateSOTransactionHeadCode = headCodeForFinish;
                     }
                 }
                 else

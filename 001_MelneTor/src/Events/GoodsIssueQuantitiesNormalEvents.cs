@@ -358,7 +358,7 @@ namespace MelneTor.Events
 							DocDate = AppLogic.SelectedGoodsIssue.DocDate,
 							DocEntry = int.MinValue,
 							DocLine = int.MinValue,
-							DocType = VVDocumentType.VVDocumentTypeEnum.IssueForProduction,
+							DocType = VVDocumentType.VVDocumentTypeEnum.GoodsIssue,
 							EmployeeID = AppLogic.Me.Employee.EmployeeID,
 							HeadCode = AppLogic.CurrentCreateGoodsIssueTransactionHeadCode == null ? String.Empty : AppLogic.CurrentCreateGoodsIssueTransactionHeadCode,
 							ItemCode = item.ItemCode,

@@ -754,7 +754,7 @@ namespace MelneTor.Events
                      DocDate = AppLogic.SelectedGoodsReceiptPO.DocDate,
                      DocEntry = Int32.MinValue,
                      DocLine = Int32.MinValue,
-                     DocType = VVDocumentType.VVDocumentTypeEnum.PurchaseOrder,
+                     DocType = VVDocumentType.VVDocumentTypeEnum.GoodsReceipt,
                      EmployeeID = AppLogic.Me.Employee.EmployeeID,
                      HeadCode = AppLogic.CurrentCreateGoodsReceiptTransactionHeadCode ?? String.Empty,
                      ItemCode = AppLogic.SelectedGoodsReceiptPOLine.ItemCode,

@@ -52,7 +52,7 @@ namespace MelneTor.Events
 
         private VVDocumentType.VVDocumentTypeEnum BaseDocType { get { return AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest ? VVDocumentType.VVDocumentTypeEnum.GoodsReturnRequest : VVDocumentType.VVDocumentTypeEnum.PurchaseOrder; } }
 
-        private VVDocumentType.VVDocumentTypeEnum DocType { get { return AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest ? VVDocumentType.VVDocumentTypeEnum.GoodsReturn : VVDocumentType.VVDocumentTypeEnum.GoodsReceipt; } }
+        private VVDocumentType.VVDocumentTypeEnum DocType { get { return AppLogic.SelectedPurchaseDocument.IsGoodsReturnRequest ? VVDocumentType.VVDocumentTypeEnum.GoodsReturn : VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO; } }
         #endregion
 
         public override void OnActivate()

@@ -55,8 +55,9 @@ namespace MelneTor.Events
 		{
 			base.OnActivate();
 			Screen.SetItem(AppLogic.Me.SelectedProductionOrderLine.ItemNo + " * " + AppLogic.Me.SelectedProductionOrderLine.ItemName);
-			// Only for items managed by serial number is the serial field hidden.
-			if (AppLogic.Me.SelectedProductionOrderLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction)
+			// Items whose serials are managed on release only have no serial to enter here, so the
+			// serial field is hidden.
+			if (AppLogic.Me.SelectedProductionOrderLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnReleaseOnly)
 			{
 				Screen.HideSerialField();
 			}

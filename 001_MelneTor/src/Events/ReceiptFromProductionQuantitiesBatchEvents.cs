@@ -104,7 +104,7 @@ namespace MelneTor.Events
                     // empty, so local edits are not overwritten on each reload.
                     if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
                     {
-                        myBinLocationStocks = client.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction)); //get all mobile transactions from mobile transaction lines table
+                        myBinLocationStocks = client.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction)); //get all mobile transactions from mobile transaction lines table
                     }
 
                     if (myBinLocationStocks == null)
@@ -486,12 +486,12 @@ namespace MelneTor.Events
                     foreach (BinLocationStockBatch binLocationStock in myBinLocationStocks)
                     {
                         // The order header is the base document, so the line number is
-                        // int.MinValue; no target document exists yet, so the DocType is ERROR.
+                        // int.MinValue.
                         mobileTransactionParameters.Add(new MobileTransactionParameters
                         {
                             BaseDocEntry = AppLogic.Me.SelectedProductionOrder.AbsEntry,
                             BaseDocLine = int.MinValue,
-                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction,
+                            BaseDocType = VVDocumentType.VVDocumentTypeEnum.ProductionOrder,
                             BatchExpiryDate = binLocationStock.BatchExpiryDate,
                             BatchManufacturingDate = binLocationStock.BatchManufacturingDate,
                             BatchAttribute1 = binLocationStock.BatchAttribute1,
@@ -534,7 +534,7 @@ namespace MelneTor.Events
                 {
                     using (var client = new LMSServices())
                     {
-                        bool isDeleteSuccessful = client.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
+                        bool isDeleteSuccessful = client.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
                         if (!isDeleteSuccessful)
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedProductionOrderLines"));

@@ -155,7 +155,7 @@ namespace MelneTor.Events {
 					string headCode;
 					if ((AppLogic.Me.SelectedSalesDocument.IsSalesOrder)) {
 						// this method returns the latest head by trans num that has trans or issue
-						headCode = services.Services.GetHeadCodeForSalesOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), false, false);
+						headCode = services.Services.GetHeadCodeForSalesOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery), false, false);
 					} else {
 						// this method returns the latest head by trans num that has trans
 						headCode = services.Services.GetHeadCodeForARReserveInvoice(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry);
@@ -215,7 +215,7 @@ namespace MelneTor.Events {
 			// Reserve invoices open their own screen without one.
 			if ((AppLogic.Me.SelectedSalesDocument.IsSalesOrder)) {
 				using (LMSServices services = new LMSServices()) {
-					AppLogic.Me.SelectedSalesIssueHeadCode = services.Services.GetHeadCodeForSalesOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), false, false);
+					AppLogic.Me.SelectedSalesIssueHeadCode = services.Services.GetHeadCodeForSalesOrder(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery), false, false);
 				}
 				AppLogic.NewSalesIssueLinesScreen();
 			} else {

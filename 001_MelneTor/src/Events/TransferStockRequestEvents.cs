@@ -57,7 +57,7 @@ namespace MelneTor.Events
         /// </summary>
         public bool IsForStrategies
         {
-            get { return TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer; }
+            get { return TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard; }
         }
 
         /// <summary>
@@ -327,7 +327,7 @@ namespace MelneTor.Events
             // request must be focused first.
             if (this.SelectedStockTransferRequest != null)
             {
-                if (this.TransferType== VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer)
+                if (this.TransferType== VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard)
                 {
                     AppLogic.NewTransferStockRequestLineScreen();
                 }

@@ -68,7 +68,7 @@ namespace MelneTor.Events
         /// </summary>
         public bool IsForStrategies
         {
-            get { return TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer; }
+            get { return TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard; }
         }
 
         /// <summary>

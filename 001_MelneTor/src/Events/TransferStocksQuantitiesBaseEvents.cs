@@ -207,7 +207,7 @@ namespace MelneTor.Events
             {
                 BaseDocEntry = isFromReq ? ((AppLogic.Me.SelectedStockTransferRequest != null) ? AppLogic.Me.SelectedStockTransferRequest.DocEntry : AppLogic.SelectedRecommendationDraft.DocEntry) : int.MinValue,
                 BaseDocLine = AppLogic.Me.SelectedStockTransferRequestLine != null ? AppLogic.Me.SelectedStockTransferRequestLine.LineNumber : AppLogic.SelectedRecommendationDraftLine != null ? AppLogic.SelectedRecommendationDraftLine.LineNumber : int.MinValue,
-                BaseDocType = isFromReq ? VVDocumentType.VVDocumentTypeEnum.StockTransfer : VVDocumentType.VVDocumentTypeEnum.None,
+                BaseDocType = isFromReq ? VVDocumentType.VVDocumentTypeEnum.InventoryTransferRequest : VVDocumentType.VVDocumentTypeEnum.None,
                 BatchNum = batchNumber,
                 BinCode = transfer.FromBinLocationCode,
                 BinInternalNumber = transfer.FromBinInternalNumber,

@@ -264,11 +264,11 @@ namespace MelneTor.Events
 
                     foreach (BinStockTransferBatch b in myTransfers)
                     {
-                        // For an item with no UoM group (UoMGroup < 0), outside bin-to-warehouse
-                        // transfers, the line takes the override or inventory UoM. Its multiplier
+                        // For an item with no UoM group (UoMGroup < 0), on a
+                        // recommendation line, the line takes the override or inventory UoM. Its multiplier
                         // is the reciprocal of ItemsPerUnit; for example, 12 items per unit gives
                         // 1/12.
-                        if (TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer &&
+                        if (TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard &&
                             SelectedStockTransferRequestLine.Item.UoMGroup < 0)
                         {
                             b.UoM = AppLogic.OverrideUoMCode;
@@ -672,7 +672,7 @@ namespace MelneTor.Events
             }
             else
             {
-                decimal requestedQuantity = (TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity);
+                decimal requestedQuantity = (TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity);
                 decimal selectedQuantity = TotalSelectedQuantity;
 
                 // Both sides are formatted and parsed back, so the comparison uses displayed

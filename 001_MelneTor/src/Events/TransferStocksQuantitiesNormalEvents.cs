@@ -175,9 +175,9 @@ namespace MelneTor.Events
 
                     foreach (var transfer in myTransfers)
                     {
-                        // The request line is dereferenced here, so this loop assumes a transfer
-                        // request line exists whenever myTransfers holds rows.
-                        if (TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer && SelectedStockTransferRequestLine.Item.UoMGroup < 0)
+                        // Only recommendation lines (TransferType other than Standard) read the
+                        // line's UoM group here.
+                        if (TransferType != VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard && SelectedStockTransferRequestLine.Item.UoMGroup < 0)
                         {
                             transfer.UoM = AppLogic.OverrideUoMCode;
                             if (String.IsNullOrEmpty(transfer.UoM))
@@ -575,7 +575,7 @@ namespace MelneTor.Events
             {
                 // Inbound transfers compare against the open quantity, and other transfer types
                 // compare against the full line quantity.
-                decimal quantity = TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
+                decimal quantity = TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
 
                 decimal totalSelectedQuantity = this.TotalSelectedQuantity;
                 // The request quantity is scaled by ItemsPerUnit to inventory units before

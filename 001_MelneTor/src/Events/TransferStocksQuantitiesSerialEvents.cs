@@ -94,7 +94,7 @@ namespace MelneTor.Events
             var selectedStock = AppLogic.Me.SelectedBinLocationStockForTransfer;
             if (selectedStock != null)
             {
-                if (selectedStock.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction)
+                if (selectedStock.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnReleaseOnly)
                     Screen.HideSerialField();
 
                 var binActivatedFrom = GetWarehouse(selectedStock.WarehouseCode);
@@ -114,7 +114,7 @@ namespace MelneTor.Events
             }
             else if (SelectedStockTransferRequestLine != null)
             {
-                if (SelectedStockTransferRequestLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnEveryTransaction)
+                if (SelectedStockTransferRequestLine.Item.SRIAndBatchManageMethod == VVManageMethod.VVManageMethodEnum.OnReleaseOnly)
                     Screen.HideSerialField();
 
                 Screen.SetDisplayData(SelectedStockTransferRequestLine.ItemCode, SelectedStockTransferRequestLine.ItemName);
@@ -782,7 +782,7 @@ namespace MelneTor.Events
                 // A request compares against the open quantity, and other transfer types against
                 // the full line quantity. Both are multiplied by ItemsPerUnit. For example, an
                 // open quantity of 2 with ItemsPerUnit 6 posts once 12 units are selected.
-                var openQuantity = TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.StockTransfer ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
+                var openQuantity = TransferType == VVInventoryTransferType.VVInventoryTransferTypeEnum.Standard ? SelectedStockTransferRequestLine.OpenQuantity : SelectedStockTransferRequestLine.Quantity;
                 var totalSelectedQuantity = TotalSelectedQuantity;
                 if (decimal.Parse(totalSelectedQuantity.ToString(QuantityFormat)) >= decimal.Parse((openQuantity * SelectedStockTransferRequestLine.ItemsPerUnit).ToString(QuantityFormat)))
                     OnButtonDoneOrPost_Click();

@@ -34,6 +34,10 @@ namespace BXMobileLMSClient.Demo
 
             public List<BinLocation> BinLocations { get; set; }
 
+            public Dictionary<string, Dictionary<string, object>> BinLocationUserFields { get; set; } = new Dictionary<string, Dictionary<string, object>>();
+
+            public List<PrintingParameters> PrintedLabels { get; set; } = new List<PrintingParameters>();
+
             public List<Item> Items { get; set; }
 
             public List<Batch> Batches { get; set; }
@@ -539,6 +543,7 @@ namespace BXMobileLMSClient.Demo
                 // LineNumber match, because line numbers repeat across pick lists. For example,
                 // line 0 of list 5 and line 0 of list 6 get separate rows.
                 l.SerBatBins = DB.PickListLineSBBs.Where(s => s.AbsEntry == l.AbsEntry && s.LineNumber == l.LineNumber).ToList();
+                l.SerBatBins.ForEach(s => s.BaseObjectTypeTrans = l.BaseObjectType);
             });
 
             // Pick lists are linked last because each one reads the Lines and SerBatBins set in

@@ -109,6 +109,12 @@
    "WarehouseCode": "01"
   },
   {
+   "BinLocationCode": "01-B01",
+   "Description": "Aisle B shelf 1",
+   "InternalNumber": 5,
+   "WarehouseCode": "01"
+  },
+  {
    "BinLocationCode": "01-X99",
    "Description": "Old shelf",
    "InternalNumber": 4,
@@ -439,6 +445,24 @@
    "SysNumber": 1,
    "ItemCode": "B002",
    "BatchNumber": "OIL-2611"
+  },
+  {
+   "AbsEntry": 4,
+   "SysNumber": 3,
+   "ItemCode": "B002",
+   "BatchNumber": "OIL-2691"
+  },
+  {
+   "AbsEntry": 5,
+   "SysNumber": 4,
+   "ItemCode": "B002",
+   "BatchNumber": "OIL-2692"
+  },
+  {
+   "AbsEntry": 6,
+   "SysNumber": 5,
+   "ItemCode": "B002",
+   "BatchNumber": "OIL-2693"
   }
  ],
  "Serials": [
@@ -466,6 +490,11 @@
    "SystemSerialNumber": 5,
    "ItemCode": "S002",
    "SerialNumber": "LP-0002"
+  },
+  {
+   "SystemSerialNumber": 6,
+   "ItemCode": "S001",
+   "SerialNumber": "HS-0004"
   }
  ],
  "BinLocationStocksNormal": [
@@ -492,6 +521,18 @@
    "BinLocationCode": "01-A02",
    "WarehouseCode": "01",
    "OnHandQuantity": 12
+  },
+  {
+   "ItemCode": "I002",
+   "BinLocationCode": "01-REC",
+   "WarehouseCode": "01",
+   "OnHandQuantity": 5
+  },
+  {
+   "ItemCode": "I001",
+   "BinLocationCode": "01-B01",
+   "WarehouseCode": "01",
+   "OnHandQuantity": 10
   }
  ],
  "BinLocationStocksBatch": [
@@ -520,6 +561,30 @@
    "BatchNumber": "OIL-2611",
    "BatchInternalNumber": 3,
    "OnHandQuantity": 60
+  },
+  {
+   "ItemCode": "B002",
+   "BinLocationCode": "01-B01",
+   "WarehouseCode": "01",
+   "BatchNumber": "OIL-2691",
+   "BatchInternalNumber": 4,
+   "OnHandQuantity": 8
+  },
+  {
+   "ItemCode": "B002",
+   "BinLocationCode": "01-A02",
+   "WarehouseCode": "01",
+   "BatchNumber": "OIL-2692",
+   "BatchInternalNumber": 5,
+   "OnHandQuantity": 10
+  },
+  {
+   "ItemCode": "B002",
+   "BinLocationCode": "01-B01",
+   "WarehouseCode": "01",
+   "BatchNumber": "OIL-2693",
+   "BatchInternalNumber": 6,
+   "OnHandQuantity": 5
   }
  ],
  "BinLocationStocksSerial": [
@@ -553,6 +618,22 @@
    "WarehouseCode": "01",
    "SerialNumber": "LP-0001",
    "SerialInterNumber": 4,
+   "OnHandQuantity": 1
+  },
+  {
+   "ItemCode": "S002",
+   "BinLocationCode": "01-B01",
+   "WarehouseCode": "01",
+   "SerialNumber": "LP-0002",
+   "SerialInterNumber": 5,
+   "OnHandQuantity": 1
+  },
+  {
+   "ItemCode": "S001",
+   "BinLocationCode": "01-A02",
+   "WarehouseCode": "01",
+   "SerialNumber": "HS-0004",
+   "SerialInterNumber": 6,
    "OnHandQuantity": 1
   }
  ],
@@ -711,7 +792,7 @@
    "DocDueDate": "2026-12-31T00:00:00",
    "Comments": "Wrong size",
    "IsGoodsReturnRequest": true,
-   "LineCountOpen": 1
+   "LineCountOpen": 3
   }
  ],
  "GoodsReturnRequestLines": [
@@ -725,6 +806,30 @@
    "Unit": "PCS",
    "ItemsPerUnit": 1,
    "RemainingOpenQuantity": 50,
+   "RowStatus": 0
+  },
+  {
+   "DocEntry": 21,
+   "LineNumber": 1,
+   "VisualOrder": 1,
+   "ItemCode": "B001",
+   "WarehouseCode": "01",
+   "UoM": "PCS",
+   "Unit": "PCS",
+   "ItemsPerUnit": 1,
+   "RemainingOpenQuantity": 5,
+   "RowStatus": 0
+  },
+  {
+   "DocEntry": 21,
+   "LineNumber": 2,
+   "VisualOrder": 2,
+   "ItemCode": "S001",
+   "WarehouseCode": "01",
+   "UoM": "PCS",
+   "Unit": "PCS",
+   "ItemsPerUnit": 1,
+   "RemainingOpenQuantity": 1,
    "RowStatus": 0
   }
  ],
@@ -1037,6 +1142,38 @@
    "LineCountManualIssued": 3,
    "LineCountManualByProduct": 1,
    "LineCountManualByProductRemaining": 1
+  },
+  {
+   "AbsEntry": 82,
+   "DocNumber": 8002,
+   "DueDate": "2026-12-31T00:00:00",
+   "ItemNo": "B002",
+   "ItemName": "Machine oil",
+   "Warehouse": "01",
+   "Remarks": "Oil blend",
+   "InventoryUoM": "L",
+   "InventoryUoMEntry": 3,
+   "PlannedQuantity": 10,
+   "CompletedQuantity": 0,
+   "LineCountManualIssued": 1,
+   "LineCountManualByProduct": 2,
+   "LineCountManualByProductRemaining": 2
+  },
+  {
+   "AbsEntry": 83,
+   "DocNumber": 8003,
+   "DueDate": "2026-12-31T00:00:00",
+   "ItemNo": "S001",
+   "ItemName": "Hand scanner",
+   "Warehouse": "01",
+   "Remarks": "Scanner assembly",
+   "InventoryUoM": "PCS",
+   "InventoryUoMEntry": 1,
+   "PlannedQuantity": 2,
+   "CompletedQuantity": 0,
+   "LineCountManualIssued": 1,
+   "LineCountManualByProduct": 0,
+   "LineCountManualByProductRemaining": 0
   }
  ],
  "ProductionOrderLines": [
@@ -1087,6 +1224,54 @@
    "IssuedQuantity": 0,
    "ProductionOrderIssueType": 0,
    "IsByProduct": true
+  },
+  {
+   "DocAbsEntry": 82,
+   "LineNumber": 0,
+   "VisualOrder": 0,
+   "ItemNo": "I002",
+   "Warehouse": "01",
+   "UoM": "PCS",
+   "PlannedQuantity": 2,
+   "IssuedQuantity": 0,
+   "ProductionOrderIssueType": 0,
+   "IsByProduct": false
+  },
+  {
+   "DocAbsEntry": 82,
+   "LineNumber": 1,
+   "VisualOrder": 1,
+   "ItemNo": "B001",
+   "Warehouse": "01",
+   "UoM": "PCS",
+   "PlannedQuantity": 3,
+   "IssuedQuantity": 0,
+   "ProductionOrderIssueType": 0,
+   "IsByProduct": true
+  },
+  {
+   "DocAbsEntry": 82,
+   "LineNumber": 2,
+   "VisualOrder": 2,
+   "ItemNo": "S001",
+   "Warehouse": "01",
+   "UoM": "PCS",
+   "PlannedQuantity": 1,
+   "IssuedQuantity": 0,
+   "ProductionOrderIssueType": 0,
+   "IsByProduct": true
+  },
+  {
+   "DocAbsEntry": 83,
+   "LineNumber": 0,
+   "VisualOrder": 0,
+   "ItemNo": "I001",
+   "Warehouse": "01",
+   "UoM": "PCS",
+   "PlannedQuantity": 4,
+   "IssuedQuantity": 0,
+   "ProductionOrderIssueType": 0,
+   "IsByProduct": false
   }
  ],
  "PickLists": [
@@ -1273,17 +1458,17 @@
   {
    "DocEntry": 402,
    "LineNumber": 0,
-   "ItemCode": "B001",
+   "ItemCode": "B002",
    "FromWarehouseCode": "01",
    "WarehouseCode": "01",
    "FromBinCode": "01-A02",
-   "ToBinCode": "01-A01",
-   "UoM": "PCS",
+   "ToBinCode": "01-B01",
+   "UoM": "L",
    "ItemsPerUnit": 1,
    "Quantity": 10,
    "OpenQuantity": 10,
    "BatchQuantities": {
-    "SEAL-2602": 10
+    "OIL-2692": 10
    }
   },
   {
@@ -1299,7 +1484,7 @@
    "Quantity": 1,
    "OpenQuantity": 1,
    "SerialNumbers": [
-    "HS-0003"
+    "HS-0004"
    ]
   }
  ],
@@ -1402,20 +1587,30 @@
   "ScreenFields": [
    {
     "Module": "BXMobileWH9",
-    "Screen": "QueryStocks",
+    "Screen": "QueryStocksScreen",
     "Label": "Item info",
     "FieldName": "U_ItemInfo",
     "FieldType": "string",
     "EditSize": 50,
     "Visible": true,
     "ReadOnly": true
+   },
+   {
+    "Module": "BXMobileWH9",
+    "Screen": "BinAttributesScreen",
+    "Label": "Zone",
+    "FieldName": "U_Zone",
+    "FieldType": "string",
+    "EditSize": 20,
+    "Visible": true,
+    "ReadOnly": false
    }
   ],
   "CustomSortingMethods": [
    {
     "Module": "BXMobileWH9",
-    "Screen": "QueryStocks",
-    "DataRepeater": "",
+    "Screen": "QueryStocksScreen",
+    "DataRepeater": "DataRepeater",
     "Index": 1,
     "Description": "By quantity",
     "IsAscending": false,
@@ -1425,10 +1620,10 @@
  },
  "UserQueries": [
   {
-   "Name": "BXMobileWH9_QueryStocks_OK_clicked",
+   "Name": "BXMobileWH9_QueryStocksScreen_OK_clicked",
    "Collection": "Items",
    "FilterField": "ItemCode",
-   "Parameter": "ItemCode",
+   "Parameter": "TextItem",
    "Columns": {
     "ResultType": "=Success",
     "U_ItemInfo": "ItemName"
@@ -1437,6 +1632,7 @@
  ],
  "Configuration": {
   "TimeoutInterval": 15,
+  "ShowStockCountingDataOnScanners": true,
   "FeedbackSurveyURL": "https://survey.example.org/warehouse-demo",
   "ProductNewsURL": "https://news.example.org/warehouse-demo",
   "ReleaseNotesURL": "https://news.example.org/warehouse-demo/release-notes",

@@ -52,7 +52,7 @@ namespace TalviVel
                 }
                 try
                 {
-                    AppLogic.SetDiagnosticLoggerMethod(DiagnosticLogger.Me.Log);
+                    AppLogic.SetDiagnosticLoggerMethod(LogDiagnostic);
                     MainForm fformMain = new MainForm();
                     MainForm.IsTest = isTest;
                     if (TheConfigManager.WindowLayout.Value == "Maximized Borderless")
@@ -133,6 +133,21 @@ namespace TalviVel
                     _theConfigManagerInstance = new ConfigManager();
 
                 return _theConfigManagerInstance;
+            }
+        }
+
+        /// <summary>
+        /// Keeps a diagnostic message; once the log needs a flush it goes to the server, emptied
+        /// first because the call that sends it is logged too.
+        /// </summary>
+        private static void LogDiagnostic(string message)
+        {
+            DiagnosticLogger.Me.Log(message);
+            if (DiagnosticLogger.Me.NeedsFlush())
+            {
+                string log = DiagnosticLogger.Me.GetLog();
+                DiagnosticLogger.Me.Clear();
+                AppLogic.SendDiagnosticLog(new BxServiceCommon.Data.DiagnosticLogRequest { Day = DateTime.Now, ClientID = AppLogic.DeviceID, EmployeeID = AppLogic.Me.Employee == null ? 0 : AppLogic.Me.Employee.EmployeeID, LogContents = log });
             }
         }
 

@@ -1,13 +1,11 @@
 using System;
-using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Text;
 
 namespace BXMobileClientFrameworkWM6.Utilities
 {
     /// <summary>
-    /// Device id of this machine: on Windows Mobile the device's unique id, elsewhere the machine
-    /// name and the address of its first network card.
+    /// The id stamped in a Windows Mobile device; other machines have none.
     /// </summary>
     public static class WM6DeviceIDUtility
     {
@@ -29,12 +27,7 @@ namespace BXMobileClientFrameworkWM6.Utilities
                 return BitConverter.ToString(deviceID, 0, size).Replace("-", string.Empty);
             }
 
-            foreach (NetworkInterface nic in NetworkInterface.GetAllNetworkInterfaces())
-            {
-                if (nic.NetworkInterfaceType != NetworkInterfaceType.Loopback && nic.GetPhysicalAddress().GetAddressBytes().Length > 0)
-                    return Environment.MachineName + "-" + nic.GetPhysicalAddress();
-            }
-            return Environment.MachineName;
+            return null;
         }
     }
 }

@@ -1,0 +1,235 @@
+using MelneTor;
+using Xunit;
+
+namespace Warehouse.Tests
+{
+    /// <summary>
+    /// The sales jobs from the main menu against the stand-in's demo data: sales order 3001 (40 of
+    /// I001, 10 of batch item B001, 1 of serial item S001, all from warehouse 01 with bins), A/R
+    /// reserve invoice 4001 (1 of S001) and pick list 91 for order 3001.
+    /// </summary>
+    public class SalesJobTests
+    {
+        private static void Option(ProgramHarness program, int id)
+        {
+            program.Ui(() => program.Screen.OnOptionClicked(id));
+        }
+
+        /// <summary>
+        /// Opens the sales issue screen afresh (the selection a former run left is cleared by
+        /// Cancel, as a user leaves it), filtered on the document number.
+        /// </summary>
+        private static void OpenSalesDocument(ProgramHarness program, string docNumber)
+        {
+            program.PressMenuButton("OnButtonSalesIssuePressed");
+            program.WaitFor("SalesIssueScreen");
+            Option(program, 1);
+            program.WaitFor("MainMenuScreen");
+            program.PressMenuButton("OnButtonSalesIssuePressed");
+            program.WaitFor("SalesIssueScreen");
+            program.SetField("TextDocumentNumber", docNumber);
+            program.Click("ButtonReload");
+            program.Click("OK");
+        }
+
+        /// <summary>
+        /// The total the stock query shows for the item in warehouse 01.
+        /// </summary>
+        private static object Stock(ProgramHarness program, string itemCode)
+        {
+            program.PressMenuButton("OnButtonQueryStocksPressed");
+            program.WaitFor("QueryStocksScreen");
+            program.SetField("TextWHBinLocation", "01");
+            program.SetField("TextItem", itemCode);
+            program.Click("OK");
+            object total = program.GetField("TextTotalQuantity");
+            Option(program, 1);
+            program.WaitFor("MainMenuScreen");
+            return total;
+        }
+
+        [Fact]
+        public void C8_SalesIssueOfAnOrdersPlainBatchAndSerialLinesPostsADeliveryAndMovesTheStock()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                object[] before = { Stock(program, "I001"), Stock(program, "B001"), Stock(program, "S001") };
+                OpenSalesDocument(program, "3001");
+                program.WaitFor("SalesIssueLinesScreen");
+
+                program.LocateRow("DataRepeater", 1);
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueQuantitiesNormalScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueLinesScreen");
+
+                program.LocateRow("DataRepeater", 2);
+                program.SetField("TextQuantity", "10");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueQuantitiesBatchScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextBatch", "SEAL-2601");
+                program.SetField("TextQuantity", "4");
+                program.Click("ButtonAdd");
+                program.SetField("TextBinLocation", "01-A02");
+                program.SetField("TextBatch", "SEAL-2602");
+                program.SetField("TextQuantity", "6");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueLinesScreen");
+
+                program.LocateRow("DataRepeater", 3);
+                program.SetField("TextQuantity", "1");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueQuantitiesSerialScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextSerial", "HS-0001");
+                program.WaitFor("SalesIssueLinesScreen");
+                program.Click("OK");
+                program.WaitFor("SalesIssueScreen");
+                program.Click("ButtonPost");
+
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedDeliveries") + ": ", program.LastMessage);
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal(decimal.Parse(((string)before[0]).Split(' ')[0]) - 5, decimal.Parse(((string)Stock(program, "I001")).Split(' ')[0]));
+                Assert.Equal(decimal.Parse(((string)before[1]).Split(' ')[0]) - 10, decimal.Parse(((string)Stock(program, "B001")).Split(' ')[0]));
+                Assert.Equal(decimal.Parse(((string)before[2]).Split(' ')[0]) - 1, decimal.Parse(((string)Stock(program, "S001")).Split(' ')[0]));
+            }
+        }
+
+        [Fact]
+        public void C8_ReserveInvoiceLineTakesAScannedItemAndOnlyItsOpenQuantityOfKnownSerials()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                program.PressMenuButton("OnButtonSalesIssuePressed");
+                program.WaitFor("SalesIssueScreen");
+                program.SetField("TextDocumentNumber", "9999");
+                Assert.Equal("Error: " + AppLogic.TranslateText("SalesDocumentNotFound", "9999") + " ", program.LastMessage);
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+                OpenSalesDocument(program, "4001");
+                program.WaitFor("SalesIssueARReserveInvoiceLinesScreen");
+                program.SetField("TextItem", "2000000000060");
+                program.SetField("TextQuantity", "2");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueQuantitiesSerialScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextSerial", "LP-0001");
+                Assert.StartsWith("Error: ", program.LastMessage);
+                Assert.Contains("LP-0001", program.LastMessage);
+                program.SetField("TextSerial", "HS-0002");
+                program.SetField("TextBinLocation", "01-A02");
+                program.ClearMessages();
+                program.SetField("TextSerial", "HS-0003");
+
+                Assert.Equal("Warning: " + AppLogic.TranslateText("QuantityExceedsDocumentQuantity", 1M) + " ", program.LastMessage);
+                Assert.Equal("SalesIssueQuantitiesSerialScreen", program.ScreenName);
+            }
+        }
+
+        [Fact]
+        public void C8_BatchQuantitiesTakeOnlyTheItemsBatchesWithStockInTheBin()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                OpenSalesDocument(program, "3002");
+                program.WaitFor("SalesIssueLinesScreen");
+                program.LocateRow("DataRepeater", 2);
+                program.LocateRow("DataRepeater", 1);
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueQuantitiesBatchScreen");
+                program.SetField("TextBinLocation", "01-A01");
+
+                program.SetField("TextBatch", "SEAL-2601");
+                Assert.Equal("Error: " + AppLogic.TranslateText("BatchIDNotFound", "SEAL-2601") + " ", program.LastMessage);
+                program.SetField("TextBatch", "OIL-2611");
+                program.SetField("TextQuantity", "100");
+                program.Click("ButtonAdd");
+                Assert.Equal("Error: " + AppLogic.TranslateText("NotEnoughCurrentStockForItem", "B002", 60M) + " ", program.LastMessage);
+                program.SetField("TextQuantity", "4");
+                program.Click("ButtonAdd");
+                Assert.Equal("4 of 5 PCS", program.GetField("TextTotalQuantity"));
+            }
+        }
+
+        [Fact]
+        public void C9_BatchSalesOrderOfScannedBatchAndSerialIsListedAndPosted()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                program.PressMenuButton("OnButtonBatchSOCreationPressed");
+                program.WaitFor("CreateSOWithBatchScreen");
+                program.SetField("TextCustomer", "C200");
+                program.Click("OK");
+                program.WaitFor("CreateSOLinesWithBatchScreen");
+                program.SetField("TextBatchSerial", "NOPE-1");
+                Assert.Equal("Warning: " + AppLogic.TranslateText("StockNotFound") + " ", program.LastMessage);
+                program.SetField("TextBatchSerial", "OIL-2611");
+                program.SetField("TextBatchSerial", "HS-0002");
+                Assert.Equal("HS-0002", program.GetField("DataRepeater", "SerialNumber", 2));
+                program.Click("OK");
+                program.WaitFor("CreateSOWithBatchScreen");
+                Assert.Equal("C200", program.GetField("DataRepeater", "CardCode", 1));
+                program.Click("ButtonPost");
+
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedSalesOrders") + ": ", program.LastMessage);
+                Assert.Equal(0, program.Ui(() => AppLogic.Me.SelectedSalesOrder == null ? 0 : 1));
+            }
+        }
+
+        [Fact]
+        public void C10_PicksKeepToTheRecommendedBinAndBatchAndTheReleasedQuantity()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                program.PressMenuButton("OnButtonPickingPressed");
+                program.WaitFor("PickingScreen");
+                program.SetField("TextPickListNo", "55");
+                Assert.Equal("Error: " + AppLogic.TranslateText("PickListNoNotFound", "55") + " ", program.LastMessage);
+                program.SetField("TextPickListNo", "91");
+                program.Click("ButtonReload");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+
+                program.LocateRow("DataRepeater", 1);
+                program.Click("OK");
+                program.WaitFor("PickingLinesPickNormalScreen");
+                program.SetField("TextBinLocation", "01-A02");
+                Assert.StartsWith("Error: ", program.LastMessage);
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextQuantity", "50");
+                program.Click("OK");
+                Assert.StartsWith("Warning: ", program.LastMessage);
+                Assert.Contains("(40)", program.LastMessage);
+                program.SetField("TextQuantity", "40");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+
+                program.LocateRow("DataRepeater", 2);
+                program.Click("OK");
+                program.WaitFor("PickingLinesPickBatchScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.ClearMessages();
+                program.SetField("TextBatch", "SEAL-2602");
+                Assert.StartsWith("Error: ", program.LastMessage);
+                program.SetField("TextBatch", "SEAL-2601");
+                program.SetField("TextQuantity", "10");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+
+                Assert.Equal(40M, program.Ui(() => ((BXMobileLMSData.PickListLineSerBatBin)((BXMobileClientFrameworkWM6.Controls.BXDataRepeater)program.Screen.Controls.Find("DataRepeater", true)[0]).DataSource[0]).PickedQuantity));
+                Assert.Equal(10M, program.Ui(() => ((BXMobileLMSData.PickListLineSerBatBin)((BXMobileClientFrameworkWM6.Controls.BXDataRepeater)program.Screen.Controls.Find("DataRepeater", true)[0]).DataSource[1]).PickedQuantity));
+            }
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System.Reflection;
+using System.Threading;
+using BXMobileClientFramework.Utilities;
+using BXMobileClientFrameworkWM6.Utilities;
+using MelneTor;
+using Xunit;
+
+namespace Warehouse.Tests
+{
+    public class StartJobTests
+    {
+        [Fact]
+        public void B1_StartLoadsTheServersSettingsAndShowsSplashThenLogin()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                Assert.True(program.Start());
+
+                Assert.Equal("SplashScreen", program.ScreenName);
+                Assert.Equal("Fensanix Scan Demo", AppLogic.AdminInfo.CompanyName);
+                Assert.Equal(15, AppLogic.Configuration.TimeoutInterval);
+                Assert.Equal(AppLogic.ClientVersionStr, AppLogic.ServerVersionStr);
+                CustomizationManager customization = (CustomizationManager)typeof(AppLogic).GetProperty("CustomizationManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                Assert.Single(customization.GetCustomizationForPage("QueryStocksScreen").CustomFields);
+                program.WaitFor("LoginScreen");
+                Assert.Equal("Fensanix Scan Demo", program.GetField("TextCompany"));
+            }
+        }
+
+        [Fact]
+        public void B1_UnreachableServerShowsItsErrorAndTheProgramDoesNotRun()
+        {
+            using (ProgramHarness program = new ProgramHarness(startStandIn: false))
+            {
+                Assert.False(program.Start());
+
+                Assert.StartsWith("Error: ", program.LastMessage);
+                Assert.Contains("(" + program.Settings.ServerURL.Value + ")", program.LastMessage);
+                Assert.Null(program.Form.CurrentScreen);
+            }
+        }
+
+        [Fact]
+        public void B2_LoginWithPinAndPasswordOpensTheMainMenuWithCompanyEmployeeAndPrinter()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                Assert.True(program.Start());
+                program.WaitFor("LoginScreen");
+                program.SetField("TextUser", "1111");
+                Assert.Equal("Label printer dock 1", program.GetField("ComboBoxPrinter"));
+                program.Click("ComboBoxPrinter", BXMobileTester.ClickType.List);
+                program.WaitFor("PrinterSelectionScreen");
+                program.LocateRow("DataRepeater", 2);
+                program.Click("OK");
+                program.WaitFor("LoginScreen");
+                Assert.Equal("Office printer", program.GetField("ComboBoxPrinter"));
+
+                program.Login("1111", "demo");
+
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal("Fensanix Scan Demo", program.GetField("TextCompany"));
+                Assert.Equal(VelmeDor.L.NameFormatFormat("Ada", "Marsh"), program.GetField("TextEmployee"));
+                Assert.Equal("PRN2", AppLogic.Me.SelectedPrinter.Code);
+                Assert.Empty(program.Messages);
+            }
+        }
+
+        [Fact]
+        public void B2_WrongPasswordAndUnknownEmployeeStayOnLoginWithTheirMessages()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                Assert.True(program.Start());
+
+                program.Login("1111", "wrong");
+                Assert.Equal("Error: " + AppLogic.TranslateText("PasswordInvalid") + " ", program.LastMessage);
+                program.Login("9999", "demo");
+                Assert.Equal("Error: " + AppLogic.TranslateText("NoEmployeeFoundForID", "9999") + " ", program.LastMessage);
+
+                Assert.Equal("LoginScreen", program.ScreenName);
+                Assert.Null(AppLogic.Me.Employee);
+            }
+        }
+
+        [Fact]
+        public void B3_LogoutAndIdleTimeoutReturnToLogin()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin("2222", "secret");
+                program.Click("OK");
+                program.WaitFor("LoginScreen");
+                Assert.Null(AppLogic.Me.Employee);
+                Assert.Equal(string.Empty, program.GetField("TextUser"));
+
+                program.Login("1111", "demo");
+                program.WaitFor("MainMenuScreen");
+                AppLogic.Configuration.TimeoutInterval = 1;
+                program.PressMenuButton("OnButtonPickingPressed");
+                program.WaitFor("PickingScreen");
+                program.WaitFor("LoginScreen");
+                Assert.Null(AppLogic.Me.Employee);
+                Assert.Equal("Warning: " + AppLogic.TranslateText("SessionExpired") + " ", program.LastMessage);
+            }
+        }
+
+        [Fact]
+        public void B4_SoundsComeFromTheServerOrBuiltInAndMessagesPlayThem()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.Settings.SuccessSound.Value = "Sounds\\ok.wav";
+                program.Settings.FailSound.Value = "<built-in>";
+                Assert.True(program.Start());
+
+                Assert.Null(AppLogic.MissingSoundFileMessage);
+                Assert.Equal(AppLogic.Me.GetStreamFromServer("DEMO_NORTH", "Sounds\\ok.wav").Length, SoundSettings.SuccessSound.Length);
+                Assert.Equal(MelneTor.Properties.Resources.FAIL.Length, SoundSettings.FailSound.Length);
+                Assert.True(SoundSettings.PlayStreamSound(SoundSettings.SuccessSound));
+                Assert.True(SoundSettings.PlayStreamSound(SoundSettings.FailSound));
+
+                program.WaitFor("LoginScreen");
+                SoundSettings.IsBarcodeScanning = true;
+                program.Click("OK");
+                Assert.Equal("Error: " + AppLogic.TranslateText("PleaseTypeAValidEmployeeIDFirst") + " ", program.LastMessage);
+                Assert.False(SoundSettings.IsBarcodeScanning);
+
+                BXMobileLMSClient.LMSClient.TheDiagnosticLoggerMethod(new string('x', 10001));
+                Assert.DoesNotContain("xxxx", DiagnosticLogger.Me.GetLog());
+            }
+        }
+    }
+}
