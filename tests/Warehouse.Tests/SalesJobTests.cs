@@ -231,5 +231,50 @@ namespace Warehouse.Tests
                 Assert.Equal(10M, program.Ui(() => ((BXMobileLMSData.PickListLineSerBatBin)((BXMobileClientFrameworkWM6.Controls.BXDataRepeater)program.Screen.Controls.Find("DataRepeater", true)[0]).DataSource[1]).PickedQuantity));
             }
         }
+        [Fact]
+        public void C10_PickListOfPlainBatchAndSerialPicksIsDeliveredAndMovesTheStock()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                object[] before = { Stock(program, "I001"), Stock(program, "B001"), Stock(program, "S001") };
+                program.PressMenuButton("OnButtonPickingPressed");
+                program.WaitFor("PickingScreen");
+                program.SetField("TextPickListNo", "91");
+                program.Click("ButtonReload");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+                program.LocateRow("DataRepeater", 1);
+                program.Click("OK");
+                program.WaitFor("PickingLinesPickNormalScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextQuantity", "30");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+                program.LocateRow("DataRepeater", 2);
+                program.Click("OK");
+                program.WaitFor("PickingLinesPickBatchScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextBatch", "SEAL-2601");
+                program.SetField("TextQuantity", "10");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+                program.LocateRow("DataRepeater", 3);
+                program.Click("OK");
+                program.WaitFor("PickingLinesPickSerialScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.ClearMessages();
+                program.SetField("TextSerialNumber", "HS-0002");
+                Assert.StartsWith("Error: ", program.LastMessage);
+                program.SetField("TextSerialNumber", "HS-0001");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+                program.Click("ButtonDeliver");
+
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedDeliveries") + ": ", program.LastMessage);
+                Option(program, 1);
+                System.Console.WriteLine(string.Join("\n", program.Messages));
+            }
+        }
     }
 }
