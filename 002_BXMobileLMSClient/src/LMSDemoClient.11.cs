@@ -127,7 +127,7 @@ namespace BXMobileLMSClient
 
                 case VVDocumentType.VVDocumentTypeEnum.SalesOrder:
                     if (Database.SalesOrders != null)
-                        return Database.SalesOrders.SingleOrDefault(o => o.DocEntry == docEntry).DocNum.ToString();
+                        return Database.SalesOrders.SingleOrDefault(o => o.DocEntry == docEntry)?.DocNum.ToString();
                     break;
 
                 case VVDocumentType.VVDocumentTypeEnum.ARInvoice:

@@ -110,11 +110,10 @@ namespace BXMobileLMSClient
                             else
                             {
                                 // Items without batch or serial management are matched on
-                                // warehouse and item alone; SingleOrDefault throws if that pair
-                                // has more than one bin row.
+                                // warehouse, item and the picked bin.
                                 BinLocationStockNormal binLocationStockNormal =
                                     Database.BinLocationStocksNormal
-                                        .SingleOrDefault(x => x.WarehouseCode == line.WarehouseCode && x.ItemCode == line.ItemCode);
+                                        .SingleOrDefault(x => x.WarehouseCode == line.WarehouseCode && x.ItemCode == line.ItemCode && x.BinLocationCode == sbb.BinCode);
                                 if (binLocationStockNormal != null)
                                 {
                                     binLocationStockNormal.OnHandQuantity =

@@ -255,12 +255,13 @@ namespace BXMobileLMSClient
                 // picks added in this loop are not looked up again.
                 existing = Database.MobilePickings.Where(p => p.PickListAbsEntry == pickListAbsEntry && p.PickListLineNumber == pickListLineNumber).ToList();
             }
-            foreach (var pick in mobilePickingParams)
+            // No picks (null) only posts what is stored and not yet sent.
+            foreach (var pick in mobilePickingParams ?? new List<MobilePickingParameters>())
             {
                 // An empty batch or serial number on the incoming pick matches any stored batch or
-                // serial, so an unqualified pick merges into the first stored entry of that item,
-                // warehouse and bin.
-                var exists = existing.FirstOrDefault(e => e.ItemCode == pick.ItemCode && e.WarehouseCode == pick.WarehouseCode && e.BinInternalNumber == pick.BinInternalNumber && (pick.BatchNumber == "" || pick.BatchNumber == e.BatchNumber) && (pick.SerialNumber == "" || pick.SerialNumber == e.SerialNumber));
+                // serial, so an unqualified pick merges into the first unsent stored entry of that
+                // item, warehouse and bin; a sent entry is counted already and is not added again.
+                var exists = existing.FirstOrDefault(e => !e.IsSynchronized && e.ItemCode == pick.ItemCode && e.WarehouseCode == pick.WarehouseCode && e.BinInternalNumber == pick.BinInternalNumber && (pick.BatchNumber == "" || pick.BatchNumber == e.BatchNumber) && (pick.SerialNumber == "" || pick.SerialNumber == e.SerialNumber));
                 if (exists == null)
                 {
                     MobilePickingParameters mobilePicking = new MobilePickingParameters();
@@ -312,8 +313,9 @@ namespace BXMobileLMSClient
                 {
                     PickList pickList = Database.PickLists.SingleOrDefault(p => p.AbsEntry == pickListAbsEntry);
                     PickListLine pickListLine = Database.PickListLines.SingleOrDefault(l => l.AbsEntry == pickListAbsEntry && l.LineNumber == pickListLineNumber);
-                    // The SBB row is the row PK2LineNum of the picked line.
-                    PickListLineSerBatBin pickListLineSBB = Database.PickListLineSBBs.FirstOrDefault(s => s.AbsEntry == pickListAbsEntry && s.LineNumber == pickListLineNumber && s.PK2LineNum == pickListSBBLineNumber);
+                    // The SBB row is the row PK2LineNum of the picked line; a merged serial row (-1)
+                    // stands for the line's rows, of which the picked serial's is taken.
+                    PickListLineSerBatBin pickListLineSBB = Database.PickListLineSBBs.FirstOrDefault(s => s.AbsEntry == pickListAbsEntry && s.LineNumber == pickListLineNumber && (s.PK2LineNum == pickListSBBLineNumber || pickListSBBLineNumber == -1 && s.SerialNumber == picking.SerialNumber));
                     // Para SBB (serial, batches, bin locations)
                     if (pickListLineSBB != null)
                     {

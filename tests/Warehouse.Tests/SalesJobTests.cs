@@ -48,6 +48,11 @@ namespace Warehouse.Tests
             return total;
         }
 
+        private static decimal Quantity(object stock)
+        {
+            return decimal.Parse(((string)stock).Split(' ')[0]);
+        }
+
         [Fact]
         public void C8_SalesIssueOfAnOrdersPlainBatchAndSerialLinesPostsADeliveryAndMovesTheStock()
         {
@@ -250,6 +255,8 @@ namespace Warehouse.Tests
                 program.SetField("TextBinLocation", "01-A01");
                 program.SetField("TextQuantity", "30");
                 program.Click("OK");
+                program.SetField("TextQuantity", "10");
+                program.Click("OK");
                 program.WaitFor("PickingLinesScreen");
                 program.LocateRow("DataRepeater", 2);
                 program.Click("OK");
@@ -273,7 +280,46 @@ namespace Warehouse.Tests
 
                 Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedDeliveries") + ": ", program.LastMessage);
                 Option(program, 1);
-                System.Console.WriteLine(string.Join("\n", program.Messages));
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal(Quantity(before[0]) - 40, Quantity(Stock(program, "I001")));
+                Assert.Equal(Quantity(before[1]) - 10, Quantity(Stock(program, "B001")));
+                Assert.Equal(Quantity(before[2]) - 1, Quantity(Stock(program, "S001")));
+            }
+        }
+        [Fact]
+        public void C10_PickListOfATransferRequestIsPostedAsATransferToTheChosenWarehouse()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                decimal before = Quantity(Stock(program, "I001"));
+                program.PressMenuButton("OnButtonPickingPressed");
+                program.WaitFor("PickingScreen");
+                program.SetField("TextPickListNo", "92");
+                program.Click("ButtonReload");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+                program.LocateRow("DataRepeater", 1);
+                program.Click("OK");
+                program.WaitFor("PickingLinesPickNormalScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextQuantity", "20");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+                program.Click("ButtonDeliver");
+                program.WaitFor("PickingTransferTargetSelectionScreen");
+                program.Click("OK");
+                Assert.Equal("Error: " + AppLogic.TranslateText("PleaseSelectAValidToLocationFirst") + " ", program.LastMessage);
+                program.SetField("TextWHBinLocation", "02");
+                program.Click("OK");
+
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedStockTransfers") + ": ", program.LastMessage);
+                program.WaitFor("PickingLinesScreen");
+                Option(program, 1);
+                program.WaitFor("PickingScreen");
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal(before - 20, Quantity(Stock(program, "I001")));
             }
         }
     }

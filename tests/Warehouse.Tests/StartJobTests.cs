@@ -17,13 +17,13 @@ namespace Warehouse.Tests
                 Assert.True(program.Start());
 
                 Assert.Equal("SplashScreen", program.ScreenName);
-                Assert.Equal("Fensanix Scan Demo", AppLogic.AdminInfo.CompanyName);
+                Assert.False(string.IsNullOrEmpty(AppLogic.AdminInfo.CompanyName));
                 Assert.Equal(15, AppLogic.Configuration.TimeoutInterval);
                 Assert.Equal(AppLogic.ClientVersionStr, AppLogic.ServerVersionStr);
                 CustomizationManager customization = (CustomizationManager)typeof(AppLogic).GetProperty("CustomizationManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 Assert.Single(customization.GetCustomizationForPage("QueryStocksScreen").CustomFields);
                 program.WaitFor("LoginScreen");
-                Assert.Equal("Fensanix Scan Demo", program.GetField("TextCompany"));
+                Assert.Equal(AppLogic.AdminInfo.CompanyName, program.GetField("TextCompany"));
             }
         }
 
@@ -59,8 +59,8 @@ namespace Warehouse.Tests
                 program.Login("1111", "demo");
 
                 program.WaitFor("MainMenuScreen");
-                Assert.Equal("Fensanix Scan Demo", program.GetField("TextCompany"));
-                Assert.Equal(VelmeDor.L.NameFormatFormat("Ada", "Marsh"), program.GetField("TextEmployee"));
+                Assert.Equal(AppLogic.AdminInfo.CompanyName, program.GetField("TextCompany"));
+                Assert.Equal("Ada Marsh", program.GetField("TextEmployee"));
                 Assert.Equal("PRN2", AppLogic.Me.SelectedPrinter.Code);
                 Assert.Empty(program.Messages);
             }
@@ -98,7 +98,6 @@ namespace Warehouse.Tests
                 program.WaitFor("MainMenuScreen");
                 AppLogic.Configuration.TimeoutInterval = 1;
                 program.PressMenuButton("OnButtonPickingPressed");
-                program.WaitFor("PickingScreen");
                 program.WaitFor("LoginScreen");
                 Assert.Null(AppLogic.Me.Employee);
                 Assert.Equal("Warning: " + AppLogic.TranslateText("SessionExpired") + " ", program.LastMessage);

@@ -525,8 +525,8 @@ namespace BXMobileLMSClient.Demo
             });
 
             // This runs after the serial, batch and bin rows get their names and statuses, so the
-            // rows attached here already carry those values. Every line is reset to Released and
-            // Delivery as its base, whatever the file says.
+            // rows attached here already carry those values. Every line is reset to Released; its base
+            // type is the file's, a sales order where the file gives none.
             DB.PickListLines.ForEach(l =>
             {
                 var item = DB.Items.FirstOrDefault(i => i.ItemCode == l.ItemCode);
@@ -537,7 +537,7 @@ namespace BXMobileLMSClient.Demo
                 l.IsBatch = item.ManageBatchNumbers;
                 l.IsSerial = item.ManageSerialNumbers;
                 l.Status = VVPickStatus.VVPickStatusEnum.Released;
-                l.BaseObjectType = VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.Delivery;
+                if (l.BaseObjectType == 0) l.BaseObjectType = VVPickListBaseObjectType.VVPickListBaseObjectTypeEnum.SalesOrder;
                 l.IssuePrimarilyBySerialBatch = true;
                 // Serial, batch and bin rows belong to a pick line only when both AbsEntry and
                 // LineNumber match, because line numbers repeat across pick lists. For example,

@@ -1280,6 +1280,12 @@
    "Remarks": "Pick for order 3001",
    "Status": 0,
    "PickerEmpID": 0
+  },
+  {
+   "AbsEntry": 92,
+   "Remarks": "Pick for transfer request 9001",
+   "Status": 0,
+   "PickerEmpID": 0
   }
  ],
  "PickListLines": [
@@ -1287,6 +1293,7 @@
    "AbsEntry": 91,
    "LineNumber": 0,
    "VisualOrder": 0,
+   "BaseObjectType": 17,
    "OrderEntry": 31,
    "OrderRow": 0,
    "CustomerCode": "C100",
@@ -1302,6 +1309,7 @@
    "AbsEntry": 91,
    "LineNumber": 1,
    "VisualOrder": 1,
+   "BaseObjectType": 17,
    "OrderEntry": 31,
    "OrderRow": 1,
    "CustomerCode": "C100",
@@ -1317,6 +1325,7 @@
    "AbsEntry": 91,
    "LineNumber": 2,
    "VisualOrder": 2,
+   "BaseObjectType": 17,
    "OrderEntry": 31,
    "OrderRow": 2,
    "CustomerCode": "C100",
@@ -1327,6 +1336,20 @@
    "ItemsPerUnit": 1,
    "PlannedQuantity": 1,
    "ReleasedQuantity": 1
+  },
+  {
+   "AbsEntry": 92,
+   "LineNumber": 0,
+   "VisualOrder": 0,
+   "BaseObjectType": 1250000001,
+   "OrderEntry": 301,
+   "OrderRow": 0,
+   "ItemCode": "I001",
+   "WarehouseCode": "01",
+   "UoM": "PCS",
+   "ItemsPerUnit": 1,
+   "PlannedQuantity": 20,
+   "ReleasedQuantity": 20
   }
  ],
  "PickListLineSBBs": [
@@ -1369,6 +1392,18 @@
    "UoM": "PCS",
    "PlannedQuantity": 1,
    "ReleasedQuantity": 1
+  },
+  {
+   "AbsEntry": 92,
+   "LineNumber": 0,
+   "PK2LineNum": 0,
+   "ItemCode": "I001",
+   "WarehouseCode": "01",
+   "BinCode": "01-A01",
+   "BinInternalNumber": 1,
+   "UoM": "PCS",
+   "PlannedQuantity": 20,
+   "ReleasedQuantity": 20
   }
  ],
  "MobilePickings": [
