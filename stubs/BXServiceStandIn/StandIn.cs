@@ -60,7 +60,7 @@ namespace BXServiceStandIn
 
     /// <summary>
     /// Starts the stand-in inside the calling process (the tests): it answers on a background
-    /// thread until Stop. No discovery answers.
+    /// thread until Stop. Discovery is answered only once AnswerDiscovery runs.
     /// </summary>
     public static StandIn Start(int port)
     {
@@ -117,7 +117,7 @@ namespace BXServiceStandIn
     /// Answers DiscoveryClient's datagram, sent to 127.0.0.1 at DiscoveryClient.DiscoveryPort,
     /// with this service's name and URL.
     /// </summary>
-    private void AnswerDiscovery()
+    public void AnswerDiscovery()
     {
       UdpClient udp;
       try

@@ -36,7 +36,7 @@ namespace Warehouse.Tests
                 {
                     DiscoveryClient.DiscoveryPort = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
                 }
-                new Thread(() => typeof(StandIn).GetMethod("AnswerDiscovery", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p.StandIn, null)) { IsBackground = true }.Start();
+                new Thread(p.StandIn.AnswerDiscovery) { IsBackground = true }.Start();
                 try
                 {
                     using (ConfigProgram c = new ConfigProgram())
@@ -133,6 +133,7 @@ namespace Warehouse.Tests
             {
                 c.Ui(() => c.Get<TabControl>("tabDiagnostics").SelectedIndex = 2);
                 c.Click("buttonTests");
+                // The run ends by setting the caption "Run Tests" (the designer's is "Run tests").
                 for (DateTime end = DateTime.Now.AddSeconds(60); DateTime.Now < end && c.Ui(() => c.Get<Button>("buttonTests").Text) != "Run Tests"; Thread.Sleep(200)) { }
                 string results = c.Ui(() => c.Get<TextBox>("textBoxDiagnosticResults").Text);
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using MelneTor;
 using Xunit;
 
@@ -315,11 +316,42 @@ namespace Warehouse.Tests
 
                 Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedStockTransfers") + ": ", program.LastMessage);
                 program.WaitFor("PickingLinesScreen");
-                Option(program, 1);
+                Option(program, 2);
                 program.WaitFor("PickingScreen");
                 Option(program, 1);
                 program.WaitFor("MainMenuScreen");
                 Assert.Equal(before - 20, Quantity(Stock(program, "I001")));
+            }
+        }
+        [Fact]
+        public void C11_PackingPutsScannedItemsOfADeliveryIntoANewPackageUpToTheirQuantity()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                program.PressMenuButton("OnButtonPackingPressed");
+                program.WaitFor("PackingScreen");
+                program.SetField("TextDeliveryDocNum", "6999");
+                Assert.Equal("Error: " + AppLogic.TranslateText("DeliveryNotFound", "6999") + " ", program.LastMessage);
+                program.SetField("TextDeliveryDocNum", "6001");
+                program.Click("ButtonReload");
+                program.Click("OK");
+                program.WaitFor("PackingLinesScreen");
+                program.Click("ButtonNewPackage");
+                Assert.Equal("2", program.GetField("TextPackageNum"));
+                program.Click("OK");
+                program.WaitFor("PackingQuantitiesScreen");
+                program.SetField("TextItem", "2000000000015");
+                program.SetField("TextQuantity", "20");
+                program.Click("ButtonAdd");
+                Assert.Equal("Error: " + AppLogic.TranslateText("QuantityExceedsOpenQuantity", 15M) + " ", program.LastMessage);
+                program.SetField("TextQuantity", "15");
+                program.Click("ButtonAdd");
+                program.Click("OK");
+                program.WaitFor("PackingLinesScreen");
+
+                BXMobileLMSData.DeliveryPackage package = BXMobileLMSClient.Demo.LMSDemoDB.Me.DB.DeliveryPackages.Single(p => p.DocEntry == 61 && p.PackageNum == 2);
+                Assert.Equal(15M, package.ItemsInPackage.Single(i => i.ItemCode == "I001").QuantityInPackage);
             }
         }
     }
