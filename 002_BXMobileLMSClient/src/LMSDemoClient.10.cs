@@ -244,8 +244,7 @@ namespace BXMobileLMSClient
 
         /// <summary>
         /// Returns the head code of the first open or in-process receipt line based on the given
-        /// reserve invoice. If there is no match, or no line table, it returns "-1", so callers
-        /// must test for that text rather than for null.
+        /// reserve invoice. If there is no match, or no line table, it returns null.
         /// </summary>
         public string GetHeadCodeForARReserveInvoice(BLRequestContext request, int baseDocEntry)
         {
@@ -258,12 +257,12 @@ namespace BXMobileLMSClient
                 if (serverLine != null) return serverLine.HeadCode;
             }
 
-            return "-1";
+            return null;
         }
 
         /// <summary>
         /// forByProducts is not read, so regular and by-product requests for the same order and
-        /// document type resolve to the same head. Closed transactions are ignored, and "-1" means
+        /// document type resolve to the same head. Closed transactions are ignored, and null means
         /// none was found.
         /// </summary>
         public string GetHeadCodeForProductionOrder(BLRequestContext request, int baseDocEntry, VVDocumentType.VVDocumentTypeEnum docType, bool forByProducts)
@@ -277,7 +276,7 @@ namespace BXMobileLMSClient
                 if (serverLine != null) return serverLine.HeadCode;
             }
 
-            return "-1";
+            return null;
         }
 
         /// <summary>
@@ -296,12 +295,12 @@ namespace BXMobileLMSClient
                 if (serverLine != null) return serverLine.HeadCode;
             }
 
-            return "-1";
+            return null;
         }
 
         /// <summary>
         /// Like the purchase-order lookup, this matches any document type on the AP reserve
-        /// invoice. It returns the first open or in-process head, or "-1".
+        /// invoice. It returns the first open or in-process head, or null.
         /// </summary>
         public string GetHeadCodeForAPReserveInvoice(BLRequestContext request, int baseDocEntry)
         {
@@ -314,7 +313,7 @@ namespace BXMobileLMSClient
                 if (serverLine != null) return serverLine.HeadCode;
             }
 
-            return "-1";
+            return null;
         }
     }
 }

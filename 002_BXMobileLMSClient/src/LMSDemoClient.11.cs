@@ -14,7 +14,7 @@ namespace BXMobileLMSClient
         #region Inventory transfers
         /// <summary>
         /// Returns the head code of the first confirmed or to-be-processed transaction line for the
-        /// sales order and document type. It returns "-1" when there is none or when the collection
+        /// sales order and document type. It returns null when there is none or when the collection
         /// is null.
         /// </summary>
         public string GetHeadCodeForSalesOrder(BLRequestContext request, int baseDocEntry, int docType, bool forSOBatchTransfer, bool forBatchDelivery)
@@ -30,11 +30,11 @@ namespace BXMobileLMSClient
                     return transactionLine.HeadCode;
             }
 
-            return "-1";
+            return null;
         }
 
         /// <summary>
-        /// Same as above, for a delivery return created from a delivery. It returns "-1" when
+        /// Same as above, for a delivery return created from a delivery. It returns null when
         /// nothing is found.
         /// </summary>
         public string GetHeadCodeForSalesReturn(BLRequestContext request, int baseDocEntry)
@@ -50,11 +50,11 @@ namespace BXMobileLMSClient
                     return transactionLine.HeadCode;
             }
 
-            return "-1";
+            return null;
         }
 
         /// <summary>
-        /// Same as above, for a credit memo created from an A/R invoice. It returns "-1" when
+        /// Same as above, for a credit memo created from an A/R invoice. It returns null when
         /// nothing is found.
         /// </summary>
         public string  GetHeadCodeForCreditNote(BLRequestContext request, int baseDocEntry)
@@ -70,10 +70,10 @@ namespace BXMobileLMSClient
                     return transactionLine.HeadCode;
             }
 
-            return "-1";
+            return null;
         }
         /// <summary>
-        /// Matches on bin and item instead of a base document. It returns "-1" when nothing pending
+        /// Matches on bin and item instead of a base document. It returns null when nothing pending
         /// is found.
         /// </summary>
         public string GetHeadCodeForBinLocationStockForTransfer(BLRequestContext request, int binInternalNumber, string itemCode)            
@@ -89,7 +89,7 @@ namespace BXMobileLMSClient
                     return transactionEntry.HeadCode;
             }
 
-            return "-1";
+            return null;
         }
         #endregion
         #region Pick list
@@ -131,11 +131,14 @@ namespace BXMobileLMSClient
                     break;
 
                 case VVDocumentType.VVDocumentTypeEnum.ARInvoice:
-                    // A/R invoices are looked up first among regular invoices and then among
-                    // reserve invoices. The result is null when neither collection is present.
+                    // A/R invoices are looked up first among regular invoices, then among
+                    // reserve invoices, then among the posted heads (a credit note asks its number
+                    // as an A/R invoice). The result is null when none holds the entry.
                     string docNum = Database.ARInvoices != null ? Database.ARInvoices.SingleOrDefault(o => o.DocEntry == docEntry)?.DocNum.ToString() : null;
                     if (string.IsNullOrEmpty(docNum))
-                        docNum = Database.ARReserveInvoices != null ? Database.ARReserveInvoices.SingleOrDefault(o => o.DocEntry == docEntry).DocNum.ToString() : null;
+                        docNum = Database.ARReserveInvoices != null ? Database.ARReserveInvoices.SingleOrDefault(o => o.DocEntry == docEntry)?.DocNum.ToString() : null;
+                    if (string.IsNullOrEmpty(docNum))
+                        docNum = Database.MobileTransactionHeads.FirstOrDefault(h => h.DocEntry == docEntry)?.DocNumber.ToString();
                     return docNum;
 
                 // A posted goods receipt, issue or return, or production document, takes its number from its mobile transaction head.

@@ -275,9 +275,17 @@ namespace BXMobileLMSClient
 			return lines;
 		}
 
+		/// <summary>
+		/// The batches the open lines of the sales order of that number are made out for (all its
+		/// lines when docLine is negative).
+		/// </summary>
 		public List<DocLineAllocation> GetBatchNumbersForSalesOrder(BLRequestContext request, int docNumber, int docLine)
 		{
-			return new List<DocLineAllocation>();
+			SalesOrder order = Database.SalesOrders.FirstOrDefault(o => o.DocNum == docNumber);
+			if (order == null)
+				return new List<DocLineAllocation>();
+			return Database.SalesOrderLines.Where(l => l.DocEntry == order.DocEntry && (docLine < 0 || l.LineNumber == docLine) && !string.IsNullOrEmpty(l.DistNumber) && l.LineStatus != VVLineStatus.VVLineStatusEnum.Closed)
+				.Select(l => new DocLineAllocation { BaseDocEntry = order.DocEntry, BaseDocNumber = order.DocNum, BaseDocLineNumber = l.LineNumber, ItemCode = l.ItemCode, WarehouseCode = l.WarehouseCode, BinCode = l.BinCode, DistNumber = l.DistNumber, Quantity = l.RemainingOpenQuantity }).ToList();
 		}
 
 		public SerialNumberMaster GetSerialNumber(BLRequestContext request, string itemCode, string serialNumber)

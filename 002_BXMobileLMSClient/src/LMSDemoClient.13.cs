@@ -457,11 +457,15 @@ namespace BXMobileLMSClient
         }
 
         /// <summary>
-        /// An empty list means the document line has no allocations in demo mode.
+        /// The serials and batches the line of the document of that type was made out for; an
+        /// empty list when it has none.
         /// </summary>
         public List<DocLineAllocation> GetAllocationsForDocLine(BLRequestContext request, int docEntry, int docLine, int docType, string itemCode, string warehouseCode, int branchId = 0)
         {
-            return new List<DocLineAllocation>();
+            List<DocLineAllocation> allocations;
+            if (!Database.DocLineAllocations.TryGetValue(docType, out allocations))
+                return new List<DocLineAllocation>();
+            return allocations.Where(a => a.BaseDocEntry == docEntry && a.BaseDocLineNumber == docLine && a.ItemCode == itemCode && (string.IsNullOrEmpty(warehouseCode) || a.WarehouseCode == warehouseCode)).ToList();
         }
     }
 }

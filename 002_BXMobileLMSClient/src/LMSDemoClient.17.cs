@@ -620,7 +620,7 @@ namespace BXMobileLMSClient
             MobileTransactionLine line = Database.MobileTransactionLines.FirstOrDefault(l => l.BaseDocEntry == baseDocEntry && l.BaseDocType == baseType
                 && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess)
                 && Database.MobileTransactionHeads.Any(h => h.Code == l.HeadCode && headFilter(h)));
-            return line == null ? "-1" : line.HeadCode;
+            return line == null ? null : line.HeadCode;
         }
 
         public string GetHeadCodeForStockTransferRequest(BLRequestContext bLRequestContext, int baseDocEntry, bool isDraft)
@@ -709,6 +709,9 @@ namespace BXMobileLMSClient
         {
             List<Delivery> docs = Database.SalesReturnRequests.Where(d => d.LineCountOpen > 0 && (docNumber < 1 || d.DocNum == docNumber) && (string.IsNullOrEmpty(customerCode) || d.CardCode == customerCode)
                 && (dueDate <= Util.NULL_Date || d.DocDueDate == dueDate) && (string.IsNullOrEmpty(itemCode) || Database.SalesReturnRequestLines.Any(l => l.DocEntry == d.DocEntry && l.ItemCode == itemCode))).ToList();
+            // Lines with pending return transactions count as prepared, as for deliveries.
+            docs.ForEach(d => d.PreparedForReturnLineCount = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == d.DocEntry && l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest
+                && (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess || l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open)).Select(l => l.BaseDocLine).Distinct().Count());
             return new PagingResult { TotalResultCount = docs.Count, Deliveries = Page(docs, pageNum) };
         }
 

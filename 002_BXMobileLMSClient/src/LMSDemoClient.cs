@@ -54,7 +54,8 @@ namespace BXMobileLMSClient
                 PriceDigits = 2,
                 PercentDigits = 3,
                 SystemCurrency = "$",
-                SystemCurrencyPosition = 1
+                SystemCurrencyPosition = 1,
+                MultipleBranches = Database.BusinessPlaces.Count > 1
             };
         }
 

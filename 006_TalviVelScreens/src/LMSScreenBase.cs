@@ -105,6 +105,14 @@ namespace TalviVel.Screens
         }
 
         /// <summary>
+        /// A customized pick-list field's list button opens the generic selection over its values.
+        /// </summary>
+        protected override void AddCflEvents(BXLabelledTextBox cflTextBox)
+        {
+            cflTextBox.CFLClick += (sender, e) => MelneTor.AppLogic.NewGenericSelectionScreen(cflTextBox);
+        }
+
+        /// <summary>
         /// Paint handler of the screens: frames each visible list of the screen.
         /// </summary>
         protected void OnPaint(object sender, PaintEventArgs e)

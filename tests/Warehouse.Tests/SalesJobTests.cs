@@ -315,6 +315,8 @@ namespace Warehouse.Tests
                 program.Click("OK");
 
                 Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedStockTransfers") + ": ", program.LastMessage);
+                // The chosen target stays the program's warehouse-to choice; the next test's program starts without it.
+                typeof(AppLogic).GetProperty("SelectedWarehouseTo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
                 program.WaitFor("PickingLinesScreen");
                 Option(program, 2);
                 program.WaitFor("PickingScreen");
@@ -342,9 +344,9 @@ namespace Warehouse.Tests
                 program.Click("OK");
                 program.WaitFor("PackingQuantitiesScreen");
                 program.SetField("TextItem", "2000000000015");
-                program.SetField("TextQuantity", "20");
+                program.SetField("TextQuantity", "30");
                 program.Click("ButtonAdd");
-                Assert.Equal("Error: " + AppLogic.TranslateText("QuantityExceedsOpenQuantity", 15M) + " ", program.LastMessage);
+                Assert.Equal("Error: " + AppLogic.TranslateText("QuantityExceedsOpenQuantity", 25M) + " ", program.LastMessage);
                 program.SetField("TextQuantity", "15");
                 program.Click("ButtonAdd");
                 program.Click("OK");
@@ -352,6 +354,231 @@ namespace Warehouse.Tests
 
                 BXMobileLMSData.DeliveryPackage package = BXMobileLMSClient.Demo.LMSDemoDB.Me.DB.DeliveryPackages.Single(p => p.DocEntry == 61 && p.PackageNum == 2);
                 Assert.Equal(15M, package.ItemsInPackage.Single(i => i.ItemCode == "I001").QuantityInPackage);
+            }
+        }
+        [Fact]
+        public void C12_CashAndCarryDeliveryOfPlainBatchAndSerialItemsIsPostedAndMovesTheStock()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                decimal[] before = { Quantity(Stock(program, "I001")), Quantity(Stock(program, "B001")), Quantity(Stock(program, "S001")) };
+                program.PressMenuButton("OnButtonCashAndCarryPressed");
+                program.WaitFor("CreateDeliveryScreen");
+                program.Click("ButtonPost");
+                Assert.Equal("Information: " + AppLogic.TranslateText("PleaseSelectADeliveryToPost") + " ", program.LastMessage);
+                program.SetField("TextCustomer", "C100");
+                program.Click("OK");
+                program.WaitFor("CreateDeliveryLinesScreen");
+                program.SetField("TextWarehouse", "01");
+
+                program.SetField("TextItem", "I001");
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("CreateDeliveryQuantitiesNormalScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("CreateDeliveryLinesScreen");
+
+                program.SetField("TextItem", "B001");
+                program.SetField("TextQuantity", "3");
+                program.Click("ButtonAdd");
+                program.WaitFor("CreateDeliveryQuantitiesBatchScreen");
+                program.SetField("TextBinLocation", "01-A02");
+                program.SetField("TextBatch", "SEAL-2602");
+                program.SetField("TextQuantity", "3");
+                program.Click("ButtonAdd");
+                program.WaitFor("CreateDeliveryLinesScreen");
+
+                program.SetField("TextItem", "S001");
+                program.SetField("TextQuantity", "1");
+                program.Click("ButtonAdd");
+                program.WaitFor("CreateDeliveryQuantitiesSerialScreen");
+                program.SetField("TextBinLocation", "01-A02");
+                program.SetField("TextSerial", "HS-0003");
+                program.WaitFor("CreateDeliveryLinesScreen");
+                Option(program, 2);
+                program.WaitFor("CreateDeliveryScreen");
+                program.Click("ButtonPost");
+
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedDeliveries") + ": ", program.LastMessage);
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal(before[0] - 5, Quantity(Stock(program, "I001")));
+                Assert.Equal(before[1] - 3, Quantity(Stock(program, "B001")));
+                Assert.Equal(before[2] - 1, Quantity(Stock(program, "S001")));
+            }
+        }
+        [Fact]
+        public void C13_BatchDeliveryOfAnOrdersScannedBatchIsPostedAndMovesTheBatchStock()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                program.PressMenuButton("OnButtonBatchSOCreationPressed");
+                program.WaitFor("CreateSOWithBatchScreen");
+                program.SetField("TextCustomer", "C200");
+                program.Click("OK");
+                program.WaitFor("CreateSOLinesWithBatchScreen");
+                program.SetField("TextBatchSerial", "OIL-2692");
+                program.Click("OK");
+                program.WaitFor("CreateSOWithBatchScreen");
+                program.Click("ButtonPost");
+                string order = program.LastMessage.Split(':')[2].Trim();
+                Option(program, 2);
+                program.WaitFor("MainMenuScreen");
+                decimal before = Quantity(Stock(program, "B002"));
+
+                program.PressMenuButton("OnButtonBatchDeliveryPressed");
+                program.WaitFor("BatchDeliveryScreen");
+                program.SetField("TextDocumentNumber", order);
+                program.Click("ButtonReload");
+                program.Click("ButtonPost");
+                Assert.Equal("Information: " + AppLogic.TranslateText("NothingToPost") + " ", program.LastMessage);
+                program.Click("OK");
+                program.WaitFor("BatchDeliveryLinesScreen");
+                program.SetField("TextBatchNumber", "OIL-2611");
+                Assert.Equal("Warning: " + AppLogic.TranslateText("BatchNumberNotFoundInList", "OIL-2611") + " ", program.LastMessage);
+                program.SetField("TextBatchNumber", "OIL-2692");
+                program.Click("OK");
+                program.WaitFor("BatchDeliveryScreen");
+                program.Click("ButtonPost");
+
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedDeliveries") + ": ", program.LastMessage);
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal(before - 10, Quantity(Stock(program, "B002")));
+            }
+        }
+        [Fact]
+        public void C14_SalesReturnOnADeliveryOfPlainAndSerialItemsWithFolioNumbersIsPostedAndMovesTheStock()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                BXMobileLMSClient.Demo.LMSDemoDB.Me.DB.Configuration.FolioNumberingEnabled = true;
+                program.StartAndLogin();
+                decimal[] before = { Quantity(Stock(program, "I001")), Quantity(Stock(program, "S002")) };
+                program.PressMenuButton("OnButtonSalesReturnPressed");
+                program.WaitFor("SalesReturnScreen");
+                program.SetField("TextDeliveryDocNum", "6999");
+                Assert.StartsWith("Error: ", program.LastMessage);
+                program.SetField("TextDeliveryDocNum", "6001");
+                program.Click("ButtonReload");
+                program.Click("ButtonPost");
+                Assert.Equal("Information: " + AppLogic.TranslateText("NothingToPost") + " ", program.LastMessage);
+                program.Click("OK");
+                program.WaitFor("SalesReturnLinesScreen");
+
+                program.SetField("TextItem", "I001");
+                program.SetField("TextQuantity", "30");
+                program.Click("ButtonAdd");
+                Assert.Equal("SalesReturnLinesScreen", program.ScreenName);
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesReturnQuantitiesNormalScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesReturnLinesScreen");
+
+                program.SetField("TextItem", "S002");
+                program.SetField("TextQuantity", "1");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesReturnQuantitiesSerialScreen");
+                program.SetField("TextBinLocation", "01-A02");
+                program.SetField("TextSerial", "LP-0001");
+                Assert.StartsWith("Error: " + AppLogic.TranslateText("SerialNumberMustBeTheSameAsInTheDelivery", "").TrimEnd(), program.LastMessage);
+                program.SetField("TextSerial", "LP-0003");
+                program.WaitFor("SalesReturnLinesScreen");
+                program.Click("ButtonPOI");
+                program.WaitFor("FolioNumberingScreen");
+                program.SetField("POINumber", "123456");
+                program.Click("OK");
+                Assert.Equal("Error: " + AppLogic.TranslateText("PoiCodeMustBeAPositiveNumberUpToFiveDigits") + " ", program.LastMessage);
+                program.SetField("POINumber", "123");
+                program.SetField("FolioNumberFrom", "100");
+                program.SetField("FolioNumberTo", "110");
+                program.Click("OK");
+                program.WaitFor("SalesReturnLinesScreen");
+                Assert.Equal("123", program.Ui(() => AppLogic.Me.SelectedDelivery.SalesReturnPOI));
+                program.Click("OK");
+                program.WaitFor("SalesReturnScreen");
+                program.Click("ButtonPost");
+
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedSalesReturns") + ": ", program.LastMessage);
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal(before[0] + 5, Quantity(Stock(program, "I001")));
+                Assert.Equal(before[1] + 1, Quantity(Stock(program, "S002")));
+            }
+        }
+        [Fact]
+        public void C15_SalesReturnByRequestIsPostedAndMovesTheStock()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                decimal before = Quantity(Stock(program, "I002"));
+                program.PressMenuButton("OnButtonSalesReturnByRequestPressed");
+                program.WaitFor("SalesReturnScreen");
+                program.SetField("TextDeliveryDocNum", "7001");
+                program.Click("ButtonReload");
+                program.Click("OK");
+                program.WaitFor("SalesReturnLinesScreen");
+                program.SetField("TextItem", "I002");
+                program.SetField("TextQuantity", "1");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesReturnQuantitiesNormalScreen");
+                program.SetField("TextBinLocation", "01-A02");
+                program.SetField("TextQuantity", "1");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesReturnLinesScreen");
+                program.Click("OK");
+                program.WaitFor("SalesReturnScreen");
+                program.Click("ButtonPost");
+
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedSalesReturns") + ": ", program.LastMessage);
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal(before + 1, Quantity(Stock(program, "I002")));
+            }
+        }
+        [Fact]
+        public void C16_CreditNoteOfAnInvoicesBatchLineTakesOnlyTheInvoicedBatchAndMovesTheStock()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                decimal before = Quantity(Stock(program, "B002"));
+                program.PressMenuButton("OnButtonCreditNotePressed");
+                program.WaitFor("CreditNoteScreen");
+                program.SetField("TextInvoiceDocNum", "5001");
+                program.Click("ButtonReload");
+                program.Click("ButtonPost");
+                Assert.Equal("Information: " + AppLogic.TranslateText("NothingToPost") + " ", program.LastMessage);
+                program.Click("OK");
+                program.WaitFor("CreditNoteLinesScreen");
+                program.SetField("TextItem", "B002");
+                program.SetField("TextQuantity", "4");
+                program.Click("ButtonAdd");
+                program.WaitFor("CreditNoteQuantitiesBatchScreen");
+                program.SetField("TextBinLocation", "01-B01");
+                program.ClearMessages();
+                program.SetField("TextBatch", "OIL-2693");
+                Assert.StartsWith("Error: ", program.LastMessage);
+                program.SetField("TextBatch", "OIL-2691");
+                program.SetField("TextQuantity", "4");
+                program.Click("ButtonAdd");
+                program.WaitFor("CreditNoteLinesScreen");
+                program.Click("OK");
+                program.WaitFor("CreditNoteScreen");
+                program.Click("ButtonPost");
+
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedCreditNotes") + ": ", program.LastMessage);
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal(before + 4, Quantity(Stock(program, "B002")));
             }
         }
     }

@@ -88,14 +88,14 @@ namespace MelneTor.Events
                         // Save the POI/POD Number/Range
                         switch (_transactionParameters.DocType)
                         {
-                            case BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.GoodsReceipt:
+                            case BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO:
                                 // Save in AppLogic.SelectedGoodsReceiptPO
                                 AppLogic.CurrentCreateGoodsReceiptPOTransactionHeadCode = sHeadCode;
                                 AppLogic.SelectedGoodsReceiptPO.POI = _transactionParameters.POI;
                                 AppLogic.SelectedGoodsReceiptPO.FolioNumberFrom = _transactionParameters.FolioNumberFrom;
                                 AppLogic.SelectedGoodsReceiptPO.FolioNumberTo = _transactionParameters.FolioNumberTo;
                                 break;
-                            case BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.Delivery:
+                            case BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.SalesReturn:
                                 AppLogic.Me.SelectedDelivery.SalesReturnPOI = _transactionParameters.POI;
                                 AppLogic.Me.SelectedDelivery.SalesReturnFolioNumberFrom = _transactionParameters.FolioNumberFrom;
                                 AppLogic.Me.SelectedDelivery.SalesReturnFolioNumberTo = _transactionParameters.FolioNumberTo;

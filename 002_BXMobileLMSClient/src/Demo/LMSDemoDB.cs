@@ -108,6 +108,9 @@ namespace BXMobileLMSClient.Demo
 
             public List<PickListLineSerBatBin> PickListLineSBBs { get; set; }
 
+            /// <summary>The serials and batches each document line was made out for, by document type.</summary>
+            public Dictionary<int, List<DocLineAllocation>> DocLineAllocations { get; set; }
+
             public List<BusinessPlace> BusinessPlaces { get; set; }
 
             public List<Printer> Printers { get; set; }
@@ -346,6 +349,7 @@ namespace BXMobileLMSClient.Demo
             if (DB.PickLists == null) DB.PickLists = new List<PickList>();
             if (DB.PickListLines == null) DB.PickListLines = new List<PickListLine>();
             if (DB.PickListLineSBBs == null) DB.PickListLineSBBs = new List<PickListLineSerBatBin>();
+            if (DB.DocLineAllocations == null) DB.DocLineAllocations = new Dictionary<int, List<DocLineAllocation>>();
             if (DB.ProductionOrderLines == null) DB.ProductionOrderLines = new List<ProductionOrderLine>();
             if (DB.ProductionOrders == null) DB.ProductionOrders = new List<ProductionOrder>();
             if (DB.PurchaseDocs == null) DB.PurchaseDocs = new List<PurchaseDocumentBase>();

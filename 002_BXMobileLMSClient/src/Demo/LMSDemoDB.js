@@ -25,6 +25,19 @@
    "AutForPickingDelivery": false,
    "UserID": 2,
    "SurveyCompleted": true
+  },
+  {
+   "EmployeeID": 3,
+   "FirstName": "Cy",
+   "LastName": "Rowan",
+   "PINCode": "3333",
+   "Password": "rover",
+   "BranchId": 0,
+   "IsActive": true,
+   "CanUseLMSTerminal": true,
+   "AutForPickingDelivery": false,
+   "UserID": 3,
+   "SurveyCompleted": true
   }
  ],
  "BusinessPlaces": [
@@ -1058,7 +1071,7 @@
    "BaseLine": 0,
    "BaseType": 17,
    "UoMEntry": 1,
-   "ItemsPerUnit": 1
+   "ItemsUnitMsr": 1
   },
   {
    "DocEntry": 61,
@@ -1074,7 +1087,7 @@
    "BaseLine": 0,
    "BaseType": 17,
    "UoMEntry": 1,
-   "ItemsPerUnit": 1
+   "ItemsUnitMsr": 1
   }
  ],
  "DeliveryPackages": [
@@ -1123,9 +1136,33 @@
    "BaseLine": 0,
    "BaseType": 15,
    "UoMEntry": 1,
-   "ItemsPerUnit": 1
+   "ItemsUnitMsr": 1
   }
  ],
+ "DocLineAllocations": {
+  "15": [
+   {
+    "BaseDocEntry": 61,
+    "BaseDocNumber": 6001,
+    "BaseDocLineNumber": 1,
+    "ItemCode": "S002",
+    "WarehouseCode": "01",
+    "DistNumber": "LP-0003",
+    "Quantity": 1
+   }
+  ],
+  "13": [
+   {
+    "BaseDocEntry": 51,
+    "BaseDocNumber": 5001,
+    "BaseDocLineNumber": 1,
+    "ItemCode": "B002",
+    "WarehouseCode": "01",
+    "DistNumber": "OIL-2691",
+    "Quantity": 4
+   }
+  ]
+ },
  "ProductionOrders": [
   {
    "AbsEntry": 81,
@@ -1637,6 +1674,17 @@
     "FieldName": "U_Zone",
     "FieldType": "string",
     "EditSize": 20,
+    "Visible": true,
+    "ReadOnly": false
+   },
+   {
+    "Module": "BXMobileWH9",
+    "Screen": "BinAttributesScreen",
+    "Label": "Pick class",
+    "FieldName": "U_PickClass",
+    "FieldType": "ChooseFromList",
+    "EditSize": 20,
+    "ValidValues": "A:Fast movers,B:Slow movers",
     "Visible": true,
     "ReadOnly": false
    }
