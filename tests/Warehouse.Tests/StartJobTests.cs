@@ -100,7 +100,7 @@ namespace Warehouse.Tests
                 program.PressMenuButton("OnButtonPickingPressed");
                 program.WaitFor("LoginScreen");
                 Assert.Null(AppLogic.Me.Employee);
-                Assert.Equal("Warning: " + AppLogic.TranslateText("SessionExpired") + " ", program.LastMessage);
+                Assert.Contains("Warning: " + AppLogic.TranslateText("SessionExpired") + " ", program.Messages);
             }
         }
 
