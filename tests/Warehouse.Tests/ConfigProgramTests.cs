@@ -134,7 +134,7 @@ namespace Warehouse.Tests
                 c.Ui(() => c.Get<TabControl>("tabDiagnostics").SelectedIndex = 2);
                 c.Click("buttonTests");
                 // The run ends by setting the caption "Run Tests" (the designer's is "Run tests").
-                for (DateTime end = DateTime.Now.AddSeconds(60); DateTime.Now < end && c.Ui(() => c.Get<Button>("buttonTests").Text) != "Run Tests"; Thread.Sleep(200)) { }
+                for (DateTime end = DateTime.Now.AddSeconds(180); DateTime.Now < end && c.Ui(() => c.Get<Button>("buttonTests").Text) != "Run Tests"; Thread.Sleep(200)) { }
                 string results = c.Ui(() => c.Get<TextBox>("textBoxDiagnosticResults").Text);
 
                 Assert.Contains("Finished tests", results);

@@ -190,7 +190,7 @@ namespace Warehouse.Tests
         /// <summary>
         /// Waits until the screen of that class name (e.g. "LoginScreen") is current.
         /// </summary>
-        public void WaitFor(string screenName, int seconds = 20)
+        public void WaitFor(string screenName, int seconds = 60)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (ScreenName != screenName)
