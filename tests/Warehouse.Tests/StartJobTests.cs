@@ -100,7 +100,10 @@ namespace Warehouse.Tests
                 program.PressMenuButton("OnButtonPickingPressed");
                 program.WaitFor("LoginScreen");
                 Assert.Null(AppLogic.Me.Employee);
-                Assert.Contains("Warning: " + AppLogic.TranslateText("SessionExpired") + " ", program.Messages);
+                // The screen goes back to login first; the warning follows it.
+                string expired = "Warning: " + AppLogic.TranslateText("SessionExpired") + " ";
+                for (System.DateTime end = System.DateTime.Now.AddSeconds(30); !program.Messages.Contains(expired) && System.DateTime.Now < end; Thread.Sleep(100)) { }
+                Assert.Contains(expired, program.Messages);
             }
         }
 
