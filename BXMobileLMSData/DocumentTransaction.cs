@@ -1,6 +1,0 @@
-namespace BXMobileLMSData
-{
-    public class DocumentTransaction
-    {
-    }
-}
