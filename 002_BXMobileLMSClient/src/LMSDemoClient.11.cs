@@ -141,7 +141,8 @@ namespace BXMobileLMSClient
                         docNum = Database.MobileTransactionHeads.FirstOrDefault(h => h.DocEntry == docEntry)?.DocNumber.ToString();
                     return docNum;
 
-                // A posted goods receipt, issue or return, or production document, takes its number from its mobile transaction head.
+                // A posted goods receipt, issue or return, production document or sales return takes its number from its mobile transaction head.
+                case VVDocumentType.VVDocumentTypeEnum.SalesReturn:
                 case VVDocumentType.VVDocumentTypeEnum.GoodsReceipt:
                 case VVDocumentType.VVDocumentTypeEnum.GoodsIssue:
                 case VVDocumentType.VVDocumentTypeEnum.GoodsReturn:

@@ -209,6 +209,7 @@ namespace BXMobileLMSClient
             string serial, bool salesItemOnly, int branchId = 0)
         {
             var stockSSerial = Database.BinLocationStocksSerial.Where(s =>
+                s.OnHandQuantity > 0 &&
                 (String.IsNullOrEmpty(warehouse) || s.WarehouseCode == warehouse) &&
                 (String.IsNullOrEmpty(binLocation) || s.BinLocationCode == binLocation || s.BinInternalNumber == int.MinValue) &&
                 (String.IsNullOrEmpty(itemCode) || s.ItemCode == itemCode) &&

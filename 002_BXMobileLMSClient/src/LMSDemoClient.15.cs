@@ -126,11 +126,11 @@ namespace BXMobileLMSClient
         }
 
         /// <summary>
-        /// Always false in demo mode, so no screen is offered custom fields.
+        /// True when a screen field of the customization data names the screen.
         /// </summary>
         public bool GetCustomFieldsExistForScreen(BLRequestContext request, string screenName)
         {
-            return false;
+            return Database.Customization.ScreenFields != null && Database.Customization.ScreenFields.Any(f => f.Screen == screenName);
         }
 
         private static int CountPickedSerBatBins(PickListLine l)

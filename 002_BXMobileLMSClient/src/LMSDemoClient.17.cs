@@ -148,10 +148,7 @@ namespace BXMobileLMSClient
         private void ChangeStock(string itemCode, string warehouseCode, int binInternalNumber, string binCode, string batchNumber, string serialNumber, decimal quantity)
         {
             Item item = Database.Items.Single(i => i.ItemCode == itemCode);
-            if (item.ManageBatchNumbers && !string.IsNullOrEmpty(batchNumber) && !Database.Batches.Any(b => b.ItemCode == itemCode && b.BatchNumber == batchNumber))
-                Database.Batches.Add(new Batch { ItemCode = itemCode, BatchNumber = batchNumber, AbsEntry = Database.Batches.Count == 0 ? 1 : Database.Batches.Max(b => b.AbsEntry) + 1 });
-            if (item.ManageSerialNumbers && !string.IsNullOrEmpty(serialNumber) && !Database.Serials.Any(s => s.ItemCode == itemCode && s.SerialNumber == serialNumber))
-                Database.Serials.Add(new SerialNumberMaster { ItemCode = itemCode, SerialNumber = serialNumber });
+            AddBatchOrSerial(item, batchNumber, serialNumber);
 
             if (!Database.Warehouses.Single(w => w.WarehouseCode == warehouseCode).BinActivated)
             {
@@ -207,6 +204,17 @@ namespace BXMobileLMSClient
                 stock.UoM = "";
             }
             stock.OnHandQuantity += quantity;
+        }
+
+        /// <summary>
+        /// Adds a batch or serial of the item that the masters don't know yet, so later jobs find it.
+        /// </summary>
+        private void AddBatchOrSerial(Item item, string batchNumber, string serialNumber)
+        {
+            if (item.ManageBatchNumbers && !string.IsNullOrEmpty(batchNumber) && !Database.Batches.Any(b => b.ItemCode == item.ItemCode && b.BatchNumber == batchNumber))
+                Database.Batches.Add(new Batch { ItemCode = item.ItemCode, BatchNumber = batchNumber, AbsEntry = Database.Batches.Count == 0 ? 1 : Database.Batches.Max(b => b.AbsEntry) + 1 });
+            if (item.ManageSerialNumbers && !string.IsNullOrEmpty(serialNumber) && !Database.Serials.Any(s => s.ItemCode == item.ItemCode && s.SerialNumber == serialNumber))
+                Database.Serials.Add(new SerialNumberMaster { ItemCode = item.ItemCode, SerialNumber = serialNumber });
         }
 
         /// <summary>
@@ -579,7 +587,9 @@ namespace BXMobileLMSClient
         {
             List<StockTransfer> requests = Database.StockTransferRequests.Where(r => r.LineCountOpen > 0 && (docNum < 1 || r.DocNum == docNum)
                 && Database.StockTransferRequestLines.Any(l => l.DocEntry == r.DocEntry && (string.IsNullOrEmpty(warehouseFrom) || l.WarehouseCodeFrom == warehouseFrom) && (string.IsNullOrEmpty(warehouseTo) || l.WarehouseCodeTo == warehouseTo))).ToList();
-            requests.ForEach(r => r.AvailableStocksInWarehouseForLines = GetOpenStockTransferRequestLines(request, r.DocEntry, branchId).All(l => l.AvailableStocksInWarehouse));
+            // Pending counts the open lines with transfers prepared and not yet posted.
+            requests.ForEach(r => { List<StockTransferLine> lines = GetOpenStockTransferRequestLines(request, r.DocEntry, branchId);
+                r.AvailableStocksInWarehouseForLines = lines.All(l => l.AvailableStocksInWarehouse); r.Pending = lines.Count(l => l.PendingQuantity > 0); });
             return new PagingResult { TotalResultCount = requests.Count, StockTransferRequests = Page(requests, pageNum) };
         }
 
@@ -647,7 +657,8 @@ namespace BXMobileLMSClient
         {
             List<DocumentDraft> drafts = Database.DocumentDrafts.Where(d => d.TransferType == transferType && d.LineCountOpen > 0 && (docNum < 1 || d.DocNum == docNum)
                 && Database.DocumentDraftLines.Any(l => l.DocEntry == d.DocEntry && (string.IsNullOrEmpty(warehouseFrom) || l.FromWarehouseCode == warehouseFrom) && (string.IsNullOrEmpty(warehouseTo) || l.WarehouseCode == warehouseTo))).ToList();
-            drafts.ForEach(d => d.AvailableStocksInWarehouseForLines = GetOpenDocumentDraftLines(request, d.DocEntry, true, branchId).All(l => l.AvailableStocksInWarehouse));
+            drafts.ForEach(d => { List<DocumentDraftLine> lines = GetOpenDocumentDraftLines(request, d.DocEntry, true, branchId);
+                d.AvailableStocksInWarehouseForLines = lines.All(l => l.AvailableStocksInWarehouse); d.Pending = lines.Count(l => l.PendingQuantity > 0); });
             return new PagingResult { TotalResultCount = drafts.Count, DocumentDrafts = Page(drafts, pageNum) };
         }
 
@@ -723,7 +734,8 @@ namespace BXMobileLMSClient
         public List<DeliveryLine> GetSalesReturnRequestLines(BLRequestContext request, List<int> docEntriesInt)
         {
             return Database.SalesReturnRequestLines.Where(l => docEntriesInt != null && docEntriesInt.Contains(l.DocEntry) && l.RemainingOpenQuantity > 0).OrderBy(l => l.DocEntry).ThenBy(l => l.VisualOrder)
-                .Select(l => WithItem(l, GetItem(null, l.ItemCode), (x, i) => { x.Item = i; x.ItemName = i.ItemName; x.ManageBatchNumbers = i.ManageBatchNumbers; x.ManageSerialNumbers = i.ManageSerialNumbers; })).ToList();
+                .Select(l => WithItem(l, GetItem(null, l.ItemCode), (x, i) => { x.Item = i; x.ItemName = i.ItemName; x.ManageBatchNumbers = i.ManageBatchNumbers; x.ManageSerialNumbers = i.ManageSerialNumbers;
+                    x.PreparedForReturnQuantity = PreparedQuantity(x.DocEntry, x.LineNumber, VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest) / x.ItemsUnitMsr; })).ToList();
         }
 
         #endregion

@@ -91,6 +91,7 @@ namespace BXMobileLMSClient
 
             foreach (var delivery in result)
             {
+                delivery.PreparedForReturnLineCount = 0;
                 // Only transactions that are Finished or InProcess and are based on this delivery
                 // count as prepared for return.
                 var transactions = Database.MobileTransactionLines
@@ -106,8 +107,8 @@ namespace BXMobileLMSClient
                     foreach (var transaction in transactions)
                         if (transaction.BaseDocEntry == delivery.DocEntry && transaction.BaseDocType == VVDocumentType.VVDocumentTypeEnum.Delivery && !processedLines.Contains(transaction.BaseDocLine))
                             processedLines.Add(transaction.BaseDocLine);
-                    // This is set only when at least one transaction matches. Otherwise
-                    // PreparedForReturnLineCount keeps the value the delivery already had.
+                    // With no transaction the count stays 0 (set above), also once prepared lines
+                    // are posted.
                     delivery.PreparedForReturnLineCount = processedLines.Count;
                 }
             }
@@ -156,6 +157,8 @@ namespace BXMobileLMSClient
             // This must run after the line above, because it reads the Item that the line above
             // assigned.
             result.ForEach(l => l.ItemName = l.Item.ItemName);
+            // What the pending sales returns on the line hold, in the line's unit.
+            result.ForEach(l => l.PreparedForReturnQuantity = PreparedQuantity(l.DocEntry, l.LineNumber, VVDocumentType.VVDocumentTypeEnum.Delivery, VVDocumentType.VVDocumentTypeEnum.SalesReturn) / l.ItemsUnitMsr);
             return result;
         }
 

@@ -74,12 +74,15 @@ namespace BXMobileLMSClient
 
                         SalesOrder order = Database.SalesOrders.SingleOrDefault(o => o.DocEntry == line.BaseDocEntry);
                         // A line based on an A/R reserve invoice lowers the invoice line's open
-                        // quantity; the delivery gets one line per transaction line.
+                        // quantity; the delivery gets one line per transaction line, in the item's
+                        // inventory unit and with its batch and serial management.
+                        Item lineItem = Database.Items.Single(i => i.ItemCode == line.ItemCode);
                         ARReserveInvoiceLine reserveLine = line.BaseDocType == VVDocumentType.VVDocumentTypeEnum.ARInvoice ? Database.ARReserveInvoiceLines.SingleOrDefault(l => l.DocEntry == line.BaseDocEntry && l.LineNumber == line.BaseDocLine) : null;
                         if (reserveLine != null && (reserveLine.RemainingOpenQuantity = Math.Max(0, reserveLine.RemainingOpenQuantity - entries.Sum(e => e.Quantity) / reserveLine.ItemsPerUnit)) == 0)
                             Database.ARReserveInvoices.Single(r => r.DocEntry == reserveLine.DocEntry).LineCountOpen--;
                         Database.DeliveryLines.Add(new DeliveryLine { DocEntry = delivery.DocEntry, LineNumber = lines.IndexOf(line), VisualOrder = lines.IndexOf(line), ItemCode = line.ItemCode, WarehouseCode = line.WHCode,
-                            UoM = Database.Items.Single(i => i.ItemCode == line.ItemCode).InventoryUoMName, Unit = Database.Items.Single(i => i.ItemCode == line.ItemCode).InventoryUoMName, ItemsUnitMsr = 1, Quantity = entries.Sum(e => e.Quantity), RemainingOpenQuantity = entries.Sum(e => e.Quantity),
+                            Item = lineItem, ItemName = lineItem.ItemName, ManageBatchNumbers = lineItem.ManageBatchNumbers, ManageSerialNumbers = lineItem.ManageSerialNumbers, UoMEntry = lineItem.InventoryUoMEntry,
+                            UoM = lineItem.InventoryUoMName, Unit = lineItem.InventoryUoMName, ItemsUnitMsr = 1, Quantity = entries.Sum(e => e.Quantity), RemainingOpenQuantity = entries.Sum(e => e.Quantity),
                             BaseEntry = line.BaseDocEntry, BaseLine = line.BaseDocLine, BaseType = VVDocumentType.ToInt(line.BaseDocType) });
 
                         foreach (MobileTransactionEntry entry in entries)
@@ -138,6 +141,18 @@ namespace BXMobileLMSClient
 
                                 if (stock != null)
                                     stock.InStock -= entry.Quantity;
+                            }
+
+                            // The batch or serial of an entry is kept as an allocation of the
+                            // delivery line, as the demo data's deliveries have, so that a return
+                            // takes only what was delivered.
+                            if (item.ManageBatchNumbers || item.ManageSerialNumbers)
+                            {
+                                int deliveryType = VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery);
+                                if (!Database.DocLineAllocations.ContainsKey(deliveryType))
+                                    Database.DocLineAllocations[deliveryType] = new List<DocLineAllocation>();
+                                Database.DocLineAllocations[deliveryType].Add(new DocLineAllocation { BaseDocEntry = delivery.DocEntry, BaseDocNumber = delivery.DocNum, BaseDocLineNumber = lines.IndexOf(line), ItemCode = entry.ItemCode, WarehouseCode = line.WHCode,
+                                    BinCode = entry.BinCode, BinInternalNumber = entry.BinCodeInternalNumber, DistNumber = item.ManageBatchNumbers ? entry.BatchNumber : entry.SerialNumber, Quantity = entry.Quantity });
                             }
 
                             SalesOrderLine orderLine = Database.SalesOrderLines.SingleOrDefault(l => 

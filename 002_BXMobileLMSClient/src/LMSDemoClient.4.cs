@@ -136,10 +136,11 @@ namespace BXMobileLMSClient
                         // with the same item on one order make SingleOrDefault throw.
                         SalesOrderLine currentSoLine = Database.SalesOrderLines.SingleOrDefault(x => x.DocEntry == line.OrderEntry && x.ItemCode == line.ItemCode);
 
-                        if (currentSoLine != null)
+                        // The picked quantity lowers what is open on the order line; the line
+                        // closes (and the order's open line count drops once) when none is left.
+                        if (currentSoLine != null && currentSoLine.LineStatus != VVLineStatus.VVLineStatusEnum.Closed
+                            && (currentSoLine.RemainingOpenQuantity = Math.Max(0, currentSoLine.RemainingOpenQuantity - sbb.PickedQuantity / currentSoLine.ItemsPerUnit)) == 0)
                         {
-                            // This runs once for each picked SerBatBin, so a line split over
-                            // several batches lowers LineCountOpen more than once.
                             salesOrder.LineCountOpen--;
                             currentSoLine.LineStatus = VVLineStatus.VVLineStatusEnum.Closed;
                         }

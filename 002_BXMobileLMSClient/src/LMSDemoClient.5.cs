@@ -64,6 +64,7 @@ namespace BXMobileLMSClient
                     foreach (MobileTransactionEntry entry in receiptEntries)
                     {
                         Item item = Database.Items.Single(i => i.ItemCode == entry.ItemCode);
+                        AddBatchOrSerial(item, entry.BatchNumber, entry.SerialNumber);
                         // Bin-managed warehouses keep stock (in the inventory unit) per bin and per batch or serial. Other
                         // warehouses keep one total per item.
                         if (Database.Warehouses.Single(w => w.WarehouseCode == line.WHCode).BinActivated)

@@ -405,6 +405,14 @@ namespace BXMobileLMSClient
             return true;
         }
 
+        /// <summary>
+        /// A line not yet posted nor cancelled: what the posts select.
+        /// </summary>
+        private static bool IsNotPosted(MobileTransactionLine line)
+        {
+            return line.TransactionStatus != VVTransactionStatus.VVTransactionStatusEnum.Processed && line.TransactionStatus != VVTransactionStatus.VVTransactionStatusEnum.Cancelled;
+        }
+
         public List<BinLocationStockNormal> GetMobileTransactionsConvertedToNormalStocks(BLRequestContext request, int baseDocEntry, int baseLineNumber, int baseDocType, int docType)
         {
             if (Database.MobileTransactionEntries == null)
@@ -415,7 +423,7 @@ namespace BXMobileLMSClient
             //get lines
             List<MobileTransactionLine> lines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == baseDocEntry &&
                 l.BaseDocLine == baseLineNumber && (l.BaseDocLine < 0 || l.BaseDocType == VVDocumentType.ToEnum(baseDocType)) &&
-                (l.DocType == VVDocumentType.VVDocumentTypeEnum.None || l.DocType == VVDocumentType.ToEnum(docType)))
+                (l.DocType == VVDocumentType.VVDocumentTypeEnum.None || l.DocType == VVDocumentType.ToEnum(docType)) && IsNotPosted(l))
                 .ToList();
 
             //get all entries fro these lines

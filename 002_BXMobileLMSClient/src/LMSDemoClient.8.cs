@@ -24,10 +24,10 @@ namespace BXMobileLMSClient
                 return new List<BinLocationStockBatch>();
             }
             // A line matches only when the base document entry, base line number, base type and
-            // the line's own DocType all agree. For example, base entry 15, base line 0, base type
+            // the line's own DocType all agree and it is not yet posted. For example, base entry 15, base line 0, base type
             // 22 and doc type 20 select just the lines recorded against line 0 of that base
             // document.
-            var lines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == baseDocEntry && l.BaseDocLine == baseLineNumber && (int)l.BaseDocType == baseDocType && (int)l.DocType == docType).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == baseDocEntry && l.BaseDocLine == baseLineNumber && (int)l.BaseDocType == baseDocType && (int)l.DocType == docType && IsNotPosted(l)).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {
@@ -75,7 +75,7 @@ namespace BXMobileLMSClient
             {
                 return new List<BinLocationStockSerial>();
             }
-            var lines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == baseDocEntry && l.BaseDocLine == baseLineNumber && (int)l.BaseDocType == baseDocType && (int)l.DocType == docType).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == baseDocEntry && l.BaseDocLine == baseLineNumber && (int)l.BaseDocType == baseDocType && (int)l.DocType == docType && IsNotPosted(l)).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {
@@ -122,7 +122,7 @@ namespace BXMobileLMSClient
             }
             // The code comparison uses string equality, so a null lineCode matches only lines
             // whose code is also null.
-            var lines = Database.MobileTransactionLines.Where(l => l.Code == lineCode).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.Code == lineCode && IsNotPosted(l)).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {
@@ -166,7 +166,7 @@ namespace BXMobileLMSClient
             {
                 return new List<BinLocationStockBatch>();
             }
-            var lines = Database.MobileTransactionLines.Where(l => l.Code == lineCode).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.Code == lineCode && IsNotPosted(l)).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {
@@ -211,7 +211,7 @@ namespace BXMobileLMSClient
             {
                 return new List<BinLocationStockSerial>();
             }
-            var lines = Database.MobileTransactionLines.Where(l => l.Code == lineCode).ToList();
+            var lines = Database.MobileTransactionLines.Where(l => l.Code == lineCode && IsNotPosted(l)).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)
             {

@@ -151,8 +151,8 @@ namespace BXMobileLMSClient
 				foreach (var head in Database.MobileTransactionHeads.Where(h => h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open ||
 					h.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess))
 				{
-					//Free GRPO: receipt PO heads based on no purchase order or reserve invoice
-					if (isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO && !Database.MobileTransactionLines.Any(l => l.HeadCode == head.Code && (l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder || l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.APReserveInvoice)) ||
+					//Free GRPO: receipt PO heads based on no purchase order or reserve invoice (a free receipt's lines name no base document entry)
+					if (isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsReceiptPO && !Database.MobileTransactionLines.Any(l => l.HeadCode == head.Code && l.BaseDocEntry > 0 && (l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.PurchaseOrder || l.BaseDocType == VVDocumentType.VVDocumentTypeEnum.APReserveInvoice)) ||
 						//GRPO Based on GIFS
 						!isBasedOnPO && head.DocType == VVDocumentType.VVDocumentTypeEnum.GoodsReceipt)
 					{

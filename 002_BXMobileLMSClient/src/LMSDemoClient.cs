@@ -77,6 +77,7 @@ namespace BXMobileLMSClient
                 GS1128Separator = "$",
                 CodeIDType = BXMobileLMSData.Enums.VVCodeIDType.VVCodeIDTypeEnum.VVCodeIDTypeNotInUse,
                 TimeoutInterval = Database.Configuration.TimeoutInterval,
+                FolioNumberingEnabled = Database.Configuration.FolioNumberingEnabled,
                 ShowStockCountingDataOnScanners = Database.Configuration.ShowStockCountingDataOnScanners,
                 FeedbackSurveyURL = Database.Configuration.FeedbackSurveyURL,
                 ProductNewsURL = Database.Configuration.ProductNewsURL,
@@ -145,11 +146,12 @@ namespace BXMobileLMSClient
                 return invoices;
             foreach (var invoice in invoices)
             {
-                // Only in-progress or completed mobile transactions based on this invoice count as
-                // prepared for return.
+                invoice.PreparedForReturnLineCount = 0;
+                // Only open or ready (not yet posted) mobile transactions based on this invoice
+                // count as prepared for return.
                 List<MobileTransactionLine> prepDocs = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == invoice.DocEntry
                     && l.BaseDocType == BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.ARInvoice
-                    && (l.TransactionStatus == BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.Processed)).ToList();
+                    && (l.TransactionStatus == BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.Open || l.TransactionStatus == BXMobileLMSData.Enums.VVTransactionStatus.VVTransactionStatusEnum.ReadyToProcess)).ToList();
                 if (prepDocs != null && prepDocs.Count > 0)
                 {
                     // Count distinct base lines, not transaction lines. Transactions on base lines
@@ -164,8 +166,8 @@ namespace BXMobileLMSClient
                             baseDocLines.Add(line.BaseDocLine);
                         }
                     }
-                    // This is set only when at least one transaction matches. Otherwise the
-                    // invoice keeps its existing value.
+                    // With no transaction the count stays 0 (set above), also once prepared lines
+                    // are posted.
                     invoice.PreparedForReturnLineCount = baseDocLines.Count;
                 }
             }
@@ -180,6 +182,8 @@ namespace BXMobileLMSClient
                 && l.RemainingOpenQuantity > 0).OrderBy(l => l.DocEntry).ThenBy(l => l.VisualOrder).ToList();
             lines.ForEach(l => l.Item = GetItem(null, l.ItemCode));
             lines.ForEach(l => l.ItemName = l.Item.ItemName);
+            // What the pending credit notes on the line hold, in the line's unit.
+            lines.ForEach(l => l.PreparedForReturnQuantity = PreparedQuantity(docEntry, l.LineNumber, BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.ARInvoice, BXMobileLMSData.Enums.VVDocumentType.VVDocumentTypeEnum.CreditNote) / l.ItemsPerUnit);
             return lines;
         }
 

@@ -293,6 +293,11 @@ namespace TalviVel.Screens
             this.ButtonPost.Show();
         }
 
+        public void SetDataRepeaterExtraEvent()
+        {
+            this.DataRepeater.ExtraEvent += (sender, e) => this.ScreenEvents.OnDataRepeaterExtraEvent();
+        }
+
         /// <summary>
         /// The cast assumes the data source only holds SalesDocumentBase items, as FillDataRepeater
         /// supplies.

@@ -61,9 +61,12 @@ namespace TalviVel.Screens
             MainForm.GoBackOneScreen();
         }
 
+        /// <summary>
+        /// The idle logout calls this on its timer's thread: the screens change on the form's.
+        /// </summary>
         public void GoBackToLoginScreen()
         {
-            MainForm.GoBackToLoginScreen();
+            MainForm.Invoke((MethodInvoker)MainForm.GoBackToLoginScreen);
         }
 
         public void FocusOnFirstEmptyControl()

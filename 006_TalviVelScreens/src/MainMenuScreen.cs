@@ -312,6 +312,15 @@ namespace TalviVel.Screens
             ScreenEvents.OnButtonNewsPressed();
         }
 
+        /// <summary>
+        /// The button panel is laid out once shown, so its scroll bar is there at the first show.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            PanelButtons.PerformLayout();
+        }
+
         private void MainMenuScreen_Paint(object sender, PaintEventArgs e)
         {
             OnPaint(sender, e);

@@ -58,9 +58,9 @@ namespace BXServiceStandIn
                 case "GET bxmobilelmsbusinesspartners/?cardCode&supplierDummy":
                     return S.GetSupplier(R, Q<string>("cardCode"));
                 case "GET bxmobilelmsbusinesspartners/?customersDummy&search":
-                    return S.GetCustomersByCodeOrNamePart(R, Q<string>("search"));
+                    return S.GetCustomersByCodeOrNamePart(R, Q<string>("search") ?? string.Empty);
                 case "GET bxmobilelmsbusinesspartners/?search&suppliersDummy":
-                    return S.GetSuppliersByCodeOrNamePart(R, Q<string>("search"));
+                    return S.GetSuppliersByCodeOrNamePart(R, Q<string>("search") ?? string.Empty);
                 case "GET bxmobilelmsbusinessplaces/?bplId":
                     return S.GetBusinessPlaceByID(R, Q<int>("bplId"));
                 case "GET bxmobilelmsbusinessplaces/?employeeID":

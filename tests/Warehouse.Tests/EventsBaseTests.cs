@@ -71,6 +71,8 @@ namespace Warehouse.Tests
             BarCodeDecoded plain = Scan("5990001");
             Assert.Equal(VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeItemCode, plain.Type);
             Assert.Equal("A100", ItemShown());
+            Scan("XQ-404");
+            Assert.Contains("Item XQ-404 not found", myProgram.LastMessage);
             // Starts with the batch identifier, but one field alone is an item code.
             Assert.Equal(VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeItemCode, Scan("10A100").Type);
 

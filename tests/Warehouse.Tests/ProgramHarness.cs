@@ -206,6 +206,8 @@ namespace Warehouse.Tests
         /// </summary>
         public void Click(string itemID, BXMobileTester.ClickType clickType = BXMobileTester.ClickType.Normal)
         {
+            // A user presses only what is shown and enabled.
+            Assert.True(Ui(() => Form.CurrentScreen.Controls.Find(itemID, true).All(c => c.Visible && c.Enabled)), itemID + " is not shown or not enabled");
             BXMobileTester.BaseCommandResponse response = Ui(() => Form.ClickProcessor(new BXMobileTester.ClickCommandRequest { ItemID = itemID, ClickType = clickType, AutoMessageBox = "1" }));
             Assert.True(response.Ok, response.ErrorMessage);
         }
@@ -253,7 +255,12 @@ namespace Warehouse.Tests
         public void PressMenuButton(string handler)
         {
             Assert.Equal("MainMenuScreen", ScreenName);
-            Click(handler.Substring("On".Length, handler.Length - "On".Length - "Pressed".Length));
+            string button = handler.Substring("On".Length, handler.Length - "On".Length - "Pressed".Length);
+            // Without buttons on the menu (the handheld layout of /test) its functions are the options.
+            if (Ui(() => Form.CurrentScreen.Options) == null)
+                Click(button);
+            else
+                Option(Ui(() => Form.CurrentScreen.Controls.Find(button, true)[0].Text));
         }
 
         /// <summary>

@@ -123,6 +123,15 @@ namespace Warehouse.Tests
                 Option(program, 1);
                 program.WaitFor("MainMenuScreen");
                 Assert.Equal(new decimal[] { 4, 10, 2 }, Moved(program, before, "I002", "B001", "S001"));
+
+                // The posted batch is no longer prepared on the order line.
+                OpenDocument(program, "OnButtonGRPOPressed", "GoodsReceiptPOScreen", "TextDocumentNumber", "1001", "ButtonReload");
+                program.WaitFor("GoodsReceiptPOLinesScreen");
+                program.SetField("TextItem", "B001");
+                program.SetField("TextQuantity", "2");
+                program.Click("ButtonAdd");
+                program.WaitFor("GoodsReceiptPOQuantitiesBatchScreen");
+                Assert.Equal("0 of 2 PCS", program.GetField("TextTotalQuantity"));
             }
         }
 
@@ -131,6 +140,7 @@ namespace Warehouse.Tests
         {
             using (ProgramHarness program = new ProgramHarness())
             {
+                BXMobileLMSClient.Demo.LMSDemoDB.Me.DB.Configuration.FolioNumberingEnabled = true;
                 program.StartAndLogin();
                 decimal[] before = Stocks(program, "B002");
                 OpenDocument(program, "OnButtonGRPOPressed", "GoodsReceiptPOScreen", "TextDocumentNumber", "1101", "ButtonReload");
@@ -151,6 +161,12 @@ namespace Warehouse.Tests
                 program.WaitFor("GoodsReceiptPOScreen");
                 program.Click("ButtonPost");
                 program.WaitFor("GoodsReceiptPOPostSelectionScreen");
+                // Folio numbering is on: the receipt is posted only with a POI code and folio numbers.
+                Assert.True(program.Ui(() => program.Screen.Controls.Find("POINumber", true)[0].Visible), "POI is not shown");
+                program.Click("OK");
+                Assert.Equal("Error: " + AppLogic.TranslateText("PoiCodeMustBeAPositiveNumberUpToFiveDigits") + " ", program.LastMessage);
+                program.SetField("POINumber", "123");
+                program.SetField("FolioNumberFrom", "100");
                 program.Click("OK");
                 program.WaitFor("GoodsReceiptPOScreen");
                 Assert.Equal("Information: " + AppLogic.TranslateText("SuccessfullyPostedGoodsReceiptPOs") + ": 501 ", program.LastMessage);
@@ -192,12 +208,16 @@ namespace Warehouse.Tests
         {
             using (ProgramHarness program = new ProgramHarness())
             {
+                BXMobileLMSClient.Demo.LMSDemoDB.Me.DB.Configuration.FolioNumberingEnabled = true;
                 program.StartAndLogin();
-                decimal[] before = Stocks(program, "I002", "B001", "S002");
+                decimal[] before = Stocks(program, "I002", "B001", "S002", "I001");
                 program.PressMenuButton("OnButtonFreeGRPOPressed");
                 program.WaitFor("CreateGoodsReceiptPOScreen");
                 program.Click("TextSupplier", BXMobileTester.ClickType.List);
                 program.WaitFor("BusinessPartnerSelectionScreen");
+                // An empty search lists every supplier.
+                program.Click("ButtonReload");
+                Assert.Equal("Bluestone Metals", program.GetField("DataRepeater", "CardName", 2));
                 program.SetField("TextCardNameSearch", "Blue");
                 program.Click("ButtonReload");
                 program.Click("OK");
@@ -211,17 +231,40 @@ namespace Warehouse.Tests
                 program.SetField("TextQuantity", "3");
                 program.SetField("TextBinLocation", "01-A02");
                 program.Click("ButtonAdd");
-                // B001 is bought in boxes of 10: 6 boxes are 60 in stock.
+                // I001 and B001 are bought in boxes of 10: 2 boxes are 20 in stock, 6 boxes 60.
+                // With no bin on the lines screen, I001 goes through its quantities screen.
+                program.SetField("TextBinLocation", string.Empty);
+                Receive(program, "CreateGoodsReceiptPOLinesScreen", "I001", "2", "CreateGoodsReceiptPOQuantitiesNormalScreen", "01-A01", null);
                 Receive(program, "CreateGoodsReceiptPOLinesScreen", "B001", "6", "CreateGoodsReceiptPOQuantitiesBatchScreen", "01-A01", "SEAL-2604");
                 Receive(program, "CreateGoodsReceiptPOLinesScreen", "S002", null, "CreateGoodsReceiptPOQuantitiesSerialScreen", "01-A02", null, "LP-0101", "LP-0102");
+                Assert.True(program.Ui(() => program.Screen.Controls.Find("ButtonPOI", true)[0].Visible), "POI is not shown");
+                program.Click("ButtonPOI");
+                program.WaitFor("FolioNumberingScreen");
+                program.SetField("POINumber", "123");
+                program.SetField("FolioNumberFrom", "100");
+                program.Click("OK");
+                program.WaitFor("CreateGoodsReceiptPOLinesScreen");
                 program.Click("OK");
                 program.WaitFor("CreateGoodsReceiptPOScreen");
+                Assert.True(program.Ui(() => program.Form.CurrentScreen.Controls.Find("ButtonPost", true)[0].Visible), "Post is not shown");
                 program.Click("ButtonPost");
 
                 Assert.Equal("Information: " + AppLogic.TranslateText("SuccessfullyCreatedGoodsReceiptPOs") + ": 501 ", program.LastMessage);
                 Option(program, 1);
                 program.WaitFor("MainMenuScreen");
-                Assert.Equal(new decimal[] { 3, 60, 2 }, Moved(program, before, "I002", "B001", "S002"));
+
+                // The received batch and serial go on to the next job.
+                OpenDocument(program, "OnButtonIssueForProdPressed", "IssueForProductionScreen", "TextProductionOrderNo", "8001", "ButtonReload");
+                program.WaitFor("IssueForProductionLinesScreen");
+                Receive(program, "IssueForProductionLinesScreen", "B001", "5", "IssueForProductionQuantitiesBatchScreen", "01-A01", "SEAL-2604");
+                Receive(program, "IssueForProductionLinesScreen", "S002", null, "IssueForProductionQuantitiesSerialScreen", "01-A02", null, "LP-0101");
+                program.Click("OK");
+                program.WaitFor("IssueForProductionScreen");
+                program.Click("ButtonPost");
+                Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedIssueForProductions") + ": ", program.LastMessage);
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+                Assert.Equal(new decimal[] { 3, 55, 1, 20 }, Moved(program, before, "I002", "B001", "S002", "I001"));
             }
         }
 

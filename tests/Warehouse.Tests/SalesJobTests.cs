@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using MelneTor;
 using Xunit;
 
@@ -54,6 +56,23 @@ namespace Warehouse.Tests
             return decimal.Parse(((string)stock).Split(' ')[0]);
         }
 
+        private static bool Shown(ProgramHarness program, string control)
+        {
+            return program.Ui(() => program.Screen.Controls.Find(control, true)[0].Visible);
+        }
+
+        /// <summary>
+        /// A tap at the right edge of the list's first row, where its details mark is drawn.
+        /// </summary>
+        private static void TapDetails(ProgramHarness program)
+        {
+            program.Ui(() =>
+            {
+                Control list = program.Screen.Controls.Find("DataRepeater", true)[0];
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, list.Width - 2, 2, 0) });
+            });
+        }
+
         [Fact]
         public void C8_SalesIssueOfAnOrdersPlainBatchAndSerialLinesPostsADeliveryAndMovesTheStock()
         {
@@ -94,6 +113,13 @@ namespace Warehouse.Tests
                 program.SetField("TextBinLocation", "01-A01");
                 program.SetField("TextSerial", "HS-0001");
                 program.WaitFor("SalesIssueLinesScreen");
+                program.Click("OK");
+                program.WaitFor("SalesIssueScreen");
+                // The customization data has a field for the details screen: the order shows the details mark.
+                Assert.Equal(true, program.GetField("DataRepeater", "UIDetails", 1));
+                TapDetails(program);
+                program.WaitFor("SalesIssueDetailsScreen");
+                program.SetField("U_DeliveryNote", "Gate 2");
                 program.Click("OK");
                 program.WaitFor("SalesIssueScreen");
                 program.Click("ButtonPost");
@@ -238,7 +264,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C10_PickListOfPlainBatchAndSerialPicksIsDeliveredAndMovesTheStock()
+        public void C10_PickListOfPlainBatchAndSerialPicksIsDeliveredAndMovesTheStockAndLeavesTheUnpickedRestOpen()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -254,10 +280,11 @@ namespace Warehouse.Tests
                 program.Click("OK");
                 program.WaitFor("PickingLinesPickNormalScreen");
                 program.SetField("TextBinLocation", "01-A01");
-                program.SetField("TextQuantity", "30");
+                program.SetField("TextQuantity", "15");
                 program.Click("OK");
                 program.SetField("TextQuantity", "10");
                 program.Click("OK");
+                program.Option("Back");
                 program.WaitFor("PickingLinesScreen");
                 program.LocateRow("DataRepeater", 2);
                 program.Click("OK");
@@ -282,9 +309,14 @@ namespace Warehouse.Tests
                 Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedDeliveries") + ": ", program.LastMessage);
                 Option(program, 1);
                 program.WaitFor("MainMenuScreen");
-                Assert.Equal(Quantity(before[0]) - 40, Quantity(Stock(program, "I001")));
+                Assert.Equal(Quantity(before[0]) - 25, Quantity(Stock(program, "I001")));
                 Assert.Equal(Quantity(before[1]) - 10, Quantity(Stock(program, "B001")));
                 Assert.Equal(Quantity(before[2]) - 1, Quantity(Stock(program, "S001")));
+                // The 15 of I001 not picked stay open on the order, its picked lines do not.
+                OpenSalesDocument(program, "3001");
+                program.WaitFor("SalesIssueLinesScreen");
+                Assert.Equal("0 / 15 PCS", program.GetField("DataRepeater", "UIQuantityDetails", 1));
+                Assert.Equal(1, program.Ui(() => ((BXMobileClientFrameworkWM6.Controls.BXDataRepeater)program.Screen.Controls.Find("DataRepeater", true)[0]).DataSource.Count));
             }
         }
         [Fact]
@@ -357,7 +389,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C12_CashAndCarryDeliveryOfPlainBatchAndSerialItemsIsPostedAndMovesTheStock()
+        public void C12_CashAndCarryDeliveryOfPlainBatchAndSerialItemsIsPostedMovesTheStockAndIsPackedAndReturnedByBatch()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -403,11 +435,57 @@ namespace Warehouse.Tests
                 program.Click("ButtonPost");
 
                 Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedDeliveries") + ": ", program.LastMessage);
+                string delivery = program.LastMessage.Split(':')[2].Trim();
                 Option(program, 1);
                 program.WaitFor("MainMenuScreen");
                 Assert.Equal(before[0] - 5, Quantity(Stock(program, "I001")));
                 Assert.Equal(before[1] - 3, Quantity(Stock(program, "B001")));
                 Assert.Equal(before[2] - 1, Quantity(Stock(program, "S001")));
+
+                // The posted delivery is packed by item, and its batch line is returned by batch.
+                program.PressMenuButton("OnButtonPackingPressed");
+                program.WaitFor("PackingScreen");
+                program.SetField("TextDeliveryDocNum", delivery);
+                program.Click("ButtonReload");
+                program.Click("OK");
+                program.WaitFor("PackingLinesScreen");
+                program.Click("ButtonNewPackage");
+                program.Click("OK");
+                program.WaitFor("PackingQuantitiesScreen");
+                program.SetField("TextItem", "2000000000015");
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.Click("OK");
+                program.WaitFor("PackingLinesScreen");
+                program.Option("Back");
+                program.WaitFor("PackingScreen");
+                Assert.EndsWith(": 1 / 3", (string)program.GetField("DataRepeater", "UIPacked", 1));
+                Option(program, 1);
+                program.WaitFor("MainMenuScreen");
+
+                program.PressMenuButton("OnButtonSalesReturnPressed");
+                program.WaitFor("SalesReturnScreen");
+                program.SetField("TextDeliveryDocNum", delivery);
+                program.Click("ButtonReload");
+                program.Click("OK");
+                program.WaitFor("SalesReturnLinesScreen");
+                program.SetField("TextItem", "B001");
+                program.SetField("TextQuantity", "3");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesReturnQuantitiesBatchScreen");
+                program.SetField("TextBinLocation", "01-A02");
+                program.SetField("TextBatch", "SEAL-2602");
+                program.SetField("TextQuantity", "3");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesReturnLinesScreen");
+                Assert.Equal("3 / 3 PCS", program.GetField("DataRepeater", "UIQuantity", 2));
+                program.Click("OK");
+                program.WaitFor("SalesReturnScreen");
+                Assert.EndsWith(": 1 / 3", (string)program.GetField("DataRepeater", "UILineCount", 1));
+                program.Click("ButtonPost");
+
+                Assert.Matches("^Information: " + AppLogic.TranslateText("SuccessfullyPostedSalesReturns") + @": \d+ $", program.LastMessage);
+                Assert.EndsWith(": 0 / 2", (string)program.GetField("DataRepeater", "UILineCount", 1));
             }
         }
         [Fact]
@@ -491,6 +569,7 @@ namespace Warehouse.Tests
                 Assert.StartsWith("Error: " + AppLogic.TranslateText("SerialNumberMustBeTheSameAsInTheDelivery", "").TrimEnd(), program.LastMessage);
                 program.SetField("TextSerial", "LP-0003");
                 program.WaitFor("SalesReturnLinesScreen");
+                Assert.True(Shown(program, "ButtonPOI"), "POI is not shown");
                 program.Click("ButtonPOI");
                 program.WaitFor("FolioNumberingScreen");
                 program.SetField("POINumber", "123456");
@@ -534,6 +613,7 @@ namespace Warehouse.Tests
                 program.SetField("TextQuantity", "1");
                 program.Click("ButtonAdd");
                 program.WaitFor("SalesReturnLinesScreen");
+                Assert.Equal("1 / 1 PCS", program.GetField("DataRepeater", "UIQuantity", 1));
                 program.Click("OK");
                 program.WaitFor("SalesReturnScreen");
                 program.Click("ButtonPost");
@@ -545,7 +625,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C16_CreditNoteOfAnInvoicesBatchLineTakesOnlyTheInvoicedBatchAndMovesTheStock()
+        public void C16_CreditNoteAddsToWhatIsPreparedTakesOnlyTheInvoicedBatchAndMovesTheStock()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -559,6 +639,18 @@ namespace Warehouse.Tests
                 Assert.Equal("Information: " + AppLogic.TranslateText("NothingToPost") + " ", program.LastMessage);
                 program.Click("OK");
                 program.WaitFor("CreditNoteLinesScreen");
+                foreach (string quantity in new[] { "3", "2" })
+                {
+                    program.SetField("TextItem", "I001");
+                    program.SetField("TextQuantity", quantity);
+                    program.Click("ButtonAdd");
+                    program.WaitFor("CreditNoteQuantitiesNormalScreen");
+                    program.SetField("TextBinLocation", "01-A01");
+                    program.SetField("TextQuantity", quantity);
+                    program.Click("ButtonAdd");
+                    program.WaitFor("CreditNoteLinesScreen");
+                }
+                Assert.Equal("5 / 30 PCS", program.GetField("DataRepeater", "UIQuantity", 1));
                 program.SetField("TextItem", "B002");
                 program.SetField("TextQuantity", "4");
                 program.Click("ButtonAdd");
@@ -576,6 +668,7 @@ namespace Warehouse.Tests
                 program.Click("ButtonPost");
 
                 Assert.StartsWith("Information: " + AppLogic.TranslateText("SuccessfullyPostedCreditNotes") + ": ", program.LastMessage);
+                Assert.EndsWith(": 0 / 1", (string)program.GetField("DataRepeater", "UIReturned", 1));
                 Option(program, 1);
                 program.WaitFor("MainMenuScreen");
                 Assert.Equal(before + 4, Quantity(Stock(program, "B002")));

@@ -17,7 +17,7 @@ namespace Warehouse.Tests
             using (ProgramHarness program = new ProgramHarness())
             {
                 program.StartAndLogin();
-                program.Click("ButtonGoodsReceipt");
+                program.PressMenuButton("OnButtonGoodsReceiptPressed");
                 program.WaitFor("GoodsReceiptScreen");
                 program.Click("OK");
                 program.WaitFor("GoodsReceiptLinesScreen");

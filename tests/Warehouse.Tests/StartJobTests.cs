@@ -1,6 +1,10 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
-using BXMobileClientFramework.Utilities;
+using System.Windows.Forms;
+using BXMobileClientFrameworkWM6.UI;
 using BXMobileClientFrameworkWM6.Utilities;
 using MelneTor;
 using Xunit;
@@ -98,17 +102,29 @@ namespace Warehouse.Tests
                 program.WaitFor("MainMenuScreen");
                 AppLogic.Configuration.TimeoutInterval = 1;
                 program.PressMenuButton("OnButtonPickingPressed");
+                // While the user waits, message boxes show as without the tester.
+                FieldInfo trap = typeof(MainForm).GetField("myMessageTrap", BindingFlags.NonPublic | BindingFlags.Instance);
+                trap.SetValue(program.Form, Enum.Parse(trap.FieldType, "None"));
                 program.WaitFor("LoginScreen");
                 Assert.Null(AppLogic.Me.Employee);
-                // The screen goes back to login first; the warning follows it.
+                // The screen goes back to login first; the warning follows it, and the user presses its OK.
+                Form box = null;
+                for (DateTime end = DateTime.Now.AddSeconds(30); box == null && DateTime.Now < end; Thread.Sleep(100))
+                    box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                Assert.NotNull(box);
+                box.Invoke((Action)(() => box.Controls.OfType<Button>().Single(b => b.Visible && b.Enabled && b.Text == "OK").PerformClick()));
                 string expired = "Warning: " + AppLogic.TranslateText("SessionExpired") + " ";
-                for (System.DateTime end = System.DateTime.Now.AddSeconds(30); !program.Messages.Contains(expired) && System.DateTime.Now < end; Thread.Sleep(100)) { }
+                for (DateTime end = DateTime.Now.AddSeconds(30); !program.Messages.Contains(expired) && DateTime.Now < end; Thread.Sleep(100)) { }
                 Assert.Contains(expired, program.Messages);
+
+                // The next login works at once.
+                program.Login("2222", "secret");
+                program.WaitFor("MainMenuScreen", 10);
             }
         }
 
         [Fact]
-        public void B4_SoundsComeFromTheServerOrBuiltInAndMessagesPlayThem()
+        public void B4_SoundsComeFromTheServerOrBuiltInMessagesPlayThemAndTheLogGoesToTheServer()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -128,8 +144,34 @@ namespace Warehouse.Tests
                 Assert.Equal("Error: " + AppLogic.TranslateText("PleaseTypeAValidEmployeeIDFirst") + " ", program.LastMessage);
                 Assert.False(SoundSettings.IsBarcodeScanning);
 
-                BXMobileLMSClient.LMSClient.TheDiagnosticLoggerMethod(new string('x', 10001));
-                Assert.DoesNotContain("xxxx", DiagnosticLogger.Me.GetLog());
+                // Employee 3333 has diagnostic logging on: the log that grows while they work goes to the server.
+                TextWriter console = Console.Out;
+                StringWriter standInLog = new StringWriter();
+                Console.SetOut(standInLog);
+                try
+                {
+                    program.SetField("TextUser", "3333");
+                    program.Click("ComboBoxBusinessPlace", BXMobileTester.ClickType.List);
+                    program.WaitFor("BusinessPlaceSelectionScreen");
+                    program.Click("OK");
+                    program.WaitFor("LoginScreen");
+                    program.SetField("TextPassword", "rover");
+                    program.Click("OK");
+                    program.WaitFor("MainMenuScreen");
+                    for (int i = 0; i < 50 && !standInLog.ToString().Contains("POST /bxmobilelmsdiagnosticlog/ -> 200"); i++)
+                    {
+                        program.PressMenuButton("OnButtonPickingPressed");
+                        program.WaitFor("PickingScreen");
+                        program.Click("ButtonReload");
+                        program.Option("Back");
+                        program.WaitFor("MainMenuScreen");
+                    }
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
+                Assert.Contains("POST /bxmobilelmsdiagnosticlog/ -> 200", standInLog.ToString());
             }
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BXMobileClientFrameworkWM6.Controls;
 using BXMobileLMSClient.Demo;
 using BXMobileLMSData;
 using BXMobileLMSData.Enums;
@@ -33,7 +34,7 @@ namespace Warehouse.Tests
         /// </summary>
         private static void Menu(ProgramHarness program, string button, string screen)
         {
-            program.Click(button);
+            program.PressMenuButton("On" + button + "Pressed");
             program.WaitFor(screen);
         }
 
@@ -115,6 +116,18 @@ namespace Warehouse.Tests
                 Assert.Matches("Information: Goods issues created successfully: \\d+", program.LastMessage);
                 Assert.Equal(new[] { before[0] - 3, before[1] - 5 }, new[] { batch.OnHandQuantity, BinStock("I001", "01-A01") });
                 Assert.Equal(0m, DB.BinLocationStocksSerial.Single(s => s.SerialNumber == "HS-0002").OnHandQuantity);
+
+                // The serial view of S001 in 01-A01 lists no more the serial that left.
+                program.Option("Back");
+                program.WaitFor("MainMenuScreen");
+                Menu(program, "ButtonQueryStocks", "QueryStocksScreen");
+                program.SetField("TextItem", "S001");
+                program.Click("OK");
+                program.LocateRow("DataRepeater", 1);
+                program.Click("ButtonSerialBatchDetails");
+                program.WaitFor("QuerySerialStocksScreen");
+                Assert.Equal(new[] { "HS-0001" }, program.Ui(() => (IEnumerable<BinLocationStockSerial>)((BXDataRepeater)program.Form.CurrentScreen.Controls.Find("DataRepeater", true)[0]).DataSource)
+                    .Select(s => s.SerialNumber));
             }
         }
 

@@ -35,6 +35,31 @@ namespace MelneTor.Events
     #endregion
 
 
+    public override void OnLoad(ILMSScreen screen)
+    {
+      base.OnLoad(screen);
+      if (!IsServerConnectionAlive())
+      {
+        return;
+      }
+      try
+      {
+        using (LMSServices services = new LMSServices())
+        {
+          // As on the sales issue list: rows get the event that opens SalesIssueDetailsScreen.
+          SalesIssueDetailsExist = services.Services.GetCustomFieldsExistForScreen(AppLogic.BLRequestCtx, "SalesIssueDetailsScreen");
+          if (SalesIssueDetailsExist)
+          {
+            Screen.SetDataRepeaterExtraEvent();
+          }
+        }
+      }
+      catch (Exception ex)
+      {
+        AppLogic.HandleException(ex);
+      }
+    }
+
     #region For OnActivate
     public override void OnActivate()
     {

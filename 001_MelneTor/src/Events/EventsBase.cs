@@ -577,7 +577,7 @@ namespace MelneTor.Events
 
             if (items.Count == 0)
             {
-                AppLogic.ShowErrorMessage(AppLogic.TranslateText(errorForCodeNotFound, AppLogic.Me.BarCodeDecoded.OldItemCode));
+                AppLogic.ShowErrorMessage(AppLogic.TranslateText(errorForCodeNotFound, isBatchCode ? AppLogic.Me.BarCodeDecoded.OldItemCode : AppLogic.Me.BarCodeDecoded.Value));
                 if (focusOnItem != null)
                 {
                     focusOnItem();

@@ -214,6 +214,8 @@ namespace MelneTor.Events
 
                     // fill the DataRepeater ctrl
                     this.Screen.FillDataRepeater(myStockTransferRequests);
+                    // An empty list leaves no request to post or transfer.
+                    if (myStockTransferRequests == null || myStockTransferRequests.Count == 0) OnFocused_Changed(null);
 
                     if (buttonPressed && (myStockTransferRequests == null || myStockTransferRequests.Count == 0))
                     {

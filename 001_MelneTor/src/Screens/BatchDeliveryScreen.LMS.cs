@@ -23,5 +23,6 @@ namespace MelneTor.Screens
         void FocusOnItem();
 		void HidePostButton();
         void ShowPostButton();
+        void SetDataRepeaterExtraEvent();
     }
 }

@@ -36,6 +36,7 @@
    "IsActive": true,
    "CanUseLMSTerminal": true,
    "AutForPickingDelivery": false,
+   "DiagnosticLoggingEnable": true,
    "UserID": 3,
    "SurveyCompleted": true
   }
@@ -1687,6 +1688,16 @@
     "ValidValues": "A:Fast movers,B:Slow movers",
     "Visible": true,
     "ReadOnly": false
+   },
+   {
+    "Module": "BXMobileWH9",
+    "Screen": "SalesIssueDetailsScreen",
+    "Label": "Note",
+    "FieldName": "U_DeliveryNote",
+    "FieldType": "string",
+    "EditSize": 30,
+    "Visible": true,
+    "ReadOnly": false
    }
   ],
   "CustomSortingMethods": [
@@ -1715,6 +1726,7 @@
  ],
  "Configuration": {
   "TimeoutInterval": 15,
+  "FolioNumberingEnabled": false,
   "ShowStockCountingDataOnScanners": true,
   "FeedbackSurveyURL": "https://survey.example.org/warehouse-demo",
   "ProductNewsURL": "https://news.example.org/warehouse-demo",

@@ -521,6 +521,11 @@ namespace BXMobileClientFrameworkWM6.UI {
         public void ShowMessage(
             BXMobileClientFrameworkWM6.Utilities.MessageType messageType,
             string message, string details) {
+            // From another thread (the idle logout's timer) the box is shown on the form's thread:
+            if (InvokeRequired) {
+                Invoke((ThreadStart)(() => ShowMessage(messageType, message, details)));
+                return;
+            }
             // The dialog is skipped while a trap is active, but the message is still logged below,
             // so test runs keep a record of it.
             if (myMessageTrap == MessageTrapType.None) {
