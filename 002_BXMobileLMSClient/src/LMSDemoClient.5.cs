@@ -43,6 +43,9 @@ namespace BXMobileLMSClient
                 grpo.DocNum = (Database.GoodsReceiptPOs.Count == 0) ? 500 : Database.GoodsReceiptPOs.Last().DocNum + 1;
                 grpo.DocStatus = VVDocumentStatus.VVDocumentStatusEnum.Open;
                 grpo.HeadCode = head.Code;
+                grpo.POI = head.POI;
+                grpo.FolioNumberFrom = head.FolioNumberFrom;
+                grpo.FolioNumberTo = head.FolioNumberTo;
                 grpo.LineCount = head.LineCountTrans;
                 grpo.Remarks = head.Remarks;
 

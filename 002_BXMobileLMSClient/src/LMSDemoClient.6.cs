@@ -416,6 +416,13 @@ namespace BXMobileLMSClient
                 head.Remarks = p.Remarks;
                 MobileTransactionHeads_FillTransientFields(head, false, false);
             }
+            // The folio numbers (POI and range) stay with the head that is posted.
+            if (p.POI != null)
+            {
+                head.POI = p.POI;
+                head.FolioNumberFrom = p.FolioNumberFrom;
+                head.FolioNumberTo = p.FolioNumberTo;
+            }
             return head.Code;
         }
 

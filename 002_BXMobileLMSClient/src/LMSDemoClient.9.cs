@@ -162,6 +162,9 @@ namespace BXMobileLMSClient
 							// A goods receipt has no business partner.
 							CardName = Database.BusinessPartners.SingleOrDefault(p => p.CardCode == head.CardCode)?.CardName,
 							HeadCode = head.Code,
+							POI = head.POI,
+							FolioNumberFrom = head.FolioNumberFrom,
+							FolioNumberTo = head.FolioNumberTo,
 							DocDate = head.PostingDate,
 							DocDueDate = head.PostingDate,
 							LineCount = Database.MobileTransactionLines.Count(l => (l.TransactionStatus == VVTransactionStatus.VVTransactionStatusEnum.Open ||

@@ -59,10 +59,10 @@ namespace TalviVel.Screens
         {
             InitializeComponent();
 
-            this.ValueElementAvailableStocksInWarehouseForLines.ValueType = Types.String;
+            this.ValueElementAvailableStocksInWarehouseForLines.ValueType = Types.Image;
             this.ValueElementAvailableStocksInWarehouseForLines.ImageType = ImageType.Cross;
 
-            this.ValueElementDetails.ValueType = Types.String;
+            this.ValueElementDetails.ValueType = Types.Image;
             this.ValueElementDetails.ImageType = ImageType.Details;
 
             // The hidden panel serves as the row template the repeater renders for each document,

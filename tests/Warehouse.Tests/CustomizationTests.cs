@@ -93,8 +93,8 @@ namespace Warehouse.Tests
                         new[] { "SuccessWithInformationText", "True", "Information: Hex bolt M8" },
                         new[] { "SuccessWithInformationMessageBox", "True", "Information: Hex bolt M8" }, new[] { "YesNoMessageBox", "True", null } })
                     {
-                        Assert.Equal(bool.Parse(expected[1]), run(withMessage(expected[0])));
-                        Assert.Equal(expected[2], program.LastMessage == null ? null : program.LastMessage.Trim());
+                        // Checked together, so that a refused or timed-out query shows its message.
+                        Assert.Equal(new object[] { expected[0], bool.Parse(expected[1]), expected[2] }, new object[] { expected[0], run(withMessage(expected[0])), program.LastMessage == null ? null : program.LastMessage.Trim() });
                     }
 
                     // A Yes/No box answered No stops the event.

@@ -1,4 +1,5 @@
 using MelneTor;
+using System.Linq;
 using Xunit;
 
 namespace Warehouse.Tests
@@ -81,7 +82,8 @@ namespace Warehouse.Tests
                     program.SetField("TextBatch", batch);
                 }
                 program.SetField("TextQuantity", quantity);
-                program.Click("ButtonAdd");
+                // The component return screens show their own Add in place of the hidden one.
+                program.Click(quantitiesScreen.StartsWith("ReturnComponents") ? "ButtonAddComp" : "ButtonAdd");
             }
             program.WaitFor(linesScreen);
         }
@@ -246,10 +248,12 @@ namespace Warehouse.Tests
                 program.WaitFor("CreateGoodsReceiptPOLinesScreen");
                 program.Click("OK");
                 program.WaitFor("CreateGoodsReceiptPOScreen");
+                Assert.Equal(true, program.GetField("DataRepeater", "UIPOIPresent", 1));
                 Assert.True(program.Ui(() => program.Form.CurrentScreen.Controls.Find("ButtonPost", true)[0].Visible), "Post is not shown");
                 program.Click("ButtonPost");
 
                 Assert.Equal("Information: " + AppLogic.TranslateText("SuccessfullyCreatedGoodsReceiptPOs") + ": 501 ", program.LastMessage);
+                Assert.Equal("123", BXMobileLMSClient.Demo.LMSDemoDB.Me.DB.GoodsReceiptPOs.Last().POI);
                 Option(program, 1);
                 program.WaitFor("MainMenuScreen");
 
@@ -373,7 +377,7 @@ namespace Warehouse.Tests
                 program.WaitFor("ReturnComponentsQuantitiesNormalScreen");
                 program.SetField("TextBinLocation", "01-A01");
                 program.SetField("TextQuantity", "10");
-                program.Click("ButtonAdd");
+                program.Click("ButtonAddComp");
                 Assert.Equal("Warning: " + AppLogic.TranslateText("QuantityExceedsIssuedQuantity", 2m) + " ", program.LastMessage);
             }
         }

@@ -397,8 +397,7 @@ namespace Warehouse.Tests
                 decimal[] before = { Quantity(Stock(program, "I001")), Quantity(Stock(program, "B001")), Quantity(Stock(program, "S001")) };
                 program.PressMenuButton("OnButtonCashAndCarryPressed");
                 program.WaitFor("CreateDeliveryScreen");
-                program.Click("ButtonPost");
-                Assert.Equal("Information: " + AppLogic.TranslateText("PleaseSelectADeliveryToPost") + " ", program.LastMessage);
+                Assert.False(Shown(program, "ButtonPost"), "Post is shown with nothing to post");
                 program.SetField("TextCustomer", "C100");
                 program.Click("OK");
                 program.WaitFor("CreateDeliveryLinesScreen");
@@ -512,13 +511,18 @@ namespace Warehouse.Tests
                 program.WaitFor("BatchDeliveryScreen");
                 program.SetField("TextDocumentNumber", order);
                 program.Click("ButtonReload");
-                program.Click("ButtonPost");
-                Assert.Equal("Information: " + AppLogic.TranslateText("NothingToPost") + " ", program.LastMessage);
+                Assert.False(Shown(program, "ButtonPost"), "Post is shown with nothing to post");
                 program.Click("OK");
                 program.WaitFor("BatchDeliveryLinesScreen");
                 program.SetField("TextBatchNumber", "OIL-2611");
                 Assert.Equal("Warning: " + AppLogic.TranslateText("BatchNumberNotFoundInList", "OIL-2611") + " ", program.LastMessage);
                 program.SetField("TextBatchNumber", "OIL-2692");
+                program.Click("OK");
+                program.WaitFor("BatchDeliveryScreen");
+                Assert.Equal(true, program.GetField("DataRepeater", "UIDetails", 1));
+                TapDetails(program);
+                program.WaitFor("SalesIssueDetailsScreen");
+                program.SetField("U_DeliveryNote", "Gate 2");
                 program.Click("OK");
                 program.WaitFor("BatchDeliveryScreen");
                 program.Click("ButtonPost");
@@ -543,8 +547,7 @@ namespace Warehouse.Tests
                 Assert.StartsWith("Error: ", program.LastMessage);
                 program.SetField("TextDeliveryDocNum", "6001");
                 program.Click("ButtonReload");
-                program.Click("ButtonPost");
-                Assert.Equal("Information: " + AppLogic.TranslateText("NothingToPost") + " ", program.LastMessage);
+                Assert.False(Shown(program, "ButtonPost"), "Post is shown with nothing to post");
                 program.Click("OK");
                 program.WaitFor("SalesReturnLinesScreen");
 
@@ -635,8 +638,7 @@ namespace Warehouse.Tests
                 program.WaitFor("CreditNoteScreen");
                 program.SetField("TextInvoiceDocNum", "5001");
                 program.Click("ButtonReload");
-                program.Click("ButtonPost");
-                Assert.Equal("Information: " + AppLogic.TranslateText("NothingToPost") + " ", program.LastMessage);
+                Assert.False(Shown(program, "ButtonPost"), "Post is shown with nothing to post");
                 program.Click("OK");
                 program.WaitFor("CreditNoteLinesScreen");
                 foreach (string quantity in new[] { "3", "2" })

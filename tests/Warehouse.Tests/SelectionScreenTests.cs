@@ -39,7 +39,7 @@ namespace Warehouse.Tests
                 program.Option("Back");
                 program.WaitFor("MainMenuScreen");
 
-                program.Click("ButtonBinAttributes");
+                program.PressMenuButton("OnButtonBinAttributesPressed");
                 program.WaitFor("BinAttributesScreen");
                 program.SetField("TextBinLocation", "01-A02");
                 program.Click("U_PickClass", BXMobileTester.ClickType.List);

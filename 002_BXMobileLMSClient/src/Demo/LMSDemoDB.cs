@@ -184,6 +184,9 @@ namespace BXMobileLMSClient.Demo
             public int LineCountTrans;
             public string OriginatorSystem;
             public DateTime PostingDate;
+            public string POI;
+            public int FolioNumberFrom;
+            public int FolioNumberTo;
             public DateTime ProcessingDate;
             public string ProcessingErrorMessage;
             public bool ProcessingHasError;

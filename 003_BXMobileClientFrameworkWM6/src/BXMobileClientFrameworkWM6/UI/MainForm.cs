@@ -521,9 +521,11 @@ namespace BXMobileClientFrameworkWM6.UI {
         public void ShowMessage(
             BXMobileClientFrameworkWM6.Utilities.MessageType messageType,
             string message, string details) {
-            // From another thread (the idle logout's timer) the box is shown on the form's thread:
+            // From another thread (the idle logout's timer) the box is shown on the form's thread,
+            // without the caller's execution context: under Mono the box's synchronization context
+            // would come back with it to the caller's pool thread and stall later HTTP calls there.
             if (InvokeRequired) {
-                Invoke((ThreadStart)(() => ShowMessage(messageType, message, details)));
+                using (ExecutionContext.SuppressFlow()) Invoke((ThreadStart)(() => ShowMessage(messageType, message, details)));
                 return;
             }
             // The dialog is skipped while a trap is active, but the message is still logged below,
