@@ -66,12 +66,20 @@ namespace Warehouse.Tests
             }
         }
 
+        // A port is handed out once per run: the client keeps connections to a port it called before.
+        private static readonly HashSet<int> ourPorts = new HashSet<int>();
+
         public static int FreePort()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port;
+            do
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            while (!ourPorts.Add(port));
             return port;
         }
 
