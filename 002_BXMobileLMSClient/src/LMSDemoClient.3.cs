@@ -147,13 +147,8 @@ namespace BXMobileLMSClient
                             // delivery line, as the demo data's deliveries have, so that a return
                             // takes only what was delivered.
                             if (item.ManageBatchNumbers || item.ManageSerialNumbers)
-                            {
-                                int deliveryType = VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery);
-                                if (!Database.DocLineAllocations.ContainsKey(deliveryType))
-                                    Database.DocLineAllocations[deliveryType] = new List<DocLineAllocation>();
-                                Database.DocLineAllocations[deliveryType].Add(new DocLineAllocation { BaseDocEntry = delivery.DocEntry, BaseDocNumber = delivery.DocNum, BaseDocLineNumber = lines.IndexOf(line), ItemCode = entry.ItemCode, WarehouseCode = line.WHCode,
+                                Database.DocLineAllocations[VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery)].Add(new DocLineAllocation { BaseDocEntry = delivery.DocEntry, BaseDocNumber = delivery.DocNum, BaseDocLineNumber = lines.IndexOf(line), ItemCode = entry.ItemCode, WarehouseCode = line.WHCode,
                                     BinCode = entry.BinCode, BinInternalNumber = entry.BinCodeInternalNumber, DistNumber = item.ManageBatchNumbers ? entry.BatchNumber : entry.SerialNumber, Quantity = entry.Quantity });
-                            }
 
                             SalesOrderLine orderLine = Database.SalesOrderLines.SingleOrDefault(l => 
                                 l.DocEntry == line.BaseDocEntry &&

@@ -24,9 +24,9 @@ namespace BXMobileLMSClient
                 return new List<BinLocationStockBatch>();
             }
             // A line matches only when the base document entry, base line number, base type and
-            // the line's own DocType all agree and it is not yet posted. For example, base entry 15, base line 0, base type
-            // 22 and doc type 20 select just the lines recorded against line 0 of that base
-            // document.
+            // the line's own DocType all agree and it is not yet posted. For example, base entry 15,
+            // base line 0, base type 22 and doc type 20 select just the lines recorded against
+            // line 0 of that base document.
             var lines = Database.MobileTransactionLines.Where(l => l.BaseDocEntry == baseDocEntry && l.BaseDocLine == baseLineNumber && (int)l.BaseDocType == baseDocType && (int)l.DocType == docType && IsNotPosted(l)).ToList();
             var mobileTransactionentry = new List<MobileTransactionEntry>();
             if (lines != null)

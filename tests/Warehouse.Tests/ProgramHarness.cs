@@ -221,6 +221,14 @@ namespace Warehouse.Tests
         }
 
         /// <summary>
+        /// Whether the user sees the current screen's control of that name.
+        /// </summary>
+        public bool Shown(string control)
+        {
+            return Ui(() => Form.CurrentScreen.Controls.Find(control, true)[0].Visible);
+        }
+
+        /// <summary>
         /// Sets a field's text as typed, with its validation.
         /// </summary>
         public void SetField(string itemID, object value)

@@ -164,7 +164,7 @@ namespace Warehouse.Tests
                 program.Click("ButtonPost");
                 program.WaitFor("GoodsReceiptPOPostSelectionScreen");
                 // Folio numbering is on: the receipt is posted only with a POI code and folio numbers.
-                Assert.True(program.Ui(() => program.Screen.Controls.Find("POINumber", true)[0].Visible), "POI is not shown");
+                Assert.True(program.Shown("POINumber"), "POI is not shown");
                 program.Click("OK");
                 Assert.Equal("Error: " + AppLogic.TranslateText("PoiCodeMustBeAPositiveNumberUpToFiveDigits") + " ", program.LastMessage);
                 program.SetField("POINumber", "123");
@@ -239,7 +239,7 @@ namespace Warehouse.Tests
                 Receive(program, "CreateGoodsReceiptPOLinesScreen", "I001", "2", "CreateGoodsReceiptPOQuantitiesNormalScreen", "01-A01", null);
                 Receive(program, "CreateGoodsReceiptPOLinesScreen", "B001", "6", "CreateGoodsReceiptPOQuantitiesBatchScreen", "01-A01", "SEAL-2604");
                 Receive(program, "CreateGoodsReceiptPOLinesScreen", "S002", null, "CreateGoodsReceiptPOQuantitiesSerialScreen", "01-A02", null, "LP-0101", "LP-0102");
-                Assert.True(program.Ui(() => program.Screen.Controls.Find("ButtonPOI", true)[0].Visible), "POI is not shown");
+                Assert.True(program.Shown("ButtonPOI"), "POI is not shown");
                 program.Click("ButtonPOI");
                 program.WaitFor("FolioNumberingScreen");
                 program.SetField("POINumber", "123");
@@ -249,7 +249,7 @@ namespace Warehouse.Tests
                 program.Click("OK");
                 program.WaitFor("CreateGoodsReceiptPOScreen");
                 Assert.Equal(true, program.GetField("DataRepeater", "UIPOIPresent", 1));
-                Assert.True(program.Ui(() => program.Form.CurrentScreen.Controls.Find("ButtonPost", true)[0].Visible), "Post is not shown");
+                Assert.True(program.Shown("ButtonPost"), "Post is not shown");
                 program.Click("ButtonPost");
 
                 Assert.Equal("Information: " + AppLogic.TranslateText("SuccessfullyCreatedGoodsReceiptPOs") + ": 501 ", program.LastMessage);

@@ -56,11 +56,6 @@ namespace Warehouse.Tests
             return decimal.Parse(((string)stock).Split(' ')[0]);
         }
 
-        private static bool Shown(ProgramHarness program, string control)
-        {
-            return program.Ui(() => program.Screen.Controls.Find(control, true)[0].Visible);
-        }
-
         /// <summary>
         /// A tap at the right edge of the list's first row, where its details mark is drawn.
         /// </summary>
@@ -397,7 +392,7 @@ namespace Warehouse.Tests
                 decimal[] before = { Quantity(Stock(program, "I001")), Quantity(Stock(program, "B001")), Quantity(Stock(program, "S001")) };
                 program.PressMenuButton("OnButtonCashAndCarryPressed");
                 program.WaitFor("CreateDeliveryScreen");
-                Assert.False(Shown(program, "ButtonPost"), "Post is shown with nothing to post");
+                Assert.False(program.Shown("ButtonPost"), "Post is shown with nothing to post");
                 program.SetField("TextCustomer", "C100");
                 program.Click("OK");
                 program.WaitFor("CreateDeliveryLinesScreen");
@@ -511,7 +506,7 @@ namespace Warehouse.Tests
                 program.WaitFor("BatchDeliveryScreen");
                 program.SetField("TextDocumentNumber", order);
                 program.Click("ButtonReload");
-                Assert.False(Shown(program, "ButtonPost"), "Post is shown with nothing to post");
+                Assert.False(program.Shown("ButtonPost"), "Post is shown with nothing to post");
                 program.Click("OK");
                 program.WaitFor("BatchDeliveryLinesScreen");
                 program.SetField("TextBatchNumber", "OIL-2611");
@@ -547,7 +542,7 @@ namespace Warehouse.Tests
                 Assert.StartsWith("Error: ", program.LastMessage);
                 program.SetField("TextDeliveryDocNum", "6001");
                 program.Click("ButtonReload");
-                Assert.False(Shown(program, "ButtonPost"), "Post is shown with nothing to post");
+                Assert.False(program.Shown("ButtonPost"), "Post is shown with nothing to post");
                 program.Click("OK");
                 program.WaitFor("SalesReturnLinesScreen");
 
@@ -572,7 +567,7 @@ namespace Warehouse.Tests
                 Assert.StartsWith("Error: " + AppLogic.TranslateText("SerialNumberMustBeTheSameAsInTheDelivery", "").TrimEnd(), program.LastMessage);
                 program.SetField("TextSerial", "LP-0003");
                 program.WaitFor("SalesReturnLinesScreen");
-                Assert.True(Shown(program, "ButtonPOI"), "POI is not shown");
+                Assert.True(program.Shown("ButtonPOI"), "POI is not shown");
                 program.Click("ButtonPOI");
                 program.WaitFor("FolioNumberingScreen");
                 program.SetField("POINumber", "123456");
@@ -638,7 +633,7 @@ namespace Warehouse.Tests
                 program.WaitFor("CreditNoteScreen");
                 program.SetField("TextInvoiceDocNum", "5001");
                 program.Click("ButtonReload");
-                Assert.False(Shown(program, "ButtonPost"), "Post is shown with nothing to post");
+                Assert.False(program.Shown("ButtonPost"), "Post is shown with nothing to post");
                 program.Click("OK");
                 program.WaitFor("CreditNoteLinesScreen");
                 foreach (string quantity in new[] { "3", "2" })

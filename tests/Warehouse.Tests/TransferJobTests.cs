@@ -53,21 +53,13 @@ namespace Warehouse.Tests
         }
 
         /// <summary>
-        /// Whether the user sees the current screen's Post button.
-        /// </summary>
-        private static bool PostShown(ProgramHarness program)
-        {
-            return program.Ui(() => program.Form.CurrentScreen.Controls.Find("ButtonPost", true)[0].Visible);
-        }
-
-        /// <summary>
         /// On the request list: the focused request shows its prepared lines, and Post, pressed
         /// only once it is shown.
         /// </summary>
         private static void Post(ProgramHarness program, int prepared)
         {
             Assert.Equal("Transferred: " + prepared, program.GetField("DataRepeater", "UITransferred"));
-            Assert.True(PostShown(program), "Post is not shown");
+            Assert.True(program.Shown("ButtonPost"), "Post is not shown");
             program.Click("ButtonPost");
         }
 
@@ -208,7 +200,7 @@ namespace Warehouse.Tests
                 Post(program, 2);
 
                 Assert.Matches("Information: Stock transfers posted successfully: \\d+", program.LastMessage);
-                Assert.False(PostShown(program), "Post is still shown after the post");
+                Assert.False(program.Shown("ButtonPost"), "Post is still shown after the post");
                 Assert.Equal(new[] { before[0] - 20, before[1] - 10, before[2] + 20 },
                     new[] { Stock("01-A01", "I001"), Stock(oilBin, "B002", "OIL-2611"), DB.WarehouseItems.Where(w => w.WarehouseCode == "02" && w.ItemCode == "I001").Sum(w => w.InStock) });
                 Assert.Equal(40, DB.StockTransferRequestLines.Single(l => l.DocEntry == 301 && l.LineNumber == 0).OpenQuantity);
@@ -320,7 +312,7 @@ namespace Warehouse.Tests
                 Post(program, 1);
 
                 Assert.Matches("Information: Stock transfers posted successfully: \\d+", program.LastMessage);
-                Assert.False(PostShown(program), "Post is still shown after the post");
+                Assert.False(program.Shown("ButtonPost"), "Post is still shown after the post");
                 Assert.Equal(new[] { before[0] - 5, before[1] + 5 }, new[] { Stock("01-REC", "I002"), Stock("01-A02", "I002") });
                 Assert.Equal(0, DB.DocumentDrafts.Single(d => d.DocNum == 9101).LineCountOpen);
                 program.Option("Cancel");
@@ -363,7 +355,7 @@ namespace Warehouse.Tests
                 Post(program, 2);
 
                 Assert.Matches("Information: Stock transfers posted successfully: \\d+", program.LastMessage);
-                Assert.False(PostShown(program), "Post is still shown after the post");
+                Assert.False(program.Shown("ButtonPost"), "Post is still shown after the post");
                 Assert.Equal(10m, DB.BinLocationStocksBatch.Where(s => s.BatchNumber == "OIL-2692" && s.BinLocationCode != "01-A02").Sum(s => s.OnHandQuantity));
                 Assert.Equal(0, Stock("01-A02", "B002", "OIL-2692"));
                 Assert.Equal("01-A01", DB.BinLocationStocksSerial.Single(s => s.SerialNumber == "HS-0004" && s.OnHandQuantity > 0).BinLocationCode);
