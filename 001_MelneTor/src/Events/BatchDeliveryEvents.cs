@@ -383,8 +383,8 @@ namespace MelneTor.Events
         AppLogic.HandleException(exc);
       }
 
-      // If an exception left no customer selected, this dereference throws.
-      return (oldBp == null || oldBp.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode);
+      // If an exception left no customer selected, the filter counts as changed when one was set before.
+      return (oldBp == null || AppLogic.Me.SelectedBusinessPartner == null || oldBp.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode);
     }
 
     public void OnTextCustomer_CFLClick()
