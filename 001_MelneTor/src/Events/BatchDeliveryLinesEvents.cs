@@ -295,19 +295,19 @@ namespace MelneTor.Events
         }
 
         /// <summary>
-        /// Remove a mobile transaction line if AppLogic.SelectedDeliveryLine is set
+        /// Remove a mobile transaction line if AppLogic.SelectedBatchDeliveryLine is set
         /// </summary>
         protected void RemoveMobileTransactionLine()
         {
             // Nothing to delete unless the focused delivery line carries a transaction line code;
             // a failed deletion only shows an error.
-            if (AppLogic.SelectedDeliveryLine == null || AppLogic.SelectedDeliveryLine.TransactionLineCode == null)
+            if (AppLogic.SelectedBatchDeliveryLine == null || AppLogic.SelectedBatchDeliveryLine.TransactionLineCode == null)
             {
                 return;
             }
             using (var srv = new LMSServices())
             {
-                bool isDeleted = srv.Services.DeleteMobileTransactionsForLineCode(AppLogic.BLRequestCtx, AppLogic.SelectedDeliveryLine.TransactionLineCode);
+                bool isDeleted = srv.Services.DeleteMobileTransactionsForLineCode(AppLogic.BLRequestCtx, AppLogic.SelectedBatchDeliveryLine.TransactionLineCode);
                 if (!isDeleted)
                 {
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedDeliveryLines"));
