@@ -59,7 +59,7 @@ namespace MelneTor.Events
 
             // Item codes still chosen for this batch and document; the count drives the "selected
             // / total" text and the prepared flag.
-            List<BinLocationStock> selectedBatchStocks = AppLogic.Me.SelectedBinLocationStockListForTransfer.Where(line => line.BatchNumber == AppLogic.Me.SelectedBatchNumber && line.SalesOrderDocEntry == AppLogic.Me.SelectedSalesDocument.DocEntry).ToList();
+            List<BinLocationStock> selectedBatchStocks = AppLogic.Me.SelectedBinLocationStockListForTransfer.Where(line => line.BatchNumber == AppLogic.SelectedBinLocationStock.BatchNumber && line.SalesOrderDocEntry == AppLogic.Me.SelectedSalesDocument.DocEntry).ToList();
             List<string> selectedItemCodes = new List<string>();
             foreach (BinLocationStock stock in selectedBatchStocks)
             {
