@@ -323,9 +323,8 @@ namespace MelneTor.Events
                                             ? UoMToInventoryUoM(AppLogic.SelectedItem.ItemCode, myQuantity, AppLogic.SelectedUoMGroupDetails.UoMCode)
                                             : myQuantity * AppLogic.SelectedDeliveryLine.ItemsUnitMsr);
             // A negative entry is accepted only while it does not push the total below zero.
-            // Because the test adds myQuantity a second time, a non-zero negative entry is
-            // rejected whenever the converted amount is itself negative.
-            if (iuQty + (AppLogic.SelectedDeliveryLine != null ? myQuantity : 0.0m) < 0.0m)
+            // The test adds the line's current quantity to the converted entry.
+            if (iuQty + (AppLogic.SelectedDeliveryLine != null ? AppLogic.SelectedDeliveryLine.Quantity : 0.0m) < 0.0m)
             {
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
                 return;
