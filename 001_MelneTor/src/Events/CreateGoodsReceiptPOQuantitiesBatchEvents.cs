@@ -486,6 +486,8 @@ namespace MelneTor.Events
 
 				if (!string.IsNullOrEmpty(batchText))
 					AppLogic.Me.BarCodeDecoded = DecodeBarCode (batchText);
+				else
+					AppLogic.Me.BarCodeDecoded = null;
 			}
 
 			if (AppLogic.Me.BarCodeDecoded != null 
