@@ -415,11 +415,11 @@ namespace MelneTor.Events
                 AppLogic.HandleException(e);
             }
 
-            // This is reached with a null selection when the lookup threw, and the CardCode access
-            // then throws.
+            // This is reached with a null selection when the lookup threw; the cleared filter then
+            // counts as a change, as for a code that is not found.
             if (oldCustomer != null)
             {
-                return oldCustomer.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode;
+                return AppLogic.Me.SelectedBusinessPartner == null || oldCustomer.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode;
             }
 
             return true;
