@@ -385,7 +385,7 @@ namespace MelneTor.Events
                 }
                 if (!AppLogic.Configuration.CreditNoteDocLocationMustBeTheSame)
                 {
-                    if (myBinLocationStocks.Where(stock => stock.BatchNumber == myBatchNumber).Sum(stock => stock.OnHandQuantity) + quantity > currentAlloc.Quantity)
+                    if (myBinLocationStocks.Where(stock => stock.BatchNumber == myBatchNumber && stock != alreadyAdded).Sum(stock => stock.OnHandQuantity) + quantity > currentAlloc.Quantity)
                     {
                         ShowQtyExceedsOpenQtyErrorMessage(currentAlloc);
                         Screen.FocusOnQuantity();
