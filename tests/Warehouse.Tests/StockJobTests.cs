@@ -68,6 +68,30 @@ namespace Warehouse.Tests
         }
 
         [Fact]
+        public void C25_GoodsReceiptNegativeEntryReducesTheLine()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                Menu(program, "ButtonGoodsReceipt", "GoodsReceiptScreen");
+                program.Click("OK");
+                program.WaitFor("GoodsReceiptLinesScreen");
+                // Warehouse 02 has no bins, so Add prepares the line at once.
+                program.SetField("TextWarehouse", "02");
+                program.SetField("TextItem", "I002");
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.SetField("TextItem", "I002");
+                program.SetField("TextQuantity", "-2");
+                program.ClearMessages();
+                program.Click("ButtonAdd");
+
+                Assert.DoesNotContain(program.Messages, m => m.StartsWith("Error"));
+                Assert.StartsWith("3 ", (string)program.GetField("DataRepeater", "UIQuantity", 1));
+            }
+        }
+
+        [Fact]
         public void C26_GoodsIssueOfBatchPlainAndSerialStockLowersTheBins()
         {
             using (ProgramHarness program = new ProgramHarness())
@@ -128,6 +152,30 @@ namespace Warehouse.Tests
                 program.WaitFor("QuerySerialStocksScreen");
                 Assert.Equal(new[] { "HS-0001" }, program.Ui(() => (IEnumerable<BinLocationStockSerial>)((BXDataRepeater)program.Form.CurrentScreen.Controls.Find("DataRepeater", true)[0]).DataSource)
                     .Select(s => s.SerialNumber));
+            }
+        }
+
+        [Fact]
+        public void C26_GoodsIssueNegativeEntryReducesTheLine()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                Menu(program, "ButtonGoodsIssue", "GoodsIssueScreen");
+                program.Click("OK");
+                program.WaitFor("GoodsIssueLinesScreen");
+                // Warehouse 02 has no bins, so Add prepares the line at once.
+                program.SetField("TextWarehouse", "02");
+                program.SetField("TextItem", "I001");
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.SetField("TextItem", "I001");
+                program.SetField("TextQuantity", "-2");
+                program.ClearMessages();
+                program.Click("ButtonAdd");
+
+                Assert.DoesNotContain(program.Messages, m => m.StartsWith("Error"));
+                Assert.StartsWith("3 ", (string)program.GetField("DataRepeater", "UIQuantity", 1));
             }
         }
 

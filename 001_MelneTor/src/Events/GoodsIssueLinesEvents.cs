@@ -364,11 +364,11 @@ namespace MelneTor.Events
                                               AppLogic.SelectedUoMGroupDetails.UoMCode)
                           : myQuantity * AppLogic.SelectedGoodsIssueLine.ItemsUnitMsr;
 
-            // The check is invUoMqty plus the raw myQuantity, not the line's current quantity, so
-            // entering 2 when the line holds 5 gives a sum of 4 for a 1:1 unit and passes.
+            // The check is invUoMqty plus the line's current quantity, so a negative entry may
+            // reduce the line but not take it below zero.
             // SelectedGoodsIssueLine is never null here, because it was just replaced when it was
             // null.
-            if (invUoMqty + (AppLogic.SelectedGoodsIssueLine == null ? 0.0m : myQuantity) < 0.0m)
+            if (invUoMqty + (AppLogic.SelectedGoodsIssueLine == null ? 0.0m : AppLogic.SelectedGoodsIssueLine.Quantity) < 0.0m)
             {
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
                 return;
@@ -967,6 +967,7 @@ namespace MelneTor.Events
                             // through Add.
                             Quantity = AppLogic.Me.BarCodeDecoded.Quantity;
 
+                            GetPricing();
                             OnAdd_Click();
                         }
                     }
