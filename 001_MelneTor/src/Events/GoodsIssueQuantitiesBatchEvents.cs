@@ -217,8 +217,8 @@ myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchSto
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
                 return;
             }
-            // Only the added amount is checked against stock, not the running total.
-            if (!QuantitiesAvailable(selectedQuantity))
+            // The batch's new running total in this bin is checked against stock.
+            if (!QuantitiesAvailable(GetSelectedQuantity(true) + selectedQuantity))
                 return;
 
             try
