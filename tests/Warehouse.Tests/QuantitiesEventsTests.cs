@@ -1,3 +1,4 @@
+using System.Linq;
 using MelneTor;
 using Xunit;
 
@@ -44,6 +45,41 @@ namespace Warehouse.Tests
                 program.SetField("TextQuantity", "10000");
                 program.Click("ButtonAdd");
                 Assert.StartsWith("Error: " + AppLogic.TranslateText("NotEnoughCurrentStockForItem", "I001", "").TrimEnd(), program.LastMessage);
+            }
+        }
+
+        [Fact]
+        public void QuantitiesAddedInStepsAreCheckedAsTheBinsNewTotalAgainstItsStock()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                // I002 lies in 01-A02 (20) and 01-REC (5); other tests' postings may change that.
+                int rec = (int)BXMobileLMSClient.Demo.LMSDemoDB.Me.DB.BinLocationStocksNormal.Where(s => s.ItemCode == "I002" && s.BinLocationCode == "01-REC").Sum(s => s.OnHandQuantity);
+                program.PressMenuButton("OnButtonGoodsIssuePressed");
+                program.WaitFor("GoodsIssueScreen");
+                program.Click("OK");
+                program.WaitFor("GoodsIssueLinesScreen");
+                program.SetField("TextWarehouse", "01");
+                program.SetField("TextItem", "I002");
+                program.SetField("TextQuantity", "1000");
+                program.Click("ButtonAdd");
+                program.WaitFor("GoodsIssueQuantitiesNormalScreen");
+                program.ClearMessages();
+
+                // What is taken from one bin does not count against another bin's stock.
+                program.SetField("TextBinLocation", "01-A02");
+                program.SetField("TextQuantity", rec.ToString());
+                program.Click("ButtonAdd");
+                program.SetField("TextBinLocation", "01-REC");
+                program.SetField("TextQuantity", "1");
+                program.Click("ButtonAdd");
+                Assert.DoesNotContain(program.Messages, m => m.StartsWith("Error: "));
+                // Added again, the bin's new total passes its stock and is refused.
+                program.SetField("TextBinLocation", "01-REC");
+                program.SetField("TextQuantity", rec.ToString());
+                program.Click("ButtonAdd");
+                Assert.StartsWith("Error: " + AppLogic.TranslateText("NotEnoughCurrentStockForItem", "I002", "").TrimEnd(), program.LastMessage);
             }
         }
     }

@@ -198,8 +198,8 @@ namespace MelneTor.Events
 				AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
 				return;
 			}
-			// Availability is checked only for the delta being added, not for the new total.
-			if (!QuantitiesAvailable(qty2Inv))
+			// Availability is checked for the bin's new total, not just for the delta being added.
+			if (!QuantitiesAvailable(GetSelectedQuantity(true) + qty2Inv))
 				return;
 			#endregion
 
