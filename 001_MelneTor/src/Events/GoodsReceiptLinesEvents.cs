@@ -398,7 +398,7 @@ namespace MelneTor.Events
 
             // Only a negative sum stops the add here. A negative entry whose sum stays at zero or
             // above goes on and lowers the staged quantity.
-            decimal resultQuantity = newQuantity + (AppLogic.SelectedGoodsReceiptPOLine != null ? myQuantity : 0m);
+            decimal resultQuantity = newQuantity + (AppLogic.SelectedGoodsReceiptPOLine != null ? AppLogic.SelectedGoodsReceiptPOLine.Quantity : 0m);
 
             if (resultQuantity < 0m)
             {
@@ -925,6 +925,7 @@ namespace MelneTor.Events
 
                     Quantity = AppLogic.Me.BarCodeDecoded.Quantity;
 
+                    GetPricing();
                     OnAdd_Click();
                 }
                 else
