@@ -389,9 +389,9 @@ namespace MelneTor.Events
             {
                 AppLogic.HandleException(ex);
             }
-            // Reached also after an exception; then SelectedBusinessPartner is still null and
-            // reading CardCode throws.
-            return (lastBusinessPartner == null || lastBusinessPartner.CardCode != (AppLogic.Me.SelectedBusinessPartner).CardCode);
+            // Reached also after an exception; then SelectedBusinessPartner is still null, which
+            // counts as a change when a supplier was selected before.
+            return (lastBusinessPartner == null || AppLogic.Me.SelectedBusinessPartner == null || lastBusinessPartner.CardCode != (AppLogic.Me.SelectedBusinessPartner).CardCode);
         }
 
       
