@@ -373,7 +373,7 @@ namespace Warehouse.Tests
                 program.SetField("TextItem", "2000000000015");
                 program.SetField("TextQuantity", "30");
                 program.Click("ButtonAdd");
-                Assert.Equal("Error: " + AppLogic.TranslateText("QuantityExceedsOpenQuantity", 25M) + " ", program.LastMessage);
+                Assert.Equal("Error: " + AppLogic.TranslateText("QuantityExceedsOpenQuantity", 15M) + " ", program.LastMessage);
                 program.SetField("TextQuantity", "15");
                 program.Click("ButtonAdd");
                 program.Click("OK");

@@ -282,13 +282,13 @@ namespace MelneTor.Events
             // Kept so that the same row can be selected again after the reload.
             ItemInPackage iiote = myListContent.First(iip => iip.ItemCode == myItem.ItemCode && iip.UoMEntry == selectedUoMAbsEntry);
 
-            decimal totalQuantityForThisItem = iiote.QuantityTotal;
+            decimal totalQuantityForThisItem = iiote.QuantityTotal - iiote.QuantityInPackage;
             if (myItemsToPost.ContainsKey(myItem.ItemCode))
             {
                 if (myItemsToPost[myItem.ItemCode].ContainsKey(selectedUoMAbsEntry))
                 {
-                    // The running sum for this item and UoM may not exceed the row total; e.g. 3
-                    // kept plus 8 more against a total of 10 is refused.
+                    // The running sum for this item and UoM may not exceed the row's unpacked rest;
+                    // e.g. 3 kept plus 8 more against 10 left to pack is refused.
                     if (myItemsToPost[myItem.ItemCode][selectedUoMAbsEntry] + Quantity > totalQuantityForThisItem)
                     {
                         AppLogic.ShowErrorMessage(AppLogic.TranslateText("QuantityExceedsOpenQuantity", totalQuantityForThisItem));
@@ -365,7 +365,7 @@ namespace MelneTor.Events
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("ItemWithUoMNotFoundInList", myItem.ItemCode, unit));
                 return;
             }
-            decimal totalQuantityForThisItem = myListContent.First(iip => iip.ItemCode == myItem.ItemCode && iip.UoMEntry == selectedUoMAbsEntry).QuantityTotal;
+            decimal totalQuantityForThisItem = myListContent.Where(iip => iip.ItemCode == myItem.ItemCode && iip.UoMEntry == selectedUoMAbsEntry).Select(iip => iip.QuantityTotal - iip.QuantityInPackage).First();
 
             if (Quantity > totalQuantityForThisItem)
             {
