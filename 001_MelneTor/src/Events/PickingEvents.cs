@@ -329,7 +329,8 @@ namespace MelneTor.Events
                 AppLogic.HandleException(e);
             }
             if (oldSelectedBusinessPartner != null)
-                return oldSelectedBusinessPartner.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode;
+                return AppLogic.Me.SelectedBusinessPartner == null ||
+                    oldSelectedBusinessPartner.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode;
             return true;
         }
 
