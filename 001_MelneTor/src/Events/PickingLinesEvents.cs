@@ -152,7 +152,7 @@ namespace MelneTor.Events
                 // The search starts at the last focused index, so rows above it are never
                 // auto-selected again. A row qualifies when it is not partially picked or closed
                 // and has no picked quantity; serial rows check the merged pick quantity instead.
-                for (int i = myFocusedIdx; i < myPickListLineSBBs.Count; i++)
+                for (int i = Math.Max(myFocusedIdx, 0); i < myPickListLineSBBs.Count; i++)
                 {
                     var sbb = myPickListLineSBBs[i];
                     var line = this.GetPickListLineForSBB(sbb);
@@ -1390,7 +1390,7 @@ namespace MelneTor.Events
                 bool binContained = false;
                 foreach (PickListLine line in AppLogic.SelectedPickList.Lines)
                 {
-                    if (line.SerBatBins.Any(serBatBin => serBatBin.BinCode == binLocation.BinLocationCode))
+                    if (line.SerBatBins != null && line.SerBatBins.Any(serBatBin => serBatBin.BinCode == binLocation.BinLocationCode))
                     {
                         binContained = true;
                         break;
