@@ -259,6 +259,34 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
+        public void C10_ANegativeTypedBatchPickIsRefusedAndNotPosted()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                program.PressMenuButton("OnButtonPickingPressed");
+                program.WaitFor("PickingScreen");
+                program.SetField("TextPickListNo", "91");
+                program.Click("ButtonReload");
+                program.Click("OK");
+                program.WaitFor("PickingLinesScreen");
+                program.LocateRow("DataRepeater", 2);
+                program.Click("OK");
+                program.WaitFor("PickingLinesPickBatchScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextBatch", "SEAL-2601");
+                program.ClearMessages();
+                program.SetField("TextQuantity", "-5");
+                Assert.Equal("Error: " + AppLogic.TranslateText("EnterNumericValueGreaterThanZero") + " ", program.LastMessage);
+                program.Click("OK");
+                Assert.Equal("PickingLinesPickBatchScreen", program.ScreenName);
+                program.Option("Back");
+                program.WaitFor("PickingLinesScreen");
+
+                Assert.Equal(0M, program.Ui(() => ((BXMobileLMSData.PickListLineSerBatBin)((BXMobileClientFrameworkWM6.Controls.BXDataRepeater)program.Screen.Controls.Find("DataRepeater", true)[0]).DataSource[1]).PickedQuantity));
+            }
+        }
+        [Fact]
         public void C10_PickListOfPlainBatchAndSerialPicksIsDeliveredAndMovesTheStockAndLeavesTheUnpickedRestOpen()
         {
             using (ProgramHarness program = new ProgramHarness())

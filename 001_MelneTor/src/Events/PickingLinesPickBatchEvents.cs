@@ -130,8 +130,10 @@ namespace MelneTor.Events
                     new Action<string>(OnTextItem_Validating));
 
                 // Runs after OnReload so the UoM group details used for conversion are already
-                // set.
-                AutoFillQuantity();
+                // set. Later activations keep the entered quantity unless the unit was changed,
+                // and a quantity from a batch barcode is kept.
+                if ((myFirstActivation || AppLogic.Me.LastClosedScreenName == "UoMSelectionScreen") && (AppLogic.Me.BarCodeDecoded == null || AppLogic.Me.BarCodeDecoded.Type != VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode))
+                    AutoFillQuantity();
                 myFirstActivation = false;
 
                 // Bin and batch chosen on the stock info screen are applied after the defaults, so
@@ -591,7 +593,7 @@ namespace MelneTor.Events
                 myItem = item;
                 Screen.SetItem(item);
             
-                // A scanned item different from the line's item is shown but still kept in myItem.
+                // A scanned item different from the line's item is shown but not kept in myItem.
                 // The UoM is switched only for the matching item.
                 if (AppLogic.Me.SelectedPickListLine != null && AppLogic.Me.SelectedPickListLine.ItemCode == item.ItemCode)
                 {
@@ -606,6 +608,7 @@ namespace MelneTor.Events
                 }
                 else
                 {
+                    myItem = null;
                     AppLogic.ShowInformationMessage(AppLogic.TranslateText("ItemCodeMustBeTheSameAsInThePickListLine", code));
                     Screen.FocusOnItem();
                 }
@@ -816,8 +819,7 @@ namespace MelneTor.Events
 
                     if (Util.DecimalParseable(text))
                     {
-                        Quantity = Util.DecimalParse(text);
-                        return true;                        
+                        return QuantitiesAvailable(Util.DecimalParse(text));
                     }
                     AppLogic.ShowErrorMessage(AppLogic.TranslateText("BarCodeNotExistForItem", text, AppLogic.Me.SelectedPickListLine.ItemCode));
 
