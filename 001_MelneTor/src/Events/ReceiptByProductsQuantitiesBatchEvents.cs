@@ -79,11 +79,11 @@ namespace MelneTor.Events
 				using (LMSServices gateway = new LMSServices())
 				{
 					//get alreay prepared lines from server
-					if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+					if (myFirstActivation && (myBinLocationStocks == null || myBinLocationStocks.Count < 1))
 					{
-                        // Only fetched when nothing is held locally; once lines exist, the local
-                        // list is the working copy and a reload never overwrites it from the
-                        // server.
+                        // Only fetched on first activation when nothing is held locally; after that
+                        // the local list is the working copy, even when emptied, and a reload never
+                        // overwrites it from the server.
                         myBinLocationStocks = gateway.Services.GetMobileTransactionsConvertedToBatchStocks(
                             AppLogic.BLRequestCtx,
 							AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
