@@ -142,7 +142,7 @@ namespace MelneTor.Events
                                                                     VVDocumentType.VVDocumentTypeEnum.ProductionOrder,
                                                                     AppLogic.Me.SelectedProductionOrder.AbsEntry,
                                                                     AppLogic.Me.SelectedProductionOrderLine.LineNumber,
-                                                                    AppLogic.Me.SelectedProductionOrder.ItemNo);
+                                                                    AppLogic.Me.SelectedProductionOrderLine.ItemNo);
                 }
             }
             catch (Exception ex)
