@@ -490,9 +490,9 @@ namespace MelneTor.Events
                 AppLogic.HandleException(ex);
             }
 
-            // After an exception the selection is still null, and reading its CardCode would throw
-            // unless oldCustomer is null.
-            return oldCustomer == null || oldCustomer.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode;
+            // After an exception the selection is still null, which counts as a change when a
+            // customer was selected before.
+            return oldCustomer == null || AppLogic.Me.SelectedBusinessPartner == null || oldCustomer.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode;
         }
         #endregion
 
