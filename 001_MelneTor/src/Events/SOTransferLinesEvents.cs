@@ -282,7 +282,7 @@ namespace MelneTor.Events
 			}
 
             // Rejects a negative quantity that would take the prepared amount below zero.
-            if (salesOrderLine.PreparedForTransfer + SelectedUoMToInventoryUoM(salesOrderLine.ItemCode, myQuantity) < 0)
+            if (salesOrderLine.PreparedForTransfer * salesOrderLine.ItemsPerUnit + (AppLogic.SelectedUoMGroupDetails != null ? SelectedUoMToInventoryUoM(salesOrderLine.ItemCode, myQuantity) : myQuantity * salesOrderLine.ItemsPerUnit) < 0)
             {
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
                 return;
