@@ -489,9 +489,9 @@ namespace MelneTor.Events
 			decimal qty = AppLogic.SelectedUoMGroupDetails != null
 				              ? SelectedUoMToInventoryUoM(myItemCode, myQuantity)
 				              : myQuantity*SelectedSalesOrderLine.ItemsPerUnit;
-			// Total after the change: all selected minus the current entry's old amount plus the
-			// new one, e.g. total 30, old entry 10, new 15 gives 35.
-			decimal sumAllTransfers = TotalSelectedQuantity + qty - GetSelectedQuantity(false);
+			// Amount of this batch and route after the change: all its lines minus the current
+			// entry's old amount plus the new one, e.g. 30 selected, old entry 10, new 15 gives 35.
+			decimal sumAllTransfers = GetSelectedQuantity(true) + qty - GetSelectedQuantity(false);
 
 			if (!QuantitiesAvailable(sumAllTransfers)) return;
 			BinStockTransferBatch transferAlreadyAdded = GetBinStockTransferIfAlreadyAdded();
@@ -599,9 +599,7 @@ namespace MelneTor.Events
 
 				if (myTransfers.Count > 0)
 				{
-					// Adds to the override quantity before preparing; a failed prepare returns
-					// without undoing it.
-					AppLogic.OverrideQuantity += TotalSelectedQuantity;
+					// Sets the override quantity to the selected total once preparation succeeds.
 					List<MobileTransactionParameters> parameters = myTransfers.Select(
 						transfer =>
 						NewMobileTransactionParametersForTransfer(transfer, null, transfer.BatchNumber))
@@ -609,6 +607,7 @@ namespace MelneTor.Events
 					
 					if( !TransferStocksPrepareLine(parameters))
 						return;
+					AppLogic.OverrideQuantity = TotalSelectedQuantity;
 				}
 				else if (SelectedSalesOrderLine != null)
 				{
