@@ -217,7 +217,7 @@ namespace MelneTor.Events
                         else
                         {
                             // Check if we have enough stock
-                            if (!NormalQuantitiesAvailableForNonBinManagedWH(SelectedLine.Delivered + currentLineQty))
+                            if (!NormalQuantitiesAvailableForNonBinManagedWH(SelectedLine.Delivered * SelectedLine.ItemsPerUnit + currentLineQty))
                                 return;
 
                             // An empty or null return message is the only failure signal from
@@ -279,7 +279,7 @@ namespace MelneTor.Events
                                 AppLogic.Me.SelectedSalesDocument.DocEntry,
                                 SelectedLine.LineNumber,
                                 VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice),
-                                VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice));
+                                VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery));
 
                         if (!success)
                         {
@@ -435,7 +435,7 @@ namespace MelneTor.Events
                     decimal qtyFromOtherLinesSameItemCodeAndWH = myReserveInvoiceLines == null
                         ? 0
                         : myReserveInvoiceLines.Where(l => l.WarehouseCode == whCode && l.ItemCode == itemCode)
-                              .Sum(l => l.Delivered);
+                              .Sum(l => l.Delivered * l.ItemsPerUnit);
 
                     qtyCommitted = qtyCommitted - qtyFromOtherLinesSameItemCodeAndWH;
 
