@@ -320,9 +320,10 @@ namespace MelneTor.Events {
 			// therefore we assume caller calls the clear selection if we return a TRUE.
 			if ((prevBusinessPartner != null)) {
 				// A null previous partner was already handled. A non-null previous partner with a
-				// failed lookup returned earlier, so the selection here is the newly validated
-				// customer unless an exception was swallowed above.
-				return (prevBusinessPartner.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode);
+				// failed lookup returned earlier; after a swallowed exception the selection is null,
+				// and that cleared filter counts as a change.
+				return ((AppLogic.Me.SelectedBusinessPartner == null)
+							|| (prevBusinessPartner.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode));
 			}
 			return true;
 		}
