@@ -226,7 +226,7 @@ namespace MelneTor.Events
 					{
 						// Stock is checked before anything is sent to the server, so a failed
 						// check prepares nothing.
-						if (!NormalQuantitiesAvailableForNonBinManagedWH(SelectedLine.Delivered + unmodifiedQ)) return;
+						if (!NormalQuantitiesAvailableForNonBinManagedWH((SelectedLine.Delivered * SelectedLine.ItemsPerUnit) + unmodifiedQ)) return;
 						var res = services.Services.PrepareMobileTransactionLines(AppLogic.BLRequestCtx, GetTransactionParameters(item.UoMGroup, false));
 						if (string.IsNullOrEmpty(res))
 						{
@@ -425,7 +425,7 @@ namespace MelneTor.Events
 					var stock = services.Services.GetAvailableNormalStockQuantity(AppLogic.BLRequestCtx, int.MinValue, whCode, itemCode, AppLogic.Me.Employee.BranchId);
 					var prepared = services.Services.GetPreparedNormalStockQuantity(AppLogic.BLRequestCtx, int.MinValue, whCode, itemCode, int.MinValue, int.MinValue, int.MinValue);
 					var prepared2 = mySalesOrderLines == null ? 0 : mySalesOrderLines.Where(l => l.WarehouseCode == whCode && l.ItemCode == itemCode)
-																		.Sum(l => l.Delivered);
+																		.Sum(l => l.Delivered * l.ItemsPerUnit);
 					// Quantities already prepared on this order's own lines are taken out of the
 					// global prepared figure, so that they do not block the same line again. For
 					// example, stock 10 with 6 prepared, 4 of them here, leaves prepared at 2 and
