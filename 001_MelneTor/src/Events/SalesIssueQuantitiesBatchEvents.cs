@@ -177,6 +177,8 @@ namespace MelneTor.Events
 
             // Clears the shared selection so it is not applied again on the next activation.
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
+            AppLogic.Me.SelectedBatchNumber = null;
         }
 
         private void SetEmptyItemScan()
@@ -195,10 +197,10 @@ namespace MelneTor.Events
 
                 using (LMSServices services = new LMSServices())
                 {
-                    // The list is fetched from the server only while it is null or empty. Later
-                    // reloads keep the rows added or edited locally instead of overwriting them
-                    // with server data.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // The list is fetched from the server only on the first activation. Later
+                    // reloads keep the rows added or edited locally, even when emptied, instead of
+                    // overwriting them with server data.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
                         myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, SelectedSalesDocumentLineDocEntry, SelectedSalesDocumentLineLineNumber, VVDocumentType.ToInt(BaseDocType), VVDocumentType.ToInt(DocType));
                     }
