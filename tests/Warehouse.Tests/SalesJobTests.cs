@@ -161,6 +161,39 @@ namespace Warehouse.Tests
         }
 
         [Fact]
+        public void C8_APickSetToZeroStaysRemovedAfterTheUoMSelection()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.StartAndLogin();
+                OpenSalesDocument(program, "3001");
+                program.WaitFor("SalesIssueLinesScreen");
+                program.LocateRow("DataRepeater", 1);
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueQuantitiesNormalScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueLinesScreen");
+
+                program.LocateRow("DataRepeater", 1);
+                program.SetField("TextQuantity", "5");
+                program.Click("ButtonAdd");
+                program.WaitFor("SalesIssueQuantitiesNormalScreen");
+                program.SetField("TextBinLocation", "01-A01");
+                program.SetField("TextQuantity", "0");
+                program.Click("ButtonUpdate");
+                program.Click("TextUoM", BXMobileTester.ClickType.List);
+                program.WaitFor("UoMSelectionScreen");
+                program.Option("Cancel");
+                program.WaitFor("SalesIssueQuantitiesNormalScreen");
+
+                Assert.StartsWith("0 of ", (string)program.GetField("TextTotalQuantity"));
+            }
+        }
+
+        [Fact]
         public void C8_BatchQuantitiesTakeOnlyTheItemsBatchesWithStockInTheBin()
         {
             using (ProgramHarness program = new ProgramHarness())

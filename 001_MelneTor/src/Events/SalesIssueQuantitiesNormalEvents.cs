@@ -97,9 +97,10 @@ namespace MelneTor.Events
 				OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
 			}
 
-			// The item picked on another screen is cleared so it is not used again on the next
-			// activation.
+			// The item and bin picked on another screen are cleared so they are not used again on
+			// the next activation.
 			AppLogic.SelectedItem = null;
+			AppLogic.Me.SelectedBinLocationCode = null;
 		}
 
 		private void SetEmptyItemScan()
@@ -117,10 +118,10 @@ namespace MelneTor.Events
 
 				using (LMSServices LS = new LMSServices())
 				{
-					// The server is asked for the already prepared picks only when the list is
-					// empty. Once picks exist, the list kept in memory is what every reload shows
-					// and what Done sends.
-					if (this.myBinLocationStocks == null || this.myBinLocationStocks.Count < 1)
+					// The server is asked for the already prepared picks only when there is no list
+					// yet, or on the first activation while it is empty. After that, the list kept
+					// in memory is what every reload shows and what Done sends.
+					if (this.myBinLocationStocks == null || (this.myFirstActivation && this.myBinLocationStocks.Count < 1))
 					{
 						this.myBinLocationStocks = LS.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx, this.SelectedSalesDocumentLineDocEntry, this.SelectedSalesDocumentLineLineNumber, VVDocumentType.ToInt(this.BaseDocType), VVDocumentType.ToInt(this.DocType));
 					}
