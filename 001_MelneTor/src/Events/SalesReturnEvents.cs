@@ -470,8 +470,8 @@ namespace MelneTor.Events
                 AppLogic.HandleException(e);
             }
             // If an exception was handled above, SelectedBusinessPartner is still null here. With
-            // a prior customer, that dereference throws.
-            return saveBp == null || saveBp.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode;
+            // a prior customer, that cleared filter counts as a change.
+            return saveBp == null || AppLogic.Me.SelectedBusinessPartner == null || saveBp.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode;
         }
 
         /// <returns>true: filter changed</returns>
