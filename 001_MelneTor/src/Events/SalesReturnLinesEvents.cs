@@ -405,6 +405,11 @@ namespace MelneTor.Events
 
         public void OnButtonPOI_Click()
         {
+            if (AppLogic.SelectedDeliveryLine == null)
+            {
+                AppLogic.ShowWarningMessage(AppLogic.TranslateText("PleaseSelectALineFirst"));
+                return;
+            }
             AppLogic.NewFolioNumberingScreen(GetTransactionParametersForHead());
         }
 
