@@ -114,7 +114,10 @@ namespace MelneTor.Events
         private void ReloadStocks()
         {
 			if (!IsServerConnectionAlive())
+			{
+				ClearStocks();
 				return;
+			}
             if (AppLogic.SelectedWarehouse == null)
             {
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectAValidWarehouseFirst"));
@@ -165,6 +168,7 @@ namespace MelneTor.Events
             }
             catch (Exception ex)
             {
+                ClearStocks();
                 AppLogic.HandleException(ex);
             }
             finally
