@@ -515,7 +515,10 @@ namespace MelneTor.Events
                                 Screen.FocusOnToLocation();
                             }
                         }
-                        myToWarehouse = warehouse;
+                        else
+                        {
+                            myToWarehouse = warehouse;
+                        }
                     }
                     else
                     {
