@@ -633,7 +633,7 @@ namespace MelneTor.Events
                 return;
             }
 
-            if (!QuantitiesAvailable(totalSelectedQty))
+            if (!QuantitiesAvailable(GetSelectedQuantity(true) + qty - GetSelectedQuantity(false)))
                 return;
 
             BinStockTransferBatch alraedyAdded = GetBinStockTransferIfAlreadyAdded();
@@ -780,12 +780,11 @@ namespace MelneTor.Events
 
                 if (myTransfers.Count > 0)
                 {
-                    // OverrideQuantity is raised before preparation and is not rolled back if
-                    // preparation fails.
-                    AppLogic.OverrideQuantity += TotalSelectedQuantity;
+                    // Sets the override quantity to the selected total once preparation succeeds.
                     List<MobileTransactionParameters> transParams = myTransfers.Select(transfer => NewMobileTransactionParametersForTransfer(transfer, null, transfer.BatchNumber)).ToList();
                     if (!TransferStocksPrepareLine(transParams))
                         return;
+                    AppLogic.OverrideQuantity = TotalSelectedQuantity;
                 }
                 else if (SelectedStockTransferRequestLine != null)
                 {
