@@ -60,8 +60,10 @@ namespace MelneTor.Events
 
         public void OnChoose_Clicked()
         {
+            if (mySelectedUoMGroupDetails == null)
+                return;
             AppLogic.SelectedUoMGroupDetails = mySelectedUoMGroupDetails;
-            // Requires a focused line; with none selected this dereferences null.
+            // Requires a focused line; with none selected nothing is chosen.
             AppLogic.OverrideUoMCode = mySelectedUoMGroupDetails.UoMCode;
             Screen.CloseScreen();
         }
