@@ -81,7 +81,7 @@ namespace BXMobileLMSClient
 
             // Lines copied from another purchase order get their quantity from that base line.
             // Loading the base order runs this same calculation for its own copied lines first.
-            foreach (var line in p.Lines.Where(l => l.BaseDocEntry != 0 && l.BaseDocType != VVDocumentType.VVDocumentTypeEnum.None))
+            foreach (var line in p.Lines.Where(l => l.BaseDocEntry != 0 && l.BaseDocType == docType))
             {
                 // When no base line has this number, the result is the default value, which counts
                 // as 0 below.
@@ -142,7 +142,7 @@ namespace BXMobileLMSClient
 
             // Copied lines take the base sales line's quantity minus everything scanned against
             // that base line, counting every status.
-            foreach (var line in s.Lines.Where(l => l.BaseDocEntry != 0 && l.BaseDocType != VVDocumentType.VVDocumentTypeEnum.None))
+            foreach (var line in s.Lines.Where(l => l.BaseDocEntry != 0 && l.BaseDocType == documentType))
             {
                 // A missing base line yields the default value, which counts as 0.
                 decimal? orderedQuantity = SalesOrderLoad(line.BaseDocEntry).Lines.Where(l => l.LineNumber == line.BaseDocLine).Select(l => l.Quantity).FirstOrDefault();
