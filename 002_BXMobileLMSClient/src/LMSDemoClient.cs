@@ -239,8 +239,10 @@ namespace BXMobileLMSClient
             else
             {
                 // When no warehouse matches, the code must name exactly one bin. Otherwise
-                // SingleOrDefault throws, or returns null and the next line throws.
+                // SingleOrDefault throws, or returns null and no batches are returned.
                 BinLocation bin = Database.BinLocations.SingleOrDefault(b => b.BinLocationCode == binOrWarehouse);
+                if (bin == null)
+                    return new List<Batch>();
                 binLocationStock = GetBinLocationStocksBatch(null, bin.WarehouseCode, bin.BinLocationCode, itemCode, null, false, branchId);
             }
             // Collect each batch internal number once. These are then matched against
