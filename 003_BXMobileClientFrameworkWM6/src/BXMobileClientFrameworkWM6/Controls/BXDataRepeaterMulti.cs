@@ -129,6 +129,7 @@ namespace BXMobileClientFrameworkWM6.Controls
                     }
                     SelectedIndexes = l;
                 }
+                else SelectedItems = new List<object>();
                 Invalidate();
                 UpdateTextField();
             }
@@ -159,6 +160,7 @@ namespace BXMobileClientFrameworkWM6.Controls
             private set
             {
                 mySelectedItems = value;
+                UpdateTextField();
                 Invalidate();
             }
 
@@ -420,6 +422,7 @@ namespace BXMobileClientFrameworkWM6.Controls
 
             CheckFocusedVisibility();
 
+            UpdateTextField();
             Invalidate();
             if (FocusedChanged != null) FocusedChanged(this, new EventArgs());
         }
@@ -440,6 +443,7 @@ namespace BXMobileClientFrameworkWM6.Controls
         {
             // Clears the list in place. Code that holds the SelectedItems reference sees it empty.
             SelectedItems.Clear();
+            UpdateTextField();
             Invalidate();
             if (FocusedChanged != null) FocusedChanged(this, new EventArgs());
         }
@@ -492,8 +496,8 @@ namespace BXMobileClientFrameworkWM6.Controls
             var xmlDoc = new XmlDocument();
             xmlDoc.LoadXml(sb.ToString());
             int x = 0;
-            // This list stays empty, so every item's Selected attribute is written as "false".
-            List<int> selIndex = new List<int>();
+            // Indexes of the selected rows; those items get their Selected attribute written as "true".
+            List<int> selIndex = SelectedIndexes;
             foreach (XmlNode xmlN in xmlDoc.ChildNodes[1].ChildNodes)
             {
                 XmlAttribute xmlAtt = xmlDoc.CreateAttribute("Focused");
