@@ -160,9 +160,11 @@ namespace BXMobileClientFrameworkWM6.Controls
                     // also matches.
                     if (text.Split(':')[1].ToUpper() == "CHECKBOX")
                     {
-                        System.IO.Stream bitmapStreaeam = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("BXMobileClientFramework.UI.check_mark_64.png");
-                        System.Drawing.Image img = new System.Drawing.Bitmap(bitmapStreaeam);
-                        RenderImage(g, rectangle, img);
+                        using (System.IO.Stream bitmapStreaeam = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("BXMobileClientFramework.UI.check_mark_64.png"))
+                        using (System.Drawing.Image img = new System.Drawing.Bitmap(bitmapStreaeam))
+                        {
+                            RenderImage(g, rectangle, img);
+                        }
                     }
                 }
             }
@@ -260,9 +262,11 @@ namespace BXMobileClientFrameworkWM6.Controls
                 case BXMobileClientFrameworkWM6.Utilities.ImageType.POISet:
                     if (value is bool && (bool)value)
                     {
-                        System.IO.Stream bitmapStreaem = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("BXMobileClientFramework.UI.POI_mark_15.png");
-                        System.Drawing.Image img2 = new System.Drawing.Bitmap(bitmapStreaem);
-                        g.DrawImage(img2, rect, new System.Drawing.Rectangle(0, 0, img2.Width, img2.Height), System.Drawing.GraphicsUnit.Pixel);
+                        using (System.IO.Stream bitmapStreaem = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("BXMobileClientFramework.UI.POI_mark_15.png"))
+                        using (System.Drawing.Image img2 = new System.Drawing.Bitmap(bitmapStreaem))
+                        {
+                            g.DrawImage(img2, rect, new System.Drawing.Rectangle(0, 0, img2.Width, img2.Height), System.Drawing.GraphicsUnit.Pixel);
+                        }
                     }
                     break;
 
