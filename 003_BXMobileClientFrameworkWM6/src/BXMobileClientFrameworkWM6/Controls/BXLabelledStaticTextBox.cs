@@ -55,7 +55,7 @@ namespace BXMobileClientFrameworkWM6.Controls
             InnerCFLButton.Visible = CFLButtonEnabled;
             // Anchors the button to the right edge, using the DPI-scaled width. The button keeps
             // its own width, so it overlaps the value label rather than shrinking it.
-            InnerCFLButton.Left = Left + Width - (int)(InnerCFLButton.Width * MainForm.DPICFLButtonMultiplier);
+            InnerCFLButton.Left = Width - (int)(InnerCFLButton.Width * MainForm.DPICFLButtonMultiplier);
             // Widening happens at most once per instance; each Resize or ParentChanged would
             // otherwise compound the multiplier.
             if (MainForm.DPICFLWidthMultiplier != 1 && !myCFLButtonWidthChanged)
