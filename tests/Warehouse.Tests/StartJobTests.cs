@@ -174,5 +174,22 @@ namespace Warehouse.Tests
                 Assert.Contains("POST /bxmobilelmsdiagnosticlog/ -> 200", standInLog.ToString());
             }
         }
+
+        [Fact]
+        public void B2_WithoutBuiltInButtonsTheRightButtonRunsTheOptionItShows()
+        {
+            using (ProgramHarness program = new ProgramHarness())
+            {
+                program.Settings.NoBuiltInButtons.Value = "Y";
+                program.StartAndLogin();
+
+                // The menu's functions are its options; the right button shows the first one.
+                Button right = program.Ui(() => program.Form.Controls.Find("PanelButton", true)[0].Controls.OfType<Button>().Last());
+                Assert.True(program.Ui(() => right.Visible && right.Enabled && program.Form.CurrentScreen.Options.Count() > 1));
+                Assert.Equal(program.Ui(() => program.Form.CurrentScreen.Controls.Find("ButtonGRPO", true)[0].Text), program.Ui(() => right.Text));
+                program.Ui(() => right.PerformClick());
+                program.WaitFor("GoodsReceiptPOScreen", 10);
+            }
+        }
     }
 }

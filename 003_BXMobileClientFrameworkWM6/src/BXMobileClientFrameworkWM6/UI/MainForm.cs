@@ -1378,10 +1378,11 @@ namespace BXMobileClientFrameworkWM6.UI {
         internal void MenuOptions_Click(object sender, System.EventArgs e) {
             if (CurrentScreen != null) {
                 var options = CurrentScreen.Options;
-                // The options button acts directly only when there is exactly one option. With
+                // The options menu acts directly only when there is exactly one option, and the
+                // custom right button always runs the first option it shows. Otherwise, with
                 // several, the selection goes through the submenu items and OnOptionClicked; with
                 // none, nothing happens.
-                if (options != null && options.Count() == 1) {
+                if (options != null && (options.Count() == 1 || (sender == myRightButton && options.Any()))) {
                     int reportId = -1;
                     string name = MenuOptions.Text;
                     foreach (var option in options) {
