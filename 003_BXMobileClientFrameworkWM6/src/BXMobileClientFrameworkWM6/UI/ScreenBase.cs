@@ -871,11 +871,11 @@ namespace BXMobileClientFrameworkWM6.UI
                 if (client == null)
                     return compareType == CompareType.NotEquals;
 
-                // Only one side is widened: if client is int or double, remote is left as it is.
-                // An int remote against a long client therefore still fails the type check below.
+                // Each side is widened on its own: int becomes long and double becomes decimal.
+                // Other type differences still fail the type check below.
                 if (client is int) client = Convert.ToInt64(client);
                 else if (client is double) client = Convert.ToDecimal(client);
-                else if (remote is int) remote = Convert.ToInt64(remote);
+                if (remote is int) remote = Convert.ToInt64(remote);
                 else if (remote is double) remote = Convert.ToDecimal(remote);
 
                 // Values of different types are not coerced, so a mismatch throws instead of
