@@ -882,7 +882,7 @@ namespace BXMobileClientFrameworkWM6.Utilities
                 }
                 catch
                 {
-                    return null;
+                    throw;
                 }
             }
         }
