@@ -135,7 +135,7 @@ namespace TalviVel.Screens
             // CreateDeliveryQuantitiesBatchScreen
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Caption = "CreateDelivery";
             this.Name = "CreateDeliveryQuantitiesBatchScreen";
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.CreateDeliveryQuantitiesBatchScreen_Paint);
