@@ -219,6 +219,8 @@ namespace TalviVel.Screens
             this.Controls.SetChildIndex(this.PanelDataRepeater, 0);
             this.PanelDataRepeater.ResumeLayout(false);
             this.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.ResumeLayout(false);
 
         }
 
