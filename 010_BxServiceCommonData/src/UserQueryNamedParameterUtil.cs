@@ -39,9 +39,9 @@ namespace BxServiceCommon.Data
         case "float":
           return float.Parse(value, NFI);
         case "bool":
-          // Booleans are parsed with bool.Parse, which accepts "True"/"False", not the "Y"/"N"
-          // that BoolToString writes.
-          return bool.Parse(value);
+          // Booleans accept the "Y"/"N" that BoolToString writes, and otherwise fall back to
+          // bool.Parse, which accepts "True"/"False".
+          return value == YES ? true : value == NO ? false : bool.Parse(value);
         case "datetime":
           // Dates are parsed with the current culture, unlike the numeric cases that use NFI.
           return System.DateTime.Parse(value);
