@@ -628,6 +628,7 @@ namespace MelneTor.Events
                     }
                     else
                     {
+                        myItem = null;
                         AppLogic.ShowInformationMessage(AppLogic.TranslateText("ItemCodeMustBeTheSameAsInThePickListLine", code));
                         Screen.FocusOnItem();
                         return false;

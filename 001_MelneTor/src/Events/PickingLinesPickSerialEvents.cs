@@ -888,6 +888,7 @@ namespace MelneTor.Events
                     }
                     else
                     {
+                        myItem = null;
                         AppLogic.ShowInformationMessage(AppLogic.TranslateText("ItemCodeMustBeTheSameAsInThePickListLine",
                                                                                code));
                         Screen.FocusOnItem();
