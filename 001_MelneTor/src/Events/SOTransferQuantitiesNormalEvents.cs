@@ -394,9 +394,9 @@ namespace MelneTor.Events
       decimal selectedQuantity = AppLogic.SelectedUoMGroupDetails != null
         ? SelectedUoMToInventoryUoM(myItemCode, myQuantity)
         : myQuantity * SelectedSalesOrderLine.ItemsPerUnit;
-      // The total replaces this route's current amount with the new one. It is then checked
-      // against stock as a whole.
-      decimal totalSelectedQuantity = TotalSelectedQuantity + selectedQuantity - GetSelectedQuantity(false);
+      // The route's amount in all units, with its current amount replaced by the new one, is
+      // checked against stock.
+      decimal totalSelectedQuantity = GetSelectedQuantity(true) + selectedQuantity - GetSelectedQuantity(false);
       if (!QuantitiesAvailable(totalSelectedQuantity))
         return;
 
@@ -492,13 +492,12 @@ namespace MelneTor.Events
 	      
         if (myTransfers.Count > 0)
         {
-          // This runs before preparing the lines. If preparation fails, the override quantity has
-          // already been increased.
-          AppLogic.OverrideQuantity += TotalSelectedQuantity;
+          // Sets the override quantity to the selected total once preparation succeeds.
           var transfersForPosting = myTransfers.Select(transfer => NewMobileTransactionParametersForTransfer(transfer, null, null)).ToList();
 
           if (!TransferStocksPrepareLine(transfersForPosting))
             return;
+          AppLogic.OverrideQuantity = TotalSelectedQuantity;
         }
         else if (SelectedSalesOrderLine != null)
         {

@@ -326,10 +326,6 @@ namespace MelneTor.Events
                     TrySetCursorToDefault();
                 }
 
-                // OverrideQuantity grows only after all queued deletions succeed. A failed
-                // deletion returns before this line and leaves it unchanged.
-                AppLogic.OverrideQuantity += TotalSelectedQuantity;
-
                 var parametersForInsert = myTransfers.Select(t => NewMobileTransactionParametersForTransfer(t, GetSerialNumbersForLocations(t.FromBinLocationCode, t.ToBinLocationCode), null)).ToList();
                 // Sorting by source bin and then destination bin places equal from/to pairs next
                 // to each other. The loop below depends on this, because it only compares each
@@ -368,6 +364,8 @@ namespace MelneTor.Events
                             VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
                     }
                 }
+                // Sets the override quantity to the selected total once the lines are saved.
+                AppLogic.OverrideQuantity = TotalSelectedQuantity;
             }
             catch (Exception ex)
             {

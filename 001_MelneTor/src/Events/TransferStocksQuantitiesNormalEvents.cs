@@ -535,7 +535,7 @@ namespace MelneTor.Events
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("InsufficientQuantity"));
                 return;
             }
-            if (!QuantitiesAvailable(totalSelectedQuantity))
+            if (!QuantitiesAvailable(GetSelectedQuantity(true) + quantityForUpdate - GetSelectedQuantity(false)))
                 return;
 
             var transferAlreadyAdded = GetBinStockTransferIfAlreadyAdded();
@@ -673,13 +673,11 @@ namespace MelneTor.Events
 
                 if (myTransfers.Count > 0)
                 {
-                    // The override quantity is raised before preparing, and it is not rolled back
-                    // if preparing fails.
-                    AppLogic.OverrideQuantity += this.TotalSelectedQuantity;
-
+                    // Sets the override quantity to the selected total once preparation succeeds.
                     var parametersList = myTransfers.Select((transfer) => { return NewMobileTransactionParametersForTransfer(transfer, null, null); }).ToList();
                     if (!TransferStocksPrepareLine(parametersList))
                         return;
+                    AppLogic.OverrideQuantity = this.TotalSelectedQuantity;
                 }
                 else if (SelectedStockTransferRequestLine != null)
                 {

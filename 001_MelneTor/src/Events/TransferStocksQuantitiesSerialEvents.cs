@@ -429,10 +429,6 @@ namespace MelneTor.Events
                     TrySetCursorToDefault();
                 }
 
-                // Adds the selected total to the override quantity, and does so before the lines
-                // are saved. If the save below fails, the added quantity stays.
-                AppLogic.OverrideQuantity += TotalSelectedQuantity;
-
                 // Each line gets all serial numbers that share its from-bin and to-bin pair.
                 var newTransactions = myTransfers.Select(t => NewMobileTransactionParametersForTransfer(t, GetSerialNumbersForLocations(t.FromBinLocationCode, t.ToBinLocationCode), null)).ToList();
                 newTransactions = newTransactions.OrderBy(parameters => parameters.BinCode).ThenBy(parameters => parameters.ToBinCode).ToList();
@@ -469,6 +465,8 @@ namespace MelneTor.Events
                                                                                              SelectedStockTransferRequestLine.LineNumber);
                     }
                 }
+                // Sets the override quantity to the selected total once the lines are saved.
+                AppLogic.OverrideQuantity = TotalSelectedQuantity;
             }
             catch (Exception ex)
             {
