@@ -129,7 +129,7 @@ namespace TalviVel.Screens
             // FolioNumberingScreen
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Caption = "Folio";
             this.Controls.Add(this.POINumber);
             this.Controls.Add(this.FolioNumberFrom);
@@ -140,6 +140,8 @@ namespace TalviVel.Screens
             this.Controls.SetChildIndex(this.POINumber, 0);
             this.Controls.SetChildIndex(this.FolioNumberFrom, 0);
             this.Controls.SetChildIndex(this.FolioNumberTo, 0);
+            this.ResumeLayout(false);
+            this.ResumeLayout(false);
             this.ResumeLayout(false);
 
 		}

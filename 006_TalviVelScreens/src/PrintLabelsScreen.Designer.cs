@@ -121,7 +121,7 @@ namespace TalviVel.Screens
             // PrintLabelsScreen
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Caption = "PrintLabels";
             this.Controls.Add(this.TextQuantity);
             this.Controls.Add(this.TextUoM);

@@ -271,7 +271,7 @@ namespace TalviVel.Screens
             // ReceiptByProductsQuantitiesSerialScreen
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Caption = "ReceiptByProductsShort";
             this.Controls.Add(this.ButtonNewSerial);
             this.Controls.Add(this.TextQuantity);

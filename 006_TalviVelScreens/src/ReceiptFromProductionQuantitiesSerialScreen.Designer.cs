@@ -152,7 +152,7 @@ namespace TalviVel.Screens
             // ReceiptFromProductionQuantitiesSerialScreen
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Caption = "ReceiptFromProductionShort";
             this.Controls.Add(this.ButtonNewSerial);
             this.Controls.Add(this.TextQuantity);

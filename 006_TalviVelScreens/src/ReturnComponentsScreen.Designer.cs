@@ -85,7 +85,7 @@ namespace TalviVel.Screens
             // ReturnComponentsScreen
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Caption = "ReturnComponentsShort";
             this.Controls.Add(this.ButtonReloadComp);
             this.Controls.Add(this.ButtonPostComp);

@@ -34,7 +34,7 @@ namespace TalviVel.Screens
             // SalesIssueDetailsScreen
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Caption = "SalesOrder";
             this.Name = "SalesIssueDetailsScreen";
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.SalesIssueDetailsScreen_Paint);

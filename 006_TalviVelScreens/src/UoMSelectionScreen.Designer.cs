@@ -126,7 +126,7 @@ namespace TalviVel.Screens
             // UoMSelectionScreen
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Caption = "UoMSelection";
             this.Controls.Add(this.TextUoMGroup);
             this.Controls.Add(this.TextItem);
