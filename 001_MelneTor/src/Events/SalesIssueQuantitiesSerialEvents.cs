@@ -168,6 +168,7 @@ namespace MelneTor.Events
             }
 
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
         }
 
         /// <summary>
@@ -180,9 +181,9 @@ namespace MelneTor.Events
                 Screen.SetCursorToWait();
                 using (LMSServices services = new LMSServices())
                 {
-                    // The server is only asked when the list is null or empty, so serials already
-                    // scanned on this screen are not overwritten on reload.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // The server is only asked on the first activation, so serials scanned or
+                    // deleted on this screen are not overwritten on reload.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                         myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx,
                             SelectedSalesDocumentLineDocEntry, SelectedSalesDocumentLineLineNumber,
                             VVDocumentType.ToInt(BaseDocType), VVDocumentType.ToInt(DocType));
