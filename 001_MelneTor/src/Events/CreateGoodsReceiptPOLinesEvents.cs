@@ -357,9 +357,9 @@ namespace MelneTor.Events
 				decimal inventoryQty = AppLogic.SelectedItem.ManageSerialNumbers && AppLogic.SelectedItem.UoMGroup < 0 ? myQuantity : AppLogic.SelectedUoMGroupDetails != null ? UoMToInventoryUoM(AppLogic.SelectedItem.ItemCode, myQuantity, AppLogic.SelectedUoMGroupDetails.UoMCode) : myQuantity * AppLogic.SelectedGoodsReceiptPOLine.ItemsUnitMsr;
 
 				// Rejects a negative entry that would take the prepared quantity below zero. For
-				// example, with inventoryQty -5 and myQuantity -5 the sum is -10 and the add is
-				// refused.
-				if (inventoryQty + (AppLogic.SelectedGoodsReceiptPOLine != null ? myQuantity : 0.0M) < 0.0M)
+				// example, with inventoryQty -5 and a line quantity of 3 the sum is -2 and the add
+				// is refused.
+				if (inventoryQty + (AppLogic.SelectedGoodsReceiptPOLine != null ? AppLogic.SelectedGoodsReceiptPOLine.Quantity : 0.0M) < 0.0M)
 					{
 						AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
 						return;
