@@ -49,6 +49,7 @@ namespace MelneTor.Events
                 OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
             }
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
         }
 
         public override void OnReload()
@@ -60,10 +61,10 @@ namespace MelneTor.Events
                 Screen.SetCursorToWait();
                 using (LMSServices client = new LMSServices())
                 {
-                    // Stocks are fetched only when the list is empty, so rows added or edited on
-                    // this screen survive the reload that follows each Add or Update. A line with
-                    // no transaction line code is queried with "-666" in its place.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // Stocks are fetched only on the first activation while the list is empty, so
+                    // rows added, edited or emptied on this screen survive later reloads. A line
+                    // with no transaction line code is queried with "-666" in its place.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     { myBinLocationStocks = client.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx, string.IsNullOrEmpty(AppLogic.SelectedDeliveryLine.TransactionLineCode) ? "-666" : AppLogic.SelectedDeliveryLine.TransactionLineCode); }
                     if (myBinLocationStocks == null)
                     {

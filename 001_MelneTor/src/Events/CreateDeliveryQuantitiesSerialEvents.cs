@@ -59,9 +59,10 @@ namespace MelneTor.Events
                 this.OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
             }
 
-            // Clears the item passed in from another screen so it is not picked up again on a
-            // later activation.
+            // Clears the item and bin passed in from another screen so they are not picked up
+            // again on a later activation.
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
         }
 
         /// <summary>
@@ -74,10 +75,9 @@ namespace MelneTor.Events
 
                 Screen.SetCursorToWait();
 
-                // The server is queried only while the local list is empty, so serials scanned on
-                // this screen are not replaced by a reload. An empty list causes a new query each
-                // time.
-                if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                // The server is queried only on the first activation while the local list is empty,
+                // so serials scanned or deleted on this screen are not replaced by a later reload.
+                if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                 {
                     using (var services = new LMSServices())
                     {

@@ -73,10 +73,10 @@ namespace MelneTor.Events
 				Screen.SetCursorToWait ();
 
 				using (LMSServices srv = new LMSServices()) {
-					// Stocks are fetched from the server only when the list is empty, so lines
-					// collected earlier in this session survive a reload. A missing transaction
-					// line code is sent as "-1".
-					if (myBinLocationStocks == null || myBinLocationStocks.Count <1)
+					// Stocks are fetched from the server only on the first activation while the
+					// list is empty, so lines collected or emptied in this session survive a
+					// reload. A missing transaction line code is sent as "-1".
+					if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
 						myBinLocationStocks = srv.Services.GetMobileTransactionsConvertedToBatchStocks(
 							AppLogic.BLRequestCtx, 
 							string.IsNullOrEmpty (AppLogic.SelectedGoodsReceiptPOLine.TransactionLineCode) ? "-1" : AppLogic.SelectedGoodsReceiptPOLine.TransactionLineCode); 

@@ -70,10 +70,10 @@ namespace MelneTor.Events
 
                 using (var services = new LMSServices())
                 {
-                    // Stocks are fetched from the server only when the list is empty, so bins
-                    // added or edited on this screen survive later reloads; an empty transaction
-                    // line code is sent as "-1".
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1) myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx,
+                    // Stocks are fetched from the server only on the first activation while the
+                    // list is empty, so bins added, edited or emptied here survive later reloads;
+                    // an empty transaction line code is sent as "-1".
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1)) myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx,
                         string.IsNullOrEmpty(AppLogic.SelectedGoodsReceiptPOLine.TransactionLineCode) ? "-1" : AppLogic.SelectedGoodsReceiptPOLine.TransactionLineCode);
 
                     // Bins with zero or negative quantity are dropped, so a bin updated to 0

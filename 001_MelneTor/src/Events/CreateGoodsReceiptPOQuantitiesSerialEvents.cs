@@ -101,10 +101,11 @@ namespace MelneTor.Events
                 {
                     if (isNotQuickRefreshMode)
                     {   
-                        // The prepared lines are fetched only while the local list is empty. Once
-                        // the worker has added entries, a reload keeps the in-memory list rather
-                        // than overwriting it with server data.
-                        if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                        // The prepared lines are fetched only on the first activation (or a details
+                        // refresh) while the local list is empty. After that, a reload keeps the
+                        // in-memory list, even when emptied, rather than overwriting it with server
+                        // data.
+                        if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                         {
                             // A missing transaction line code is sent as "-1" instead of null or
                             // empty.

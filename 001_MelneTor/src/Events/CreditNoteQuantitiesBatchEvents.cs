@@ -114,7 +114,7 @@ namespace MelneTor.Events
                 using (LMSServices serv = new LMSServices())
                 {
                     //If not retrieved from db
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
                         //We are working now with Invoice
                         myBinLocationStocks = serv.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.SelectedInvoiceLine.DocEntry,

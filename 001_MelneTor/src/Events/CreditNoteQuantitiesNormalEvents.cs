@@ -107,9 +107,10 @@ namespace MelneTor.Events
 
 				using (var client = new LMSServices())
 				{
-					// Staged lines are loaded from the server only while the local list is empty.
-					// After that the in-memory list holds every add and update until Done.
-					if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+					// Staged lines are loaded from the server only on the first activation while
+					// the list is empty. After that the in-memory list holds every add and update,
+					// even when emptied, until Done.
+					if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
 					{
 						myBinLocationStocks = client.Services.GetMobileTransactionsConvertedToNormalStocks(
 							AppLogic.BLRequestCtx,

@@ -76,10 +76,10 @@ namespace MelneTor.Events
                 Screen.SetCursorToWait();
                 using (LMSServices svc = new LMSServices())
                 {
-                    // Stock is loaded from the server only when the local list is empty. After
-                    // that, serials scanned locally are kept and are not overwritten on every
-                    // reload.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // Stock is loaded from the server only on the first activation while the local
+                    // list is empty. After that, serials scanned or deleted locally are kept and
+                    // are not overwritten on a reload.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                         myBinLocationStocks = svc.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, AppLogic.SelectedInvoiceLine.DocEntry, AppLogic.SelectedInvoiceLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ARInvoice), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.CreditNote));
 
                     if (myBinLocationStocks == null)

@@ -65,9 +65,11 @@ namespace MelneTor.Events
                 OnTextBatch_Validating(AppLogic.Me.SelectedBatchNumber);
             }
 
-            // Clears the item handed back by another screen, so it is not used again on the next
-            // activation.
+            // Clears the item, bin and batch handed back by another screen, so they are not used
+            // again on the next activation.
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
+            AppLogic.Me.SelectedBatchNumber = null;
         }
         #endregion
 
@@ -81,9 +83,9 @@ namespace MelneTor.Events
                 Screen.SetCursorToWait();
                 using (LMSServices services = new LMSServices())
                 {
-                    // Fetched from the server only while the local list is empty. After that,
-                    // added and updated rows live only in memory until Done.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // Fetched from the server only on the first activation while the list is empty.
+                    // After that, added, updated and emptied rows live only in memory until Done.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
 myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx,
                                                                                                     string.IsNullOrEmpty(AppLogic.SelectedGoodsIssueLine.TransactionLineCode)

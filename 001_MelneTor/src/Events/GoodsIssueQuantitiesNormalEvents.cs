@@ -64,8 +64,9 @@ namespace MelneTor.Events
 				OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
 			}
 
-			//null out selected item
+			//null out selected item and bin
 			AppLogic.SelectedItem = null;
+			AppLogic.Me.SelectedBinLocationCode = null;
 		}
 
 		public override void OnReload()
@@ -79,9 +80,10 @@ namespace MelneTor.Events
 
 				using (var services = new LMSServices())
 				{
-					// Stocks are loaded from the server only when the local list is null or empty,
-					// so lines added locally are not overwritten on each reload.
-					if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+					// Stocks are loaded from the server only when the local list is null, or empty
+					// on the first activation, so lines added or emptied locally are not
+					// overwritten.
+					if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
 						myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx, String.IsNullOrEmpty(AppLogic.SelectedGoodsIssueLine.TransactionLineCode) ? "-666" : AppLogic.SelectedGoodsIssueLine.TransactionLineCode);
 
 					// A null result becomes an empty list, so later Add, Count and loops need no

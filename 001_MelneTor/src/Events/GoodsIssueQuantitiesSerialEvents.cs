@@ -50,8 +50,10 @@ namespace MelneTor.Events
                 OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
             }
 
-            // Clears the item chosen on another screen so it is not reused on the next activation.
+            // Clears the item and bin chosen on another screen so they are not reused on the next
+            // activation.
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
         }
 
         #region Populate screen
@@ -61,9 +63,10 @@ namespace MelneTor.Events
             try
             {
                 Screen.SetCursorToWait();
-                // The server is queried only while the list is empty; after a scan the list holds
-                // local entries and is not overwritten from the server.
-                if (myBinLocationStocks == null || (myBinLocationStocks.Count < 1))
+                // The server is queried only on the first activation while the list is empty; after
+                // that the list holds local entries, even when emptied, and is not overwritten from
+                // the server.
+                if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                 {
                     using (LMSServices lmsServices = new LMSServices())
                     {

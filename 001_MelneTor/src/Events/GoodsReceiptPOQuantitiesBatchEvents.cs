@@ -117,10 +117,10 @@ namespace MelneTor.Events
 				Screen.SetCursorToWait();
 				using (LMSServices services = new LMSServices())
 				{
-					// The server is queried only while the local list is empty. Stocks added or
-					// edited on this screen therefore survive later reloads, such as those after
-					// Add, Update or a UoM change.
-					if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+					// The server is queried only on the first activation while the list is empty.
+					// Stocks added, edited or emptied on this screen survive later reloads, such as
+					// those after Add, Update or a UoM change.
+					if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
 					{
 						myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, SelectedPurchaseDocumentLineDocEntry, SelectedPurchaseDocumentLineLineNumber, VVDocumentType.ToInt(BaseDocType), VVDocumentType.ToInt(DocType));
 					}

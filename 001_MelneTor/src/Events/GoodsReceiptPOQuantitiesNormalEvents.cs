@@ -137,10 +137,10 @@ namespace MelneTor.Events
 
                 using (LMSServices lms = new LMSServices())
                 {
-                    // Server stocks are fetched only while the local list is empty. Once the user
-                    // has added lines, reloads keep the local edits instead of overwriting them
-                    // with the server's prepared transactions.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // Server stocks are fetched only on the first activation while the list is
+                    // empty. After that, reloads keep the local edits, even when emptied, instead
+                    // of overwriting them with the server's prepared transactions.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
                         myBinLocationStocks = lms.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx, SelectedPurchaseDocumentLineDocEntry, SelectedPurchaseDocumentLineLineNumber, VVDocumentType.ToInt(BaseDocType), VVDocumentType.ToInt(DocType));
                     }

@@ -152,9 +152,10 @@ namespace MelneTor.Events
         {
           if (refreshFullData)
           {
-            // The server list is fetched only while the local list is empty. Serials added on the
-            // device would otherwise be replaced on the next full reload.
-            if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+            // The server list is fetched only on the first activation (or a details refresh) while
+            // the local list is empty, so serials added or deleted on the device are not replaced
+            // on a later full reload.
+            if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
               myBinLocationStocks = lmsServices.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, SelectedPurchaseDocumentLineDocEntry, SelectedPurchaseDocumentLineLineNumber,
                 VVDocumentType.ToInt(BaseDocType), VVDocumentType.ToInt(DocType));
           }

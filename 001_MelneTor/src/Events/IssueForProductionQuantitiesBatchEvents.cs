@@ -75,6 +75,7 @@ namespace MelneTor.Events
 			}
 
 			AppLogic.SelectedItem = null;
+			AppLogic.Me.SelectedBinLocationCode = null;
 		}
 
 		public override void OnReload()
@@ -86,9 +87,10 @@ namespace MelneTor.Events
 				Screen.SetCursorToWait();
 				using(LMSServices services = new LMSServices())
 				{
-					// Stocks are fetched from the server only when the list is null or empty.
-					// Otherwise the local list, which may hold additions not yet saved, is kept.
-					if(myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+					// Stocks are fetched from the server only when the list is null, or empty on
+					// the first activation. Otherwise the local list, which may hold changes not
+					// yet saved, is kept.
+					if(myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
 					{
 						myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.IssueForProduction));
 					}

@@ -62,6 +62,7 @@ namespace MelneTor.Events
                 OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
             }
 			AppLogic.SelectedItem = null;
+			AppLogic.Me.SelectedBinLocationCode = null;
 		}
 				
         public override void OnReload()
@@ -73,10 +74,10 @@ namespace MelneTor.Events
 
                 using (var services = new LMSServices())
                 {
-                    // Stocks are fetched from the server only when the list is empty. Later
-                    // reloads keep the locally edited list, so quantities added or updated on this
-                    // screen survive a reload.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // Stocks are fetched from the server only on the first activation while the
+                    // list is empty. Later reloads keep the locally edited list, so quantities
+                    // added, updated or emptied on this screen survive a reload.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
                         myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx,
                             AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,

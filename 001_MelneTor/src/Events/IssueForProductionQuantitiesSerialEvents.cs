@@ -36,6 +36,7 @@ namespace MelneTor.Events
                 OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
             }
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
         }
 
         public override void OnReload()
@@ -45,10 +46,10 @@ namespace MelneTor.Events
                 Screen.SetCursorToWait();
                 using (LMSServices Service = new LMSServices())
                 {
-                    // The stocks are fetched from the server only while the local list is empty.
-                    // After that, serials scanned on the screen live only in this list until Done,
-                    // so a reload must not overwrite them.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // The stocks are fetched from the server only on the first activation while the
+                    // list is empty. After that, serials scanned or deleted live only in this list
+                    // until Done, so a reload must not overwrite them.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                         myBinLocationStocks = Service.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx
                             , AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry
                             , AppLogic.Me.SelectedProductionOrderLine.LineNumber

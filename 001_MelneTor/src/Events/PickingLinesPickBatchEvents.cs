@@ -150,8 +150,10 @@ namespace MelneTor.Events
                     // A batch is taken as picked only when returning from the stock info screen.
                     OnTextBatch_Validating(AppLogic.Me.SelectedBatchNumber, AppLogic.Me.LastClosedScreenName == "StockInfoScreen");
                 }
-                // Cleared so a later item selection does not carry over into this screen.
+                // Cleared so a later item selection, or the bin chosen on stock info, does not
+                // carry over into a later activation of this screen.
                 AppLogic.SelectedItem = null;
+                AppLogic.Me.SelectedBinLocationCode = null;
             }
             finally
             {

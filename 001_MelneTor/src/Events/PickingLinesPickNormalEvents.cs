@@ -152,8 +152,10 @@ namespace MelneTor.Events
                     OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
                 }
 
-                // The shared selected item is cleared so a later screen does not reuse it.
+                // The shared selected item and bin are cleared so a later screen or activation
+                // does not reuse them.
                 AppLogic.SelectedItem = null;
+                AppLogic.Me.SelectedBinLocationCode = null;
             }
             finally
             {

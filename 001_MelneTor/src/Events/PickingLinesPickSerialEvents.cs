@@ -127,6 +127,7 @@ namespace MelneTor.Events
                 OnTextBinLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
             }
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
             AppLogic.Me.LogoutTimerReset();
         }
 

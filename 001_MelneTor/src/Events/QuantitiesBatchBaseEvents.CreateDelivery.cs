@@ -69,6 +69,8 @@ namespace MelneTor.Events
             }
 
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
+            AppLogic.Me.SelectedBatchNumber = null;
         }
 
         public override void OnReload()
@@ -83,10 +85,10 @@ namespace MelneTor.Events
 
                 using (LMSServices ws = new LMSServices())
                 {
-                    // Stocks are loaded from the server only while the local list is empty. Once
-                    // it holds entries it is the working copy that Add and Update change, and a
-                    // reload must not overwrite it.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // Stocks are loaded from the server only on the first activation while the list
+                    // is empty. After that it is the working copy that Add and Update change, even
+                    // when emptied, and a reload must not overwrite it.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                         myBinLocationStocks = ws.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx,
                             string.IsNullOrEmpty(AppLogic.SelectedDeliveryLine.TransactionLineCode)
                                 ? "-666"

@@ -81,8 +81,9 @@ namespace MelneTor.Events
         }
 
         /// <summary>
-        /// Stocks come from the server only while the local list is empty; after that the edited
-        /// local list is the source, so unsaved additions survive a reload.
+        /// Stocks come from the server only on the first activation while the list is empty; after
+        /// that the edited local list is the source, so unsaved changes, even an emptied list,
+        /// survive a reload.
         /// </summary>
         public override void OnReload()
         {
@@ -94,7 +95,7 @@ namespace MelneTor.Events
 
                 using (LMSServices service = new LMSServices())
                 {
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
                         myBinLocationStocks = service.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,
                                                                                                        AppLogic.Me.SelectedProductionOrderLine.LineNumber,

@@ -83,9 +83,10 @@ namespace MelneTor.Events
 				Screen.SetCursorToWait();
 				using (LMSServices lmsServices = new LMSServices())
 				{
-					// Stocks are fetched from the server only while the local list is empty, so
-					// entries added on this screen are not overwritten by a reload.
-					if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+					// Stocks are fetched from the server only on the first activation while the
+					// list is empty, so entries added or deleted on this screen are not overwritten
+					// by a reload.
+					if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
 					{
 						myBinLocationStocks = lmsServices.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry, AppLogic.Me.SelectedProductionOrderLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
 					}

@@ -100,9 +100,10 @@ namespace MelneTor.Events
 
                 using (var client = new LMSServices())
                 {
-                    // Lines already prepared on the server are loaded only when the local list is
-                    // empty, so local edits are not overwritten on each reload.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // Lines already prepared on the server are loaded only on the first activation
+                    // while the list is empty, so local edits, even an emptied list, are not
+                    // overwritten.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
                         myBinLocationStocks = client.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ProductionOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction)); //get all mobile transactions from mobile transaction lines table
                     }

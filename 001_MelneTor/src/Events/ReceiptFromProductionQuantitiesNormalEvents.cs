@@ -74,7 +74,7 @@ namespace MelneTor.Events
                 using (LMSServices srv = new LMSServices())
                 {
                     // retrieve the bin location stock for Selected Product
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                         myBinLocationStocks = srv.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx,
                                                                                                         AppLogic.Me.SelectedProductionOrder.AbsEntry,
                                                                                                         int.MinValue,

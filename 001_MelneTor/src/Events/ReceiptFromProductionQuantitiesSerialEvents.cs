@@ -96,10 +96,10 @@ namespace MelneTor.Events
 
                     using (var services = new LMSServices())
                     {
-                        // The server list is fetched only while the local list is empty, so
-                        // serials added on this screen survive later reloads instead of being
-                        // replaced by the server's prepared lines.
-                        if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                        // The server list is fetched only on the first activation while the list is
+                        // empty, so serials added or deleted on this screen survive later reloads
+                        // instead of being replaced by the server's prepared lines.
+                        if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                         {
                             myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToSerialStocks(AppLogic.BLRequestCtx, AppLogic.Me.SelectedProductionOrder.AbsEntry, int.MinValue, (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ProductionOrder), (int)Enums.VVDocumentType.ToInt(Enums.VVDocumentType.VVDocumentTypeEnum.ReceiptFromProduction));
                         }

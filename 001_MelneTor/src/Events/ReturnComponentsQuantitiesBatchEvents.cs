@@ -51,10 +51,10 @@ namespace MelneTor.Events
 
                     using (LMSServices service = new LMSServices())
                     {
-                        // The server list is fetched only when nothing is held locally; after Add
-                        // or Update the edited local list is kept and redisplayed instead of being
-                        // overwritten by server data.
-                        if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                        // The server list is fetched only on the first activation when nothing is
+                        // held locally; after that the edited local list, even when emptied, is
+                        // kept and redisplayed instead of being overwritten by server data.
+                        if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                         {
                             myBinLocationStocks = service.Services.GetMobileTransactionsConvertedToBatchStocks(AppLogic.BLRequestCtx,
                                                                                                            AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,

@@ -59,9 +59,10 @@ namespace MelneTor.Events
                 // Get Data
                 using (LMSServices svc = new LMSServices())
                 {
-                    // Stocks are fetched from the service only when the local list is empty;
-                    // otherwise the in-memory edits from Add/Update are kept across reloads.
-                    if (myBinLocationStocks == null || this.myBinLocationStocks.Count < 1)
+                    // Stocks are fetched from the service only on the first activation while the
+                    // list is empty; otherwise the in-memory edits, even an emptied list, are kept
+                    // across reloads.
+                    if (myBinLocationStocks == null || (myFirstActivation && this.myBinLocationStocks.Count < 1))
                     {
                         myBinLocationStocks = svc.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx,
                                                                                                 AppLogic.Me.SelectedProductionOrderLine.DocAbsEntry,

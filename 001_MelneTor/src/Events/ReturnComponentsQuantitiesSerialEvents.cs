@@ -35,10 +35,10 @@ namespace MelneTor.Events
                 Screen.SetCursorToWait();
                 using (var services = new LMSServices())
                 {
-                    // The server is asked for already prepared return transactions only while the
-                    // local list is empty. After that the in-memory list, with scans added since,
-                    // stays the source of truth across reloads.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // The server is asked for already prepared return transactions only on the
+                    // first activation while the list is empty. After that the in-memory list, with
+                    // scans added or deleted since, stays the source of truth across reloads.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
                         // use the LMSServices and convert the BinLocationStockTransactions to Serial Stocks
                         myBinLocationStocks =

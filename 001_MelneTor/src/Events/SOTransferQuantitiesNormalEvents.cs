@@ -96,6 +96,7 @@ namespace MelneTor.Events
         OnTextFromLocation_Validating(AppLogic.Me.SelectedBinLocationCode);
       }
       AppLogic.SelectedItem = null;
+      AppLogic.Me.SelectedBinLocationCode = null;
     }
 
     public void OnReload()

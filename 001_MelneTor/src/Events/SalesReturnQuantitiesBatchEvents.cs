@@ -181,10 +181,10 @@ namespace MelneTor.Events
 
                 using (var services = new LMSServices())
                 {
-                    // Stocks are fetched from the server only while the local list is null or
-                    // empty; after that, local additions and updates are the truth and are not
-                    // overwritten by a reload.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // Stocks are fetched from the server only while the list is null, or empty on
+                    // the first activation; after that, local changes are the truth, even when
+                    // emptied, and are not overwritten by a reload.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
                         myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToBatchStocks(
                                                       AppLogic.BLRequestCtx,

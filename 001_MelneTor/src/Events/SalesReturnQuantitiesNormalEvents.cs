@@ -128,7 +128,7 @@ namespace MelneTor.Events
                 using (var lms = new LMSServices())
                 {
                     //based solely on mobile transactions
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                         myBinLocationStocks = lms.Services.GetMobileTransactionsConvertedToNormalStocks(AppLogic.BLRequestCtx,
                             AppLogic.SelectedDeliveryLine.DocEntry, AppLogic.SelectedDeliveryLine.LineNumber,
                             VVDocumentType.ToInt(SalesReturnType == SalesReturnType.ByRequest ? VVDocumentType.VVDocumentTypeEnum.SalesReturnRequest : VVDocumentType.VVDocumentTypeEnum.Delivery),

@@ -128,10 +128,10 @@ namespace MelneTor.Events
                 {
                     #region Get myBinLocationStocks if list is NullOrEmpty
 
-                    // Stocks are loaded from the server only while the local list is empty, so
-                    // serials scanned in this session are not overwritten on reload. If the user
-                    // has removed every serial, the next reload fetches the server state again.
-                    if (myBinLocationStocks == null || myBinLocationStocks.Count < 1)
+                    // Stocks are loaded from the server only on the first activation while the list
+                    // is empty, so serials scanned in this session are not overwritten on reload,
+                    // and removing every serial keeps the list empty.
+                    if (myBinLocationStocks == null || (myFirstActivation && myBinLocationStocks.Count < 1))
                     {
                         myBinLocationStocks = services.Services.GetMobileTransactionsConvertedToSerialStocks(
                             AppLogic.BLRequestCtx, AppLogic.SelectedDeliveryLine.DocEntry,

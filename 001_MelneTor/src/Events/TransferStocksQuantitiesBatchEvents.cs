@@ -176,8 +176,10 @@ namespace MelneTor.Events
                 OnTextBatch_Validating(AppLogic.Me.SelectedBatchNumber);
             }
 
-            // Cleared so that a later item selection is not taken for this one.
+            // Cleared so that a later item selection is not taken for this one, and the bin is
+            // not applied again on a later activation.
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
         }
 
         /// <summary>

@@ -142,6 +142,7 @@ namespace MelneTor.Events
             }
 
             AppLogic.SelectedItem = null;
+            AppLogic.Me.SelectedBinLocationCode = null;
         }
 
         public void OnReload()
