@@ -13,7 +13,7 @@ if [ -n "$BUILDROOT" ]; then
   MAIN=$BUILDROOT/bin/TalviVel/Debug/net48/TalviVel.exe
 else
   STANDIN=stubs/BXServiceStandIn/bin/Debug/net48/BXServiceStandIn.exe
-  MAIN=006_TalviVelScreens/bin/Debug/net48/TalviVel.exe
+  MAIN=TalviVel/bin/Debug/net48/TalviVel.exe
 fi
 REGISTRY=$HOME/.mono/registry/CurrentUser
 if ! grep -qs 'name="ServerUrl"' "$REGISTRY/values.xml"; then

@@ -1,5 +1,5 @@
 // BXServiceStandIn stands in for the company database's mobile service: the HTTP back end that
-// LMSClient (002_BXMobileLMSClient) talks to, and that DiscoveryClient finds by UDP. That service
+// LMSClient (BXMobileLMSClient) talks to, and that DiscoveryClient finds by UDP. That service
 // can't be had here. This console program answers the same requests on this machine only: it
 // listens on http://127.0.0.1:PORT/ (PORT from its command line) and answers each request LMSClient
 // sends by calling the same ILMSServices member on one LMSDemoClient, the project's demo back end
