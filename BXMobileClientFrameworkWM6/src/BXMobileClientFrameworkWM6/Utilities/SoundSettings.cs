@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Media;
+using System.Windows.Forms;
 
 namespace BXMobileClientFrameworkWM6.Utilities
 {

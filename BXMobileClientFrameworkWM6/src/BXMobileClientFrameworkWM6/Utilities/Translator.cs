@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
+using AppLogicBaseCustomization;
+using BxServiceCommon.Data;
 
 namespace BXMobileClientFrameworkWM6.Utilities
 {
