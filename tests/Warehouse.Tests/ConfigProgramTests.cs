@@ -17,13 +17,13 @@ using Xunit;
 namespace Warehouse.Tests
 {
     /// <summary>
-    /// Jobs A1-A6: the config program's ConfigScreen against the stand-in, its settings through
+    /// The config program's ConfigScreen against the stand-in, its settings through
     /// ConfigManager (ProgramHarness starts the stand-in and puts the settings back afterwards).
     /// </summary>
     public class ConfigProgramTests
     {
         [Fact]
-        public void A1_BadUrlIsRefusedAndDiscoveryOnThisMachineFindsTheStandIn()
+        public void BadUrlIsRefusedAndDiscoveryOnThisMachineFindsTheStandIn()
         {
             using (ProgramHarness p = new ProgramHarness())
             {
@@ -68,7 +68,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void A2_TypedServerListsItsDatabasesAndTheChosenOneIsSaved()
+        public void TypedServerListsItsDatabasesAndTheChosenOneIsSaved()
         {
             using (ProgramHarness p = new ProgramHarness())
             {
@@ -91,7 +91,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void A3_ServerSoundFilesAreListedPlayedAndSaved()
+        public void ServerSoundFilesAreListedPlayedAndSaved()
         {
             using (ProgramHarness p = new ProgramHarness())
             using (ConfigProgram c = new ConfigProgram())
@@ -112,7 +112,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void A4_DeviceIdComesFromTheServer()
+        public void DeviceIdComesFromTheServer()
         {
             using (ProgramHarness p = new ProgramHarness())
             {
@@ -126,7 +126,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void A5_ConnectionTestsShowTheirFigures()
+        public void ConnectionTestsShowTheirFigures()
         {
             using (ProgramHarness p = new ProgramHarness())
             using (ConfigProgram c = new ConfigProgram())
@@ -147,7 +147,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void A6_OkRefusesEachBadInputThenSavesASecondStartReadsBackAndCancelLeaves()
+        public void OkRefusesEachBadInputThenSavesASecondStartReadsBackAndCancelLeaves()
         {
             using (ProgramHarness p = new ProgramHarness())
             {

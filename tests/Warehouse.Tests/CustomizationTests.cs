@@ -26,7 +26,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void D1_TheCustomFieldShowsTheUserQuerysAnswerForTheTypedItemAndAssistModeListsTheEvent()
+        public void TheCustomFieldShowsTheUserQuerysAnswerForTheTypedItemAndAssistModeListsTheEvent()
         {
             using (ProgramHarness program = OpenQueryStocks(true))
             {

@@ -98,7 +98,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C1_GoodsReceiptOfAPurchaseOrdersPlainBatchAndSerialLinesPostsAReceiptAndMovesTheStock()
+        public void GoodsReceiptOfAPurchaseOrdersPlainBatchAndSerialLinesPostsAReceiptAndMovesTheStock()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -138,7 +138,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C1_ReserveInvoiceLinesRefuseMoreThanTheOpenQuantityAndPostWhatIsOpen()
+        public void ReserveInvoiceLinesRefuseMoreThanTheOpenQuantityAndPostWhatIsOpen()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -179,7 +179,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C1_UnknownDocumentNumbersAndASerialScannedTwiceGiveTheirMessages()
+        public void UnknownDocumentNumbersAndASerialScannedTwiceGiveTheirMessages()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -206,7 +206,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C2_FreeGoodsReceiptForASupplierChosenFromTheListPostsAReceiptOfPlainBatchAndSerialItems()
+        public void FreeGoodsReceiptForASupplierChosenFromTheListPostsAReceiptOfPlainBatchAndSerialItems()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -273,7 +273,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C3_PurchaseReturnOfAReturnRequestsPlainBatchAndSerialLinesTakesTheStockOut()
+        public void PurchaseReturnOfAReturnRequestsPlainBatchAndSerialLinesTakesTheStockOut()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -306,7 +306,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C4_C5_IssueForProductionOfPlainBatchAndSerialComponentsThenTheirReturn()
+        public void IssueForProductionOfPlainBatchAndSerialComponentsThenTheirReturn()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -342,7 +342,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C4_C5_UnknownOrderIssueOverTheStockAndReturnOverTheIssuedQuantityGiveTheirMessages()
+        public void UnknownOrderIssueOverTheStockAndReturnOverTheIssuedQuantityGiveTheirMessages()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -383,7 +383,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C6_ReceiptFromProductionOfAPlainABatchAndASerialProduct()
+        public void ReceiptFromProductionOfAPlainABatchAndASerialProduct()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -424,7 +424,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C7_ReceiptOfPlainBatchAndSerialByProducts()
+        public void ReceiptOfPlainBatchAndSerialByProducts()
         {
             using (ProgramHarness program = new ProgramHarness())
             {

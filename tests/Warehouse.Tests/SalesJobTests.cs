@@ -69,7 +69,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C8_SalesIssueOfAnOrdersPlainBatchAndSerialLinesPostsADeliveryAndMovesTheStock()
+        public void SalesIssueOfAnOrdersPlainBatchAndSerialLinesPostsADeliveryAndMovesTheStock()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -129,7 +129,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C8_ReserveInvoiceLineTakesAScannedItemAndOnlyItsOpenQuantityOfKnownSerials()
+        public void ReserveInvoiceLineTakesAScannedItemAndOnlyItsOpenQuantityOfKnownSerials()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -161,7 +161,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C8_APickSetToZeroStaysRemovedAfterTheUoMSelection()
+        public void APickSetToZeroStaysRemovedAfterTheUoMSelection()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -194,7 +194,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C8_BatchQuantitiesTakeOnlyTheItemsBatchesWithStockInTheBin()
+        public void BatchQuantitiesTakeOnlyTheItemsBatchesWithStockInTheBin()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -221,7 +221,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C9_BatchSalesOrderOfScannedBatchAndSerialIsListedAndPosted()
+        public void BatchSalesOrderOfScannedBatchAndSerialIsListedAndPosted()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -247,7 +247,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C10_PicksKeepToTheRecommendedBinAndBatchAndTheReleasedQuantity()
+        public void PicksKeepToTheRecommendedBinAndBatchAndTheReleasedQuantity()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -292,7 +292,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C10_ANegativeTypedBatchPickIsRefusedAndNotPosted()
+        public void ANegativeTypedBatchPickIsRefusedAndNotPosted()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -320,7 +320,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C10_PickListOfPlainBatchAndSerialPicksIsDeliveredAndMovesTheStockAndLeavesTheUnpickedRestOpen()
+        public void PickListOfPlainBatchAndSerialPicksIsDeliveredAndMovesTheStockAndLeavesTheUnpickedRestOpen()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -376,7 +376,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C10_PickListOfATransferRequestIsPostedAsATransferToTheChosenWarehouse()
+        public void PickListOfATransferRequestIsPostedAsATransferToTheChosenWarehouse()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -414,7 +414,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C11_PackingPutsScannedItemsOfADeliveryIntoANewPackageUpToTheirQuantity()
+        public void PackingPutsScannedItemsOfADeliveryIntoANewPackageUpToTheirQuantity()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -445,7 +445,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C12_CashAndCarryDeliveryOfPlainBatchAndSerialItemsIsPostedMovesTheStockAndIsPackedAndReturnedByBatch()
+        public void CashAndCarryDeliveryOfPlainBatchAndSerialItemsIsPostedMovesTheStockAndIsPackedAndReturnedByBatch()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -544,7 +544,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C13_BatchDeliveryOfAnOrdersScannedBatchIsPostedAndMovesTheBatchStock()
+        public void BatchDeliveryOfAnOrdersScannedBatchIsPostedAndMovesTheBatchStock()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -590,7 +590,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C14_SalesReturnOnADeliveryOfPlainAndSerialItemsWithFolioNumbersIsPostedAndMovesTheStock()
+        public void SalesReturnOnADeliveryOfPlainAndSerialItemsWithFolioNumbersIsPostedAndMovesTheStock()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -652,7 +652,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C15_SalesReturnByRequestIsPostedAndMovesTheStock()
+        public void SalesReturnByRequestIsPostedAndMovesTheStock()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -684,7 +684,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void C16_CreditNoteAddsToWhatIsPreparedTakesOnlyTheInvoicedBatchAndMovesTheStock()
+        public void CreditNoteAddsToWhatIsPreparedTakesOnlyTheInvoicedBatchAndMovesTheStock()
         {
             using (ProgramHarness program = new ProgramHarness())
             {

@@ -14,7 +14,7 @@ namespace Warehouse.Tests
     public class StartJobTests
     {
         [Fact]
-        public void B1_StartLoadsTheServersSettingsAndShowsSplashThenLogin()
+        public void StartLoadsTheServersSettingsAndShowsSplashThenLogin()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -32,7 +32,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void B1_UnreachableServerShowsItsErrorAndTheProgramDoesNotRun()
+        public void UnreachableServerShowsItsErrorAndTheProgramDoesNotRun()
         {
             using (ProgramHarness program = new ProgramHarness(startStandIn: false))
             {
@@ -45,7 +45,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void B2_LoginWithPinAndPasswordOpensTheMainMenuWithCompanyEmployeeAndPrinter()
+        public void LoginWithPinAndPasswordOpensTheMainMenuWithCompanyEmployeeAndPrinter()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -71,7 +71,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void B2_WrongPasswordAndUnknownEmployeeStayOnLoginWithTheirMessages()
+        public void WrongPasswordAndUnknownEmployeeStayOnLoginWithTheirMessages()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -88,7 +88,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void B3_LogoutAndIdleTimeoutReturnToLogin()
+        public void LogoutAndIdleTimeoutReturnToLogin()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -124,7 +124,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void B4_SoundsComeFromTheServerOrBuiltInMessagesPlayThemAndTheLogGoesToTheServer()
+        public void SoundsComeFromTheServerOrBuiltInMessagesPlayThemAndTheLogGoesToTheServer()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -176,7 +176,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void B2_WithoutBuiltInButtonsTheRightButtonRunsTheOptionItShows()
+        public void WithoutBuiltInButtonsTheRightButtonRunsTheOptionItShows()
         {
             using (ProgramHarness program = new ProgramHarness())
             {

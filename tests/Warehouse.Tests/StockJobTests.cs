@@ -39,7 +39,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C25_GoodsReceiptIntoABinIsPostedAndRaisesTheBinsStock()
+        public void GoodsReceiptIntoABinIsPostedAndRaisesTheBinsStock()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -68,7 +68,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C25_GoodsReceiptNegativeEntryReducesTheLine()
+        public void GoodsReceiptNegativeEntryReducesTheLine()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -92,7 +92,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C26_GoodsIssueOfBatchPlainAndSerialStockLowersTheBins()
+        public void GoodsIssueOfBatchPlainAndSerialStockLowersTheBins()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -156,7 +156,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C26_GoodsIssueNegativeEntryReducesTheLine()
+        public void GoodsIssueNegativeEntryReducesTheLine()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -180,7 +180,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C27_StockCountingStoresTheCountAndShowsItBack()
+        public void StockCountingStoresTheCountAndShowsItBack()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -204,7 +204,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C28_QuickCountingCountsABinAndMarksItStartedOnFinish()
+        public void QuickCountingCountsABinAndMarksItStartedOnFinish()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -232,7 +232,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C29_C30_QueryStocksByBinThenBatchDetailsPrintsTheBatchLabel()
+        public void QueryStocksByBinThenBatchDetailsPrintsTheBatchLabel()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -259,7 +259,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C29_QueryStocksByItemAndTheSerialView()
+        public void QueryStocksByItemAndTheSerialView()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -277,7 +277,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C30_LocationLabelsGoToThePrinterForTheBinsOfTheMask()
+        public void LocationLabelsGoToThePrinterForTheBinsOfTheMask()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -295,7 +295,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C31_ALockedBinIsKeptAndRefusedOnATransfer()
+        public void ALockedBinIsKeptAndRefusedOnATransfer()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -326,7 +326,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C32_BinAttributesAreStoredForTheBin()
+        public void BinAttributesAreStoredForTheBin()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -344,7 +344,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C33_C34_SurveyMarksTheEmployeeAndNewsOpens()
+        public void SurveyMarksTheEmployeeAndNewsOpens()
         {
             using (ProgramHarness program = new ProgramHarness())
             {

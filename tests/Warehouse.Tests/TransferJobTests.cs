@@ -75,7 +75,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C17_StockTransferMovesPlainBatchAndSerialStockAndRefusesTheSameBinAndTooMuch()
+        public void StockTransferMovesPlainBatchAndSerialStockAndRefusesTheSameBinAndTooMuch()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -121,7 +121,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C18_MassTransferMovesAllOfABinsStockButNotIntoTheSameBin()
+        public void MassTransferMovesAllOfABinsStockButNotIntoTheSameBin()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -141,7 +141,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C19_BatchTransferMovesTheScannedBatchFromEveryBinButNotIntoALockedBin()
+        public void BatchTransferMovesTheScannedBatchFromEveryBinButNotIntoALockedBin()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -162,7 +162,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C20_TransferRequestLinesArePreparedOnTheirScreensAndPostedToTheRequestsWarehouse()
+        public void TransferRequestLinesArePreparedOnTheirScreensAndPostedToTheRequestsWarehouse()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -208,7 +208,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C21_SOTransferMovesTheOrdersPlainAndBatchLinesToTheTargetBin()
+        public void SOTransferMovesTheOrdersPlainAndBatchLinesToTheTargetBin()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -252,7 +252,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C22_BatchSOTransferShowsTheScannedBatchInItsDetailsAndMovesIt()
+        public void BatchSOTransferShowsTheScannedBatchInItsDetailsAndMovesIt()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -284,7 +284,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C23_IncomingRecommendationKeepsToTheRecommendedBinsAndPutsTheGoodsAway()
+        public void IncomingRecommendationKeepsToTheRecommendedBinsAndPutsTheGoodsAway()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -321,7 +321,7 @@ namespace Warehouse.Tests
         }
 
         [Fact]
-        public void C24_ReplenishmentRecommendationMovesItsBatchAndItsRecommendedSerial()
+        public void ReplenishmentRecommendationMovesItsBatchAndItsRecommendedSerial()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
