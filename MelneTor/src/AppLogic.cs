@@ -1076,12 +1076,12 @@ namespace MelneTor
             exMessage = exMessage.Replace("{", "");
             exMessage = exMessage.Replace("}", "");
             exMessage = exMessage.Replace(",\"ExceptionMessage\":", "");
-            int indexExctype = exMessage.IndexOf("\"ExceptionType\"");
+            int exceptionTypeIndex = exMessage.IndexOf("\"ExceptionType\"");
             // The text is cut only when "ExceptionType" appears after the first character; at
             // position 0 or when absent, it is kept whole.
-            if (indexExctype > 0)
+            if (exceptionTypeIndex > 0)
             {
-                exMessage = exMessage.Substring(0, indexExctype);
+                exMessage = exMessage.Substring(0, exceptionTypeIndex);
             }
             // Removes the comma left before the cut-off ExceptionType part.
             exMessage = exMessage.TrimEnd(',');

@@ -696,29 +696,29 @@ namespace MelneTor.Events
 
 			string uomCode = null;
 			int uomAbsEntry = Int32.MinValue;
-			decimal fromInventoryQtyMultipliier = -1;
+			decimal fromInventoryQtyMultiplier = -1;
 
 			bool calculateInventoryQtyWithPoLine = false;
 			// Reuses the UoM of an already loaded line for the same item and warehouse, but only
 			// for plain items in a warehouse without bins, so the server keeps that line's unit.
 			if (myGoodsReceiptPOLines != null && !AppLogic.SelectedItem.ManageBatchNumbers && !AppLogic.SelectedItem.ManageSerialNumbers && !AppLogic.SelectedWarehouse.BinActivated)
 			{
-				GoodsReceiptPOLine lastGrpoLineModified = myGoodsReceiptPOLines.FirstOrDefault(line => line.WarehouseCode == AppLogic.SelectedWarehouse.WarehouseCode && line.ItemCode == AppLogic.SelectedItem.ItemCode);
-				if (lastGrpoLineModified != null)
+				GoodsReceiptPOLine existingLineForItem = myGoodsReceiptPOLines.FirstOrDefault(line => line.WarehouseCode == AppLogic.SelectedWarehouse.WarehouseCode && line.ItemCode == AppLogic.SelectedItem.ItemCode);
+				if (existingLineForItem != null)
 				{
 					calculateInventoryQtyWithPoLine = true;
-					uomCode = lastGrpoLineModified.UoMCode;
-					uomAbsEntry = lastGrpoLineModified.UoMEntry;
+					uomCode = existingLineForItem.UoMCode;
+					uomAbsEntry = existingLineForItem.UoMEntry;
 					// The multiplier is inverted to turn an inventory-to-line factor into items
 					// per unit. A factor of 0.5 becomes 2.
-					fromInventoryQtyMultipliier = 1 / GetFromInventoryQtyMultiplier(AppLogic.SelectedItem.ItemCode, lastGrpoLineModified.UoMCode);
+					fromInventoryQtyMultiplier = 1 / GetFromInventoryQtyMultiplier(AppLogic.SelectedItem.ItemCode, existingLineForItem.UoMCode);
 				}
 			}
 			
 			MobileTransactionParameters param = GetTransactionParametersForHead();
 
 			param.ItemCode = AppLogic.SelectedGoodsReceiptPOLine.ItemCode;
-			param.ItemsPerUnit = calculateInventoryQtyWithPoLine ? fromInventoryQtyMultipliier : AppLogic.SelectedGoodsReceiptPOLine.ItemsUnitMsr;
+			param.ItemsPerUnit = calculateInventoryQtyWithPoLine ? fromInventoryQtyMultiplier : AppLogic.SelectedGoodsReceiptPOLine.ItemsUnitMsr;
 
 			// When adding, the existing line quantity is added to the new quantity so the server
 			// receives the full total. When updating, only the new quantity is sent. Items without

@@ -105,8 +105,8 @@ namespace MelneTor.Events
                     // The total-quantity display uses the unit shown on the screen (override or
                     // inventory unit); without a selected UoM group the multiplier falls back to
                     // the inverse of the line's items-per-unit.
-                    decimal qtyMultiplyer = AppLogic.SelectedUoMGroupDetails != null ? GetFromInventoryQtyMultiplier(AppLogic.SelectedGoodsReceiptPOLine.ItemCode, uoM) : 1 / AppLogic.SelectedGoodsReceiptPOLine.ItemsUnitMsr;
-                    Screen.FillTotalQuantity(AppLogic.OverrideQuantity, TotalSelectedQuantity, qtyMultiplyer, uoM);
+                    decimal qtyMultiplier = AppLogic.SelectedUoMGroupDetails != null ? GetFromInventoryQtyMultiplier(AppLogic.SelectedGoodsReceiptPOLine.ItemCode, uoM) : 1 / AppLogic.SelectedGoodsReceiptPOLine.ItemsUnitMsr;
+                    Screen.FillTotalQuantity(AppLogic.OverrideQuantity, TotalSelectedQuantity, qtyMultiplier, uoM);
                 }
 
             }

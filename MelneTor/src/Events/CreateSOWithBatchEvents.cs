@@ -288,9 +288,9 @@ namespace MelneTor.Events
                 {
                     // Read inside the using block; the early return still disposes the client and
                     // the finally still restores the cursor.
-                    string saleOrderHeadCode = AppLogic.CurrentCreateSOTransactionHeadCode;
+                    string salesOrderHeadCode = AppLogic.CurrentCreateSOTransactionHeadCode;
 
-                    if (string.IsNullOrEmpty(saleOrderHeadCode))
+                    if (string.IsNullOrEmpty(salesOrderHeadCode))
                     {
                         AppLogic.ShowInformationMessage(AppLogic.TranslateText("PleaseSelectASalesOrderToPost"));
                         return;
@@ -300,7 +300,7 @@ namespace MelneTor.Events
 
                     // Posts a single-item list; the service returns the created document IDs, or
                     // null when nothing was posted.
-                    List<int> salesOrdersID = serviceClient.Services.PostSalesOrders(AppLogic.BLRequestCtx, new List<string> { saleOrderHeadCode }, AppLogic.Me.Employee.EmployeeID, customFieldsValues, AppLogic.Me.Employee.BranchId);
+                    List<int> salesOrdersID = serviceClient.Services.PostSalesOrders(AppLogic.BLRequestCtx, new List<string> { salesOrderHeadCode }, AppLogic.Me.Employee.EmployeeID, customFieldsValues, AppLogic.Me.Employee.BranchId);
 
                     if (salesOrdersID == null)
                     {

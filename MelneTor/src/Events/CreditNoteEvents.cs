@@ -438,8 +438,7 @@ namespace MelneTor.Events
 
             try
             {
-                DateTime temp = GetExactDate(dueDateString);
-                myDueDate = temp;
+                myDueDate = GetExactDate(dueDateString);
             }
             catch (Exception)
             {

@@ -433,8 +433,8 @@ namespace MelneTor.Events
 					//Add all MobileTransactions
 					using (var client = new LMSServices())
 					{
-						var sErrMsg = client.Services.PrepareMobileTransactionLines(AppLogic.BLRequestCtx, mobileTransParams);
-						if (string.IsNullOrEmpty(sErrMsg))
+						var headCode = client.Services.PrepareMobileTransactionLines(AppLogic.BLRequestCtx, mobileTransParams);
+						if (string.IsNullOrEmpty(headCode))
 						{
 							AppLogic.ShowErrorMessage(AppLogic.TranslateText("PreparationOfCreditNoteFailed"));
 							return;

@@ -237,10 +237,10 @@ namespace MelneTor.Events
                                 WarehouseCode = allStocks[0].WarehouseCode
                             });
                         }
-                        string transExceptObjs = svc.Services.PrepareMobileTransactionLines(AppLogic.BLRequestCtx, mobileTransList);
+                        string headCode = svc.Services.PrepareMobileTransactionLines(AppLogic.BLRequestCtx, mobileTransList);
                         // An empty result from preparation is treated as failure. The screen stays
                         // open and nothing is cancelled.
-                        if (string.IsNullOrEmpty(transExceptObjs))
+                        if (string.IsNullOrEmpty(headCode))
                         {
                             AppLogic.ShowErrorMessage(AppLogic.TranslateText("PreparationOfCreditNoteFailed"));
                             return;

@@ -320,8 +320,7 @@ namespace MelneTor.Events
                 decimal fromUdfFactor = GetUdfFactor(item.ItemCode, inventoryUoMDetails.UdfFactor);
                 decimal toUdfFactor = GetUdfFactor(item.ItemCode, documentUoMDetails.UdfFactor);
 
-                decimal conversionRate = GetConversionRate(fromUdfFactor, toUdfFactor, inventoryUoMDetails, documentUoMDetails);
-                return conversionRate;
+                return GetConversionRate(fromUdfFactor, toUdfFactor, inventoryUoMDetails, documentUoMDetails);
             }
             catch (Exception ex)
             {
@@ -866,8 +865,7 @@ namespace MelneTor.Events
                 batches = serv.Services.QueryBatchesByBinOrWarehouse(AppLogic.BLRequestCtx, itemCode, binOrWarehouse, AppLogic.Me.Employee.BranchId);
             }
 
-            string ret = batches.Count == 1 ? batches[0].BatchNumber : null;
-            return ret;
+            return batches.Count == 1 ? batches[0].BatchNumber : null;
         }
 
         protected void TrySetCursorToDefault()

@@ -258,7 +258,7 @@ namespace MelneTor.Events
         private void SetUoMDataForGoodsIssueLine()
         {
             // get UoM Group Details to get inventory UoM records and hence conversion rates
-            var invenotoryUoMgd = GetUoMGroupDetails(AppLogic.SelectedItem.UoMGroup, AppLogic.SelectedItem.InventoryUoM != null
+            var inventoryUoMGroupDetails = GetUoMGroupDetails(AppLogic.SelectedItem.UoMGroup, AppLogic.SelectedItem.InventoryUoM != null
                 ? AppLogic.SelectedItem.InventoryUoM.UoMCode
                 : AppLogic.SelectedItem.InventoryUoMName);
 
@@ -286,7 +286,7 @@ namespace MelneTor.Events
                     // ItemsUnitMsr is stored as the inverse of the conversion rate from the
                     // inventory unit to the chosen unit. A rate of 0.1 gives 10 inventory units
                     // per chosen unit.
-                    AppLogic.SelectedGoodsIssueLine.ItemsUnitMsr = 1 / GetConversionRate(invenotoryUoMgd, selectedUomGroup);
+                    AppLogic.SelectedGoodsIssueLine.ItemsUnitMsr = 1 / GetConversionRate(inventoryUoMGroupDetails, selectedUomGroup);
                 }
                 else if (!string.IsNullOrEmpty(AppLogic.SelectedItem.SalesUnit))
                 {
@@ -302,7 +302,7 @@ namespace MelneTor.Events
             else
             {
                 // UoM Group Details was selected
-                AppLogic.SelectedGoodsIssueLine.ItemsUnitMsr = 1 / GetConversionRate(invenotoryUoMgd, AppLogic.SelectedUoMGroupDetails);
+                AppLogic.SelectedGoodsIssueLine.ItemsUnitMsr = 1 / GetConversionRate(inventoryUoMGroupDetails, AppLogic.SelectedUoMGroupDetails);
                 AppLogic.SelectedGoodsIssueLine.UoMCode = AppLogic.SelectedUoMGroupDetails.UoMCode;
                 AppLogic.SelectedGoodsIssueLine.UoMEntry = AppLogic.SelectedUoMGroupDetails.UoMAbsEntry;
             }

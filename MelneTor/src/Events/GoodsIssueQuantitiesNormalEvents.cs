@@ -124,8 +124,8 @@ namespace MelneTor.Events
 
 				// Conversion factor passed for the total display: 1/ItemsUnitMsr when no UoM group
 				// detail is selected, else the multiplier for the override UoM.
-				decimal totalPossQty = AppLogic.SelectedUoMGroupDetails == null ? (1 / AppLogic.SelectedGoodsIssueLine.ItemsUnitMsr) : GetFromInventoryQtyMultiplier(AppLogic.SelectedGoodsIssueLine.ItemCode, overrideUoM);
-				Screen.FillTotalQuantity(AppLogic.OverrideQuantity, TotalSelectedQuantity, totalPossQty, overrideUoM);
+				decimal qtyMultiplier = AppLogic.SelectedUoMGroupDetails == null ? (1 / AppLogic.SelectedGoodsIssueLine.ItemsUnitMsr) : GetFromInventoryQtyMultiplier(AppLogic.SelectedGoodsIssueLine.ItemCode, overrideUoM);
+				Screen.FillTotalQuantity(AppLogic.OverrideQuantity, TotalSelectedQuantity, qtyMultiplier, overrideUoM);
 			}
 			catch (Exception ex)
 			{

@@ -200,9 +200,9 @@ namespace MelneTor.Events
                 if(AppLogic.Me.SelectedAPReserveInvoiceLine != null ||
                    myReserveInvoiceLines != null && myReserveInvoiceLines.Count > 0)
                 {
-                    var riline = AppLogic.Me.SelectedAPReserveInvoiceLine ?? myReserveInvoiceLines[0];
+                    var reserveInvoiceLine = AppLogic.Me.SelectedAPReserveInvoiceLine ?? myReserveInvoiceLines[0];
                     // A line with no unit of its own falls back to the item's inventory unit name.
-                    string inventoryUOM = string.IsNullOrEmpty(riline.UoM) ? riline.Item.InventoryUoMName : riline.UoM;
+                    string inventoryUOM = string.IsNullOrEmpty(reserveInvoiceLine.UoM) ? reserveInvoiceLine.Item.InventoryUoMName : reserveInvoiceLine.UoM;
 
                     Screen.SetUoMText(string.IsNullOrEmpty(SelectedUoMGroupDetailsUoMCode) ? inventoryUOM : SelectedUoMGroupDetailsUoMCode);
                 }

@@ -391,7 +391,7 @@ namespace MelneTor.Events
             }
             // Reached also after an exception; then SelectedBusinessPartner is still null, which
             // counts as a change when a supplier was selected before.
-            return (lastBusinessPartner == null || AppLogic.Me.SelectedBusinessPartner == null || lastBusinessPartner.CardCode != (AppLogic.Me.SelectedBusinessPartner).CardCode);
+            return (lastBusinessPartner == null || AppLogic.Me.SelectedBusinessPartner == null || lastBusinessPartner.CardCode != AppLogic.Me.SelectedBusinessPartner.CardCode);
         }
 
       
@@ -530,8 +530,7 @@ namespace MelneTor.Events
 
             try
             {
-                DateTime dueDate = GetExactDate(dueDateString);
-                myDueDate = dueDate;
+                myDueDate = GetExactDate(dueDateString);
             }
             catch (Exception )
             {

@@ -473,8 +473,7 @@ namespace MelneTor.Events
                     BarCodeExistsForItem(item, code, out uom);
                     if (uom != null)
                     {
-                        UoMGroupDetails uoMGD = GetUoMGroupDetailsByUoM(uom.AbsEntry);
-                        AppLogic.SelectedUoMGroupDetails = uoMGD;
+                        AppLogic.SelectedUoMGroupDetails = GetUoMGroupDetailsByUoM(uom.AbsEntry);
                         AppLogic.Me.SelectedPurchaseOrderLine.UIUoM = uom.UoMCode;
 
                         Screen.SelectOrFilterByItemCode(item.ItemCode, myPurchaseOrderLines);
@@ -742,7 +741,7 @@ namespace MelneTor.Events
                 return;
 
             var uoMGroupDetails = GetUoMGroupDetails(AppLogic.Me.SelectedPurchaseOrderLine.Item.UoMGroup, AppLogic.Me.SelectedPurchaseOrderLine.UoM);
-            var uiuoMGroupDetails = GetUoMGroupDetails(AppLogic.Me.SelectedPurchaseOrderLine.Item.UoMGroup, AppLogic.Me.SelectedPurchaseOrderLine.UIUoM);
+            var uiUoMGroupDetails = GetUoMGroupDetails(AppLogic.Me.SelectedPurchaseOrderLine.Item.UoMGroup, AppLogic.Me.SelectedPurchaseOrderLine.UIUoM);
            
             decimal newValue = 0;
             if (AppLogic.Configuration.PrefillQtyForGoodsReceiptPO == VVQuantityPreFillType.VVQuantityPreFillTypeEnum.One)
@@ -757,7 +756,7 @@ namespace MelneTor.Events
                 newValue = AppLogic.Me.SelectedPurchaseOrderLine.RemainingOpenQuantity - AppLogic.Me.SelectedPurchaseOrderLine.Received * (AppLogic.Me.SelectedPurchaseOrderLine.Item.UoMGroup >= 0 ? 1 : AppLogic.Me.SelectedPurchaseOrderLine.ItemsPerUnit);
             }
 
-            newValue *= GetConversionRate(uoMGroupDetails, uiuoMGroupDetails);
+            newValue *= GetConversionRate(uoMGroupDetails, uiUoMGroupDetails);
             // The value is rounded through the quantity format before use, and a negative
             // remainder prefills as 0.
             double quantity = double.Parse(newValue.ToString(QuantityFormat));

@@ -446,10 +446,10 @@ namespace MelneTor.Events
 				// is rounded to the configured quantity decimals before comparing.
 				if (!IsPurchaseOrderOrGoodsReturnRequest)
 				{
-					decimal remaningOpenQuantityDialingUnit = AppLogic.Me.SelectedAPReserveInvoiceLine.RemainingOpenQuantity * AppLogic.Me.SelectedAPReserveInvoiceLine.ItemsPerUnit;
-					if (TotalSelectedQuantity > Math.Round(remaningOpenQuantityDialingUnit, AppLogic.Configuration.DecimalPlacesQuantities))
+					decimal remainingOpenQuantityInInventoryUnit = AppLogic.Me.SelectedAPReserveInvoiceLine.RemainingOpenQuantity * AppLogic.Me.SelectedAPReserveInvoiceLine.ItemsPerUnit;
+					if (TotalSelectedQuantity > Math.Round(remainingOpenQuantityInInventoryUnit, AppLogic.Configuration.DecimalPlacesQuantities))
 					{
-						AppLogic.ShowWarningMessage(AppLogic.TranslateText("QuantityExceedsDocumentQuantity", TotalSelectedQuantity - remaningOpenQuantityDialingUnit));
+						AppLogic.ShowWarningMessage(AppLogic.TranslateText("QuantityExceedsDocumentQuantity", TotalSelectedQuantity - remainingOpenQuantityInInventoryUnit));
 						return;
 					}
 				}

@@ -212,8 +212,7 @@ namespace MelneTor.Events
             try
             {
                 // Any parse failure falls to the catch, which clears the date filter.
-                DateTime dt = GetExactDate(countDateText);
-                myCountDate = dt;
+                myCountDate = GetExactDate(countDateText);
             }
             catch
             {

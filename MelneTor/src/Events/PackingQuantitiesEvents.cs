@@ -208,22 +208,22 @@ namespace MelneTor.Events
                     {
                         // Single cannot throw here because rows are only added when no row with
                         // this item code and unit exists yet.
-                        ItemInPackage selecteditina = itemsInPackage.Single(iip => iip.ItemCode == line.ItemCode && iip.Unit == line.Unit);
-                        selecteditina.QuantityTotal = selecteditina.QuantityTotal + line.Quantity;
+                        ItemInPackage existingItemInPackage = itemsInPackage.Single(iip => iip.ItemCode == line.ItemCode && iip.Unit == line.Unit);
+                        existingItemInPackage.QuantityTotal = existingItemInPackage.QuantityTotal + line.Quantity;
                         continue;
                     }
-                    ItemInPackage itinp = new ItemInPackage();
-                    itinp.DocEntry = deliveryDocEntry;
-                    itinp.Item = line.Item;
-                    itinp.ItemCode = line.ItemCode;
-                    itinp.ItemsPerUnit = line.ItemsUnitMsr;
+                    ItemInPackage newItemInPackage = new ItemInPackage();
+                    newItemInPackage.DocEntry = deliveryDocEntry;
+                    newItemInPackage.Item = line.Item;
+                    newItemInPackage.ItemCode = line.ItemCode;
+                    newItemInPackage.ItemsPerUnit = line.ItemsUnitMsr;
                     // The packed quantity of a merged row is taken only from the first line of the
                     // pair, matched by UoMEntry, while rows are merged by Unit.
-                    itinp.QuantityInPackage = GetPackedQuantityForItem(itemsInDeliveryPackages, line.ItemCode, line.UoMEntry);
-                    itinp.QuantityTotal = line.Quantity;
-                    itinp.Unit = line.Unit;
-                    itinp.UoMEntry = line.UoMEntry;
-                    itemsInPackage.Add(itinp);
+                    newItemInPackage.QuantityInPackage = GetPackedQuantityForItem(itemsInDeliveryPackages, line.ItemCode, line.UoMEntry);
+                    newItemInPackage.QuantityTotal = line.Quantity;
+                    newItemInPackage.Unit = line.Unit;
+                    newItemInPackage.UoMEntry = line.UoMEntry;
+                    itemsInPackage.Add(newItemInPackage);
                 }
 
                 // filter items in package to show only ones which aren't already packed
@@ -280,9 +280,9 @@ namespace MelneTor.Events
                 return;
             }
             // Kept so that the same row can be selected again after the reload.
-            ItemInPackage iiote = myListContent.First(iip => iip.ItemCode == myItem.ItemCode && iip.UoMEntry == selectedUoMAbsEntry);
+            ItemInPackage itemInPackage = myListContent.First(iip => iip.ItemCode == myItem.ItemCode && iip.UoMEntry == selectedUoMAbsEntry);
 
-            decimal totalQuantityForThisItem = iiote.QuantityTotal - iiote.QuantityInPackage;
+            decimal totalQuantityForThisItem = itemInPackage.QuantityTotal - itemInPackage.QuantityInPackage;
             if (myItemsToPost.ContainsKey(myItem.ItemCode))
             {
                 if (myItemsToPost[myItem.ItemCode].ContainsKey(selectedUoMAbsEntry))
@@ -329,7 +329,7 @@ namespace MelneTor.Events
             }
 
             this.Quantity = 0;
-            this.Screen.SelectOnlyListElement(iiote);
+            this.Screen.SelectOnlyListElement(itemInPackage);
             this.Screen.ClearItem();
             this.Screen.FocusOnItem();
         }
@@ -434,28 +434,28 @@ namespace MelneTor.Events
             {
                 Dictionary<string, Dictionary<int, decimal>> dataToSend = new Dictionary<string, Dictionary<int, decimal>>();
 
-                foreach (ItemInPackage iiote in mySelectedLines)
+                foreach (ItemInPackage itemInPackage in mySelectedLines)
                 {
                     // Posts the whole open rest of each selected row; e.g. total 10 with 4 packed
                     // sends 6.
-                    decimal quantity = iiote.QuantityTotal - iiote.QuantityInPackage;
+                    decimal quantity = itemInPackage.QuantityTotal - itemInPackage.QuantityInPackage;
 
-                    if (dataToSend.ContainsKey(iiote.ItemCode))
+                    if (dataToSend.ContainsKey(itemInPackage.ItemCode))
                     {
-                        if (dataToSend[iiote.ItemCode].ContainsKey(iiote.UoMEntry))
+                        if (dataToSend[itemInPackage.ItemCode].ContainsKey(itemInPackage.UoMEntry))
                         {
-                            dataToSend[iiote.ItemCode][iiote.UoMEntry] += quantity;
+                            dataToSend[itemInPackage.ItemCode][itemInPackage.UoMEntry] += quantity;
                         }
                         else
                         {
-                            dataToSend[iiote.ItemCode].Add(iiote.UoMEntry, quantity);
+                            dataToSend[itemInPackage.ItemCode].Add(itemInPackage.UoMEntry, quantity);
                         }
                     }
                     else
                     {
                         Dictionary<int, decimal> uomQuantities = new Dictionary<int, decimal>();
-                        uomQuantities.Add(iiote.UoMEntry, quantity);
-                        dataToSend.Add(iiote.ItemCode, uomQuantities);
+                        uomQuantities.Add(itemInPackage.UoMEntry, quantity);
+                        dataToSend.Add(itemInPackage.ItemCode, uomQuantities);
 
                     }
                 }

@@ -350,8 +350,7 @@ namespace MelneTor.Events
             }
             try
             {
-                DateTime dt = GetExactDate(dueDateString);
-                myDueDateFilter = dt;
+                myDueDateFilter = GetExactDate(dueDateString);
             }
             catch (Exception)
             {

@@ -526,7 +526,7 @@ namespace MelneTor.Events
                     // Repeated picks with the same line, bins and batches are merged into one
                     // entry by adding quantities. SingleOrDefault throws if the list already holds
                     // two matching entries.
-                    SpeedPickingData sameSpeedbackPickingData = PickingLinesEvents.LastPicks.SingleOrDefault(p => p.PickListAbsEntry == pick.PickListAbsEntry && p.PickListLineNum == pick.PickListLineNum
+                    SpeedPickingData sameSpeedPickingData = PickingLinesEvents.LastPicks.SingleOrDefault(p => p.PickListAbsEntry == pick.PickListAbsEntry && p.PickListLineNum == pick.PickListLineNum
                                                 && p.PickListSBBLineNum == pick.PickListSBBLineNum
                                                 && p.WarehouseCode == pick.WarehouseCode
                                                 && p.ItemCode == pick.ItemCode
@@ -536,8 +536,8 @@ namespace MelneTor.Events
                                                 && p.OldSerialBatch == pick.OldSerialBatch
                                                 );
 
-                    if (sameSpeedbackPickingData != null)
-                        sameSpeedbackPickingData.PickedQty += pick.PickedQty;
+                    if (sameSpeedPickingData != null)
+                        sameSpeedPickingData.PickedQty += pick.PickedQty;
                     else
                         PickingLinesEvents.LastPicks.Add(pick);
                 }

@@ -202,23 +202,23 @@ namespace MelneTor.Events
                 using (var svc = new LMSServices())
                 {
                     // int.MinValue as bin number stands for no bin selected.
-                    decimal avaiQty = svc.Services.GetAvailableNormalStockQuantity(AppLogic.BLRequestCtx,
+                    decimal availableQty = svc.Services.GetAvailableNormalStockQuantity(AppLogic.BLRequestCtx,
                         myBinLocation != null ? myBinLocation.InternalNumber : int.MinValue, whCode, itemCode, AppLogic.Me.Employee.BranchId);
 
                     decimal prepQty = svc.Services.GetPreparedNormalStockQuantity(AppLogic.BLRequestCtx,
                         myBinLocation != null ? myBinLocation.InternalNumber : int.MinValue, whCode, itemCode, excludeDocEntry, excludeDocLine, excludeDocType);
 
-                    decimal currentQty = avaiQty - prepQty;
+                    decimal currentQty = availableQty - prepQty;
 
-                    if (avaiQty < neededQty)
+                    if (availableQty < neededQty)
                     {
-                        AppLogic.ShowErrorMessage(AppLogic.TranslateText("NotEnoughCurrentStockForItem", itemCode, avaiQty));
+                        AppLogic.ShowErrorMessage(AppLogic.TranslateText("NotEnoughCurrentStockForItem", itemCode, availableQty));
                         return false;
                     }
 
                     if (currentQty < neededQty)
                     {
-                        AppLogic.ShowErrorMessage(AppLogic.TranslateText("NotEnoughAvailableStockForItem", itemCode, avaiQty, 0, prepQty, currentQty, neededQty));
+                        AppLogic.ShowErrorMessage(AppLogic.TranslateText("NotEnoughAvailableStockForItem", itemCode, availableQty, 0, prepQty, currentQty, neededQty));
                         return false;
                     }
                 }

@@ -504,7 +504,7 @@ namespace MelneTor.Events
                 }
 
                 AppLogic.Me.BarCodeDecoded = DecodeBarCode(code);
-                bool isUoMfound = false;
+                bool isUoMFound = false;
 
                 if (AppLogic.Me.BarCodeDecoded.Type == VVBarCodeType.VVBarCodeTypeEnum.BarCodeTypeBatchBarCode)
                 {
@@ -600,7 +600,7 @@ namespace MelneTor.Events
                     if (uom != null)
                     {
                         AppLogic.SelectedUoMGroupDetails = GetUoMGroupDetailsByUoM(uom.AbsEntry);
-                        isUoMfound = true;
+                        isUoMFound = true;
                         myLastItemCodeForUoMSelection = AppLogic.SelectedItem.ItemCode;
                     }
 
@@ -610,7 +610,7 @@ namespace MelneTor.Events
                 // The inventory UoM group details are loaded when no unit came from the barcode,
                 // or when the item differs from the one the last unit was chosen for, so a unit
                 // from another item is never reused.
-                if (!isUoMfound || AppLogic.SelectedUoMGroupDetails == null || string.Compare(AppLogic.SelectedItem.ItemCode, myLastItemCodeForUoMSelection) != 0)
+                if (!isUoMFound || AppLogic.SelectedUoMGroupDetails == null || string.Compare(AppLogic.SelectedItem.ItemCode, myLastItemCodeForUoMSelection) != 0)
                 {
                     AppLogic.SelectedUoMGroupDetails = GetUoMGroupDetails(AppLogic.SelectedItem.UoMGroup, AppLogic.SelectedItem.InventoryUoM != null ? AppLogic.SelectedItem.InventoryUoM.UoMCode : AppLogic.SelectedItem.InventoryUoMName);
                 }

@@ -385,8 +385,7 @@ namespace MelneTor.Events
             }
             else
             {
-                decimal strDecimal = TotalSelectedQuantity;
-                if (decimal.Parse(strDecimal.ToString(QuantityFormat)) >= decimal.Parse((AppLogic.Me.SelectedProductionOrderLine.PlannedQuantity - Math.Abs(AppLogic.Me.SelectedProductionOrderLine.IssuedQuantity)).ToString(QuantityFormat)))
+                if (decimal.Parse(TotalSelectedQuantity.ToString(QuantityFormat)) >= decimal.Parse((AppLogic.Me.SelectedProductionOrderLine.PlannedQuantity - Math.Abs(AppLogic.Me.SelectedProductionOrderLine.IssuedQuantity)).ToString(QuantityFormat)))
                 {
                     OnButtonDone_Click();
                 }

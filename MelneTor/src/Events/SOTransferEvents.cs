@@ -286,11 +286,11 @@ namespace MelneTor.Events
 
                     // Posting takes a list of head codes; here it is always the single head code
                     // of the selected order.
-                    List<int> directTransferedTransactions = services.Services.PostStockTransfersForSalesOrders(AppLogic.BLRequestCtx, 
+                    List<int> postedDocEntries = services.Services.PostStockTransfersForSalesOrders(AppLogic.BLRequestCtx, 
                         new List<string>(new string[] { transactionHeadCode }), AppLogic.Me.Employee.EmployeeID, 
                         customerInfoFields, AppLogic.Me.Employee.BranchId);
 
-                    if (directTransferedTransactions == null)
+                    if (postedDocEntries == null)
                     {
                         // this should not happen in this situation
                         AppLogic.ShowInformationMessage(AppLogic.TranslateText("CouldNotFindPreparedOrPendingTransactionRowsForStockTransfers"));
@@ -299,7 +299,7 @@ namespace MelneTor.Events
 
                     string informationMessage = AppLogic.TranslateText("SuccessfullyPostedStockTransfers") + ": ";
 
-                    foreach (int docEntry in directTransferedTransactions)
+                    foreach (int docEntry in postedDocEntries)
                     {
                         string docNum = services.Services.GetDocNumber(AppLogic.BLRequestCtx, docEntry, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.StockTransfer));
 

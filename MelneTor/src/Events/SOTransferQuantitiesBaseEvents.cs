@@ -72,8 +72,8 @@ namespace MelneTor.Events
 				using (var LMSServices = new LMSServices())
 				{
 					// A null or empty result means the preparation failed.
-					string vysledek = LMSServices.Services.PrepareMobileTransactionLines(AppLogic.BLRequestCtx, transactionParams);
-					if (String.IsNullOrEmpty(vysledek))
+					string headCode = LMSServices.Services.PrepareMobileTransactionLines(AppLogic.BLRequestCtx, transactionParams);
+					if (String.IsNullOrEmpty(headCode))
 					{
 						AppLogic.ShowErrorMessage(AppLogic.TranslateText("PreparationOfStockTransferLinesFailed"));
 						return false;

@@ -142,7 +142,7 @@ namespace MelneTor.Events
 						// multiplier is then the inverse of ItemsPerUnit, e.g. 12 items per unit
 						// gives 1/12 so 24 stored inventory units show as 2.
 						stock.QtyMultiplier = SelectedSalesOrderLine.UoMEntry < 0
-							                      ? 1/(decimal) SelectedSalesOrderLine.ItemsPerUnit
+							                      ? 1/SelectedSalesOrderLine.ItemsPerUnit
 							                      : GetFromInventoryQtyMultiplier(stock.ItemCode, stock.UoM);
 					}
 					// The repeater is given copies, so edits made through the screen's list never
@@ -533,11 +533,11 @@ namespace MelneTor.Events
 			}
 			else
 			{
-				decimal remaingQty = SelectedSalesOrderLine.RemainingOpenQuantity;
+				decimal remainingQty = SelectedSalesOrderLine.RemainingOpenQuantity;
 				decimal totalSelectedQtyUoM = TotalSelectedQuantity;
 				// Remaining quantity is in order units and is multiplied by ItemsPerUnit to
 				// compare in inventory units; reaching or exceeding it completes the line.
-				if (decimal.Parse(totalSelectedQtyUoM.ToString(QuantityFormat)) >= decimal.Parse((remaingQty * SelectedSalesOrderLine.ItemsPerUnit).ToString(QuantityFormat)))
+				if (decimal.Parse(totalSelectedQtyUoM.ToString(QuantityFormat)) >= decimal.Parse((remainingQty * SelectedSalesOrderLine.ItemsPerUnit).ToString(QuantityFormat)))
 				{
 					OnButtonDone_Click();
 				}

@@ -380,8 +380,7 @@ namespace MelneTor.Events {
 				return (prevDueDate != BXMobileLMSData.Util.NULL_Date);
 			}
 			try {
-				DateTime newdueDate = GetExactDate(dueDateString);
-				myDueDate = newdueDate;
+				myDueDate = GetExactDate(dueDateString);
 			} catch (Exception) {
 				AppLogic.ShowErrorMessage(AppLogic.TranslateText("DueDateIsInvalid", 
 							new object[] {

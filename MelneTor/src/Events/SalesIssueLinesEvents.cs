@@ -215,8 +215,8 @@ namespace MelneTor.Events
 					// line are deleted instead of preparing a zero quantity.
 					if ((SelectedLine.Delivered * SelectedLine.ItemsPerUnit) + unmodifiedQ == 0)
 					{
-						bool deletedSuccesfully = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, SelectedLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery));
-						if (!deletedSuccesfully)
+						bool deletedSuccessfully = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, SelectedLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery));
+						if (!deletedSuccessfully)
 						{
 							AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedDeliveryLinesForSalesOrderLine"));
 							return;
@@ -278,8 +278,8 @@ namespace MelneTor.Events
 					using (var services = new LMSServices()) {
 						// A zero quantity on update means removing everything prepared for the
 						// line.
-						bool deletedSuccesfully = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, SelectedLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery));
-						if (!deletedSuccesfully)
+						bool deletedSuccessfully = services.Services.DeletePreparedTransactions(AppLogic.BLRequestCtx, AppLogic.Me.SelectedSalesDocument.DocEntry, SelectedLine.LineNumber, VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.SalesOrder), VVDocumentType.ToInt(VVDocumentType.VVDocumentTypeEnum.Delivery));
+						if (!deletedSuccessfully)
 						{
 							AppLogic.ShowErrorMessage(AppLogic.TranslateText("CouldNotDeletePreparedDeliveryLinesForSalesOrderLine"));
 							return;

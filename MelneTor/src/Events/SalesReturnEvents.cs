@@ -487,8 +487,7 @@ namespace MelneTor.Events
             }
             try
             {
-                DateTime dueDate = GetExactDate(dueDateString);
-                myDueDate = dueDate;
+                myDueDate = GetExactDate(dueDateString);
             }
             catch (Exception)
             {

@@ -324,7 +324,7 @@ namespace MelneTor.Events
                     return;
                 }
             }
-            decimal discardQuantity;
+            decimal convertedQuantity;
             // A zero quantity on Update deletes all prepared transactions of this line. The target
             // document type Undefined is passed here, while Add passes SalesReturn.
             if (myQuantity == 0)
@@ -359,14 +359,14 @@ namespace MelneTor.Events
                 {
                     // Uses the same conversion rules as tmpOpenQuantity in OnButtonAdd_Click, but
                     // without adding the prepared quantity, because the new value replaces it.
-                    discardQuantity = AppLogic.SelectedDeliveryLine.ManageSerialNumbers && AppLogic.SelectedDeliveryLine.Item.UoMGroup < 0 ?
+                    convertedQuantity = AppLogic.SelectedDeliveryLine.ManageSerialNumbers && AppLogic.SelectedDeliveryLine.Item.UoMGroup < 0 ?
                         myQuantity :
                         (
                             AppLogic.SelectedUoMGroupDetails != null
                             ? UoMToInventoryUoM(AppLogic.SelectedDeliveryLine.Item.ItemCode, myQuantity, AppLogic.SelectedDeliveryLine.UIUoM)
                             : myQuantity * AppLogic.SelectedDeliveryLine.ItemsUnitMsr
                         );
-                    AppLogic.OverrideQuantity = discardQuantity * (AppLogic.SelectedDeliveryLine.Item.ManageSerialNumbers && AppLogic.SelectedDeliveryLine.Item.UoMGroup < 0 ? AppLogic.SelectedDeliveryLine.ItemsUnitMsr : 1);
+                    AppLogic.OverrideQuantity = convertedQuantity * (AppLogic.SelectedDeliveryLine.Item.ManageSerialNumbers && AppLogic.SelectedDeliveryLine.Item.UoMGroup < 0 ? AppLogic.SelectedDeliveryLine.ItemsUnitMsr : 1);
                     OpenBinLocationSelector();
                     return;
                 }

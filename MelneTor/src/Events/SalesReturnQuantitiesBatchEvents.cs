@@ -242,12 +242,12 @@ namespace MelneTor.Events
 
                 // Multiplier from inventory quantity to the displayed UoM, used to show the total
                 // in that UoM.
-                decimal qtyMultplierForUoM = AppLogic.SelectedUoMGroupDetails == null ?
+                decimal qtyMultiplierForUoM = AppLogic.SelectedUoMGroupDetails == null ?
                     1 / AppLogic.SelectedDeliveryLine.ItemsUnitMsr : GetFromInventoryQtyMultiplier(AppLogic.SelectedDeliveryLine.ItemCode, uoM);
                 // An override quantity set elsewhere replaces the line's open quantity as the
                 // target.
                 decimal totalQty = AppLogic.OverrideQuantity != 0 ? AppLogic.OverrideQuantity : AppLogic.SelectedDeliveryLine.RemainingOpenQuantity;
-                Screen.FillTotalQuantity(totalQty, TotalSelectedQuantity, qtyMultplierForUoM, uoM);
+                Screen.FillTotalQuantity(totalQty, TotalSelectedQuantity, qtyMultiplierForUoM, uoM);
             }
             catch (Exception ex)
             {

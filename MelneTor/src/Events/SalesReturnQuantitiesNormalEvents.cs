@@ -164,7 +164,7 @@ namespace MelneTor.Events
                 }
                 Screen.FillDataRepeater(myBinLocationStocks);
 
-                var uoMQtyMiltiplier = AppLogic.SelectedUoMGroupDetails == null ?
+                var uoMQtyMultiplier = AppLogic.SelectedUoMGroupDetails == null ?
                     1 / AppLogic.SelectedDeliveryLine.ItemsUnitMsr :
                     GetFromInventoryQtyMultiplier(AppLogic.SelectedDeliveryLine.ItemCode, uoMCode);
 
@@ -173,7 +173,7 @@ namespace MelneTor.Events
                 var total = AppLogic.OverrideQuantity != 0 ?
                     AppLogic.OverrideQuantity : AppLogic.SelectedDeliveryLine.RemainingOpenQuantity;
 
-                Screen.FillTotalQuantity(total, TotalSelectedQuantity, uoMQtyMiltiplier, uoMCode);
+                Screen.FillTotalQuantity(total, TotalSelectedQuantity, uoMQtyMultiplier, uoMCode);
             }
             catch (System.Exception ex)
             {

@@ -275,7 +275,7 @@ namespace MelneTor.Events
                     // differing only beyond the displayed precision count as equal. When a total
                     // quantity is shown, the selection must match it exactly, not just stay below
                     // the open quantity.
-                    if ((TotalSelectedQuantity).ToString(QuantityFormat) !=
+                    if (TotalSelectedQuantity.ToString(QuantityFormat) !=
                         AppLogic.OverrideQuantity.ToString(QuantityFormat))
                     {
                         AppLogic.ShowWarningMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
@@ -589,7 +589,7 @@ namespace MelneTor.Events
 
             if (Screen.HasTotalQuantity)
             {
-                if ((TotalSelectedQuantity).ToString(QuantityFormat) ==
+                if (TotalSelectedQuantity.ToString(QuantityFormat) ==
                     AppLogic.OverrideQuantity.ToString(QuantityFormat))
                 {
                     OnButtonDone_Click();
@@ -600,7 +600,7 @@ namespace MelneTor.Events
                 // Both sides are rounded to the display format before comparing, so the screen
                 // closes automatically once the selected total reaches the open quantity in
                 // inventory units.
-                if (Decimal.Parse((TotalSelectedQuantity).ToString(QuantityFormat)) >= Decimal.Parse(
+                if (Decimal.Parse(TotalSelectedQuantity.ToString(QuantityFormat)) >= Decimal.Parse(
                          (AppLogic.SelectedDeliveryLine.RemainingOpenQuantity *
                           AppLogic.SelectedDeliveryLine.ItemsUnitMsr).ToString(QuantityFormat)))
                 {

@@ -332,14 +332,14 @@ namespace MelneTor.Events
 
                     // On a request, an OverrideQuantity of 0 falls back to the line's open
                     // quantity as the total to reach.
-                    decimal hanqQty = IsFromTransferRequest ? AppLogic.OverrideQuantity : selectedStock.OnHandQuantity;
-                    if (hanqQty == 0 && IsFromTransferRequest)
-                        hanqQty = SelectedStockTransferRequestLine.OpenQuantity;
+                    decimal onHandQty = IsFromTransferRequest ? AppLogic.OverrideQuantity : selectedStock.OnHandQuantity;
+                    if (onHandQty == 0 && IsFromTransferRequest)
+                        onHandQty = SelectedStockTransferRequestLine.OpenQuantity;
                     decimal itemsPerUnit = IsFromTransferRequest ? SelectedStockTransferRequestLine.ItemsPerUnit : 1;
                     decimal multiplier = IsOverrideUoMStockTransferRequest ? QtyMultiplier * itemsPerUnit : QtyMultiplier;
                     // The available and selected totals are shown in request units; for example,
                     // 48 on hand with 6 items per unit shows as 8.
-                    Screen.FillTotalQuantity(hanqQty / itemsPerUnit, TotalSelectedQuantity / itemsPerUnit, multiplier, AppLogic.OverrideUoMCode);
+                    Screen.FillTotalQuantity(onHandQty / itemsPerUnit, TotalSelectedQuantity / itemsPerUnit, multiplier, AppLogic.OverrideUoMCode);
                 }
                 // Runs after the list is rebuilt, so that a recommended batch can be placed in an
                 // empty batch field.
@@ -580,9 +580,9 @@ namespace MelneTor.Events
             decimal itemsPerUnit = IsFromTransferRequest ? SelectedStockTransferRequestLine.ItemsPerUnit : 1;
             decimal qty = (AppLogic.SelectedUoMGroupDetails != null) ? SelectedUoMToInventoryUoM(myItemCode, myQuantity) : myQuantity * itemsPerUnit;
 
-            BinStockTransferBatch alraedyAdded = GetBinStockTransferIfAlreadyAdded();
+            BinStockTransferBatch alreadyAdded = GetBinStockTransferIfAlreadyAdded();
 
-            if (alraedyAdded != null && alraedyAdded.Quantity + qty < 0)
+            if (alreadyAdded != null && alreadyAdded.Quantity + qty < 0)
             {
                 AppLogic.ShowErrorMessage(AppLogic.TranslateText("PleaseSelectTheCorrectQuantity"));
                 return;
@@ -593,10 +593,10 @@ namespace MelneTor.Events
             if (!QuantitiesAvailable(GetSelectedQuantity(true) + qty))
                 return;
 
-            if (alraedyAdded == null)
+            if (alreadyAdded == null)
                 AddNewBinStockTransferToMyTransfers();
             else
-                alraedyAdded.Quantity += qty;
+                alreadyAdded.Quantity += qty;
 
             OnReload();
 
@@ -638,11 +638,11 @@ namespace MelneTor.Events
             if (!QuantitiesAvailable(GetSelectedQuantity(true) + qty - GetSelectedQuantity(false)))
                 return;
 
-            BinStockTransferBatch alraedyAdded = GetBinStockTransferIfAlreadyAdded();
-            if (alraedyAdded == null)
+            BinStockTransferBatch alreadyAdded = GetBinStockTransferIfAlreadyAdded();
+            if (alreadyAdded == null)
                 AddNewBinStockTransferToMyTransfers();
             else
-                alraedyAdded.Quantity = qty;
+                alreadyAdded.Quantity = qty;
 
             OnReload();
 
@@ -666,8 +666,7 @@ namespace MelneTor.Events
                 return;
             if (Screen.HasTotalQuantity)
             {
-                decimal val = TotalSelectedQuantity;
-                if (val.ToString(QuantityFormat) == AppLogic.OverrideQuantity.ToString(QuantityFormat))
+                if (TotalSelectedQuantity.ToString(QuantityFormat) == AppLogic.OverrideQuantity.ToString(QuantityFormat))
                 {
                     OnButtonDoneOrPost_Click();
                 }

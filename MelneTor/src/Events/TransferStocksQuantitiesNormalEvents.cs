@@ -196,11 +196,11 @@ namespace MelneTor.Events
                         }
                     }
 
-                    var dataForDataRepater = new List<BinStockTransferNormal>();
+                    var dataForDataRepeater = new List<BinStockTransferNormal>();
 
                     foreach (var transfer in myTransfers)
                     {
-                        dataForDataRepater.Add(new BinStockTransferNormal
+                        dataForDataRepeater.Add(new BinStockTransferNormal
                         {
                             CardCode = transfer.CardCode,
                             FromBinInternalNumber = transfer.FromBinInternalNumber,
@@ -220,21 +220,21 @@ namespace MelneTor.Events
                         });
                     }
 
-                    if (selectedStock != null && dataForDataRepater.Count > 0)
+                    if (selectedStock != null && dataForDataRepeater.Count > 0)
                     {
                         // A row is dropped when both its bin and its warehouse differ from the
                         // selected stock, or when the item or item type differs. A row whose bin
                         // matches but whose warehouse does not is kept, and so is one whose
                         // warehouse matches but whose bin does not.
-                        var selectedTransfers = dataForDataRepater.Where(transfer => (transfer.FromBinLocationCode != selectedStock.BinLocationCode && transfer.FromWarehouseCode != selectedStock.WarehouseCode) ||
+                        var selectedTransfers = dataForDataRepeater.Where(transfer => (transfer.FromBinLocationCode != selectedStock.BinLocationCode && transfer.FromWarehouseCode != selectedStock.WarehouseCode) ||
                             transfer.ItemCode != selectedStock.ItemCode || transfer.ItemType != selectedStock.ItemType).ToList();
                         foreach (var transfer in selectedTransfers)
                         {
-                            dataForDataRepater.Remove(transfer);
+                            dataForDataRepeater.Remove(transfer);
                         }
                     }
 
-                    Screen.FillDataRepeater(dataForDataRepater);
+                    Screen.FillDataRepeater(dataForDataRepeater);
 
                     if (AppLogic.SelectedUoMGroupDetails == null)
                         FillSelectedUoMGroupDetailsWithInventoryUoM(myItemCode);

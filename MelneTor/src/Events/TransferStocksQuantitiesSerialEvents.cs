@@ -349,8 +349,8 @@ namespace MelneTor.Events
                         string absoluteEntries = string.Empty;
                         if (totalsBySerial != null && totalsBySerial.Count > 0)
                         {
-                            foreach (int absolutEntry in totalsBySerial.Keys)
-                                absoluteEntries += absolutEntry + ", ";
+                            foreach (int absoluteEntry in totalsBySerial.Keys)
+                                absoluteEntries += absoluteEntry + ", ";
                             // Removes the trailing ", " from the joined entry list.
                             if (absoluteEntries.Length > 1)
                                 absoluteEntries = absoluteEntries.Substring(0, absoluteEntries.Length - 2);
@@ -433,7 +433,7 @@ namespace MelneTor.Events
                 // Each line gets all serial numbers that share its from-bin and to-bin pair.
                 var newTransactions = myTransfers.Select(t => NewMobileTransactionParametersForTransfer(t, GetSerialNumbersForLocations(t.FromBinLocationCode, t.ToBinLocationCode), null)).ToList();
                 newTransactions = newTransactions.OrderBy(parameters => parameters.BinCode).ThenBy(parameters => parameters.ToBinCode).ToList();
-                var orderedTransFers = new List<MobileTransactionParameters>();
+                var orderedTransfers = new List<MobileTransactionParameters>();
                 string fromBinCode = null;
                 string toBinCode = null;
                 foreach (var nextTransfer in newTransactions)
@@ -443,7 +443,7 @@ namespace MelneTor.Events
                     // is made per pair.
                     if(nextTransfer.BinCode != fromBinCode || nextTransfer.ToBinCode != toBinCode)
                     {
-                        orderedTransFers.Add(nextTransfer);
+                        orderedTransfers.Add(nextTransfer);
                     }
                     fromBinCode = nextTransfer.BinCode;
                     toBinCode = nextTransfer.ToBinCode;
@@ -453,9 +453,9 @@ namespace MelneTor.Events
                 {
                     // When there are no lines left on a request line, every prepared entry for
                     // that line is deleted on the server.
-                    if (orderedTransFers.Count > 0)
+                    if (orderedTransfers.Count > 0)
                     {
-                        if (!TransferStocksPrepareLine(orderedTransFers))
+                        if (!TransferStocksPrepareLine(orderedTransfers))
                             return;
                     }
                     else if (SelectedStockTransferRequestLine != null)
@@ -769,8 +769,7 @@ namespace MelneTor.Events
             // If we scan one quantity => OnButtonDoneOrPost
             if (Screen.HasTotalQuantity)
             {
-                decimal totalQuantity = TotalSelectedQuantity;
-                if (totalQuantity.ToString(QuantityFormat) == AppLogic.OverrideQuantity.ToString(QuantityFormat))
+                if (TotalSelectedQuantity.ToString(QuantityFormat) == AppLogic.OverrideQuantity.ToString(QuantityFormat))
                 {
                     OnButtonDoneOrPost_Click();
                     return;
