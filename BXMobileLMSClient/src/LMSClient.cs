@@ -2117,8 +2117,7 @@ namespace BXMobileLMSClient
         public decimal GetUdfFactor(BLRequestContext request, string itemCode, int udfFactorEntry)
         {
             // Not cached, unlike the other UoM lookups, so each call queries the server.
-            decimal ret = Get<decimal>(CTR_ITEMS + CreateQueryParameters("itemCode", itemCode, "udfFactorEntry", udfFactorEntry));
-            return ret;
+            return Get<decimal>(CTR_ITEMS + CreateQueryParameters("itemCode", itemCode, "udfFactorEntry", udfFactorEntry));
         }
         #endregion
 

@@ -74,10 +74,10 @@ namespace BXMobileLMSClient
 
                 } else if (Database.Items.First(i => i.ItemCode == counting.ItemCode).ManageSerialNumbers) {
                     // Atualiza quantidade da localização
-                    var existingLocationStockBatch = Database.BinLocationStocksSerial.FirstOrDefault(bls => bls.SerialNumber == counting.SerialNumber && bls.BinInternalNumber == counting.BinInternalNumber && bls.WarehouseCode == counting.WarehouseCode);
-                    if (existingLocationStockBatch != null)
+                    var existingLocationStockSerial = Database.BinLocationStocksSerial.FirstOrDefault(bls => bls.SerialNumber == counting.SerialNumber && bls.BinInternalNumber == counting.BinInternalNumber && bls.WarehouseCode == counting.WarehouseCode);
+                    if (existingLocationStockSerial != null)
                     {
-                        existingLocationStockBatch.OnHandQuantity = counting.CountedQuantity;
+                        existingLocationStockSerial.OnHandQuantity = counting.CountedQuantity;
                     }
                     else
                     {
@@ -98,10 +98,10 @@ namespace BXMobileLMSClient
                 } else
                 {
                     // Atualiza quantidade da localização
-                    var existingLocationStockBatch = Database.BinLocationStocksNormal.FirstOrDefault(bls => bls.ItemCode == counting.ItemCode && bls.BinInternalNumber == counting.BinInternalNumber && bls.WarehouseCode == counting.WarehouseCode);
-                    if (existingLocationStockBatch != null)
+                    var existingLocationStockNormal = Database.BinLocationStocksNormal.FirstOrDefault(bls => bls.ItemCode == counting.ItemCode && bls.BinInternalNumber == counting.BinInternalNumber && bls.WarehouseCode == counting.WarehouseCode);
+                    if (existingLocationStockNormal != null)
                     {
-                        existingLocationStockBatch.OnHandQuantity = counting.CountedQuantity;
+                        existingLocationStockNormal.OnHandQuantity = counting.CountedQuantity;
                     }
                     else
                     {

@@ -174,8 +174,7 @@ namespace BXMobileLMSClient
 
         public List<int> UpdateSalesOrder(BLRequestContext request, int docEntry, string updateSourceHeadCode, int empId, Dictionary<string, object> userFields, int branchId)
         {
-            List<int> itemsInfo = new List<int>();
-            return itemsInfo;
+            return new List<int>();
         }
 
         public Employee GetEmployeeDetailsByPINCode(BLRequestContext request, string pinCode)

@@ -70,7 +70,7 @@ namespace BXMobileLMSClient
         {
             List<MobileTransactionLine> serverLines;
             List<MobileTransactionEntry> serverEntries;
-            List<BinStockTransferNormal> strockTransfers;
+            List<BinStockTransferNormal> stockTransfers;
             MobileTransactionHead serverHead;
             MobileTransactionLine serverLine;
             BinStockTransferNormal stock;
@@ -93,7 +93,7 @@ namespace BXMobileLMSClient
             // removed. An empty match yields an empty list.
             if (serverEntries == null) return null;
 
-            strockTransfers = new List<BinStockTransferNormal>();
+            stockTransfers = new List<BinStockTransferNormal>();
             foreach (MobileTransactionEntry entry in serverEntries)
             {
                 stock = new BinStockTransferNormal();
@@ -121,10 +121,10 @@ namespace BXMobileLMSClient
                 stock.ToWarehouseCode = serverLine.ToWHCode;
                 stock.UoM = entry.UoMCode;
 
-                strockTransfers.Add(stock);
+                stockTransfers.Add(stock);
             }
 
-            return strockTransfers;
+            return stockTransfers;
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace BXMobileLMSClient
         {
             List<MobileTransactionLine> serverLines;
             List<MobileTransactionEntry> serverEntries;
-            List<BinStockTransferBatch> strockTransfers;
+            List<BinStockTransferBatch> stockTransfers;
             MobileTransactionHead serverHead;
             MobileTransactionLine serverLine;
             BinStockTransferBatch stock;
@@ -155,7 +155,7 @@ namespace BXMobileLMSClient
                 }
             if (serverEntries == null) return null;
 
-            strockTransfers = new List<BinStockTransferBatch>();
+            stockTransfers = new List<BinStockTransferBatch>();
             foreach (MobileTransactionEntry entry in serverEntries)
             {
                 stock = new BinStockTransferBatch();
@@ -179,10 +179,10 @@ namespace BXMobileLMSClient
                 stock.ToWarehouseCode = serverLine.ToWHCode;
                 stock.UoM = entry.UoMCode;
 
-                strockTransfers.Add(stock);
+                stockTransfers.Add(stock);
             }
 
-            return strockTransfers;
+            return stockTransfers;
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace BXMobileLMSClient
         {
             List<MobileTransactionLine> serverLines;
             List<MobileTransactionEntry> serverEntries;
-            List<BinStockTransferSerial> strockTransfers;
+            List<BinStockTransferSerial> stockTransfers;
             MobileTransactionHead serverHead;
             MobileTransactionLine serverLine;
             BinStockTransferSerial stock;
@@ -212,7 +212,7 @@ namespace BXMobileLMSClient
                 }
             if (serverEntries == null) return null;
 
-            strockTransfers = new List<BinStockTransferSerial>();
+            stockTransfers = new List<BinStockTransferSerial>();
             foreach (MobileTransactionEntry entry in serverEntries)
             {
                 stock = new BinStockTransferSerial();
@@ -236,10 +236,10 @@ namespace BXMobileLMSClient
                 stock.ToWarehouseCode = serverLine.ToWHCode;
                 stock.UoM = entry.UoMCode;
 
-                strockTransfers.Add(stock);
+                stockTransfers.Add(stock);
             }
 
-            return strockTransfers;
+            return stockTransfers;
         }
 
         /// <summary>

@@ -191,16 +191,14 @@ namespace BXMobileLMSClient
         {
             if (Database.ARInvoices == null) return null;
             // SingleOrDefault throws if two invoices share the document number.
-            ARInvoice invoice = Database.ARInvoices.SingleOrDefault(i => i.DocNum == docNumber);
-            return invoice;
+            return Database.ARInvoices.SingleOrDefault(i => i.DocNum == docNumber);
         }
 
         public ARReserveInvoice GetARReserveInvoice(BLRequestContext request, int docNumber, int branchId)
         {
             if (Database.ARReserveInvoices == null) return null;
             // SingleOrDefault throws if two reserve invoices share the document number.
-            ARReserveInvoice reserveInvoice = Database.ARReserveInvoices.SingleOrDefault(i => i.DocNum == docNumber);
-            return reserveInvoice;
+            return Database.ARReserveInvoices.SingleOrDefault(i => i.DocNum == docNumber);
         }
 
         public List<ARReserveInvoiceLine> GetARReserveInvoiceLines(BLRequestContext request, int docEntry, int branchId)

@@ -232,7 +232,7 @@ namespace BXMobileLMSConfigClient
         {
             string previousServerURL  = myServerURL;
             // Saved before ValidateServerURL, which replaces the repeater's DataSource.
-            int    previousFocusedINdex = DataRepeater.FocusedIndex;
+            int    previousFocusedIndex = DataRepeater.FocusedIndex;
 
             ValidateServerURL();
 
@@ -242,9 +242,9 @@ namespace BXMobileLMSConfigClient
             if (previousServerURL == myServerURL)
             {
                 // Restore previously selected db
-                if ((previousFocusedINdex > -1) && (DataRepeater.DataSource != null) && (DataRepeater.DataSource.Count > previousFocusedINdex))
+                if ((previousFocusedIndex > -1) && (DataRepeater.DataSource != null) && (DataRepeater.DataSource.Count > previousFocusedIndex))
                 {
-                    DataRepeater.FocusedIndex = previousFocusedINdex;
+                    DataRepeater.FocusedIndex = previousFocusedIndex;
                 }
             }
 
@@ -710,7 +710,7 @@ namespace BXMobileLMSConfigClient
         private void TextTwoDigitYearMax_KeyPressed(object sender, EventArgs e)
         {
             // Backspace is always allowed, even when the box already holds four characters.
-            if (((KeyPressEventArgs)e).KeyChar == (char)8) // backspace
+            if (((KeyPressEventArgs)e).KeyChar == (char)Keys.Back) // backspace
             {
                 ((KeyPressEventArgs)e).Handled = false;
                 return;
@@ -785,14 +785,14 @@ namespace BXMobileLMSConfigClient
             int serverAvgTime = 0;
             int sqlSessionTime = 0;
 
-            int timeadummy, timeBall, timeSQL;
+            int unused, milliSecs, timeSQL;
 
             for (int i = 0; i < callCount; i++)
             {
-                // The same variable receives both unused out values; only timeBall and timeSQL are
+                // The same variable receives both unused out values; only milliSecs and timeSQL are
                 // kept.
-                lmsServices.TestCalls(AppLogic.BLRequestCtx, out timeadummy, out timeBall, out timeadummy, out timeSQL);
-                    totalTime    += timeBall;
+                lmsServices.TestCalls(AppLogic.BLRequestCtx, out unused, out milliSecs, out unused, out timeSQL);
+                    totalTime    += milliSecs;
                     totalTimeSQL += timeSQL;
             }
 
@@ -813,13 +813,13 @@ namespace BXMobileLMSConfigClient
         /// <param name="warehouseCode"></param>
         private void GetCodes(LMSClient lmsServices, out string itemCode, out string warehouseCode)
         {
-            int timeBall, timeSQL, timeDBSession;
+            int bytes, milliSecs, bytesPerSec;
 
             // Find valid Item ID
-            lmsServices.TestGetItemCode(AppLogic.BLRequestCtx, out timeBall, out timeSQL, out timeDBSession, out itemCode);
+            lmsServices.TestGetItemCode(AppLogic.BLRequestCtx, out bytes, out milliSecs, out bytesPerSec, out itemCode);
 
             // Find valid Warehouse Code
-            lmsServices.TestGetWarehouseCode(AppLogic.BLRequestCtx, out timeBall, out timeSQL, out timeDBSession, out warehouseCode);
+            lmsServices.TestGetWarehouseCode(AppLogic.BLRequestCtx, out bytes, out milliSecs, out bytesPerSec, out warehouseCode);
         }
 
         /// <summary>
@@ -833,14 +833,14 @@ namespace BXMobileLMSConfigClient
             int callCount = 100;
             int totalTime = 0;
 
-            int timeadummy, timeBall;
+            int unused, milliSecs;
             string itemName;
 
             for (int i = 0; i < callCount; i++)
             {
                 // Uses the item code found by GetCodes, so it must run after that call.
-                lmsServices.TestGetItem(AppLogic.BLRequestCtx, out timeadummy, out timeBall, out timeadummy, itemCode);
-                    totalTime  += timeBall;
+                lmsServices.TestGetItem(AppLogic.BLRequestCtx, out unused, out milliSecs, out unused, itemCode);
+                    totalTime  += milliSecs;
             }
 
             int clientAvgTime = totalTime / callCount;
@@ -858,13 +858,13 @@ namespace BXMobileLMSConfigClient
             int callCount = 5;
             int totalTime = 0;
 
-            int timeadummy, timeBall;
+            int unused, milliSecs;
             string docNum = string.Empty;
 
             for (int i = 0; i < callCount; i++)
             {
-                lmsServices.TestSalesOrders(AppLogic.BLRequestCtx, out timeadummy, out timeBall, out timeadummy, out docNum);
-                totalTime  += timeBall;
+                lmsServices.TestSalesOrders(AppLogic.BLRequestCtx, out unused, out milliSecs, out unused, out docNum);
+                totalTime  += milliSecs;
             }
 
             int clientAvgTime = totalTime / callCount;
@@ -967,11 +967,11 @@ namespace BXMobileLMSConfigClient
 
                                 string server       = "Server: "           + myServerURL        + System.Environment.NewLine;
                                 string database     = "Database: "         + myDatabaseName     + System.Environment.NewLine;
-                                string clientVerion = "Client version: "   + AppLogic.ClientVersionStr + System.Environment.NewLine;
+                                string clientVersion = "Client version: "   + AppLogic.ClientVersionStr + System.Environment.NewLine;
 
                                 AppendResults(server);
                                 AppendResults(database);
-                                AppendResults(clientVerion);
+                                AppendResults(clientVersion);
 
                                 Test01(lmsClient);
                                 Test02(lmsClient);

@@ -98,7 +98,7 @@ namespace TalviVel.Screens
         {
             // Enter (character 13) is consumed here so the text box does not act on it, and it
             // adds the quantity only if validation passes.
-            if (((KeyPressEventArgs)e).KeyChar == 13)
+            if (((KeyPressEventArgs)e).KeyChar == (char)Keys.Enter)
             {
                 ((KeyPressEventArgs)e).Handled = true;
 

@@ -54,8 +54,7 @@ namespace TalviVel.Screens
 			// Paging requests from the repeater keep the current page position (false), unlike the
 			// Reload button.
 			DataRepeater.ReloadEvent += (sender, e) => {
-                var textBoxText = this.TextItemNameSearch.Text;
-                this.ScreenEvents.OnReload_Clicked(textBoxText, false);
+                this.ScreenEvents.OnReload_Clicked(this.TextItemNameSearch.Text, false);
             };
 
 			IsDocFilter = isDocFilter;

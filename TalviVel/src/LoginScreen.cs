@@ -168,7 +168,7 @@ namespace TalviVel.Screens
         private void TextPassword_TextBoxKeyPressed(object sender, EventArgs e)
         {
             //enter
-            if (((KeyPressEventArgs)e).KeyChar == (char)13)
+            if (((KeyPressEventArgs)e).KeyChar == (char)Keys.Enter)
             {
                 ((KeyPressEventArgs)e).Handled = true;
                 OnOKClicked();

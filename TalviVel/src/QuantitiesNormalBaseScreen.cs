@@ -196,7 +196,7 @@ namespace TalviVel.Screens
 
 		private void TextQuantity_TextBoxKeyPressed(object sender, EventArgs e)
 		{
-			if (((KeyPressEventArgs)e).KeyChar == 13)
+			if (((KeyPressEventArgs)e).KeyChar == (char)Keys.Enter)
 			{
 				((KeyPressEventArgs)e).Handled = true;
 				ScreenEvents.OnTextQuantity_Validating(TextQuantity.Text);

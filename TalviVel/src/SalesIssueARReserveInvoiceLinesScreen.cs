@@ -359,7 +359,7 @@ namespace TalviVel.Screens
 		{
 			// Enter (character 13) validates the quantity and then acts as Add when the value
 			// passes. Handled keeps the key from being processed further.
-			if ((e as System.Windows.Forms.KeyPressEventArgs).KeyChar == Convert.ToChar(13))
+			if ((e as System.Windows.Forms.KeyPressEventArgs).KeyChar == (char)System.Windows.Forms.Keys.Enter)
 			{
 				(e as System.Windows.Forms.KeyPressEventArgs).Handled = true;
 				this.ScreenEvents.OnTextQuantity_Validating(this.TextQuantity.Text);

@@ -578,13 +578,13 @@ namespace BXMobileLMSClient.Demo
         /// </summary>
         public static List<int> GetOutgoingStockDocumentTypesAsInt()
         {
-            var resultat = new List<int>();
+            var result = new List<int>();
             var stockDocTypes = GetOutgoingStockDocumentTypes();
             foreach (VVDocumentType.VVDocumentTypeEnum t in stockDocTypes)
             {
-                resultat.Add(VVDocumentType.ToInt(t));
+                result.Add(VVDocumentType.ToInt(t));
             }
-            return resultat;
+            return result;
         }
 
         /// <summary>
@@ -593,13 +593,13 @@ namespace BXMobileLMSClient.Demo
         /// </summary>
         public static List<VVDocumentType.VVDocumentTypeEnum> GetOutgoingStockDocumentTypes()
         {
-            var resultat = new List<VVDocumentType.VVDocumentTypeEnum>();
-            resultat.Add(VVDocumentType.VVDocumentTypeEnum.Delivery);
-            resultat.Add(VVDocumentType.VVDocumentTypeEnum.SalesReturn);
-            resultat.Add(VVDocumentType.VVDocumentTypeEnum.IssueForProduction);
-            resultat.Add(VVDocumentType.VVDocumentTypeEnum.ARInvoice);
-            resultat.Add(VVDocumentType.VVDocumentTypeEnum.SalesReturn);
-            return resultat;
+            var result = new List<VVDocumentType.VVDocumentTypeEnum>();
+            result.Add(VVDocumentType.VVDocumentTypeEnum.Delivery);
+            result.Add(VVDocumentType.VVDocumentTypeEnum.SalesReturn);
+            result.Add(VVDocumentType.VVDocumentTypeEnum.IssueForProduction);
+            result.Add(VVDocumentType.VVDocumentTypeEnum.ARInvoice);
+            result.Add(VVDocumentType.VVDocumentTypeEnum.SalesReturn);
+            return result;
         }
 
         #endregion

@@ -53,30 +53,30 @@ namespace TalviVel
                 try
                 {
                     AppLogic.SetDiagnosticLoggerMethod(LogDiagnostic);
-                    MainForm fformMain = new MainForm();
+                    MainForm mainForm = new MainForm();
                     MainForm.IsTest = isTest;
                     if (TheConfigManager.WindowLayout.Value == "Maximized Borderless")
                     {
-                        fformMain.SetFullScreenBorderlessMode();
+                        mainForm.SetFullScreenBorderlessMode();
                     }
                     if (TheConfigManager.WindowLayout.Value == "Desktop Fullscreen")
                     {
-                        fformMain.SetDesktopFullScreenMode();
+                        mainForm.SetDesktopFullScreenMode();
                     }
 
-                    fformMain.UseOperatingSystemButtons = (TheConfigManager.NoBuiltInButtons.Value != "Y");
-                    fformMain.CustomizationDebugMode = (TheConfigManager.CustomizationAssist.Value == "Y");
-                    AppLogic.CustomizationDebugMode = fformMain.CustomizationDebugMode;
+                    mainForm.UseOperatingSystemButtons = (TheConfigManager.NoBuiltInButtons.Value != "Y");
+                    mainForm.CustomizationDebugMode = (TheConfigManager.CustomizationAssist.Value == "Y");
+                    AppLogic.CustomizationDebugMode = mainForm.CustomizationDebugMode;
                     AppLogic.DemoMode = false;
                     string deviceID = WM6DeviceIDUtility.GetDeviceID();
                     string configDeviceId = TheConfigManager.DeviceID.Value;
                     // The device id comes first from the command line, then from the device, and
                     // only then from the settings.
                     string tempDeviceId = debugDeviceId != null ? debugDeviceId : (deviceID != null ? deviceID : configDeviceId);
-                    fformMain.TesterMode = (TheConfigManager.TesterMode.Value == "Y");
+                    mainForm.TesterMode = (TheConfigManager.TesterMode.Value == "Y");
 
-                    fformMain.SetMobilePlatformTypeAndApplicationId("WinForm", "WH9");
-                    fformMain.SetMobileDeviceId(tempDeviceId);
+                    mainForm.SetMobilePlatformTypeAndApplicationId("WinForm", "WH9");
+                    mainForm.SetMobileDeviceId(tempDeviceId);
                     AppLogic.SetDeviceID(tempDeviceId);
                     // Timeout is applied only when it parses as an integer; otherwise the app
                     // logic keeps its own default.
@@ -96,26 +96,26 @@ namespace TalviVel
                     }
                     BarCodeDecoded.CultureInfoForBarcode = cultureInfo;
 
-                    fformMain.Icon = new Icon(Assembly.GetExecutingAssembly().GetManifestResourceStream("TalviVel.BXMobileWH9.ico"));
+                    mainForm.Icon = new Icon(Assembly.GetExecutingAssembly().GetManifestResourceStream("TalviVel.BXMobileWH9.ico"));
 
                     // The main form runs only when start-up succeeds; a false result ends the
                     // program without a message.
-                    if (AppLogic.StartUp(new ScreenFactory(fformMain)))
+                    if (AppLogic.StartUp(new ScreenFactory(mainForm)))
                     {
                         // Sounds are set up after start-up because they may be loaded from the
                         // server through AppLogic.Me.
                         InitializeSoundPlayer();
 
-                        fformMain.RegisterServerNotification(AppLogic.Me);
-                        fformMain.Text = AppLogic.ClientVersionStr;
+                        mainForm.RegisterServerNotification(AppLogic.Me);
+                        mainForm.Text = AppLogic.ClientVersionStr;
                         // The title shows " (mismatch)" when the client and server version strings
                         // differ.
                         if (AppLogic.ClientVersionStr != AppLogic.ServerVersionStr)
                         {
-                            fformMain.Text += " (mismatch)";
+                            mainForm.Text += " (mismatch)";
                         }
 
-                        Application.Run(fformMain);
+                        Application.Run(mainForm);
                     }
                 }
                 catch (Exception ex)

@@ -100,7 +100,7 @@ namespace BXMobileClientFramework.UI
 			myCustomEvents = new List<string>();
 			// Event names are prefixed with program ID and page ID, e.g. program "P1" and page "7"
 			// turn event "Click" into "P1_7_Click".
-			string eventPreffix = ParentScreen.PageCustomizationInfo.MobileProgramID + "_" + ParentScreen.PageCustomizationInfo.PageID;
+			string eventPrefix = ParentScreen.PageCustomizationInfo.MobileProgramID + "_" + ParentScreen.PageCustomizationInfo.PageID;
 
 			foreach (Control control in GetControlsRecursive(Controls))
 				if (control is ICustomControlEvent)
@@ -108,7 +108,7 @@ namespace BXMobileClientFramework.UI
 					ICustomControlEvent evControl = (ICustomControlEvent)control;
 					evControl.CustomEventHandler = CustomEvent;
 					foreach (string ev in evControl.ListCustomEvents())
-						myCustomEvents.Add(eventPreffix + "_" + ev);
+						myCustomEvents.Add(eventPrefix + "_" + ev);
 				}
 		}
 

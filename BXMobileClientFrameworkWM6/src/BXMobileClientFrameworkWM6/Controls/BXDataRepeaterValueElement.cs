@@ -160,8 +160,8 @@ namespace BXMobileClientFrameworkWM6.Controls
                     // also matches.
                     if (text.Split(':')[1].ToUpper() == "CHECKBOX")
                     {
-                        using (System.IO.Stream bitmapStreaeam = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("BXMobileClientFramework.UI.check_mark_64.png"))
-                        using (System.Drawing.Image img = new System.Drawing.Bitmap(bitmapStreaeam))
+                        using (System.IO.Stream bitmapStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("BXMobileClientFramework.UI.check_mark_64.png"))
+                        using (System.Drawing.Image img = new System.Drawing.Bitmap(bitmapStream))
                         {
                             RenderImage(g, rectangle, img);
                         }
@@ -262,8 +262,8 @@ namespace BXMobileClientFrameworkWM6.Controls
                 case BXMobileClientFrameworkWM6.Utilities.ImageType.POISet:
                     if (value is bool && (bool)value)
                     {
-                        using (System.IO.Stream bitmapStreaem = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("BXMobileClientFramework.UI.POI_mark_15.png"))
-                        using (System.Drawing.Image img2 = new System.Drawing.Bitmap(bitmapStreaem))
+                        using (System.IO.Stream bitmapStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("BXMobileClientFramework.UI.POI_mark_15.png"))
+                        using (System.Drawing.Image img2 = new System.Drawing.Bitmap(bitmapStream))
                         {
                             g.DrawImage(img2, rect, new System.Drawing.Rectangle(0, 0, img2.Width, img2.Height), System.Drawing.GraphicsUnit.Pixel);
                         }

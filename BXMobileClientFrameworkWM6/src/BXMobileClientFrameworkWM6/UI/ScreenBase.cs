@@ -1212,8 +1212,7 @@ namespace BXMobileClientFrameworkWM6.UI
 
         private BXMobileClientFrameworkWM6.Utilities.Types ParseType(string stype)
         {
-            Types type = Types.String;
-            return type;
+            return Types.String;
         }
 
         private Point AddCustomField(ref Point lastBottom, CustomScreenField fi, int rightBound, bool first, CustomLayoutData layout)
@@ -1799,7 +1798,7 @@ namespace BXMobileClientFrameworkWM6.UI
             if (myCustomizationEvents != null)
             {
                 // Only Enter (key value 13) is passed on as the KeyPreview event.
-                if (e.KeyValue == 13) 
+                if (e.KeyValue == (int)Keys.Enter) 
                     myCustomizationEvents.Customization_Event(myPageCustomizationInfo.PageID, EVENT_KEYPREVIEW, this);
             }
         }

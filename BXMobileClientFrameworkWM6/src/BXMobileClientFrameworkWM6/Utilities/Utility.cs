@@ -730,19 +730,19 @@ namespace BXMobileClientFrameworkWM6.Utilities
                         
 
 
-                        bool parseble = true;
+                        bool parsable = true;
                         try
                         {
                             int.Parse(numStr);
                         }
                         catch
                         {
-                            parseble = false;
+                            parsable = false;
                         }
 
                         //Interpret zero values the same as if no value set
                         //Required to parse strings like "100398*"
-                        if (numStr == "" || !parseble)
+                        if (numStr == "" || !parsable)
                             dates.Add(0);
                         else
                             dates.Add(int.Parse(numStr));

@@ -1671,12 +1671,12 @@ namespace TalviVel.Services
         /// IScreenFactory New Screen - Screen Change
         /// </summary>
         /// <param name="appLogicEventHandler"></param>
-        public void NewFolioNumberingScreen(FolioNumberingEvents appLogicEventHandler, MobileTransactionParameters transictionParameters)
+        public void NewFolioNumberingScreen(FolioNumberingEvents appLogicEventHandler, MobileTransactionParameters transactionParameters)
         {
             // The only screen here that receives its handler through the constructor instead of
             // the AppLogicEventHandler property. The transaction parameters go in at construction
             // as well.
-            Screens.FolioNumberingScreen folioScreen = new TalviVel.Screens.FolioNumberingScreen(appLogicEventHandler, transictionParameters);
+            Screens.FolioNumberingScreen folioScreen = new TalviVel.Screens.FolioNumberingScreen(appLogicEventHandler, transactionParameters);
             this.MainForm.RegisterScreen(folioScreen);
         }
 
