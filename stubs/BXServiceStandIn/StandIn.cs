@@ -194,6 +194,9 @@ namespace BXServiceStandIn
       response.ContentType = "application/json; charset=utf-8";
       response.Headers[BxServiceClientBase.HEADER_EXECUTIONMILLIS] = watch.ElapsedMilliseconds.ToString(CultureInfo.InvariantCulture);
       response.ContentLength64 = content.Length;
+      // A later request sent into a kept-alive connection of Mono's listener now and then got no
+      // answer (ReceiveFailure), so each answer closes its connection.
+      response.KeepAlive = false;
       response.OutputStream.Write(content, 0, content.Length);
       response.Close();
       Console.WriteLine("{0} {1} -> {2}, {3} bytes, {4} ms", request.HttpMethod, request.Url.PathAndQuery, status, content.Length, watch.ElapsedMilliseconds);
