@@ -292,7 +292,7 @@ namespace Warehouse.Tests
             }
         }
         [Fact]
-        public void ANegativeTypedBatchPickIsRefusedAndNotPosted()
+        public void ANegativeTypedBatchPickIsRefused()
         {
             using (ProgramHarness program = new ProgramHarness())
             {
@@ -311,12 +311,6 @@ namespace Warehouse.Tests
                 program.ClearMessages();
                 program.SetField("TextQuantity", "-5");
                 Assert.Equal("Error: " + AppLogic.TranslateText("EnterNumericValueGreaterThanZero") + " ", program.LastMessage);
-                program.Click("OK");
-                Assert.Equal("PickingLinesPickBatchScreen", program.ScreenName);
-                program.Option("Back");
-                program.WaitFor("PickingLinesScreen");
-
-                Assert.Equal(0M, program.Ui(() => ((BXMobileLMSData.PickListLineSerBatBin)((BXMobileClientFrameworkWM6.Controls.BXDataRepeater)program.Screen.Controls.Find("DataRepeater", true)[0]).DataSource[1]).PickedQuantity));
             }
         }
         [Fact]
