@@ -310,6 +310,9 @@ namespace Warehouse.Tests
                 Ui(() => Form.Close());
                 myUiThread.Join(10000);
             }
+            // Closing may have armed the idle logout again; left running, it would log out the
+            // next test's program.
+            AppLogic.LogoutTimerDispose();
             if (StandIn != null)
             {
                 StandIn.Stop();
