@@ -27,6 +27,12 @@ if ! grep -qs 'name="ServerUrl"' "$REGISTRY/values.xml"; then
 </values>
 XML
 fi
+# Without a sound card, Mono's SoundPlayer never ends a sound and keeps a core busy for each one
+# played; ALSA's null device takes the sounds at once.
+if [ ! -e /dev/snd ]; then
+  printf 'pcm.default { type null }\n' > "${TMPDIR:-/tmp}/alsa-null.conf"
+  export ALSA_CONFIG_PATH="${TMPDIR:-/tmp}/alsa-null.conf"
+fi
 mono "$STANDIN" "$PORT" > "${TMPDIR:-/tmp}/BXServiceStandIn-$PORT.log" 2>&1 &
 STANDIN_PID=$!
 trap 'kill $STANDIN_PID' EXIT
