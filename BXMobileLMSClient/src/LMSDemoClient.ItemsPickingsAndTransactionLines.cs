@@ -15,14 +15,13 @@ namespace BXMobileLMSClient
         {
             List<InventoryCountingParameters> countings = Database.MobileCountings.Where(cnt =>
                                                                                 {
-                                                                                    // An empty or null binCode makes one of these two
-                                                                                    // checks reject every entry, so nothing is closed
-                                                                                    // and the method still returns true.
-                                                                                    if (cnt.BinCode != binCode && string.IsNullOrEmpty(binCode))
+                                                                                    // A binCode closes that bin's entries; an empty or
+                                                                                    // null one closes the entries without a bin.
+                                                                                    if (cnt.BinCode != binCode && !string.IsNullOrEmpty(binCode))
                                                                                     {
                                                                                         return false;
                                                                                     }
-                                                                                    if (cnt.BinCode == binCode && string.IsNullOrEmpty(binCode))
+                                                                                    if (!string.IsNullOrEmpty(cnt.BinCode) && string.IsNullOrEmpty(binCode))
                                                                                     {
                                                                                         return false;
                                                                                     }
@@ -43,6 +42,14 @@ namespace BXMobileLMSClient
 
             foreach (var counting in countings)
             {
+                // A warehouse without bins keeps one stock figure per item, which the item's counts
+                // there replace together.
+                if (!Database.Warehouses.Single(w => w.WarehouseCode == counting.WarehouseCode).BinActivated)
+                {
+                    WarehouseItem warehouseItem = Database.WarehouseItems.FirstOrDefault(w => w.WarehouseCode == counting.WarehouseCode && w.ItemCode == counting.ItemCode);
+                    ChangeStock(counting.ItemCode, counting.WarehouseCode, counting.BinInternalNumber, counting.BinCode, counting.BatchNumber, counting.SerialNumber, countings.Where(c => c.ItemCode == counting.ItemCode).Sum(c => c.CountedQuantity) - (warehouseItem == null ? 0 : warehouseItem.InStock));
+                    continue;
+                }
                 // Batch management is checked before serial management, so an item flagged for
                 // both is booked only into the batch bin stock.
                 if (Database.Items.First(i => i.ItemCode == counting.ItemCode).ManageBatchNumbers)
@@ -335,15 +342,15 @@ namespace BXMobileLMSClient
                     pickListLine.PickedQuantity += picking.PickedQuantity;
                     if (pickListLine.ReleasedQuantity <= 0)
                     {
-                        // The line status becomes Picked only while none of its SBB rows is
-                        // already Picked.
-                        if (pickListLine.SerBatBins.Count(s => s.Status == BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.Picked) == 0)
+                        // The line status becomes Picked only once all of its SBB rows are
+                        // Picked.
+                        if (pickListLine.SerBatBins.Count(s => s.Status != BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.Picked) == 0)
                         {
                             pickListLine.Status = BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.Picked;
                         }
                     }
                     // Picking list
-                    pickList.SBBLineCountOpen = pickList.Lines.Sum(l => l.LineNumber);
+                    pickList.SBBLineCountOpen = pickList.Lines.Sum(l => l.SBBLineCountOpen);
                     picking.IsSynchronized = true;
                 }
             }

@@ -378,17 +378,30 @@ namespace Warehouse.Tests
                 decimal before = Quantity(Stock(program, "I001"));
                 program.PressMenuButton("OnButtonPickingPressed");
                 program.WaitFor("PickingScreen");
-                program.SetField("TextPickListNo", "92");
-                program.Click("ButtonReload");
-                program.Click("OK");
+                // A partly picked list is still offered, and its line is picked once all of it is.
+                foreach (string quantity in new[] { "5", "15" })
+                {
+                    if (quantity == "15")
+                    {
+                        program.Option("Back");
+                        program.WaitFor("PickingLinesScreen");
+                        Option(program, 2);
+                        program.WaitFor("PickingScreen");
+                    }
+                    program.SetField("TextPickListNo", "92");
+                    program.Click("ButtonReload");
+                    Assert.Equal(92, program.GetField("DataRepeater", "AbsEntry", 1));
+                    program.Click("OK");
+                    program.WaitFor("PickingLinesScreen");
+                    program.LocateRow("DataRepeater", 1);
+                    program.Click("OK");
+                    program.WaitFor("PickingLinesPickNormalScreen");
+                    program.SetField("TextBinLocation", "01-A01");
+                    program.SetField("TextQuantity", quantity);
+                    program.Click("OK");
+                }
                 program.WaitFor("PickingLinesScreen");
-                program.LocateRow("DataRepeater", 1);
-                program.Click("OK");
-                program.WaitFor("PickingLinesPickNormalScreen");
-                program.SetField("TextBinLocation", "01-A01");
-                program.SetField("TextQuantity", "20");
-                program.Click("OK");
-                program.WaitFor("PickingLinesScreen");
+                Assert.Equal(BXMobileLMSData.Enums.VVPickStatus.VVPickStatusEnum.Picked, BXMobileLMSClient.Demo.LMSDemoDB.Me.DB.PickListLines.Single(l => l.AbsEntry == 92).Status);
                 program.Click("ButtonDeliver");
                 program.WaitFor("PickingTransferTargetSelectionScreen");
                 program.Click("OK");

@@ -200,6 +200,26 @@ namespace Warehouse.Tests
                 Assert.Equal("P001", program.GetField("DataRepeater", "ItemCode", 1));
                 Assert.Equal(4m, Convert.ToDecimal(program.GetField("DataRepeater", "CountedQuantity", 1)));
                 Assert.Equal(4m, DB.MobileCountings.Single(c => c.ItemCode == "P001" && c.UserID == 1).CountedQuantity);
+
+                // Finishing another bin books that bin's counts alone; a warehouse without bins books its own.
+                decimal before = BinStock("P001", "01-A02");
+                program.Option("Back");
+                program.WaitFor("InventoryCountingLocationScreen");
+                program.SetField("TextWHBinLocation", "01-A01");
+                program.Click("OK");
+                program.WaitFor("InventoryCountingQuantitiesScreen");
+                program.Click("OK");
+                program.WaitFor("InventoryCountingLocationScreen");
+                Assert.Equal(before, BinStock("P001", "01-A02"));
+                program.SetField("TextWHBinLocation", "02");
+                program.Click("OK");
+                program.WaitFor("InventoryCountingQuantitiesScreen");
+                program.SetField("TextItem", "P001");
+                program.SetField("TextQuantity", "6");
+                program.Click("ButtonAdd");
+                program.Click("OK");
+                program.WaitFor("InventoryCountingLocationScreen");
+                Assert.Equal(6m, DB.WarehouseItems.Single(s => s.ItemCode == "P001" && s.WarehouseCode == "02").InStock);
             }
         }
 
